@@ -1,0 +1,19 @@
+using System;
+using System.Runtime.InteropServices;
+using CircuitPythonNative.AnonymousTypes;
+using static CircuitPythonNative.Modules.abort_;
+
+namespace CircuitPythonNative.Modules
+{
+    /// <summary>
+    /// One inline string of 28 bytes; Size gives the length.
+    /// </summary>
+    public static class argcheck
+    {
+        [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 28)]
+        public struct ModuleData
+        {
+            [FieldOffset(0)] public Byte _str;
+        }
+    }
+}

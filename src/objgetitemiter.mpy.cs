@@ -1,0 +1,17 @@
+using System.Runtime.InteropServices;
+using CircuitPythonNative.AnonymousTypes;
+
+namespace CircuitPythonNative.Modules
+{
+    public static class objgetitemiter
+    {
+        [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 120)]
+        public struct ModuleData
+        {
+            /// <summary>
+            /// One type object fills exactly 120 bytes.
+            /// </summary>
+            [FieldOffset(0)] public _mp_obj_type_t it_type;
+        }
+    }
+}
