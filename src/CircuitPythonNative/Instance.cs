@@ -18,6 +18,17 @@ namespace CircuitPythonNative
         /// </summary>
         public GlobalData* Data;
         /// <summary>
+        /// Allocates the state block with Marshal.AllocHGlobal, as Dispose expects, zeroes it and
+        /// fills all of its static data.
+        /// </summary>
+        public Instance()
+        {
+            Data = (GlobalData*)Marshal.AllocHGlobal(sizeof(GlobalData));
+            new Span<byte>(Data, sizeof(GlobalData)).Clear();
+            Globals.init_globals(Data);
+        }
+
+        /// <summary>
         /// Guards against a second free of Data, which a later Dispose call or the finalizer would
         /// otherwise attempt.
         /// </summary>

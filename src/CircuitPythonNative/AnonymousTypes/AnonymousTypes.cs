@@ -341,4 +341,183 @@ namespace CircuitPythonNative.AnonymousTypes
         [FieldOffset(2)] public Byte Byte2;
         [FieldOffset(8)] public Struct2_si8pi64p_a8i8 Struct3;
     }
+
+    [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 12)]
+    public struct Struct2_i16_a10i8
+    {
+        [FieldOffset(0)] public Int16 Integer0;
+        [FieldOffset(2)] public Byte ByteArray1;
+    }
+
+    [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 13)]
+    public struct Struct2_i16_a11i8
+    {
+        [FieldOffset(0)] public Int16 Integer0;
+        [FieldOffset(2)] public Byte ByteArray1;
+    }
+
+    [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 14)]
+    public struct Struct2_i16_a12i8
+    {
+        [FieldOffset(0)] public Int16 Integer0;
+        [FieldOffset(2)] public Byte ByteArray1;
+    }
+
+    [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 15)]
+    public struct Struct2_i16_a13i8
+    {
+        [FieldOffset(0)] public Int16 Integer0;
+        [FieldOffset(2)] public Byte ByteArray1;
+    }
+
+    [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 16)]
+    public struct Struct2_i16_a14i8
+    {
+        [FieldOffset(0)] public Int16 Integer0;
+        [FieldOffset(2)] public Byte ByteArray1;
+    }
+
+    [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 17)]
+    public struct Struct2_i16_a15i8
+    {
+        [FieldOffset(0)] public Int16 Integer0;
+        [FieldOffset(2)] public Byte ByteArray1;
+    }
+
+    [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 18)]
+    public struct Struct2_i16_a16i8
+    {
+        [FieldOffset(0)] public Int16 Integer0;
+        [FieldOffset(2)] public Byte ByteArray1;
+    }
+
+    [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 19)]
+    public struct Struct2_i16_a17i8
+    {
+        [FieldOffset(0)] public Int16 Integer0;
+        [FieldOffset(2)] public Byte ByteArray1;
+    }
+
+    [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 20)]
+    public struct Struct2_i16_a18i8
+    {
+        [FieldOffset(0)] public Int16 Integer0;
+        [FieldOffset(2)] public Byte ByteArray1;
+    }
+
+    [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 21)]
+    public struct Struct2_i16_a19i8
+    {
+        [FieldOffset(0)] public Int16 Integer0;
+        [FieldOffset(2)] public Byte ByteArray1;
+    }
+
+    [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 22)]
+    public struct Struct2_i16_a20i8
+    {
+        [FieldOffset(0)] public Int16 Integer0;
+        [FieldOffset(2)] public Byte ByteArray1;
+    }
+
+    [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 23)]
+    public struct Struct2_i16_a21i8
+    {
+        [FieldOffset(0)] public Int16 Integer0;
+        [FieldOffset(2)] public Byte ByteArray1;
+    }
+
+    [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 24)]
+    public struct Struct2_i16_a22i8
+    {
+        [FieldOffset(0)] public Int16 Integer0;
+        [FieldOffset(2)] public Byte ByteArray1;
+    }
+
+    [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 25)]
+    public struct Struct2_i16_a23i8
+    {
+        [FieldOffset(0)] public Int16 Integer0;
+        [FieldOffset(2)] public Byte ByteArray1;
+    }
+
+    [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 26)]
+    public struct Struct2_i16_a24i8
+    {
+        [FieldOffset(0)] public Int16 Integer0;
+        [FieldOffset(2)] public Byte ByteArray1;
+    }
+
+    /// <summary>
+    /// A map header: eight bytes of flag bits and the used count, the allocated count, then the
+    /// table pointer; the same bytes as mp_map_t.
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 24)]
+    public struct Struct10_i8_i8_i8_i8_i8_i8_i8_i8_i64__mp_map_elem_tp
+    {
+        [FieldOffset(0)] public Byte Byte0;
+        [FieldOffset(1)] public Byte Byte1;
+        [FieldOffset(2)] public Byte Byte2;
+        [FieldOffset(3)] public Byte Byte3;
+        [FieldOffset(4)] public Byte Byte4;
+        [FieldOffset(5)] public Byte Byte5;
+        [FieldOffset(6)] public Byte Byte6;
+        [FieldOffset(7)] public Byte Byte7;
+        [FieldOffset(8)] public Int64 Integer8;
+        [FieldOffset(16)] public unsafe mp_map_elem_t* StructPointer9;
+    }
+
+    /// <summary>
+    /// The base of every object: its type pointer.
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 8)]
+    public struct Struct1__mp_obj_type_tp
+    {
+        [FieldOffset(0)] public unsafe _mp_obj_type_t* StructPointer0;
+    }
+
+    [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 8)]
+    public struct Struct1_i64
+    {
+        [FieldOffset(0)] public Int64 Integer0;
+    }
+
+    [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 8)]
+    public struct Struct1_i8p
+    {
+        [FieldOffset(0)] public unsafe Byte* BytePointer0;
+    }
+
+    /// <summary>
+    /// The function-pointer types below take the instance's state block first, then the arguments
+    /// their names give, and return an object.
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 8)]
+    public unsafe struct Struct1_f1i8pi8pp
+    {
+        [FieldOffset(0)] public delegate*<GlobalData*, Byte*, Byte*> FunctionPointer0;
+    }
+
+    [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 8)]
+    public unsafe struct Struct1_f2i8pi8pi8pp
+    {
+        [FieldOffset(0)] public delegate*<GlobalData*, Byte*, Byte*, Byte*> FunctionPointer0;
+    }
+
+    [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 8)]
+    public unsafe struct Struct1_f3i8pi8pi8pi8pp
+    {
+        [FieldOffset(0)] public delegate*<GlobalData*, Byte*, Byte*, Byte*, Byte*> FunctionPointer0;
+    }
+
+    [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 8)]
+    public unsafe struct Struct1_f2i8pi64i8ppp
+    {
+        [FieldOffset(0)] public delegate*<GlobalData*, Int64, Byte**, Byte*> FunctionPointer0;
+    }
+
+    [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 8)]
+    public unsafe struct Struct1_f3i8pi64i8pp_mp_map_tpp
+    {
+        [FieldOffset(0)] public delegate*<GlobalData*, Int64, Byte**, mp_map_t*, Byte*> FunctionPointer0;
+    }
 }

@@ -1,0 +1,13 @@
+using System.Runtime.InteropServices;
+
+namespace CircuitPythonNative.Modules
+{
+    public static class objslice
+    {
+        [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 120)]
+        public struct ModuleData
+        {
+            [FieldOffset(0)] public _mp_obj_type_t mp_type_slice;
+        }
+    }
+}
