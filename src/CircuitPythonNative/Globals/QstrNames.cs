@@ -51,7 +51,8 @@ namespace CircuitPythonNative
         {
             "isupper", "islower", "reverse", "popitem", "deleter", "version", "modules", "maxsize",
             "heap_lock", "readlines", "hexlify", "unhexlify", "compile", "errorcode", "collect", "mem_alloc",
-            "EACCES", "EEXIST", "ENODEV", "EISDIR", "EINVAL", "ENOSPC",
+            "EACCES", "EEXIST", "ENODEV", "EISDIR", "EINVAL", "ENOSPC", "*", "fget", "fset", "fdel", "doc", "default",
+            "dotnet", "ports/dotnet/frozen/module/frozentest.py", "msg", "text",
         };
 
         public const long MP_QSTRnull = 0, MP_QSTR_ = 1, MP_QSTR___new__ = 2, MP_QSTR___main__ = 3,
@@ -129,6 +130,8 @@ namespace CircuitPythonNative
             MP_QSTR_modules = 281, MP_QSTR_maxsize = 282, MP_QSTR_heap_lock = 283, MP_QSTR_readlines = 284,
             MP_QSTR_hexlify = 285, MP_QSTR_unhexlify = 286, MP_QSTR_compile = 287, MP_QSTR_errorcode = 288,
             MP_QSTR_collect = 289, MP_QSTR_mem_alloc = 290, MP_QSTR_EACCES = 291, MP_QSTR_EEXIST = 292,
-            MP_QSTR_ENODEV = 293, MP_QSTR_EISDIR = 294, MP_QSTR_EINVAL = 295, MP_QSTR_ENOSPC = 296;
+            MP_QSTR_ENODEV = 293, MP_QSTR_EISDIR = 294, MP_QSTR_EINVAL = 295, MP_QSTR_ENOSPC = 296, MP_QSTR__star_ = 297,
+            MP_QSTR_fget = 298, MP_QSTR_fset = 299, MP_QSTR_fdel = 300, MP_QSTR_doc = 301, MP_QSTR_default = 302,
+            MP_QSTR_dotnet = 303, MP_QSTR_ports_slash_dotnet_slash_frozen_slash_module_slash_frozentest_dot_py = 304, MP_QSTR_msg = 305, MP_QSTR_text = 306;
     }
 }

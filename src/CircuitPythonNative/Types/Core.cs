@@ -324,6 +324,7 @@ namespace CircuitPythonNative
         public Modules.moderrno.ModuleData moderrno;
         public Modules.modgc.ModuleData modgc;
         public Modules.vfs_posix_file.ModuleData vfs_posix_file;
+        public Modules.virtualpin.ModuleData virtualpin;
         public mp_state_ctx_t mp_state_ctx;
         public Modules.main.ModuleData main;
     }
