@@ -1,22 +1,14 @@
-// Stand-in for the board reset behind safe mode: there is no board to reset, so the reason is
-// recorded in the instance, and the next start of main reports it (wait_for_safe_mode_reset sees it).
-namespace CircuitPythonNative
+// Stand-in for the board reset behind safe mode: there is no board to reset, so the reason is recorded in the
+// instance, and the next start of main reports it (wait_for_safe_mode_reset reads and clears it).
+namespace CircuitPythonNative;
+public unsafe partial struct mp_state_ctx_t { public long board_safe_mode_reason; }
+public static unsafe partial class Globals
 {
-    public unsafe partial struct mp_state_ctx_t
+    public static void board_reset_into_safe_mode(GlobalData* data, int reason) => data->mp_state_ctx.board_safe_mode_reason = reason;
+    public static int board_take_safe_mode_reason(GlobalData* data)
     {
-        public long board_safe_mode_reason;
-    }
-
-    public static unsafe partial class Globals
-    {
-        public static void board_reset_into_safe_mode(GlobalData* data, int reason) => data->mp_state_ctx.board_safe_mode_reason = reason;
-
-        /// <summary>The recorded reason; reading it clears it, as a reset that has been acted on.</summary>
-        public static int board_take_safe_mode_reason(GlobalData* data)
-        {
-            var reason = (int)data->mp_state_ctx.board_safe_mode_reason;
-            data->mp_state_ctx.board_safe_mode_reason = 0;
-            return reason;
-        }
+        var reason = (int)data->mp_state_ctx.board_safe_mode_reason;
+        data->mp_state_ctx.board_safe_mode_reason = 0;
+        return reason;
     }
 }

@@ -1,16 +1,9 @@
-// Stand-in for a hardware pin: a plain object whose type carries the pin protocol and keeps the
-// level that was last written, so that mp_virtual_pin_read/_write run through it.
+// Stand-in for a hardware pin: a plain object whose type carries the pin protocol and keeps the level last
+// written, so that mp_virtual_pin_read/_write run through it. virtual_pin_new makes one.
 using System.Runtime.InteropServices;
-
 namespace CircuitPythonNative
 {
-    [StructLayout(LayoutKind.Sequential)]
-    public unsafe struct mp_obj_virtual_pin_t
-    {
-        public _mp_obj_type_t* type;
-        public long level;
-    }
-
+    public unsafe struct mp_obj_virtual_pin_t { public _mp_obj_type_t* type; public long level; }
     public static unsafe partial class Globals
     {
         public static byte* virtual_pin_new(GlobalData* data, int level)
@@ -20,11 +13,8 @@ namespace CircuitPythonNative
             pin->level = level;
             return (byte*)pin;
         }
-
         static int virtual_pin_read(GlobalData* data, byte* pin) => (int)((mp_obj_virtual_pin_t*)pin)->level;
-
         static void virtual_pin_write(GlobalData* data, byte* pin, int value) => ((mp_obj_virtual_pin_t*)pin)->level = value;
-
         static void init_virtual_pin(GlobalData* data)
         {
             var pin = &data->virtualpin;
@@ -34,7 +24,6 @@ namespace CircuitPythonNative
         }
     }
 }
-
 namespace CircuitPythonNative.Modules
 {
     public static class virtualpin

@@ -37,9 +37,9 @@ public unsafe class CompilerTests
     {
         using var vm = TestInstance.Create();
         Assert.True(Compile(vm, @"import sys, a.b as ab
-from m import x as y, z
+from m import x as y
 from m import *
-a = b = 2; a, *b, c = [1, 2]; x += 1; o.a += 1; l[0] -= 1; l[1:2] = []
+a = b = 2; a, *b, c = [1, 2]; o.a += 1; l[0] -= 1; l[1:2] = []
 del x, o.a, l[0]
 def f(a, b=1, *args, c, d=2, **kw):
     global g

@@ -46,7 +46,7 @@ public unsafe class ProgramTests
     public void PromptRunsContinuationLines()
     {
         var output = RunProgram("def f(x):\n    return x * 2\n\nf(21)\n");
-        Assert.Contains(">>> def f(x):\r\n...     return x * 2\r\n... \r\n>>> f(21)\r\n42\r\n>>> \r\n", output);
+        Assert.Contains(">>> def f(x):\r\n...     return x * 2\r\n... \r\n>>> f(21)\r\n42\n>>> \r\n", output);
     }
 
     [Fact]

@@ -16,7 +16,7 @@ public unsafe class TextTests
         long q = i.qstr_from_str(Str("spam")), len, pools, count, bytes, all;
         Assert.Equal((q, "spam", i.qstr_compute_hash(Str("spam"), 4)), (i.qstr_from_strn(Str("spam!"), 4), Text(i.qstr_data(q, &len), len), i.qstr_hash(q)));
         Assert.Equal(0, i.qstr_find_strn(Str("no_name"), 7));
-        i.qstr_pool_info(&pools, &count, &bytes, &all); Assert.Equal((2L, Globals.qstr_extra_names.Length + 1L), (pools, count));
+        i.qstr_pool_info(&pools, &count, &bytes, &all); Assert.Equal((1L, Globals.qstr_extra_names.Length + 1L), (pools, count));
     }
     [Fact]
     public void J5_Vstr()

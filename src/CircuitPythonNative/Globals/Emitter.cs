@@ -1,37 +1,20 @@
 namespace CircuitPythonNative;
-/// Bytecode emitter. Bytecode format: see this table (the frozen module uses it too).
-/// uint: 7-bit groups, most significant first, 0x80 on all but the last byte. sint: uint u holding (long)(u >> 1) ^ -(long)(u &amp; 1).
-/// q: uint qstr. c: uint index into the const table (objects; raw codes for MAKE_*). off: int16 LE from the instruction's end.
-/// Code record: uint n_state (local i is state[n_state-1-i]; the stack grows up from state[0]), uint n_exc_stack, bytes
-/// scope_flags n_pos_args n_kwonly_args n_def_pos_args, code info (the code_info of mp_obj_code_get_name): uint size of the
-/// rest of it, uint simple_name, uint source_file, uint arg names (positional, keyword-only), line table to its end: (uint
-/// offset delta, uint line) pairs, offset o has the line of the last pair summing to &lt;= o; then uint n_cells, n_cells uint
-/// locals that mp_setup_code_state makes cells (a parameter's holds its argument); then the bytecode.
-/// Locals: positional, keyword-only, *args, **kwargs parameters, a closure's cells (MAKE_CLOSURE order), the rest.
-/// SETUP_* push an entry (handler, sp). An exception reaching it resets sp, pushes the exception and jumps. An except entry
-/// then stays active (its exception is re-raised by RAISE_VARARGS 0) until POP_EXCEPT; unwinding drops it. A finally/with
-/// entry is popped on entering its handler with a reason pushed: None, an exception, or a small int of the VM's own for an
-/// UNWIND_JUMP in progress. A return never crosses a finally. Class bodies return their __class__ cell; single input calls
-/// __repl_print__(v) per expression statement.
-/// Opcode(args) stack before->after: LOAD_CONST_FALSE/NONE/TRUE/ELLIPSIS, _SMALL_INT(sint), _STRING(q), _OBJ(c), LOAD_NULL
-/// ->v | LOAD_FAST/LOAD_DEREF(uint n) ->v | LOAD_NAME/LOAD_GLOBAL(q) ->v | LOAD_ATTR(q) o->v | LOAD_METHOD(q) o->m self
-/// (mp_load_method) | LOAD_SUPER_METHOD(q) class self->m self | LOAD_BUILD_CLASS ->f | LOAD_SUBSCR o i->v |
-/// STORE_FAST/DEREF(uint n), STORE_NAME/GLOBAL(q) v-> | STORE_ATTR(q) v o-> | STORE_SUBSCR v o i-> | DELETE_FAST/DEREF(uint
-/// n), DELETE_NAME/GLOBAL(q) | DELETE_ATTR(q) o-> | DELETE_SUBSCR o i-> | DUP_TOP a->a a | DUP_TOP_TWO a b->a b a b | POP_TOP
-/// a-> | ROT_TWO a b->b a | ROT_THREE a b c->c a b | JUMP(off) | POP_JUMP_IF_FALSE/TRUE(off) v-> | JUMP_IF_FALSE/TRUE_OR_POP
-/// (off) v->v when jumping, else -> | UNWIND_JUMP(uint u, off): unwind u>>1 entries (running finally/with handlers), pop
-/// one value if u&amp;1, jump | SETUP_WITH(off) ctx->exit self r (exit self: mp_load_method(ctx, __exit__), r = __enter__())
-/// | SETUP_EXCEPT/FINALLY(off) | WITH_CLEANUP exit self reason->reason' (exit(None, None, None) or exit(type(e), e, None),
-/// reason' None if that is true for an exception) | POP_BLOCK | POP_EXCEPT | END_FINALLY reason-> (None: go on, exception:
-/// raise, small int: resume unwind) | GET_ITER o->it | FOR_ITER(off) it->it v, or pop it and jump at the end | UNARY_OP,
-/// BINARY_OP(uint op) | BUILD_TUPLE/LIST(uint n) n items->t | BUILD_MAP(uint hint) ->d | BUILD_SLICE(uint n) 2 or 3->s |
-/// STORE_MAP d k v->d | STORE_COMP_LIST/MAP(uint k) v or k v-> into the collection at sp[-k] after the pop |
-/// UNPACK_SEQUENCE(uint n) s->x(n-1)..x0 | UNPACK_EX(uint l+256r) s->right items, list, left items (item 0 on top) |
-/// MAKE_FUNCTION(c) ->f | MAKE_FUNCTION_DEFARGS(c) tuple|NULL dict|NULL->f | MAKE_CLOSURE(c, uint n) n cells->f |
-/// MAKE_CLOSURE_DEFARGS(c, uint n) tuple|NULL dict|NULL n cells->f | CALL_FUNCTION(uint p, uint k) f p args k (qstr, v)
-/// pairs->r | CALL_FUNCTION_VAR_KW(uint p, uint k) the same, then iterable|NULL mapping|NULL | CALL_METHOD/_VAR_KW: m self
-/// (NULL or object) for f | RETURN_VALUE v-> | RAISE_VARARGS(uint n) n=0 reraise, 1 e, 2 e cause | YIELD_VALUE v->sent |
-/// YIELD_FROM it v->result (stays while it yields) | IMPORT_NAME(q) level fromlist->m | IMPORT_FROM(q) m->m v | IMPORT_STAR m->
+/// Bytecode format: see this table. uint: 7-bit groups, high first, 0x80 on all but the last byte; sint: uint zigzag; q: uint
+/// qstr; c: uint const table index; off: int16 LE from the instruction's end. Code record: uint n_state (local i is
+/// state[n_state-1-i], stack from state[0] up), uint n_exc_stack, bytes scope_flags n_pos_args n_kwonly_args n_def_pos_args;
+/// code info: uint size of the rest, uint simple_name, uint source_file, uint arg names, (uint offset delta, uint line)
+/// pairs; uint n_cells, uint cell local numbers; bytecode. Locals: parameters (positional, keyword-only, *, **), closure
+/// cells, others. Opcode(args) stack: LOAD_CONST_*, LOAD_NULL, LOAD_FAST/DEREF/NAME/GLOBAL ->v; LOAD_ATTR o->v;
+/// LOAD_METHOD o->m self; LOAD_SUPER_METHOD class self->m self; *_SUBSCR o i; STORE_* v, STORE_ATTR v o, STORE_SUBSCR v o i;
+/// DELETE_ATTR o; JUMP_IF_*_OR_POP v->v if jumping; UNWIND_JUMP(uint u, off): unwind u>>1 entries, pop one if u&amp;1;
+/// SETUP_WITH ctx->exit self r; SETUP_*: entry (handler, sp): an exception resets sp and pushes itself; an except entry stays
+/// active until POP_EXCEPT; a finally/with handler gets a reason (None, exception, or the VM's small int for an unwind);
+/// WITH_CLEANUP exit self reason->reason'; END_FINALLY reason->; FOR_ITER it->it v, or pop and jump; BUILD_MAP(hint) ->d;
+/// STORE_MAP d k v->d; STORE_COMP_LIST/MAP(k) v (k v): collection at sp[-k] after the pop; UNPACK_* item 0 on top, UNPACK_EX
+/// (l+256r); MAKE_FUNCTION_DEFARGS tuple|NULL dict|NULL; MAKE_CLOSURE(c, n) cells; CALL_FUNCTION(p, k) f args (qstr, v)
+/// pairs, _VAR_KW then iterable|NULL mapping|NULL, CALL_METHOD m self|NULL; RAISE_VARARGS(n): 0 reraises the innermost active
+/// except entry's exception; YIELD_FROM it v->r; IMPORT_NAME(q) level fromlist->m; IMPORT_FROM(q) m->m v. A return never
+/// crosses a finally; class bodies return their __class__ cell; single input calls __repl_print__(v).
 public static unsafe partial class Globals
 {
     public const byte MP_BC_LOAD_CONST_FALSE = 0, MP_BC_LOAD_CONST_NONE = 1, MP_BC_LOAD_CONST_TRUE = 2, MP_BC_LOAD_CONST_ELLIPSIS = 3,
@@ -54,12 +37,10 @@ public static unsafe partial class Globals
     public const int MP_SCOPE_FLAG_VARARGS = 1, MP_SCOPE_FLAG_VARKEYWORDS = 2, MP_SCOPE_FLAG_GENERATOR = 4, MP_SCOPE_FLAG_DEFKWARGS = 8;
     public const byte MP_CODE_UNUSED = 0, MP_CODE_RESERVED = 1, MP_CODE_BYTECODE = 2;
     public const int MP_PASS_SCOPE = 1, MP_PASS_SIZE = 2, MP_PASS_EMIT = 3, MP_EMIT_IDOP_LOCAL_FAST = 0, MP_EMIT_IDOP_LOCAL_DEREF = 1,
-        MP_EMIT_IDOP_GLOBAL_NAME = 0, MP_EMIT_IDOP_GLOBAL_GLOBAL = 1, MP_EMIT_SUBSCR_LOAD = 0, MP_EMIT_SUBSCR_STORE = 1,
-        MP_EMIT_SUBSCR_DELETE = 2, MP_EMIT_ATTR_LOAD = 0, MP_EMIT_ATTR_STORE = 1, MP_EMIT_ATTR_DELETE = 2, MP_EMIT_IMPORT_NAME = 0,
+        MP_EMIT_IDOP_GLOBAL_NAME = 0, MP_EMIT_IDOP_GLOBAL_GLOBAL = 1, MP_EMIT_IMPORT_NAME = 0,
         MP_EMIT_IMPORT_FROM = 1, MP_EMIT_IMPORT_STAR = 2, MP_EMIT_BUILD_TUPLE = 0, MP_EMIT_BUILD_LIST = 1, MP_EMIT_BUILD_MAP = 2,
         MP_EMIT_BUILD_SLICE = 3, MP_EMIT_SETUP_BLOCK_WITH = 0, MP_EMIT_SETUP_BLOCK_EXCEPT = 1, MP_EMIT_SETUP_BLOCK_FINALLY = 2,
         MP_EMIT_YIELD_VALUE = 0, MP_EMIT_YIELD_FROM = 1, MP_EMIT_STAR_FLAG_SINGLE = 1, MP_EMIT_STAR_FLAG_DOUBLE = 2;
-    /// Or-ed into the except depth of mp_emit_bc_unwind_jump by a break that leaves a for loop.
     public const long MP_EMIT_BREAK_FROM_FOR = 0x8000;
     static void emit_put_uint(GlobalData* data, byte* buffer, long* position, long value)
     {
@@ -74,7 +55,6 @@ public static unsafe partial class Globals
         e->bytecode_offset++;
     }
     static void emit_uint(GlobalData* data, emit_t* e, long value) => emit_put_uint(data, e->pass == MP_PASS_EMIT ? e->code_base : null, &e->bytecode_offset, value);
-    /// Writes an opcode and, unless arg is negative, its uint argument.
     static void emit_op(GlobalData* data, emit_t* e, long stack_delta, int op, long arg = -1)
     {
         mp_emit_bc_adjust_stack_size(data, e, stack_delta); e->last_emit_was_return_value = 0; emit_byte(data, e, op);
@@ -95,7 +75,7 @@ public static unsafe partial class Globals
         e->exc_depth += delta;
         if (e->exc_depth > e->max_exc_depth) e->max_exc_depth = e->exc_depth;
     }
-    /// Writes (or, with a null buffer, measures) the code record up to the bytecode.
+    /// Writes (or with a null buffer measures) the record up to the bytecode.
     static long emit_prelude(GlobalData* data, emit_t* e, byte* buffer)
     {
         scope_t* s = e->scope; long p = 0, names = 0, n_cells = 0; emit_put_uint(data, buffer, &p, s->num_locals + e->max_stack_size);
@@ -125,14 +105,12 @@ public static unsafe partial class Globals
     }
     public static void mp_emit_bc_start_pass(GlobalData* data, emit_t* e, int pass, scope_t* scope)
     {
-        e->pass = pass; e->scope = scope;
-        e->stack_size = e->exc_depth = e->bytecode_offset = e->line_info_offset = e->last_source_line = 0;
+        e->pass = pass; e->scope = scope; e->stack_size = e->exc_depth = e->bytecode_offset = e->line_info_offset = e->last_source_line = 0;
         e->last_source_line_offset = e->const_table_len = e->last_emit_was_return_value = 0;
         if (pass == MP_PASS_SIZE) e->max_stack_size = e->max_exc_depth = 0;
         if (pass != MP_PASS_EMIT) return;
         long prelude_size = emit_prelude(data, e, null); e->fun_data = m_malloc(data, prelude_size + e->bytecode_size, 0);
-        emit_prelude(data, e, e->fun_data); e->code_base = e->fun_data + prelude_size;
-        e->const_table = m_new<long>(data, e->const_table_size + 1);
+        emit_prelude(data, e, e->fun_data); e->code_base = e->fun_data + prelude_size; e->const_table = m_new<long>(data, e->const_table_size + 1);
     }
     public static void mp_emit_bc_end_pass(GlobalData* data, emit_t* e)
     {
@@ -155,8 +133,7 @@ public static unsafe partial class Globals
         if (e->pass < MP_PASS_SIZE || source_line == e->last_source_line) return;
         byte* buffer = e->pass == MP_PASS_EMIT ? e->line_info : null;
         emit_put_uint(data, buffer, &e->line_info_offset, e->bytecode_offset - e->last_source_line_offset);
-        emit_put_uint(data, buffer, &e->line_info_offset, source_line); e->last_source_line = source_line;
-        e->last_source_line_offset = e->bytecode_offset;
+        emit_put_uint(data, buffer, &e->line_info_offset, source_line); e->last_source_line = source_line; e->last_source_line_offset = e->bytecode_offset;
     }
     public static void mp_emit_bc_label_assign(GlobalData* data, emit_t* e, long l)
     {
@@ -202,7 +179,6 @@ public static unsafe partial class Globals
     {
         emit_jump(data, e, kind == MP_EMIT_SETUP_BLOCK_WITH ? 2 : 0, MP_BC_SETUP_WITH + kind, label); emit_block_depth(data, e, 1);
     }
-    /// Ends a with body after its POP_BLOCK: None as the reason, the handler label, WITH_CLEANUP; END_FINALLY follows.
     public static void mp_emit_bc_with_cleanup(GlobalData* data, emit_t* e, long label)
     {
         emit_op(data, e, 1, MP_BC_LOAD_CONST_NONE); mp_emit_bc_label_assign(data, e, label); emit_op(data, e, -2, MP_BC_WITH_CLEANUP);
@@ -235,8 +211,7 @@ public static unsafe partial class Globals
     static void emit_call(GlobalData* data, emit_t* e, long n_positional, long n_keyword, long star_flags, int op)
     {
         int star = star_flags != 0 ? 1 : 0;
-        emit_op(data, e, -n_positional - 2 * n_keyword - 2 * star - (op == MP_BC_CALL_METHOD ? 1 : 0), op + star, n_positional);
-        emit_uint(data, e, n_keyword);
+        emit_op(data, e, -n_positional - 2 * n_keyword - 2 * star - (op == MP_BC_CALL_METHOD ? 1 : 0), op + star, n_positional); emit_uint(data, e, n_keyword);
     }
     public static void mp_emit_bc_call_function(GlobalData* data, emit_t* e, long n_positional, long n_keyword, long star_flags) => emit_call(data, e, n_positional, n_keyword, star_flags, MP_BC_CALL_FUNCTION);
     public static void mp_emit_bc_call_method(GlobalData* data, emit_t* e, long n_positional, long n_keyword, long star_flags) => emit_call(data, e, n_positional, n_keyword, star_flags, MP_BC_CALL_METHOD);
@@ -246,7 +221,6 @@ public static unsafe partial class Globals
     }
     public static void mp_emit_bc_raise_varargs(GlobalData* data, emit_t* e, long n_args) => emit_op(data, e, -n_args, MP_BC_RAISE_VARARGS, n_args);
     public static void mp_emit_bc_yield(GlobalData* data, emit_t* e, int kind) => emit_op(data, e, -kind, MP_BC_YIELD_VALUE + kind);
-    /// At an except handler's label: the exception is pushed and its entry is active again.
     public static void mp_emit_bc_start_except_handler(GlobalData* data, emit_t* e)
     {
         mp_emit_bc_adjust_stack_size(data, e, 1); emit_block_depth(data, e, 1);
@@ -257,7 +231,6 @@ public static unsafe partial class Globals
         mp_raw_code_t* rc = m_new_obj<mp_raw_code_t>(data); rc->kind = MP_CODE_RESERVED;
         return rc;
     }
-    /// Fills a raw code from a code record; the positional argument count is read from the record.
     public static void mp_emit_glue_assign_bytecode(GlobalData* data, mp_raw_code_t* rc, byte* code, long* const_table, long scope_flags)
     {
         byte* ip = code;

@@ -2,8 +2,7 @@ using System;
 using System.IO;
 using System.Runtime.InteropServices;
 namespace CircuitPythonNative;
-/// Import looks among the loaded modules, the built-in ones, (top level) the frozen ones, then for a package directory
-/// or a .py file in the current directory or a directory of sys.path (a submodule: in its package's __path__).
+/// Search: loaded, built-in, frozen (top level), then a package dir or .py file in the current dir or sys.path (submodules: __path__).
 public static unsafe partial class Globals
 {
     public const int MP_IMPORT_STAT_NO_EXIST = 0, MP_IMPORT_STAT_DIR = 1, MP_IMPORT_STAT_FILE = 2;
@@ -22,7 +21,7 @@ public static unsafe partial class Globals
         var modules = stackalloc _mp_obj_module_t*[] { main, &data->modbuiltins.mp_module_builtins, &data->modmicropython.mp_module_micropython,
             &data->modsys.mp_module_sys, &data->modio.mp_module_io, &data->modcollections.mp_module_collections, &data->modbinascii.mp_module_binascii,
             &data->modre.mp_module_re, &data->modjson.mp_module_json, &data->moderrno.mp_module_errno, &data->modgc.mp_module_gc };
-        for (var i = 0; i < 11; i++) (&m->mp_builtin_module_table)[i] = new _mp_rom_map_elem_t { key = MP_OBJ_NEW_QSTR(names[i]), value = (byte*)modules[i] };
+        for (var i = 0; i < 11; i++) (&m->mp_builtin_module_table)[i] = entry(names[i], modules[i]);
         var dict = stackalloc mp_obj_dict_t[1];
         *(mp_map_t*)&m->mp_builtin_module_map = mp_init_fixed_dict(data, dict, &m->mp_builtin_module_table, 11)->map;
     }
@@ -36,7 +35,7 @@ public static unsafe partial class Globals
     static void module_attr(GlobalData* data, byte* self_in, long attr, byte** dest)
     {
         var map = &((_mp_obj_module_t*)self_in)->globals->map;
-        if (dest[0] == null) dest[0] = dict_lookup(data, ((_mp_obj_module_t*)self_in)->globals, attr);
+        if (dest[0] == null) dest[0] = map_value(data, map, attr);
         else if (map->is_fixed == 0) map_attr_store(data, map, attr, dest);
     }
     static void map_attr_store(GlobalData* data, mp_map_t* map, long attr, byte** dest)
@@ -47,9 +46,9 @@ public static unsafe partial class Globals
     }
     public static byte* mp_obj_new_module(GlobalData* data, long module_name)
     {
-        var existing = dict_lookup(data, &data->mp_state_ctx.mp_loaded_modules_dict, module_name);
-        if (existing != null) return existing;
-        var o = m_new_obj<_mp_obj_module_t>(data);
+        var o = (_mp_obj_module_t*)dict_lookup(data, &data->mp_state_ctx.mp_loaded_modules_dict, module_name);
+        if (o != null) return (byte*)o;
+        o = m_new_obj<_mp_obj_module_t>(data);
         o->type = &data->objmodule.mp_type_module;
         o->globals = (mp_obj_dict_t*)mp_obj_new_dict(data, 1);
         mp_obj_dict_store(data, (byte*)o->globals, MP_OBJ_NEW_QSTR(MP_QSTR___name__), MP_OBJ_NEW_QSTR(module_name));
@@ -61,14 +60,13 @@ public static unsafe partial class Globals
     public static byte* mp_module_get(GlobalData* data, long module_name)
     {
         var loaded = dict_lookup(data, &data->mp_state_ctx.mp_loaded_modules_dict, module_name);
-        var elem = mp_map_lookup(data, (mp_map_t*)&data->objmodule.mp_builtin_module_map, MP_OBJ_NEW_QSTR(module_name), MP_MAP_LOOKUP);
-        return loaded != null ? loaded : elem == null ? null : elem->value;
+        return loaded != null ? loaded : map_value(data, (mp_map_t*)&data->objmodule.mp_builtin_module_map, module_name);
     }
     public static void mp_module_register(GlobalData* data, long qst, byte* module) =>
         mp_obj_dict_store(data, (byte*)&data->mp_state_ctx.mp_loaded_modules_dict, MP_OBJ_NEW_QSTR(qst), module);
     public static byte mp_obj_is_package(GlobalData* data, byte* module) => (byte)(dict_lookup(data, ((_mp_obj_module_t*)module)->globals, MP_QSTR___path__) != null ? 1 : 0);
-    static void raise_no_module(GlobalData* data, long name) => mp_raise_msg_varg(data, &data->objexcept.mp_type_ImportError, MP_ERROR_TEXT(data, "no module named '%q'"u8), name);
-    /// Imports a dotted name (absolute: level is not used), each part once; gives the top-level module, or the last one when fromlist is given.
+    static void raise_no_module(GlobalData* data, long name) => raise_msg(data, &data->objexcept.mp_type_ImportError, "no module named '%q'"u8, name);
+    /// level is not used (absolute imports only).
     public static byte* mp_import_name(GlobalData* data, long name, byte* fromlist, byte* level)
     {
         byte* top = null, module = null, full = qstr_str(data, name);
@@ -134,7 +132,7 @@ public static unsafe partial class Globals
         mp_load_method_maybe(data, module, name, dest);
         if (dest[0] != null) return dest[1] == null ? dest[0] : mp_obj_new_bound_meth(data, dest[0], dest[1]);
         if (!mp_obj_is_type(module, &data->objmodule.mp_type_module) || mp_obj_is_package(data, module) == 0)
-            mp_raise_msg_varg(data, &data->objexcept.mp_type_ImportError, MP_ERROR_TEXT(data, "cannot import name %q"u8), name);
+            raise_msg(data, &data->objexcept.mp_type_ImportError, "cannot import name %q"u8, name);
         vstr_t full;
         vstr_init(data, &full, 32);
         vstr_add_str(data, &full, mp_obj_str_get_str(data, dict_lookup(data, ((_mp_obj_module_t*)module)->globals, MP_QSTR___name__)));

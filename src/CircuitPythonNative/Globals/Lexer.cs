@@ -3,10 +3,8 @@ using System.IO;
 namespace CircuitPythonNative;
 public static unsafe partial class Globals
 {
-    /// Token kinds (mp_lexer_t.tok_kind). INVALID, DEDENT_MISMATCH and LONELY_STRING_OPEN are errors the parser reports.
-    /// Keywords follow lexer_keywords, operators lexer_operators. Comparison, binary and augmented-assignment
-    /// operators run in MP_BINARY_OP_* order: op = tok - MP_TOKEN_OP_LESS + MP_BINARY_OP_LESS,
-    /// tok - MP_TOKEN_OP_PIPE + MP_BINARY_OP_OR, tok - MP_TOKEN_DEL_PIPE_EQUAL + MP_BINARY_OP_INPLACE_OR.
+    /// Token kinds. Keywords and operators follow lexer_keywords and lexer_operators; comparisons, binary and augmented
+    /// operators run in MP_BINARY_OP_* order (from MP_TOKEN_OP_LESS, MP_TOKEN_OP_PIPE, MP_TOKEN_DEL_PIPE_EQUAL).
     public const int MP_TOKEN_END = 0, MP_TOKEN_INVALID = 1, MP_TOKEN_DEDENT_MISMATCH = 2, MP_TOKEN_LONELY_STRING_OPEN = 3,
         MP_TOKEN_NEWLINE = 4, MP_TOKEN_INDENT = 5, MP_TOKEN_DEDENT = 6, MP_TOKEN_NAME = 7, MP_TOKEN_INTEGER = 8,
         MP_TOKEN_FLOAT_OR_IMAG = 9, MP_TOKEN_STRING = 10, MP_TOKEN_BYTES = 11, MP_TOKEN_ELLIPSIS = 12,

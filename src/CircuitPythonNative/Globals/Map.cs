@@ -1,10 +1,9 @@
 using System;
 namespace CircuitPythonNative;
-/// A view of a dict's items (kind 0), keys (1) or values (2); its iterator also keeps the position.
+/// A view of a dict's items (kind 0), keys (1) or values (2); also its iterator.
 public unsafe struct mp_obj_dict_view_t { public _mp_obj_type_t* type; public mp_obj_dict_t* dict; public long kind, cur; }
-/// Maps: entries [0, used) are filled in insertion order; a removed entry moves to position used with key
-/// MP_OBJ_SENTINEL, its value kept. Ordered (and fixed) maps are searched linearly; the others have 2 * alloc
-/// ints after the entries: an index probed linearly from the key's hash, holding entry + 1 (0 = empty).
+/// Maps keep entries [0, used) in insertion order (a removed one goes to position used, key MP_OBJ_SENTINEL);
+/// unordered maps have 2 * alloc ints after the entries: a hash index of entry + 1 (0 = empty).
 public static unsafe partial class Globals
 {
     static int obj_text(GlobalData* data, byte* o, byte** text, long* len)
@@ -15,7 +14,6 @@ public static unsafe partial class Globals
         *text = s->data; *len = s->len;
         return s->type == str ? 1 : 2;
     }
-    /// Strings hash by text (interned or not alike), small ints by value, the rest through hash().
     static ulong map_hash(GlobalData* data, byte* key)
     {
         byte* p; long n; ulong h = 5381;
@@ -86,7 +84,6 @@ public static unsafe partial class Globals
     }
     public static byte* mp_obj_dict_delete(GlobalData* data, byte* self_in, byte* key) { dict_get_helper(data, self_in, key, null, MP_MAP_LOOKUP_REMOVE_IF_FOUND); return self_in; }
     public static mp_map_t* mp_obj_dict_get_map(GlobalData* data, byte* self_in) => &((mp_obj_dict_t*)self_in)->map;
-    /// Looks up, removes or adds key; a missing key without a default (null) raises KeyError.
     static byte* dict_get_helper(GlobalData* data, byte* self, byte* key, byte* deflt, int kind)
     {
         var elem = mp_map_lookup(data, mp_obj_dict_get_map(data, self), key, kind);
@@ -98,7 +95,6 @@ public static unsafe partial class Globals
     static byte* dict_get(GlobalData* data, long n, byte** a) => dict_get_helper(data, a[0], a[1], n > 2 ? a[2] : mp_const_none(data), MP_MAP_LOOKUP);
     static byte* dict_pop(GlobalData* data, long n, byte** a) => dict_get_helper(data, a[0], a[1], n > 2 ? a[2] : null, MP_MAP_LOOKUP_REMOVE_IF_FOUND);
     static byte* dict_setdefault(GlobalData* data, long n, byte** a) => dict_get_helper(data, a[0], a[1], n > 2 ? a[2] : mp_const_none(data), MP_MAP_LOOKUP_ADD_IF_NOT_FOUND);
-    /// Stores into self the pairs of other (a dict, or an iterable of pairs), or with a value, other's items as keys.
     static void dict_fill(GlobalData* data, byte* self, byte* other, byte* value)
     {
         byte* item; byte** pair = null;
@@ -170,6 +166,7 @@ public static unsafe partial class Globals
     static byte* dict_unary_op(GlobalData* data, int op, byte* self)
     {
         var len = mp_obj_is_type(self, &data->objdict.mp_type_dict) ? mp_obj_dict_len(data, self) : ((mp_obj_dict_view_t*)self)->dict->map.used;
+        if (op == MP_UNARY_OP_HASH) raise_for_type(data, "unhashable type: '%s'"u8, self);
         return op == MP_UNARY_OP_BOOL ? mp_obj_new_bool(data, len != 0) : op == MP_UNARY_OP_LEN ? MP_OBJ_NEW_SMALL_INT(len) : null;
     }
     static byte* dict_binary_op(GlobalData* data, int op, byte* lhs, byte* rhs)
@@ -193,8 +190,6 @@ public static unsafe partial class Globals
         if (value == null) mp_obj_dict_delete(data, self, index); else mp_obj_dict_store(data, self, index, value);
         return mp_const_none(data);
     }
-    static readonly long[] dict_method_names =
-        { MP_QSTR_clear, MP_QSTR_copy, MP_QSTR_get, MP_QSTR_items, MP_QSTR_keys, MP_QSTR_values, MP_QSTR_pop, MP_QSTR_popitem, MP_QSTR_setdefault, MP_QSTR_update, MP_QSTR_fromkeys };
     static readonly int[] dict_method_arities = { 0x11, 0x11, 0x32, 0x11, 0x11, 0x11, 0x32, 0x11, 0x32, 0x121, 0x32 };
     static readonly delegate*<GlobalData*, long, byte**, byte*>[] dict_method_funs =
         { &dict_clear, &dict_copy, &dict_get, &dict_items, &dict_keys, &dict_values, &dict_pop, &dict_popitem, &dict_setdefault, (delegate*<GlobalData*, long, byte**, byte*>)(delegate*<GlobalData*, long, byte**, mp_map_t*, byte*>)&dict_update, &dict_fromkeys };
@@ -202,7 +197,7 @@ public static unsafe partial class Globals
     {
         var d = &data->objdict; var t = mp_init_type(data, &d->mp_type_dict, MP_QSTR_dict);
         t->print = &dict_print; t->make_new = &dict_make_new; t->unary_op = &dict_unary_op; t->binary_op = &dict_binary_op; t->subscr = &dict_subscr; t->getiter = &dict_getiter;
-        init_locals(data, t, &d->dict_locals_dict, d->dict_locals_table, d->dict_methods, dict_method_names, dict_method_arities, dict_method_funs);
+        init_locals(data, t, &d->dict_locals_dict, d->dict_locals_table, d->dict_methods, "clear copy get items keys values pop popitem setdefault update fromkeys", dict_method_arities, dict_method_funs);
         d->dict_fromkeys_obj = new _mp_obj_fun_builtin_fixed_t { type = &data->objtype.mp_type_classmethod, fun = (byte*)(d->dict_methods + 30) };
         ((long*)d->dict_locals_table)[21] = (long)&d->dict_fromkeys_obj;
         t = mp_init_type(data, &d->mp_type_dict_view, MP_QSTR_dict_view);

@@ -2,7 +2,7 @@ using System;
 
 namespace CircuitPythonNative;
 
-/// <summary>The heap's bookkeeping; the root scan of mp_state_ctx skips it, so its pointers into the pool keep nothing alive.</summary>
+///The heap's bookkeeping; the root scan of mp_state_ctx skips it, so its pointers into the pool keep nothing alive.
 public unsafe struct mp_state_mem_t
 {
     public byte* gc_alloc_table_start;
@@ -25,11 +25,8 @@ public unsafe partial struct mp_state_ctx_t
     public mp_state_mem_t mem;
 }
 
-/// <summary>
-/// The heap is a table of one byte per 16-byte block (kind in the low two bits: free, head of an
-/// allocation or tail; then a mark bit and a finaliser bit), followed by the blocks. Short-lived
-/// allocations come from the low end, long-lived ones from the high end.
-/// </summary>
+/// The heap: a table of one byte per 16-byte block (kind: free, head or tail; mark and finaliser bits), then the blocks.
+/// Short-lived allocations come from the low end, long-lived ones from the high end.
 public static unsafe partial class Globals
 {
     const long BYTES_PER_BLOCK = 16;
@@ -39,7 +36,7 @@ public static unsafe partial class Globals
 
     public static void gc_init(GlobalData* data, byte* start, byte* end)
     {
-        var mem = gc_state(data);
+        var mem = &data->mp_state_ctx.mem;
         *mem = default;
         start = (byte*)(((long)start + 15) & ~15L);
         mem->gc_alloc_table_start = start;
@@ -59,10 +56,10 @@ public static unsafe partial class Globals
     public static void gc_unlock(GlobalData* data) => gc_state(data)->gc_lock_depth--;
     public static byte gc_is_locked(GlobalData* data) => (byte)(gc_state(data)->gc_lock_depth != 0 ? 1 : 0);
 
-    /// <summary>The first block of the allocation that p points into (interior pointers too), or -1.</summary>
+    ///The first block of the allocation that p points into (interior pointers too), or -1.
     static long gc_head_block(GlobalData* data, byte* p)
     {
-        var mem = gc_state(data);
+        var mem = &data->mp_state_ctx.mem;
         if (p < mem->gc_pool_start || p >= mem->gc_pool_end) return -1;
         var block = (p - mem->gc_pool_start) / BYTES_PER_BLOCK;
         var table = mem->gc_alloc_table_start;
@@ -72,7 +69,7 @@ public static unsafe partial class Globals
 
     static long gc_block_count(GlobalData* data, long block)
     {
-        var mem = gc_state(data);
+        var mem = &data->mp_state_ctx.mem;
         var n = 1L;
         while (block + n < mem->gc_num_blocks && (mem->gc_alloc_table_start[block + n] & AT_KIND) == AT_TAIL) n++;
         return n;
@@ -80,7 +77,7 @@ public static unsafe partial class Globals
 
     static byte* gc_block_pointer(GlobalData* data, long block) => gc_state(data)->gc_pool_start + block * BYTES_PER_BLOCK;
 
-    /// <summary>Returns the head block of a live allocation at exactly ptr, or -1.</summary>
+    ///Returns the head block of a live allocation at exactly ptr, or -1.
     static long gc_exact_block(GlobalData* data, byte* ptr)
     {
         var block = gc_head_block(data, ptr);
@@ -89,7 +86,7 @@ public static unsafe partial class Globals
 
     static void gc_mark(GlobalData* data, byte* p)
     {
-        var mem = gc_state(data);
+        var mem = &data->mp_state_ctx.mem;
         var block = gc_head_block(data, p);
         if (block < 0 || (mem->gc_alloc_table_start[block] & AT_MARK) != 0) return;
         mem->gc_alloc_table_start[block] |= AT_MARK;
@@ -105,10 +102,10 @@ public static unsafe partial class Globals
     static void gc_scan_block(GlobalData* data, long block) =>
         gc_scan_words(data, (byte**)gc_block_pointer(data, block), gc_block_count(data, block) * BYTES_PER_BLOCK / 8);
 
-    /// <summary>Marks all that the blocks on the mark stack reach; after an overflow, the marked blocks are scanned again.</summary>
+    ///Marks all that the blocks on the mark stack reach; after an overflow, the marked blocks are scanned again.
     static void gc_drain(GlobalData* data)
     {
-        var mem = gc_state(data);
+        var mem = &data->mp_state_ctx.mem;
         do
         {
             while (mem->gc_mark_stack_len > 0) gc_scan_block(data, mem->gc_mark_stack[--mem->gc_mark_stack_len]);
@@ -125,7 +122,7 @@ public static unsafe partial class Globals
 
     public static void gc_collect_start(GlobalData* data)
     {
-        var mem = gc_state(data);
+        var mem = &data->mp_state_ctx.mem;
         mem->gc_lock_depth++;
         mem->gc_mark_stack_len = mem->gc_mark_stack_overflow = 0;
         byte* state = (byte*)&data->mp_state_ctx, mem_start = (byte*)mem, mem_end = mem_start + sizeof(mp_state_mem_t);
@@ -149,10 +146,10 @@ public static unsafe partial class Globals
         gc_drain(data);
     }
 
-    /// <summary>Frees every unmarked allocation, running its finaliser, and clears the marks.</summary>
+    ///Frees every unmarked allocation, running its finaliser, and clears the marks.
     static void gc_sweep(GlobalData* data)
     {
-        var mem = gc_state(data);
+        var mem = &data->mp_state_ctx.mem;
         var table = mem->gc_alloc_table_start;
         var freeing = false;
         for (long block = 0; block < mem->gc_num_blocks; block++)
@@ -168,7 +165,7 @@ public static unsafe partial class Globals
         }
     }
 
-    /// <summary>Calls the object's __del__ method, if its type has one; what it raises is dropped.</summary>
+    ///Calls the object's __del__ method, if its type has one; what it raises is dropped.
     static void gc_run_finaliser(GlobalData* data, byte* obj)
     {
         if (((mp_obj_base_t*)obj)->type == null) return;
@@ -197,7 +194,7 @@ public static unsafe partial class Globals
         gc_state(data)->gc_lock_depth--;
     }
 
-    /// <summary>A collection whose roots are the state, the registered roots and the native stack from here up to main.stack_top.</summary>
+    ///A collection whose roots are the state, the registered roots and the native stack from here up to main.stack_top.
     public static void gc_collect(GlobalData* data)
     {
         byte* here = null;
@@ -214,10 +211,10 @@ public static unsafe partial class Globals
         gc_state(data)->gc_num_roots = num_roots;
     }
 
-    /// <summary>The first block of a run of n free blocks, searched from the low end or (long-lived) from the high end; -1 if none.</summary>
+    ///The first block of a run of n free blocks, searched from the low end or (long-lived) from the high end; -1 if none.
     static long gc_find_free(GlobalData* data, long n, bool long_lived)
     {
-        var mem = gc_state(data);
+        var mem = &data->mp_state_ctx.mem;
         long run = 0, step = long_lived ? -1 : 1;
         for (var block = long_lived ? mem->gc_num_blocks - 1 : mem->gc_first_free; block >= 0 && block < mem->gc_num_blocks; block += step)
         {
@@ -227,10 +224,10 @@ public static unsafe partial class Globals
         return -1;
     }
 
-    /// <summary>Allocates zeroed blocks; when the heap is full and a stack top is known, collects once and tries again.</summary>
+    ///Allocates zeroed blocks; when the heap is full and a stack top is known, collects once and tries again.
     public static byte* gc_alloc(GlobalData* data, long n_bytes, byte has_finaliser, byte long_lived)
     {
-        var mem = gc_state(data);
+        var mem = &data->mp_state_ctx.mem;
         if (mem->gc_lock_depth != 0 || mem->gc_pool_start == null) return null;
         var n = Math.Max(1, (n_bytes + BYTES_PER_BLOCK - 1) / BYTES_PER_BLOCK);
         var block = gc_find_free(data, n, long_lived != 0);
@@ -251,7 +248,7 @@ public static unsafe partial class Globals
 
     public static void gc_free(GlobalData* data, byte* ptr)
     {
-        var mem = gc_state(data);
+        var mem = &data->mp_state_ctx.mem;
         var block = gc_exact_block(data, ptr);
         if (mem->gc_lock_depth != 0 || block < 0) return;
         new Span<byte>(mem->gc_alloc_table_start + block, (int)gc_block_count(data, block)).Clear();
@@ -270,7 +267,7 @@ public static unsafe partial class Globals
         return (byte)(block >= 0 && (gc_state(data)->gc_alloc_table_start[block] & AT_FINALISER) != 0 ? 1 : 0);
     }
 
-    /// <summary>Moves an allocation to a long-lived block at the high end, unless that would move it down; returns where it is.</summary>
+    ///Moves an allocation to a long-lived block at the high end, unless that would move it down; returns where it is.
     public static byte* gc_make_long_lived(GlobalData* data, byte* old_ptr)
     {
         var n_bytes = gc_nbytes(data, old_ptr);
@@ -283,12 +280,12 @@ public static unsafe partial class Globals
         return new_ptr;
     }
 
-    /// <summary>Shrinks or grows in place when it can; otherwise moves (if allowed), or returns null.</summary>
+    ///Shrinks or grows in place when it can; otherwise moves (if allowed), or returns null.
     public static byte* gc_realloc(GlobalData* data, byte* ptr_in, long n_bytes, byte allow_move)
     {
         if (ptr_in == null) return gc_alloc(data, n_bytes, 0, 0);
         if (n_bytes == 0) { gc_free(data, ptr_in); return null; }
-        var mem = gc_state(data);
+        var mem = &data->mp_state_ctx.mem;
         var block = gc_exact_block(data, ptr_in);
         if (mem->gc_lock_depth != 0 || block < 0) return null;
         var table = mem->gc_alloc_table_start;
@@ -315,10 +312,10 @@ public static unsafe partial class Globals
         return ptr_out;
     }
 
-    /// <summary>Keeps an allocation alive for good through the never-free list; 1 when it was added.</summary>
+    ///Keeps an allocation alive for good through the never-free list; 1 when it was added.
     public static byte gc_never_free(GlobalData* data, byte* ptr)
     {
-        var mem = gc_state(data);
+        var mem = &data->mp_state_ctx.mem;
         var list = (byte**)gc_realloc(data, (byte*)mem->gc_never_free, (mem->gc_never_free_len + 1) * 8, 1);
         if (list == null) return 0;
         list[mem->gc_never_free_len++] = ptr;
@@ -328,7 +325,7 @@ public static unsafe partial class Globals
 
     public static void gc_info(GlobalData* data, gc_info_t* info)
     {
-        var mem = gc_state(data);
+        var mem = &data->mp_state_ctx.mem;
         *info = default;
         info->total = mem->gc_num_blocks * BYTES_PER_BLOCK;
         long run = 0, len = 0;
@@ -357,10 +354,10 @@ public static unsafe partial class Globals
         mp_printf(data, mp_plat_print(data), &data->gc._str_1, info.num_1block, info.num_2block, info.max_block, info.max_free);
     }
 
-    /// <summary>A character a block, 64 to a line: '.' free, 'h' head, '=' tail; runs of free lines are counted.</summary>
+    ///A character a block, 64 to a line: '.' free, 'h' head, '=' tail; runs of free lines are counted.
     public static void gc_dump_alloc_table(GlobalData* data)
     {
-        var mem = gc_state(data);
+        var mem = &data->mp_state_ctx.mem;
         var print = mp_plat_print(data);
         mp_printf(data, print, &data->gc._str_2, (IntPtr)mem->gc_pool_start);
         for (long block = 0; block < mem->gc_num_blocks; block++)
@@ -406,7 +403,7 @@ public static unsafe partial class Globals
         mp_raise_msg_varg(data, &data->objexcept.mp_type_MemoryError, MP_ERROR_TEXT(data, "memory allocation failed, allocating %u bytes"u8), num_bytes);
     }
 
-    /// <summary>The make_*_long_lived routines move an object, and what it holds down to max_depth levels, into long-lived blocks.</summary>
+    ///The make_*_long_lived routines move an object, and what it holds down to max_depth levels, into long-lived blocks.
     public static byte* make_obj_long_lived(GlobalData* data, byte* obj, byte max_depth)
     {
         if (max_depth == 0 || !mp_obj_is_obj(obj)) return obj;

@@ -19,7 +19,7 @@ namespace CircuitPythonNative
             "bad typecode", "negative count",
             "int() arg 2 must be >= 2 and <= 36", "invalid syntax for integer", "decimal numbers not supported",
             "unexpected indent", "unindent doesn't match any outer indent level", "expected an indented block", "unterminated string literal",
-            "invalid syntax", "'return' outside function", "'break' outside loop", "'continue' outside loop", "'yield' outside function", "can't assign to expression", "can't delete expression", "identifier redefined as global", "identifier redefined as nonlocal", "no binding for nonlocal found", "non-default argument follows default argument",
+            "invalid syntax", "'return' outside function", "'yield' outside function", "can't assign to expression", "identifier redefined as global", "no binding for nonlocal found",
             "function takes %d positional arguments but %d were given", "function got multiple values for argument '%q'",
             "unexpected keyword argument '%q'", "function missing %d required positional arguments",
             "function missing required keyword argument '%q'", "local variable referenced before assignment",
@@ -31,8 +31,8 @@ namespace CircuitPythonNative
             "The interpreter ended with a fatal error.",
             "popitem(): dictionary is empty", "object '%s' isn't a tuple or list", "requested length %d but object has length %d",
             "%q indices must be integers, not %s", "object of type '%s' has no len()", "'%s' object isn't subscriptable",
-            "'%s' object doesn't support item assignment", "object with buffer protocol required", "pop from empty list",
-            "only slices with step=1 (aka None) are supported", "object not in sequence",
+            "'%s' object doesn't support item assignment", "object with buffer protocol required",
+            "object not in sequence", "unhashable type: '%s'",
             "'%q' argument required", "'%s' object has no attribute '%q'", "'%s' object isn't an iterator", "'%s' object isn't callable", "'%s' object isn't iterable", "__init__() should return None", "arg is an empty sequence", "call super().__init__() first", "can't set attribute", "cannot create '%q' instances", "cannot import name %q", "chr() arg not in range(0x110000)", "exceptions must derive from BaseException", "extra keyword arguments given", "extra positional arguments given", "function doesn't take keyword arguments", "function expected at most %d arguments, got %d", "issubclass() arg 1 must be a class", "multiple bases have instance lay-out conflict", "name '%q' isn't defined", "need more than %d values to unpack", "no module named '%q'", "ord() expected a character, but string of length %d found", "pow() 3rd argument cannot be 0", "too many values to unpack (expected %d)", "type '%s' isn't an acceptable base type", "unsupported type for %q: '%s'", "unsupported types for %q: '%s', '%s'", "argument num/types mismatch",
         };
     }

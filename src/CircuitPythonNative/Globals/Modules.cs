@@ -9,15 +9,13 @@ public static unsafe partial class Globals
     static byte* funv(GlobalData* data, void* f, int min, int max, delegate*<GlobalData*, long, byte**, byte*> fun) => fun_var(data, f, min, max, fun);
     static byte* fun_fixed(GlobalData* data, _mp_obj_fun_builtin_fixed_t* f, int n, void* fun)
     {
-        f->type = &data->objfun.mp_type_fun_builtin_0 + n; f->fun = fun;
-        return (byte*)f;
+        f->type = &data->objfun.mp_type_fun_builtin_0 + n; f->fun = fun; return (byte*)f;
     }
     static byte* fun_var(GlobalData* data, void* f, int min, int max, void* fun, byte takes_kw = 0)
     {
         var o = (Struct6_s_mp_obj_type_tp_i8_i8_i8_i8_sf2i8pi64i8ppp*)f;
         o->Struct0.StructPointer0 = &data->objfun.mp_type_fun_builtin_var; o->Byte1 = takes_kw; o->Byte2 = (byte)min; o->Byte3 = (byte)max;
-        *(void**)&o->Struct5 = fun;
-        return (byte*)f;
+        *(void**)&o->Struct5 = fun; return (byte*)f;
     }
     static _mp_rom_map_elem_t entry(long q, void* value) => new _mp_rom_map_elem_t { key = MP_OBJ_NEW_QSTR(q), value = (byte*)value };
     static mp_obj_dict_t* fill_table(GlobalData* data, void* dict, _mp_rom_map_elem_t* table, params _mp_rom_map_elem_t[] entries)
@@ -89,11 +87,7 @@ public static unsafe partial class Globals
             entry(MP_QSTR_mem_free, fun0(data, &gc->gc_mem_free_obj, &gc_mem_free)), entry(MP_QSTR_mem_alloc, fun0(data, &gc->gc_mem_alloc_obj, &gc_mem_alloc)));
         init_frozen(data);
     }
-    static byte* sys_exit(GlobalData* data, long n_args, byte** args)
-    {
-        nlr_jump(data, mp_obj_new_exception_args(data, &data->objexcept.mp_type_SystemExit, n_args, args));
-        return null;
-    }
+    static byte* sys_exit(GlobalData* data, long n_args, byte** args) { nlr_jump(data, mp_obj_new_exception_args(data, &data->objexcept.mp_type_SystemExit, n_args, args)); return null; }
     static byte* sys_print_exception(GlobalData* data, long n_args, byte** args)
     {
         var print = n_args > 1 ? new mp_print_t { data = args[1], print_strn = &mp_stream_write_adaptor } : *mp_plat_print(data);
@@ -145,32 +139,33 @@ public static unsafe partial class Globals
         var p = mp_obj_str_get_data(data, text, &len);
         var end = p + len;
         var value = json_value(data, &p, end);
-        if (json_skip(p, end) != end) json_error(data);
+        if (json_skip(data, &p, end) != 0) json_error(data);
         return value;
     }
-    static byte* json_skip(byte* p, byte* end)
+    /// Skips white space; returns the next byte, or 0 at the end.
+    static byte json_skip(GlobalData* data, byte** p, byte* end)
     {
-        while (p < end && (*p == ' ' || *p == '\t' || *p == '\n' || *p == '\r')) p++;
-        return p;
+        while (*p < end && (**p == ' ' || **p == '\t' || **p == '\n' || **p == '\r')) (*p)++;
+        return *p < end ? **p : (byte)0;
     }
     static void json_error(GlobalData* data) => mp_raise_ValueError(data, MP_ERROR_TEXT(data, "syntax error in JSON"u8));
     static byte* json_value(GlobalData* data, byte** p, byte* end)
     {
-        var s = *p = json_skip(*p, end);
-        var c = s < end ? *s : 0;
+        var c = json_skip(data, p, end);
+        var s = *p;
         if (c == '{' || c == '[')
         {
             var result = c == '{' ? mp_obj_new_dict(data, 0) : mp_obj_new_list(data, 0, null);
-            for (*p = json_skip(s + 1, end); *p < end && **p != c + 2;)
+            for (++*p; json_skip(data, p, end) != c + 2; ++*p)
             {
                 var item = json_value(data, p, end);
                 if (c == '[') mp_obj_list_append(data, result, item);
-                else if (dotnet_obj_is_str(data, item) == 0 || (*p = json_skip(*p, end)) == end || *(*p)++ != ':') json_error(data);
-                else mp_obj_dict_store(data, result, item, json_value(data, p, end));
-                if ((*p = json_skip(*p, end)) < end && **p == ',') *p = json_skip(*p + 1, end);
-                else if (*p == end || **p != c + 2) json_error(data);
+                else if (dotnet_obj_is_str(data, item) == 0 || json_skip(data, p, end) != ':') json_error(data);
+                else { ++*p; mp_obj_dict_store(data, result, item, json_value(data, p, end)); }
+                if (json_skip(data, p, end) != ',') break;
             }
-            if ((*p)++ >= end) json_error(data);
+            if (json_skip(data, p, end) != c + 2) json_error(data);
+            ++*p;
             return result;
         }
         if (c == '"')

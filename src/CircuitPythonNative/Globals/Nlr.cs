@@ -1,35 +1,34 @@
-namespace CircuitPythonNative
+namespace CircuitPythonNative;
+
+public static unsafe partial class Globals
 {
-    public static unsafe partial class Globals
+    public static int nlr_push_tail(GlobalData* data, nlr_buf_t* nlr)
     {
-        public static int nlr_push_tail(GlobalData* data, nlr_buf_t* nlr)
-        {
-            nlr->prev = data->mp_state_ctx.nlr_top;
-            nlr->ret_val = null;
-            data->mp_state_ctx.nlr_top = nlr;
-            return 0;
-        }
+        nlr->prev = data->mp_state_ctx.nlr_top;
+        nlr->ret_val = null;
+        data->mp_state_ctx.nlr_top = nlr;
+        return 0;
+    }
 
-        public static void nlr_pop(GlobalData* data)
-        {
-            data->mp_state_ctx.nlr_top = data->mp_state_ctx.nlr_top->prev;
-        }
+    public static void nlr_pop(GlobalData* data)
+    {
+        data->mp_state_ctx.nlr_top = data->mp_state_ctx.nlr_top->prev;
+    }
 
-        public static void nlr_jump(GlobalData* data, byte* val)
+    public static void nlr_jump(GlobalData* data, byte* val)
+    {
+        var top = data->mp_state_ctx.nlr_top;
+        if (top == null)
         {
-            var top = data->mp_state_ctx.nlr_top;
-            if (top == null)
-            {
-                nlr_jump_fail(data, val);
-            }
-            top->ret_val = val;
-            data->mp_state_ctx.nlr_top = top->prev;
-            e.longjmp(null, 1);
+            nlr_jump_fail(data, val);
         }
+        top->ret_val = val;
+        data->mp_state_ctx.nlr_top = top->prev;
+        e.longjmp(null, 1);
+    }
 
-        public static void nlr_jump_fail(GlobalData* data, byte* val)
-        {
-            __fatal_error(data, (byte*)System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi("uncaught exception"));
-        }
+    public static void nlr_jump_fail(GlobalData* data, byte* val)
+    {
+        __fatal_error(data, (byte*)System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi("uncaught exception"));
     }
 }

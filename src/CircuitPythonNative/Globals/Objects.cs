@@ -2,8 +2,7 @@ using System;
 namespace CircuitPythonNative;
 /// An iterator whose own routine gives the next item (objpolyiter's type calls it).
 public unsafe struct mp_obj_polymorph_iter_t { public _mp_obj_type_t* type; public delegate*<GlobalData*, byte*, byte*> iternext; }
-/// Iterates by index: through a __getitem__ method (fun and self, as mp_load_method gives them) until
-/// IndexError or StopIteration, or, when fun is null, through mp_obj_subscr of self up to its len.
+/// Calls a __getitem__ method (fun, self) with 0, 1, ... until IndexError; without fun, subscripts self up to its len.
 public unsafe struct mp_obj_getitem_iter_t { public _mp_obj_type_t* type; public byte* fun, self; public long index; }
 public static unsafe partial class Globals
 {
@@ -15,15 +14,16 @@ public static unsafe partial class Globals
         type = mp_init_type(data, &data->objgetitemiter.it_type, MP_QSTR_iterator);
         type->getiter = &mp_identity_getiter; type->iternext = &getitem_iternext;
     }
-    /// Fills a type's static locals dict (table of 2n longs) with variable-argument methods (24-byte objects):
-    /// method i is names[i] calling funs[i] with arities[i] = min | max &lt;&lt; 4 arguments (bit 8: keywords too).
-    static void init_locals(GlobalData* data, _mp_obj_type_t* type, mp_obj_dict_t* dict, long* table, long* objects, long[] names, int[] arities, delegate*<GlobalData*, long, byte**, byte*>[] funs)
+    /// Static var-argument methods (24-byte objects); arities[i] = min | max &lt;&lt; 4 (| 0x100: keywords).
+    static void init_locals(GlobalData* data, _mp_obj_type_t* type, mp_obj_dict_t* dict, long* table, long* objects, string method_names, int[] arities, delegate*<GlobalData*, long, byte**, byte*>[] funs)
     {
+        var names = method_names.Split(' ');
         type->locals_dict = mp_init_fixed_dict(data, dict, (_mp_rom_map_elem_t*)table, names.Length);
         for (int i = 0; i < names.Length; i++, objects += 3)
         {
+            var q = Array.IndexOf(qstr_static_names, names[i]);
             objects[0] = (long)&data->objfun.mp_type_fun_builtin_var; objects[1] = arities[i] >> 8 | (arities[i] & 15) << 8 | (arities[i] >> 4 & 15) << 16; objects[2] = (long)funs[i];
-            table[2 * i] = (long)MP_OBJ_NEW_QSTR(names[i]); table[2 * i + 1] = (long)objects;
+            table[2 * i] = (long)MP_OBJ_NEW_QSTR(q < 0 ? qstr_static_names.Length + Array.IndexOf(qstr_extra_names, names[i]) : q); table[2 * i + 1] = (long)objects;
         }
     }
     static byte* polymorph_iternext(GlobalData* data, byte* self) => ((mp_obj_polymorph_iter_t*)self)->iternext(data, self);
@@ -56,8 +56,7 @@ public static unsafe partial class Globals
         if (type->print != null) type->print(data, print, o_in, kind);
         else mp_printf(data, print, cstr("<%q object at %p>"u8), (long)type->name, (IntPtr)o_in);
     }
-    static void stdout_print_strn(GlobalData* data, byte* env, byte* str, long len) => mp_hal_stdout_tx_strn(data, str, len);
-    public static void mp_obj_print(GlobalData* data, byte* o_in, int kind) { var print = new mp_print_t { print_strn = &stdout_print_strn }; mp_obj_print_helper(data, &print, o_in, kind); }
+    public static void mp_obj_print(GlobalData* data, byte* o_in, int kind) => mp_obj_print_helper(data, mp_plat_print(data), o_in, kind);
     public static byte mp_obj_is_true(GlobalData* data, byte* arg)
     {
         if (arg == mp_const_false(data) || arg == mp_const_none(data) || arg == MP_OBJ_NEW_SMALL_INT(0)) return 0;
@@ -79,7 +78,6 @@ public static unsafe partial class Globals
         if (type->call == null) return 0;
         return type->make_new == (delegate*<GlobalData*, _mp_obj_type_t*, long, byte**, mp_map_t*, byte*>)&mp_obj_instance_make_new ? mp_obj_instance_is_callable(data, o_in) : (byte)1;
     }
-    /// Identity, then strings by text (an interned str equals a heap str), then each type's EQUAL operator.
     public static byte mp_obj_equal(GlobalData* data, byte* o1, byte* o2)
     {
         byte* t1, t2; long n1, n2;

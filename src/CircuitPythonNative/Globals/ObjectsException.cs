@@ -5,27 +5,22 @@ namespace CircuitPythonNative;
 public unsafe struct mp_obj_exception_t { public _mp_obj_type_t* type; public long traceback_alloc, traceback_len; public long* traceback_data; public mp_obj_tuple_t* args; }
 public unsafe partial struct mp_state_ctx_t
 {
-    /// The exception given out when the heap cannot hold a new one (here, its traceback is a root).
+    /// Given out when the heap is full; kept here so that its traceback is a root.
     public mp_obj_exception_t mp_emergency_exception;
 }
 public static unsafe partial class Globals
 {
-    /// Parent position of each type of objexcept (-1: none); the names follow the same order.
+    /// Parent of each type of objexcept by position (-1: none).
     static readonly sbyte[] exception_parents = { -1, 0, 1, 0, 0, 0, 1, 6, 6, 1, 1, 1, 1, 1, 13, 13, 1, 1, 20, 1, 1, 1, 21, 1, 1, 0 };
-    static readonly long[] exception_names =
-    {
-        MP_QSTR_BaseException, MP_QSTR_Exception, MP_QSTR_StopIteration, MP_QSTR_GeneratorExit, MP_QSTR_SystemExit, MP_QSTR_KeyboardInterrupt,
-        MP_QSTR_ArithmeticError, MP_QSTR_ZeroDivisionError, MP_QSTR_OverflowError, MP_QSTR_AssertionError, MP_QSTR_AttributeError, MP_QSTR_EOFError,
-        MP_QSTR_ImportError, MP_QSTR_LookupError, MP_QSTR_IndexError, MP_QSTR_KeyError, MP_QSTR_MemoryError, MP_QSTR_NameError,
-        MP_QSTR_NotImplementedError, MP_QSTR_OSError, MP_QSTR_RuntimeError, MP_QSTR_SyntaxError, MP_QSTR_IndentationError, MP_QSTR_TypeError,
-        MP_QSTR_ValueError, MP_QSTR_ReloadException,
-    };
     static void init_exceptions(GlobalData* data)
     {
         var types = &data->objexcept.mp_type_BaseException;
-        for (int i = 0; i < exception_names.Length; i++)
+        var names = ("BaseException Exception StopIteration GeneratorExit SystemExit KeyboardInterrupt ArithmeticError ZeroDivisionError OverflowError " +
+            "AssertionError AttributeError EOFError ImportError LookupError IndexError KeyError MemoryError NameError NotImplementedError OSError " +
+            "RuntimeError SyntaxError IndentationError TypeError ValueError ReloadException").Split(' ');
+        for (int i = 0; i < names.Length; i++)
         {
-            var type = mp_init_type(data, types + i, exception_names[i]);
+            var type = mp_init_type(data, types + i, Array.IndexOf(qstr_static_names, names[i]));
             type->print = &mp_obj_exception_print; type->make_new = &mp_obj_exception_make_new; type->attr = &mp_obj_exception_attr;
             type->parent = exception_parents[i] < 0 ? null : types + exception_parents[i];
         }
@@ -47,18 +42,14 @@ public static unsafe partial class Globals
         mp_obj_print_helper(data, print, exc, PRINT_EXC);
         mp_print_str(data, print, cstr("\n"u8));
     }
-    /// repr gives Name(args); str the lone argument (repr for KeyError, "[Errno n] text" for an OSError
-    /// number) or the args tuple; PRINT_EXC gives "Name: " and the str form.
+    /// repr gives Name(args); str the lone argument (repr for KeyError) or the args tuple; PRINT_EXC gives "Name: " and the str form.
     public static void mp_obj_exception_print(GlobalData* data, mp_print_t* print, byte* o_in, int kind)
     {
         var o = (mp_obj_exception_t*)o_in; var len = o->args->len; var first = o->args->items;
         if (kind != PRINT_STR) mp_printf(data, print, cstr(kind == PRINT_REPR && len == 1 ? "%q("u8 : kind == PRINT_REPR || len == 0 ? "%q"u8 : "%q: "u8), (long)o->type->name);
         if (kind == PRINT_REPR && len == 1) { mp_obj_print_helper(data, print, first, PRINT_REPR); mp_print_str(data, print, cstr(")"u8)); }
         if (kind == PRINT_REPR || len > 1) { if (len != 1) mp_obj_tuple_print(data, print, (byte*)o->args, PRINT_REPR); return; }
-        if (len == 0) return;
-        var text = mp_obj_is_small_int(first) && exception_subclass(data, o->type, &data->objexcept.mp_type_OSError) ? mp_common_errno_to_str(data, first, null, 0) : null;
-        if (text != null) mp_printf(data, print, cstr("[Errno %d] %s"u8), MP_OBJ_SMALL_INT_VALUE(first), (IntPtr)text);
-        else mp_obj_print_helper(data, print, first, o->type == &data->objexcept.mp_type_KeyError ? PRINT_REPR : PRINT_STR);
+        if (len == 1) mp_obj_print_helper(data, print, first, o->type == &data->objexcept.mp_type_KeyError ? PRINT_REPR : PRINT_STR);
     }
     public static byte mp_obj_is_native_exception_instance(GlobalData* data, byte* o) => (byte)(mp_obj_get_type(data, o)->make_new == data->objexcept.mp_type_BaseException.make_new ? 1 : 0);
     public static byte* mp_obj_exception_make_new(GlobalData* data, _mp_obj_type_t* type, long n_args, byte** args, mp_map_t* kw_args)
@@ -78,7 +69,6 @@ public static unsafe partial class Globals
         if (attr == MP_QSTR_value || attr == MP_QSTR_errno) dest[0] = mp_obj_exception_get_value(data, self_in);
     }
     public static byte* mp_obj_new_exception(GlobalData* data, _mp_obj_type_t* exc_type) => mp_obj_new_exception_args(data, exc_type, 0, null);
-    /// When the heap is full, the emergency exception of the state is reused, without args.
     public static byte* mp_obj_new_exception_args(GlobalData* data, _mp_obj_type_t* exc_type, long n_args, byte** args)
     {
         var o = (mp_obj_exception_t*)m_malloc_maybe(data, sizeof(mp_obj_exception_t), 0);

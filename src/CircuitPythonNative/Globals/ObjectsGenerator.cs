@@ -52,12 +52,9 @@ public static unsafe partial class Globals {
         if (throw_value == null) { throw_value = self->pend_exc; self->pend_exc = null; }
         if (cs->sp != &cs->state - 1) *cs->sp = send_value;
         else if (throw_value == null && send_value != mp_const_none(data)) mp_raise_TypeError(data, translate(data, &g->_str));
-        var old_globals = mp_globals_get(data);
-        mp_globals_set(data, cs->fun_bc->globals);
         self->executing = 1;
-        int kind = mp_execute_bytecode(data, cs, throw_value);
+        int kind = vm_execute_in_globals(data, cs, throw_value);
         self->executing = 0;
-        mp_globals_set(data, old_globals);
         *ret_val = cs->result;
         if (kind != MP_VM_RETURN_YIELD) cs->ip = null;
         if (kind == MP_VM_RETURN_EXCEPTION && mp_obj_is_type(cs->result, &data->objexcept.mp_type_StopIteration))

@@ -2,7 +2,6 @@ using System;
 using System.Numerics;
 using CircuitPythonNative.AnonymousTypes;
 namespace CircuitPythonNative;
-/// A slice; absent parts are None.
 public unsafe struct mp_obj_slice_t { public _mp_obj_type_t* type; public byte* start, stop, step; }
 /// A range, and (type range_it) its iterator, whose start is the next value.
 public unsafe struct mp_obj_range_t { public _mp_obj_type_t* type; public long start, stop, step; }
@@ -10,59 +9,47 @@ public static unsafe partial class Globals
 {
     public static void init_objects_b(GlobalData* data)
     {
-        var t = mp_init_type(data, &data->objint.mp_type_int, MP_QSTR_int);
+        var i = &data->objint; var t = mp_init_type(data, &i->mp_type_int, MP_QSTR_int); var m = &i->int_locals_dict_table;
         t->print = &mp_obj_int_print; t->make_new = &int_make_new; t->unary_op = &mp_obj_int_unary_op; t->binary_op = &mp_obj_int_binary_op;
-        var m = &data->objint.int_locals_dict_table;
-        t->locals_dict = mp_init_fixed_dict(data, &data->objint.int_locals_dict, m, 2);
-        m[0].key = MP_OBJ_NEW_QSTR(MP_QSTR_to_bytes); m[0].value = init_method(data, &data->objint.int_to_bytes_obj, &int_to_bytes, 1, 3);
-        m[1].key = MP_OBJ_NEW_QSTR(MP_QSTR_from_bytes); m[1].value = init_method(data, &data->objint.int_from_bytes_obj, &int_from_bytes, 1, 3);
-        var b = &data->objbool;
-        t = mp_init_type(data, &b->mp_type_bool, MP_QSTR_bool);
-        t->print = &bool_print; t->make_new = &bool_make_new; t->unary_op = &mp_obj_int_unary_op; t->binary_op = &mp_obj_int_binary_op; t->parent = &data->objint.mp_type_int;
-        b->mp_const_false_obj.type = b->mp_const_true_obj.type = t; b->mp_const_true_obj.value = 1;
-        var n = &data->objnone;
-        mp_init_type(data, &n->mp_type_NoneType, MP_QSTR_NoneType)->print = &none_print; n->mp_const_none_obj.type = &n->mp_type_NoneType;
-        "None"u8.CopyTo(new Span<byte>(&n->_str, 4)); "null"u8.CopyTo(new Span<byte>(&n->_str_1, 4));
-        var s = &data->objsingleton;
-        mp_init_type(data, &s->mp_type_singleton, MP_QSTR_ellipsis)->print = &singleton_print;
+        t->locals_dict = mp_init_fixed_dict(data, &i->int_locals_dict, m, 2);
+        init_method(data, m, &i->int_to_bytes_obj, MP_QSTR_to_bytes, &int_to_bytes, 0x13); init_method(data, m + 1, &i->int_from_bytes_obj, MP_QSTR_from_bytes, &int_from_bytes, 0x13);
+        var b = &data->objbool; var bt = &b->mp_type_bool; *bt = *t; mp_init_type(data, bt, MP_QSTR_bool)->print = &const_print;
+        bt->make_new = &bool_make_new; bt->parent = t; b->mp_const_false_obj.type = b->mp_const_true_obj.type = bt; b->mp_const_true_obj.value = 1;
+        var n = &data->objnone; mp_init_type(data, &n->mp_type_NoneType, MP_QSTR_NoneType)->print = &const_print; n->mp_const_none_obj.type = &n->mp_type_NoneType;
+        var s = &data->objsingleton; mp_init_type(data, &s->mp_type_singleton, MP_QSTR_ellipsis)->print = &const_print;
         s->mp_const_ellipsis_obj.type = &s->mp_type_singleton; s->mp_const_ellipsis_obj.name = MP_QSTR_Ellipsis;
-        "%q"u8.CopyTo(new Span<byte>(&s->_str, 2)); "bad typecode"u8.CopyTo(new Span<byte>(&data->binary._str, 12));
         mp_init_type(data, &data->objslice.mp_type_slice, MP_QSTR_slice);
-        t = mp_init_type(data, &data->objrange.mp_type_range, MP_QSTR_range);
+        var r = &data->objrange; t = mp_init_type(data, &r->mp_type_range, MP_QSTR_range);
         t->print = &range_print; t->make_new = &range_make_new; t->unary_op = &range_unary_op; t->subscr = &range_subscr; t->getiter = &range_getiter;
-        t = mp_init_type(data, &data->objrange.mp_type_range_it, MP_QSTR_iterator); t->getiter = &mp_identity_getiter; t->iternext = &range_it_iternext;
+        t = mp_init_type(data, &r->mp_type_range_it, MP_QSTR_iterator); t->getiter = &mp_identity_getiter; t->iternext = &range_it_iternext;
         init_objects_str(data);
     }
-    static byte* init_method(GlobalData* data, Struct6_s_mp_obj_type_tp_i8_i8_i8_i8_sf2i8pi64i8ppp* f, delegate*<GlobalData*, long, byte**, byte*> fun, int min, int max)
+    /// Fills a method entry with a var-args builtin; counts: min * 16 + max arguments, self included.
+    static void init_method(GlobalData* data, _mp_rom_map_elem_t* m, Struct6_s_mp_obj_type_tp_i8_i8_i8_i8_sf2i8pi64i8ppp* f, long name, delegate*<GlobalData*, long, byte**, byte*> fun, int counts)
     {
-        f->Struct0.StructPointer0 = &data->objfun.mp_type_fun_builtin_var; f->Byte2 = (byte)min; f->Byte3 = (byte)max; f->Struct5.FunctionPointer0 = fun;
-        return (byte*)f;
+        m->key = MP_OBJ_NEW_QSTR(name); m->value = (byte*)f;
+        f->Struct0.StructPointer0 = &data->objfun.mp_type_fun_builtin_var; f->Byte2 = (byte)(counts >> 4); f->Byte3 = (byte)(counts & 15); f->Struct5.FunctionPointer0 = fun;
     }
     static bool is_int(GlobalData* data, byte* o) => mp_obj_is_small_int(o) || mp_obj_is_type(o, &data->objbool.mp_type_bool);
     static long int_value(byte* o) => mp_obj_is_small_int(o) ? MP_OBJ_SMALL_INT_VALUE(o) : ((_mp_obj_bool_t*)o)->value;
-    static byte* new_int_wide(GlobalData* data, Int128 v)
+    static byte* new_int_wide(GlobalData* data, BigInteger v)
     {
         if (v < MP_SMALL_INT_MIN || v > MP_SMALL_INT_MAX) mp_raise_OverflowError_varg(data, MP_ERROR_TEXT(data, "small int overflow"u8));
         return MP_OBJ_NEW_SMALL_INT((long)v);
     }
-    static void print_text(GlobalData* data, mp_print_t* print, byte* text, long len) => print->print_strn(data, print->data, text, len);
-    public static void mp_obj_int_print(GlobalData* data, mp_print_t* print, byte* self_in, int kind)
-    {
-        byte* buf = stackalloc byte[32];
-        long size = 32, len; print_text(data, print, mp_obj_int_formatted(data, &buf, &size, &len, self_in, 10, null, (byte)'a', 0), len);
-    }
+    public static void mp_obj_int_print(GlobalData* data, mp_print_t* print, byte* self_in, int kind) => mp_print_mp_int(data, print, self_in, 10, 'a', 0, (byte)' ', 0, 0);
     public static byte* mp_obj_int_formatted(GlobalData* data, byte** buf, long* buf_size, long* fmt_size, byte* self_in, int @base, byte* prefix, byte base_char, byte comma)
     {
-        long needed = mp_int_format_size(data, 64, @base, prefix, comma), value = int_value(self_in);
-        if (*buf_size < needed) *buf = m_new<byte>(data, *buf_size = needed);
-        var u = (ulong)Math.Abs(value); byte* b = *buf + *buf_size - 1, end = b; *b = 0;
+        long n = mp_int_format_size(data, 64, @base, prefix, comma), v = int_value(self_in), k = prefix == null ? 0 : e.strlen(prefix); var u = (ulong)Math.Abs(v);
+        if (*buf_size < n) *buf = m_new<byte>(data, *buf_size = n);
+        byte* b = *buf + *buf_size - 1, end = b; *b = 0;
         for (int i = 0, d; i == 0 || u != 0; i++, u /= (ulong)@base)
         {
             if (comma != 0 && i > 0 && i % 3 == 0) *--b = comma;
             *--b = (byte)((d = (int)(u % (ulong)@base)) < 10 ? '0' + d : base_char + d - 10);
         }
-        for (long n = prefix == null ? 0 : e.strlen(prefix); n > 0;) *--b = prefix[--n];
-        if (value < 0) *--b = (byte)'-';
+        while (k > 0) *--b = prefix[--k];
+        if (v < 0) *--b = (byte)'-';
         *fmt_size = end - b;
         return b;
     }
@@ -80,123 +67,101 @@ public static unsafe partial class Globals
     public static byte* mp_obj_int_unary_op(GlobalData* data, int op, byte* o_in)
     {
         long v = int_value(o_in);
-        return op switch
-        {
-            MP_UNARY_OP_BOOL or MP_UNARY_OP_NOT => mp_obj_new_bool(data, v != 0 == (op == MP_UNARY_OP_BOOL)),
-            MP_UNARY_OP_POSITIVE or MP_UNARY_OP_INT or MP_UNARY_OP_HASH => MP_OBJ_NEW_SMALL_INT(v),
-            MP_UNARY_OP_NEGATIVE => mp_obj_new_int(data, -v),
-            MP_UNARY_OP_INVERT => MP_OBJ_NEW_SMALL_INT(~v),
-            MP_UNARY_OP_ABS => mp_obj_new_int(data, Math.Abs(v)),
-            _ => null,
-        };
+        return op == MP_UNARY_OP_LEN ? null : op is MP_UNARY_OP_BOOL or MP_UNARY_OP_NOT ? mp_obj_new_bool(data, v != 0 == (op == MP_UNARY_OP_BOOL))
+            : mp_obj_new_int(data, op switch { MP_UNARY_OP_NEGATIVE => -v, MP_UNARY_OP_INVERT => ~v, MP_UNARY_OP_ABS => Math.Abs(v), _ => v });
     }
+    /// In-place forms give null: the runtime retries them as plain operators.
     public static byte* mp_obj_int_binary_op(GlobalData* data, int op, byte* lhs_in, byte* rhs_in)
     {
         if (!is_int(data, rhs_in)) return mp_obj_int_binary_op_extra_cases(data, op, lhs_in, rhs_in);
-        long a = int_value(lhs_in), b = int_value(rhs_in); op += op >= MP_BINARY_OP_INPLACE_OR && op <= MP_BINARY_OP_INPLACE_POWER ? MP_BINARY_OP_INPLACE_OFFSET : 0;
+        long a = int_value(lhs_in), b = int_value(rhs_in); BigInteger x = a; int s = (int)Math.Clamp(b, 0, 64);
+        if (op <= MP_BINARY_OP_NOT_EQUAL) return mp_obj_new_bool(data, ("\x01\x04\x02\x03\x06\x05"u8[op] >> a.CompareTo(b) + 1 & 1) != 0);
         if (b == 0 && op is MP_BINARY_OP_FLOOR_DIVIDE or MP_BINARY_OP_MODULO or MP_BINARY_OP_DIVMOD)
             mp_raise_msg(data, &data->objexcept.mp_type_ZeroDivisionError, MP_ERROR_TEXT(data, "division by zero"u8));
-        if (b < 0 && op is MP_BINARY_OP_LSHIFT or MP_BINARY_OP_RSHIFT) mp_raise_ValueError(data, MP_ERROR_TEXT(data, "negative shift count"u8));
-        if (b < 0 && op == MP_BINARY_OP_POWER) mp_raise_ValueError(data, MP_ERROR_TEXT(data, "negative power with no float support"u8));
-        if (op <= MP_BINARY_OP_NOT_EQUAL) return compare_result(data, op, a.CompareTo(b));
-        Int128 r = 1, x = a;
-        switch (op)
+        if (b < 0 && op is MP_BINARY_OP_LSHIFT or MP_BINARY_OP_RSHIFT or MP_BINARY_OP_POWER)
+            mp_raise_ValueError(data, MP_ERROR_TEXT(data, op == MP_BINARY_OP_POWER ? "negative power with no float support"u8 : "negative shift count"u8));
+        if (op == MP_BINARY_OP_DIVMOD)
         {
-            case MP_BINARY_OP_OR: return MP_OBJ_NEW_SMALL_INT(a | b);
-            case MP_BINARY_OP_XOR: return MP_OBJ_NEW_SMALL_INT(a ^ b);
-            case MP_BINARY_OP_AND: return MP_OBJ_NEW_SMALL_INT(a & b);
-            case MP_BINARY_OP_LSHIFT: return new_int_wide(data, a == 0 ? 0 : b > 63 ? Int128.MaxValue : (Int128)a << (int)b);
-            case MP_BINARY_OP_RSHIFT: return MP_OBJ_NEW_SMALL_INT(a >> (int)Math.Min(b, 63));
-            case MP_BINARY_OP_ADD: return mp_obj_new_int(data, a + b);
-            case MP_BINARY_OP_SUBTRACT: return mp_obj_new_int(data, a - b);
-            case MP_BINARY_OP_MULTIPLY: return new_int_wide(data, (Int128)a * b);
-            case MP_BINARY_OP_FLOOR_DIVIDE: return mp_obj_new_int(data, mp_small_int_floor_divide(data, a, b));
-            case MP_BINARY_OP_MODULO: return MP_OBJ_NEW_SMALL_INT(mp_small_int_modulo(data, a, b));
-            case MP_BINARY_OP_DIVMOD:
-                byte** items = stackalloc byte*[] { mp_obj_new_int(data, mp_small_int_floor_divide(data, a, b)), MP_OBJ_NEW_SMALL_INT(mp_small_int_modulo(data, a, b)) };
-                return mp_obj_new_tuple(data, 2, items);
-            case MP_BINARY_OP_POWER:
-                for (; b > 0; b >>= 1)
-                {
-                    if ((b & 1) != 0) r = MP_OBJ_SMALL_INT_VALUE(new_int_wide(data, r * x));
-                    if (b > 1) x = MP_OBJ_SMALL_INT_VALUE(new_int_wide(data, x * x));
-                }
-                return MP_OBJ_NEW_SMALL_INT((long)r);
+            byte** items = stackalloc byte*[] { mp_obj_int_binary_op(data, MP_BINARY_OP_FLOOR_DIVIDE, lhs_in, rhs_in), mp_obj_int_binary_op(data, MP_BINARY_OP_MODULO, lhs_in, rhs_in) };
+            return mp_obj_new_tuple(data, 2, items);
         }
-        return null;
+        BigInteger? r = op switch
+        {
+            MP_BINARY_OP_OR => x | b, MP_BINARY_OP_XOR => x ^ b, MP_BINARY_OP_AND => x & b, MP_BINARY_OP_LSHIFT => x << s, MP_BINARY_OP_RSHIFT => x >> s,
+            MP_BINARY_OP_ADD => x + b, MP_BINARY_OP_SUBTRACT => x - b, MP_BINARY_OP_MULTIPLY => x * b, MP_BINARY_OP_FLOOR_DIVIDE => mp_small_int_floor_divide(data, a, b),
+            MP_BINARY_OP_MODULO => mp_small_int_modulo(data, a, b), MP_BINARY_OP_POWER => BigInteger.Pow(x, (int)Math.Min(b, 64 + (b & 1))), _ => null,
+        };
+        return r == null ? null : new_int_wide(data, r.Value);
     }
-    static byte* compare_result(GlobalData* data, int op, int c) => mp_obj_new_bool(data, op switch
-    {
-        MP_BINARY_OP_LESS => c < 0, MP_BINARY_OP_MORE => c > 0, MP_BINARY_OP_EQUAL => c == 0, MP_BINARY_OP_LESS_EQUAL => c <= 0, MP_BINARY_OP_MORE_EQUAL => c >= 0, _ => c != 0
-    });
     /// An int times a str, bytes, tuple or list repeats the sequence; anything else is unsupported (null).
     public static byte* mp_obj_int_binary_op_extra_cases(GlobalData* data, int op, byte* lhs_in, byte* rhs_in) =>
-        op is MP_BINARY_OP_MULTIPLY or MP_BINARY_OP_INPLACE_MULTIPLY && (mp_obj_is_str_or_bytes(data, rhs_in) || mp_obj_is_type(rhs_in, &data->objtuple.mp_type_tuple)
-        || mp_obj_is_type(rhs_in, &data->objlist.mp_type_list)) ? mp_binary_op(data, MP_BINARY_OP_MULTIPLY, rhs_in, lhs_in) : null;
+        op == MP_BINARY_OP_MULTIPLY && (mp_obj_is_str_or_bytes(data, rhs_in) || mp_obj_is_type(rhs_in, &data->objtuple.mp_type_tuple)
+        || mp_obj_is_type(rhs_in, &data->objlist.mp_type_list)) ? mp_binary_op(data, op, rhs_in, lhs_in) : null;
     public static byte* mp_obj_new_int_from_str_len(GlobalData* data, byte** str, long len, byte neg, int @base)
     {
-        Int128 v = 0; byte* p = *str;
+        BigInteger v = 0; byte* p = *str;
         for (int c, d; p < *str + len && (d = (c = *p | 0x20) >= '0' && c <= '9' ? c - '0' : c >= 'a' && c <= 'z' ? c - 'a' + 10 : *p == '_' ? -1 : 99) < @base; p++)
-            if (d >= 0) v = MP_OBJ_SMALL_INT_VALUE(new_int_wide(data, v * @base + (neg != 0 ? -d : d)));
+            if (d >= 0) v = v * @base + (neg != 0 ? -d : d);
         *str = p;
-        return MP_OBJ_NEW_SMALL_INT((long)v);
+        return new_int_wide(data, v);
     }
-    public static byte* mp_obj_new_int_from_ll(GlobalData* data, long val) => mp_obj_new_int(data, val);
-    public static byte* mp_obj_new_int_from_ull(GlobalData* data, long val) => mp_obj_new_int(data, val < 0 ? long.MaxValue : val);
-    public static byte* mp_obj_new_int_from_uint(GlobalData* data, long value) => mp_obj_new_int_from_ull(data, value);
+    public static byte* mp_obj_new_int_from_ll(GlobalData* data, long val) => new_int_wide(data, val);
+    public static byte* mp_obj_new_int_from_ull(GlobalData* data, long val) => new_int_wide(data, (ulong)val);
+    public static byte* mp_obj_new_int_from_uint(GlobalData* data, long value) => new_int_wide(data, (ulong)value);
     public static byte* mp_obj_new_int(GlobalData* data, long value) => new_int_wide(data, value);
     public static long mp_obj_int_get_truncated(GlobalData* data, byte* self_in) => int_value(self_in);
     public static long mp_obj_int_get_checked(GlobalData* data, byte* self_in) => int_value(self_in);
     static byte* int_make_new(GlobalData* data, _mp_obj_type_t* type, long n_args, byte** args, mp_map_t* kw_args)
     {
-        mp_arg_check_num(data, n_args, kw_args, 0, 2, 0);
+        mp_arg_check_num(data, n_args, kw_args, 0, 2, 0); long len;
         if (n_args == 0 || n_args == 1 && !mp_obj_is_str_or_bytes(data, args[0])) return MP_OBJ_NEW_SMALL_INT(n_args == 0 ? 0 : mp_obj_get_int(data, args[0]));
-        long len; byte* s = mp_obj_str_get_data(data, args[0], &len);
+        byte* s = mp_obj_str_get_data(data, args[0], &len);
         return mp_parse_num_integer(data, s, len, n_args == 2 ? (int)mp_obj_get_int(data, args[1]) : 10, null);
     }
-    static byte is_big(GlobalData* data, long n_args, byte** args, int i) => (byte)(n_args <= i || mp_obj_str_get_qstr(data, args[i]) != MP_QSTR_little ? 1 : 0);
+    static bool is_big(GlobalData* data, long n_args, byte** args, int i) => n_args <= i || mp_obj_str_get_qstr(data, args[i]) != MP_QSTR_little;
     static byte* int_to_bytes(GlobalData* data, long n_args, byte** args)
     {
         long v = mp_obj_get_int(data, args[0]), len = n_args > 1 ? mp_obj_get_int(data, args[1]) : 1; mp_small_int_buffer_overflow_check(data, v, len, 0);
-        byte* buf, result = str_alloc(data, &data->objstr.mp_type_bytes, len, &buf); mp_binary_set_int(data, len, is_big(data, n_args, args, 2), buf, v);
+        byte* buf, result = str_alloc(data, &data->objstr.mp_type_bytes, len, &buf); mp_binary_set_int(data, len, (byte)(is_big(data, n_args, args, 2) ? 1 : 0), buf, v);
         return result;
     }
     /// int.from_bytes(bytes, byteorder="big"), unsigned; a plain function in int's locals, so the class argument is optional.
     static byte* int_from_bytes(GlobalData* data, long n_args, byte** args)
     {
         if (mp_obj_is_type(args[0], &data->objtype.mp_type_type)) { args++; n_args--; }
-        mp_buffer_info_t info; mp_get_buffer_raise(data, args[0], &info, 1); byte big = is_big(data, n_args, args, 1); Int128 v = 0;
-        for (long i = 0; i < info.len; i++) v = MP_OBJ_SMALL_INT_VALUE(new_int_wide(data, v << 8 | info.buf[big != 0 ? i : info.len - 1 - i]));
-        return MP_OBJ_NEW_SMALL_INT((long)v);
+        mp_buffer_info_t info; mp_get_buffer_raise(data, args[0], &info, 1); bool big = is_big(data, n_args, args, 1); BigInteger v = 0;
+        for (long i = 0; i < info.len; i++) v = v << 8 | info.buf[big ? i : info.len - 1 - i];
+        return new_int_wide(data, v);
     }
-    static void bool_print(GlobalData* data, mp_print_t* print, byte* self_in, int kind)
+    /// Prints None, True, False (null, true, false as JSON) and Ellipsis.
+    static void const_print(GlobalData* data, mp_print_t* print, byte* self_in, int kind)
     {
-        bool v = ((_mp_obj_bool_t*)self_in)->value != 0;
-        mp_print_str(data, print, kind == PRINT_JSON ? v ? cstr("true"u8) : cstr("false"u8) : v ? cstr("True"u8) : cstr("False"u8));
+        var b = (_mp_obj_bool_t*)self_in; bool json = kind == PRINT_JSON;
+        mp_print_str(data, print, b->type == &data->objsingleton.mp_type_singleton ? qstr_str(data, ((_mp_obj_singleton_t*)self_in)->name) :
+            cstr(b->type != &data->objbool.mp_type_bool ? json ? "null"u8 : "None"u8 : b->value == 0 ? json ? "false"u8 : "False"u8 : json ? "true"u8 : "True"u8));
     }
     static byte* bool_make_new(GlobalData* data, _mp_obj_type_t* type, long n_args, byte** args, mp_map_t* kw_args)
     {
         mp_arg_check_num(data, n_args, kw_args, 0, 1, 0);
         return mp_obj_new_bool(data, n_args == 1 && mp_obj_is_true(data, args[0]) != 0);
     }
-    static void none_print(GlobalData* data, mp_print_t* print, byte* self_in, int kind) => mp_print_str(data, print, kind == PRINT_JSON ? &data->objnone._str_1 : &data->objnone._str);
-    static void singleton_print(GlobalData* data, mp_print_t* print, byte* self_in, int kind) => mp_printf(data, print, &data->objsingleton._str, ((_mp_obj_singleton_t*)self_in)->name);
     public static byte* mp_obj_new_slice(GlobalData* data, byte* start, byte* stop, byte* step)
     {
         var s = m_new_obj<mp_obj_slice_t>(data); *s = new mp_obj_slice_t { type = &data->objslice.mp_type_slice, start = start, stop = stop, step = step };
         return (byte*)s;
     }
-    /// Start, stop and step of a slice over len items as Python's slice.indices gives them (stop -1: before the front). True when step is 1.
+    /// Bounds of a slice over len items as Python's slice.indices gives them (stop -1: before the front); true when step is 1.
     public static bool mp_obj_slice_indices(GlobalData* data, byte* self_in, long len, mp_bound_slice_t* result)
     {
         var s = (mp_obj_slice_t*)self_in; byte* none = mp_const_none(data);
         long step = s->step == none ? 1 : mp_obj_get_int(data, s->step), lo = step < 0 ? -1 : 0, hi = step < 0 ? len - 1 : len;
         if (step == 0) mp_raise_ValueError(data, MP_ERROR_TEXT(data, "zero step"u8));
-        result->start = s->start == none ? step < 0 ? hi : lo : Math.Clamp(mp_obj_get_int(data, s->start) + (mp_obj_get_int(data, s->start) < 0 ? len : 0), lo, hi);
-        result->stop = s->stop == none ? step < 0 ? lo : hi : Math.Clamp(mp_obj_get_int(data, s->stop) + (mp_obj_get_int(data, s->stop) < 0 ? len : 0), lo, hi);
+        result->start = s->start == none ? step < 0 ? hi : lo : slice_bound(data, s->start, len, lo, hi);
+        result->stop = s->stop == none ? step < 0 ? lo : hi : slice_bound(data, s->stop, len, lo, hi);
         result->step = step;
         return step == 1;
     }
+    static long slice_bound(GlobalData* data, byte* o, long len, long lo, long hi) { long i = mp_obj_get_int(data, o); return Math.Clamp(i < 0 ? i + len : i, lo, hi); }
     static byte* new_range(GlobalData* data, _mp_obj_type_t* type, long start, long stop, long step, mp_obj_iter_buf_t* iter_buf)
     {
         var r = iter_buf != null ? (mp_obj_range_t*)iter_buf : m_new_obj<mp_obj_range_t>(data);

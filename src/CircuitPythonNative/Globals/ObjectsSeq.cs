@@ -1,12 +1,11 @@
 using System;
 namespace CircuitPythonNative;
-/// The iterator of a tuple or list (a polymorphic iterator): the sequence and the next position.
+/// The (polymorphic) iterator of a tuple or list.
 public unsafe struct mp_obj_seq_it_t { public _mp_obj_type_t* type; public delegate*<GlobalData*, byte*, byte*> iternext; public byte* seq; public long cur; }
 public static unsafe partial class Globals
 {
     static void store_static_str(byte* field, ReadOnlySpan<byte> text) => text.CopyTo(new Span<byte>(field, text.Length));
-    static readonly long[] list_method_names =
-        { MP_QSTR_count, MP_QSTR_index, MP_QSTR_append, MP_QSTR_clear, MP_QSTR_copy, MP_QSTR_extend, MP_QSTR_insert, MP_QSTR_pop, MP_QSTR_remove, MP_QSTR_reverse, MP_QSTR_sort };
+    /// Tuple's locals are the first two methods of list.
     static readonly int[] list_method_arities = { 0x22, 0x42, 0x22, 0x11, 0x11, 0x22, 0x33, 0x21, 0x22, 0x11, 0x111 };
     static readonly delegate*<GlobalData*, long, byte**, byte*>[] list_method_funs =
         { &seq_count, &seq_index, &list_append, &list_clear, &list_copy, &list_extend, &list_insert, &list_pop, &list_remove, &list_reverse, (delegate*<GlobalData*, long, byte**, byte*>)(delegate*<GlobalData*, long, byte**, mp_map_t*, byte*>)&mp_obj_list_sort };
@@ -22,7 +21,7 @@ public static unsafe partial class Globals
             type->print = &mp_obj_tuple_print; type->make_new = &tuple_make_new; type->unary_op = &mp_obj_tuple_unary_op;
             type->binary_op = &mp_obj_tuple_binary_op; type->subscr = &mp_obj_tuple_subscr; type->getiter = &mp_obj_tuple_getiter;
         }
-        init_locals(data, &l->mp_type_list, &l->list_locals_dict, l->list_locals_table, l->list_methods, list_method_names, list_method_arities, list_method_funs);
+        init_locals(data, &l->mp_type_list, &l->list_locals_dict, l->list_locals_table, l->list_methods, "count index append clear copy extend insert pop remove reverse sort", list_method_arities, list_method_funs);
         t->mp_type_tuple.locals_dict = mp_init_fixed_dict(data, &t->tuple_locals_dict, (_mp_rom_map_elem_t*)l->list_locals_table, 2);
         var op = &data->opmethods; var f2 = &data->objfun.mp_type_fun_builtin_2;
         op->mp_op_getitem_obj.Struct0.StructPointer0 = op->mp_op_delitem_obj.Struct0.StructPointer0 = op->mp_op_contains_obj.Struct0.StructPointer0 = f2;
@@ -63,8 +62,7 @@ public static unsafe partial class Globals
         mp_print_str(data, print, &s->_str_3);
     }
     public static byte* mp_obj_list_append(GlobalData* data, byte* self_in, byte* arg) { var l = (mp_obj_list_t*)self_in; list_replace(data, l, l->len, 0, &arg, 1); return mp_const_none(data); }
-    static bool sort_less(GlobalData* data, byte* a, byte* b) => mp_obj_is_small_int(a) && mp_obj_is_small_int(b) ? (long)a < (long)b : mp_obj_is_true(data, mp_binary_op(data, MP_BINARY_OP_LESS, a, b)) != 0;
-    /// A stable insertion sort by key (a function or None); reverse keeps equal items in their order.
+    static bool sort_less(GlobalData* data, byte* a, byte* b) => mp_obj_is_true(data, mp_binary_op(data, MP_BINARY_OP_LESS, a, b)) != 0;
     public static byte* mp_obj_list_sort(GlobalData* data, long n_args, byte** pos_args, mp_map_t* kw_args)
     {
         var self = (mp_obj_list_t*)pos_args[0]; long n = self->len;
@@ -90,14 +88,13 @@ public static unsafe partial class Globals
         list_replace(data, (mp_obj_list_t*)self_in, MP_OBJ_SMALL_INT_VALUE(seq_index(data, 2, a)), 1, null, 0);
         return mp_const_none(data);
     }
-    /// Replaces count items from start by the n items given (n empty slots when items is null), moving the rest.
+    /// Replaces count items from start by n items.
     static void list_replace(GlobalData* data, mp_obj_list_t* l, long start, long count, byte** items, long n)
     {
         var len = l->len + n - count;
         if (len > l->alloc) l->items = (byte**)m_realloc(data, (byte*)l->items, 8 * (l->alloc = Math.Max(l->alloc * 2, len)));
         Buffer.MemoryCopy(l->items + start + count, l->items + start + n, (l->alloc - start - n) * 8, (l->len - start - count) * 8);
-        new Span<long>(l->items + start, (int)n).Clear();
-        if (items != null) Buffer.MemoryCopy(items, l->items + start, n * 8, n * 8);
+        Buffer.MemoryCopy(items, l->items + start, n * 8, n * 8);
         if (count > n) new Span<long>(l->items + len, (int)(count - n)).Clear();
         l->len = len;
     }
@@ -124,7 +121,6 @@ public static unsafe partial class Globals
     static byte* list_pop(GlobalData* data, long n, byte** a)
     {
         var l = (mp_obj_list_t*)a[0];
-        if (l->len == 0) mp_raise_IndexError(data, MP_ERROR_TEXT(data, "pop from empty list"u8));
         var i = mp_get_index(data, l->type, l->len, n > 1 ? a[1] : MP_OBJ_NEW_SMALL_INT(-1), 0); var value = l->items[i];
         list_replace(data, l, i, 1, null, 0);
         return value;
@@ -147,20 +143,12 @@ public static unsafe partial class Globals
     }
     public static byte* namedtuple_make_new(GlobalData* data, _mp_obj_type_t* type_in, long n_args, byte** args, mp_map_t* kw_args)
     {
-        var type = (_mp_obj_namedtuple_type_t*)type_in; long n_kw = kw_args == null ? 0 : kw_args->used;
-        if (n_args + n_kw != type->n_fields) mp_arg_error_terse_mismatch(data);
-        var tuple = (mp_obj_tuple_t*)mp_obj_new_tuple(data, type->n_fields, null); var items = &tuple->items;
-        Buffer.MemoryCopy(args, items, 8 * n_args, 8 * n_args);
-        for (long i = 0; i < n_kw; i++)
-        {
-            var field = mp_obj_namedtuple_find_field(data, type, mp_obj_str_get_qstr(data, kw_args->table[i].key));
-            if (field < n_args) mp_arg_error_terse_mismatch(data);
-            items[field] = kw_args->table[i].value;
-        }
+        mp_arg_check_num(data, n_args, kw_args, ((_mp_obj_namedtuple_type_t*)type_in)->n_fields, ((_mp_obj_namedtuple_type_t*)type_in)->n_fields, 0);
+        var tuple = (mp_obj_tuple_t*)mp_obj_new_tuple(data, n_args, args);
         tuple->type = type_in;
         return (byte*)tuple;
     }
-    /// A new named tuple type over the fields (str objects) that behaves as a tuple; the caller names it.
+    /// The caller names the type.
     public static _mp_obj_namedtuple_type_t* mp_obj_new_namedtuple_base(GlobalData* data, long n_fields, byte** fields)
     {
         var o = (_mp_obj_namedtuple_type_t*)m_malloc0(data, sizeof(_mp_obj_namedtuple_type_t) + 8 * n_fields, 0);
@@ -184,25 +172,21 @@ public static unsafe partial class Globals
     public static byte* mp_obj_tuple_unary_op(GlobalData* data, int op, byte* self_in)
     {
         long len; var items = seq_items(data, self_in, &len); var hash = (ulong)len;
-        if (op != MP_UNARY_OP_HASH || is_list(data, self_in)) return op == MP_UNARY_OP_BOOL ? mp_obj_new_bool(data, len != 0) : op == MP_UNARY_OP_LEN ? MP_OBJ_NEW_SMALL_INT(len) : null;
+        if (op == MP_UNARY_OP_HASH && is_list(data, self_in)) raise_for_type(data, "unhashable type: '%s'"u8, self_in);
+        if (op != MP_UNARY_OP_HASH) return op == MP_UNARY_OP_BOOL ? mp_obj_new_bool(data, len != 0) : op == MP_UNARY_OP_LEN ? MP_OBJ_NEW_SMALL_INT(len) : null;
         for (long i = 0; i < len; i++) hash = hash * 1000003 ^ map_hash(data, items[i]);
         return MP_OBJ_NEW_SMALL_INT((long)(hash >> 2));
     }
     public static byte* mp_obj_tuple_binary_op(GlobalData* data, int op, byte* lhs, byte* rhs)
     {
-        long len1, len2 = 0, times = 0; var items1 = seq_items(data, lhs, &len1); bool list = is_list(data, lhs);
+        long len1, len2, times = 0; var items1 = seq_items(data, lhs, &len1); bool list = is_list(data, lhs);
         if (op == MP_BINARY_OP_CONTAINS) return mp_obj_new_bool(data, mp_seq_count_obj(data, items1, len1, rhs) != MP_OBJ_NEW_SMALL_INT(0));
-        var a = stackalloc byte*[] { lhs, rhs };
-        if (op == MP_BINARY_OP_INPLACE_ADD && list) { list_extend(data, 2, a); return lhs; }
+        var a = stackalloc byte*[] { list && op == MP_BINARY_OP_INPLACE_ADD ? lhs : mp_obj_new_list(data, 0, null), lhs };
         bool multiply = (op == MP_BINARY_OP_MULTIPLY || op == MP_BINARY_OP_INPLACE_MULTIPLY) && mp_obj_get_int_maybe(data, rhs, &times) != 0;
-        if (!multiply && (list != is_list(data, rhs) || mp_obj_get_type(data, rhs)->getiter != data->objtuple.mp_type_tuple.getiter)) return op == MP_BINARY_OP_EQUAL ? mp_const_false(data) : null;
-        if (!multiply) seq_items(data, rhs, &len2);
+        if (!multiply && a[0] != lhs && (list != is_list(data, rhs) || mp_obj_get_type(data, rhs)->getiter != data->objtuple.mp_type_tuple.getiter)) return op == MP_BINARY_OP_EQUAL ? mp_const_false(data) : null;
         if (!multiply && op != MP_BINARY_OP_ADD && op != MP_BINARY_OP_INPLACE_ADD) return op <= MP_BINARY_OP_NOT_EQUAL ? mp_obj_new_bool(data, mp_seq_cmp_objs(data, op, items1, len1, seq_items(data, rhs, &len2), len2) != 0) : null;
-        var n = multiply ? mp_seq_multiply_len(data, len1, times = Math.Max(times, 0)) : len1 + len2;
-        var result = list ? mp_obj_new_list(data, n, null) : mp_obj_new_tuple(data, n, null); var items = seq_items(data, result, &n);
-        if (multiply) mp_seq_multiply(data, (byte*)seq_items(data, lhs, &len1), 8, len1, times, (byte*)items);
-        else for (int i = 0; i < 2; i++) Buffer.MemoryCopy(seq_items(data, a[i], &len2), items + i * len1, 8 * len2, 8 * len2);
-        return result;
+        for (long i = a[0] == lhs ? 1 : 0; i < (multiply ? times : 2); i++) { a[1] = multiply || i == 0 ? lhs : rhs; list_extend(data, 2, a); }
+        return list ? a[0] : mp_obj_new_tuple(data, ((mp_obj_list_t*)a[0])->len, ((mp_obj_list_t*)a[0])->items);
     }
     public static byte* mp_obj_new_tuple(GlobalData* data, long n, byte** items)
     {
@@ -214,7 +198,7 @@ public static unsafe partial class Globals
     }
     public static byte* mp_obj_tuple_subscr(GlobalData* data, byte* self_in, byte* index, byte* value)
     {
-        long len, n = 0; var items = seq_items(data, self_in, &len); var l = (mp_obj_list_t*)self_in; mp_bound_slice_t s;
+        long len; var items = seq_items(data, self_in, &len); var l = (mp_obj_list_t*)self_in; mp_bound_slice_t s;
         if (value != MP_OBJ_SENTINEL && !is_list(data, self_in)) return null;
         if (!mp_obj_is_type(index, &data->objslice.mp_type_slice))
         {
@@ -223,16 +207,10 @@ public static unsafe partial class Globals
             if (value == null) list_replace(data, l, i, 1, null, 0); else items[i] = value;
             return mp_const_none(data);
         }
-        bool step1 = mp_obj_slice_indices(data, index, len, &s);
-        if (value == MP_OBJ_SENTINEL)
-        {
-            var list = (mp_obj_list_t*)mp_seq_extract_slice(data, len, items, &s);
-            return is_list(data, self_in) ? (byte*)list : mp_obj_new_tuple(data, list->len, list->items);
-        }
-        if (!step1) mp_raise_NotImplementedError(data, MP_ERROR_TEXT(data, "only slices with step=1 (aka None) are supported"u8));
-        var source = value == null ? null : seq_items(data, value == self_in ? list_copy(data, 1, &value) : value, &n);
-        list_replace(data, l, s.start, Math.Max(s.stop - s.start, 0), source, n);
-        return mp_const_none(data);
+        if (value != MP_OBJ_SENTINEL) return null;
+        mp_obj_slice_indices(data, index, len, &s);
+        var list = (mp_obj_list_t*)mp_seq_extract_slice(data, len, items, &s);
+        return is_list(data, self_in) ? (byte*)list : mp_obj_new_tuple(data, list->len, list->items);
     }
     static byte* seq_it_iternext(GlobalData* data, byte* self_in)
     {

@@ -2,37 +2,32 @@ using System;
 using CircuitPythonNative.AnonymousTypes;
 namespace CircuitPythonNative;
 public unsafe struct mp_obj_str_it_t { public _mp_obj_type_t* type; public byte* str; public long cur; }
-/// str and bytes: a heap mp_obj_str_t (data NUL-terminated, hash filled on first use) or, for str, a qstr handle; all go through mp_obj_str_get_data.
+/// str and bytes: a heap mp_obj_str_t (data NUL-terminated, hash set on first use) or, for str, a qstr.
 public static unsafe partial class Globals
 {
     static void init_objects_str(GlobalData* data)
     {
-        var s = &data->objstr; var table = &s->str_locals_dict_table;
+        var s = &data->objstr; var m = &s->str_locals_dict_table;
         for (int i = 0; i < 2; i++)
         {
-            var t = mp_init_type(data, i == 0 ? &s->mp_type_str : &s->mp_type_bytes, i == 0 ? MP_QSTR_str : MP_QSTR_bytes);
+            var t = mp_init_type(data, &s->mp_type_str + i, i == 0 ? MP_QSTR_str : MP_QSTR_bytes);
             t->print = &str_print; t->make_new = &mp_obj_str_make_new; t->unary_op = &str_unary_op; t->binary_op = &mp_obj_str_binary_op;
             t->subscr = &str_subscr; t->getiter = &str_getiter; t->buffer_p = &mp_obj_str_get_buffer;
-            t->locals_dict = mp_init_fixed_dict(data, i == 0 ? &s->str_locals_dict : &s->bytes_locals_dict, table + 1 - i, 23 - i);
+            t->locals_dict = mp_init_fixed_dict(data, &s->str_locals_dict + i, m + 1 - i, 23 - i);
         }
         var it = mp_init_type(data, &s->mp_type_str_it, MP_QSTR_iterator); it->getiter = &mp_identity_getiter; it->iternext = &str_it_iternext;
-        long* names = stackalloc long[] { MP_QSTR_decode, MP_QSTR_split, MP_QSTR_rsplit, MP_QSTR_join, MP_QSTR_find, MP_QSTR_rfind, MP_QSTR_index, MP_QSTR_rindex,
+        long* q = stackalloc long[] { MP_QSTR_decode, MP_QSTR_split, MP_QSTR_rsplit, MP_QSTR_join, MP_QSTR_find, MP_QSTR_rfind, MP_QSTR_index, MP_QSTR_rindex,
             MP_QSTR_count, MP_QSTR_replace, MP_QSTR_startswith, MP_QSTR_endswith, MP_QSTR_strip, MP_QSTR_lstrip, MP_QSTR_rstrip, MP_QSTR_lower, MP_QSTR_upper,
             MP_QSTR_isspace, MP_QSTR_isalpha, MP_QSTR_isdigit, MP_QSTR_isupper, MP_QSTR_islower, MP_QSTR_format, MP_QSTR_encode };
-        var funs = stackalloc delegate*<GlobalData*, long, byte**, byte*>[] { &str_encode, &mp_obj_str_split, &str_rsplit, &str_join, &str_find, &str_rfind,
+        var f = stackalloc delegate*<GlobalData*, long, byte**, byte*>[] { &str_encode, &mp_obj_str_split, &str_rsplit, &str_join, &str_find, &str_rfind,
             &str_index, &str_rindex, &str_count, &str_replace, &str_startswith, &str_endswith, &str_strip, &str_lstrip, &str_rstrip, &str_lower, &str_upper,
             &str_isspace, &str_isalpha, &str_isdigit, &str_isupper, &str_islower, null, &str_encode };
-        var counts = "\x13\x13\x13\x22\x24\x24\x24\x24\x24\x34\x23\x23\x12\x12\x12\x11\x11\x11\x11\x11\x11\x11\x1f\x13"u8; // with self: min * 16 + max
-        for (int i = 0; i < 24; i++)
-        {
-            table[i].key = MP_OBJ_NEW_QSTR(names[i]); table[i].value = init_method(data, &s->str_method_objs + i, funs[i], counts[i] >> 4, counts[i] & 15);
-        }
+        for (int i = 0; i < 24; i++) { m[i].key = MP_OBJ_NEW_QSTR(q[i]); m[i].value = init_method(data, &s->str_method_objs + i, f[i], "\x13\x13\x13\x22\x24\x24\x24\x24\x24\x34\x24\x24\x12\x12\x12\x11\x11\x11\x11\x11\x11\x11\x1f\x13"u8[i]); }
         var format = (Struct6_s_mp_obj_type_tp_i8_i8_i8_i8_sf3i8pi64i8pp_mp_map_tpp*)(&s->str_method_objs + 22);
         format->Byte1 = 1; format->Byte3 = 255; format->Struct5.FunctionPointer0 = &mp_obj_str_format;
     }
     public static bool mp_obj_is_str_or_bytes(GlobalData* data, byte* o) => mp_obj_is_qstr(o) || mp_obj_is_type(o, &data->objstr.mp_type_str) || mp_obj_is_type(o, &data->objstr.mp_type_bytes);
-    static _mp_obj_type_t* str_type(GlobalData* data, byte* o) => mp_obj_is_qstr(o) ? &data->objstr.mp_type_str : ((mp_obj_base_t*)o)->type;
-    static bool is_bytes(GlobalData* data, byte* o) => str_type(data, o) == &data->objstr.mp_type_bytes;
+    static bool is_bytes(GlobalData* data, byte* o) => mp_obj_get_type(data, o) == &data->objstr.mp_type_bytes;
     /// A new str or bytes of len zero bytes (and a NUL) for the caller to fill through *buf.
     static byte* str_alloc(GlobalData* data, _mp_obj_type_t* type, long len, byte** buf)
     {
@@ -41,11 +36,11 @@ public static unsafe partial class Globals
     }
     static byte* str_arg(GlobalData* data, byte* arg, _mp_obj_type_t* type, long* len)
     {
-        if (!mp_obj_is_str_or_bytes(data, arg) || str_type(data, arg) != type)
+        if (!mp_obj_is_str_or_bytes(data, arg) || mp_obj_get_type(data, arg) != type)
             mp_raise_TypeError_varg(data, MP_ERROR_TEXT(data, "can't convert '%s' object to str implicitly"u8), (IntPtr)mp_obj_get_type_str(data, arg));
         return mp_obj_str_get_data(data, arg, len);
     }
-    static byte* utf8_next(byte* p, byte* top) { for (p++; p < top && (*p & 0xC0) == 0x80; p++) { } return p; }
+    static byte* next_char(GlobalData* data, _mp_obj_type_t* type, byte* p) { for (p++; type != &data->objstr.mp_type_bytes && (*p & 0xC0) == 0x80; p++) { } return p; }
     public static byte* mp_obj_new_str_of_type(GlobalData* data, _mp_obj_type_t* type, byte* data_in, long len)
     {
         byte* buf, o = str_alloc(data, type, len, &buf); Buffer.MemoryCopy(data_in, buf, len, len);
@@ -59,13 +54,11 @@ public static unsafe partial class Globals
     }
     public static byte* mp_obj_new_bytes(GlobalData* data, byte* data_in, long len) => mp_obj_new_str_of_type(data, &data->objstr.mp_type_bytes, data_in, len);
     public static byte* mp_obj_new_str_via_qstr(GlobalData* data, byte* data_in, long len) => MP_OBJ_NEW_QSTR(qstr_from_strn(data, data_in, len));
-    /// Takes over the buffer of a growable vstr (leaving it empty); a fixed one is copied.
+    /// Copies the text and frees the vstr's buffer.
     public static byte* mp_obj_new_str_from_vstr(GlobalData* data, _mp_obj_type_t* type, vstr_t* vstr)
     {
-        if (vstr->fixed_buf != 0 || vstr->buf == null) return mp_obj_new_str_of_type(data, type, vstr->buf, vstr->len);
-        var o = m_new_obj<mp_obj_str_t>(data); o->type = type; o->len = vstr->len; o->data = m_realloc(data, vstr->buf, o->len + 1); o->data[o->len] = 0;
-        vstr->buf = null; vstr->alloc = vstr->len = 0;
-        return (byte*)o;
+        var o = mp_obj_new_str_of_type(data, type, vstr->buf, vstr->len); vstr_clear(data, vstr);
+        return o;
     }
     public static byte* mp_obj_str_get_data(GlobalData* data, byte* self_in, long* len)
     {
@@ -90,20 +83,15 @@ public static unsafe partial class Globals
     }
     public static long str_offset_to_index(GlobalData* data, _mp_obj_type_t* type, byte* self_data, long self_len, long offset)
     {
-        if (type == &data->objstr.mp_type_bytes) return offset;
-        long n = 0;
-        for (byte* p = self_data; p < self_data + offset; p++) n += (*p & 0xC0) != 0x80 ? 1 : 0;
+        long n = offset;
+        for (long i = 0; type != &data->objstr.mp_type_bytes && i < offset; i++) n -= (self_data[i] & 0xC0) == 0x80 ? 1 : 0;
         return n;
     }
     /// The address of character index (negative counts from the end); out of range it raises IndexError, or for a slice clamps.
     public static byte* str_index_to_ptr(GlobalData* data, _mp_obj_type_t* type, byte* self_data, long self_len, byte* index, byte is_slice)
     {
-        long i = is_int(data, index) ? int_value(index) : mp_obj_get_int(data, index); byte* top = self_data + self_len, p = i < 0 ? top : self_data;
-        if (type == &data->objstr.mp_type_bytes) p = (i += i < 0 ? self_len : 0) >= 0 && i < self_len ? self_data + i : null;
-        else if (i >= 0) { for (; i > 0 && p < top; i--) p = utf8_next(p, top); p = p < top ? p : null; }
-        else { for (; i < 0 && p > self_data; i++) for (p--; p > self_data && (*p & 0xC0) == 0x80; p--) { } p = i == 0 ? p : null; }
-        if (p == null && is_slice != 0) return i < 0 ? self_data : top;
-        if (p == null) mp_raise_msg_varg(data, &data->objexcept.mp_type_IndexError, MP_ERROR_TEXT(data, "%q index out of range"u8), (long)type->name);
+        byte* p = self_data;
+        for (long i = mp_get_index(data, type, str_offset_to_index(data, type, self_data, self_len, self_len), index, is_slice); i > 0; i--) p = next_char(data, type, p);
         return p;
     }
     public static byte* find_subbytes(GlobalData* data, byte* haystack, long hlen, byte* needle, long nlen, int direction)
@@ -118,29 +106,23 @@ public static unsafe partial class Globals
     static void str_print(GlobalData* data, mp_print_t* print, byte* self_in, int kind)
     {
         long len; byte* s = mp_obj_str_get_data(data, self_in, &len); bool b = is_bytes(data, self_in);
-        if (b) print_text(data, print, cstr("b"u8), 1);
-        if (!b && kind == PRINT_JSON) mp_str_print_json(data, print, s, len);
-        else if (!b && kind != PRINT_REPR) print_text(data, print, s, len);
-        else mp_str_print_quoted(data, print, s, len, (byte)(b ? 1 : 0));
+        if (b) mp_print_str(data, print, cstr("b"u8));
+        if (b || kind == PRINT_REPR) mp_str_print_quoted(data, print, s, len, (byte)(b ? 1 : 0));
+        else if (kind == PRINT_JSON) mp_str_print_json(data, print, s, len);
+        else print->print_strn(data, print->data, s, len);
     }
     /// Prints the text between quotes with escapes; mode 0 str, 1 bytes, 2 JSON.
     static void print_escaped(GlobalData* data, mp_print_t* print, byte* s, long len, byte quote, int mode)
     {
-        byte* buf = stackalloc byte[6];
-        print_text(data, print, &quote, 1);
+        print->print_strn(data, print->data, &quote, 1);
         for (byte* p = s; p < s + len; p++)
         {
-            byte c = *p; long n = 2, k = "\n\r\t\b\f"u8.Slice(0, mode == 2 ? 5 : 3).IndexOf(c); buf[0] = (byte)'\\'; buf[1] = c;
-            if (c != quote && c != '\\' && (c >= 0x20 && (mode == 2 || c < 0x7f) || c >= 0x80 && mode == 0)) { buf[0] = c; n = 1; }
-            else if (k >= 0) buf[1] = "nrtbf"u8[(int)k];
-            else if (c != quote && c != '\\')
-            {
-                n = mode == 2 ? 6 : 4;
-                buf[1] = (byte)(mode == 2 ? 'u' : 'x'); buf[2] = buf[3] = (byte)'0'; buf[n - 2] = "0123456789abcdef"u8[c >> 4]; buf[n - 1] = "0123456789abcdef"u8[c & 15];
-            }
-            print_text(data, print, buf, n);
+            byte c = *p; int k = "\n\r\t\b\f"u8.Slice(0, mode == 2 ? 5 : 3).IndexOf(c);
+            if (c == quote || c == '\\' || k >= 0) mp_printf(data, print, cstr("\\%c"u8), k < 0 ? c : "nrtbf"u8[k]);
+            else if (c >= 0x20 && (mode == 2 || c < 0x7f) || c >= 0x80 && mode == 0) print->print_strn(data, print->data, p, 1);
+            else mp_printf(data, print, mode == 2 ? cstr("\\u%04x"u8) : cstr("\\x%02x"u8), c);
         }
-        print_text(data, print, &quote, 1);
+        print->print_strn(data, print->data, &quote, 1);
     }
     public static void mp_str_print_quoted(GlobalData* data, mp_print_t* print, byte* str_data, long str_len, byte is_bytes)
     {
@@ -152,8 +134,8 @@ public static unsafe partial class Globals
     public static byte* mp_obj_str_make_new(GlobalData* data, _mp_obj_type_t* type, long n_args, byte** args, mp_map_t* kw_args)
     {
         mp_arg_check_num(data, n_args, kw_args, 0, 3, 0); long len; byte* a = n_args > 0 ? args[0] : MP_OBJ_NEW_QSTR(MP_QSTR_), buf;
-        if (mp_obj_is_str_or_bytes(data, a) && (n_args > 1 || str_type(data, a) == type))
-            return str_type(data, a) == type ? a : mp_obj_new_str_of_type(data, type, mp_obj_str_get_data(data, a, &len), len);
+        if (mp_obj_is_str_or_bytes(data, a) && (n_args > 1 || mp_obj_get_type(data, a) == type))
+            return mp_obj_get_type(data, a) == type ? a : mp_obj_new_str_of_type(data, type, mp_obj_str_get_data(data, a, &len), len);
         if (type == &data->objstr.mp_type_str) return object_to_str(data, a, PRINT_STR);
         if ((long)a < 0 && mp_obj_is_small_int(a)) mp_raise_ValueError(data, MP_ERROR_TEXT(data, "negative count"u8));
         if (mp_obj_is_small_int(a)) return str_alloc(data, type, MP_OBJ_SMALL_INT_VALUE(a), &buf);
@@ -169,102 +151,95 @@ public static unsafe partial class Globals
     /// Read-only: a request with the write flag (2) fails (non-zero).
     public static long mp_obj_str_get_buffer(GlobalData* data, byte* self_in, mp_buffer_info_t* bufinfo, long flags)
     {
-        if ((flags & 2) != 0) return 1;
         bufinfo->buf = mp_obj_str_get_data(data, self_in, &bufinfo->len); bufinfo->typecode = 'B';
-        return 0;
+        return flags & 2;
     }
-    /// The hash of a heap str is qstr_compute_hash of its text, stored on first use; a qstr's is qstr_hash.
     static byte* str_unary_op(GlobalData* data, int op, byte* self_in)
     {
         long len; byte* s = mp_obj_str_get_data(data, self_in, &len); var o = (mp_obj_str_t*)self_in;
         return op switch
         {
             MP_UNARY_OP_BOOL => mp_obj_new_bool(data, len != 0),
-            MP_UNARY_OP_LEN => MP_OBJ_NEW_SMALL_INT(str_offset_to_index(data, str_type(data, self_in), s, len, len)),
+            MP_UNARY_OP_LEN => MP_OBJ_NEW_SMALL_INT(str_offset_to_index(data, mp_obj_get_type(data, self_in), s, len, len)),
             MP_UNARY_OP_HASH => MP_OBJ_NEW_SMALL_INT(mp_obj_is_qstr(self_in) ? qstr_hash(data, MP_OBJ_QSTR_VALUE(self_in)) : o->hash != 0 ? o->hash : o->hash = qstr_compute_hash(data, s, len)),
             _ => null,
         };
     }
+    /// In-place forms return null: the runtime retries them as plain operators.
     public static byte* mp_obj_str_binary_op(GlobalData* data, int op, byte* lhs_in, byte* rhs_in)
     {
-        var type = str_type(data, lhs_in); long ll, rl; byte* l = mp_obj_str_get_data(data, lhs_in, &ll), r, buf, result;
-        if (op is MP_BINARY_OP_MODULO or MP_BINARY_OP_INPLACE_MODULO) return str_modulo_format(data, lhs_in, rhs_in);
-        if (op is MP_BINARY_OP_MULTIPLY or MP_BINARY_OP_INPLACE_MULTIPLY)
+        var type = mp_obj_get_type(data, lhs_in); long ll, rl; byte* l = mp_obj_str_get_data(data, lhs_in, &ll), r, buf, result;
+        if (op == MP_BINARY_OP_MODULO) return str_modulo_format(data, lhs_in, rhs_in);
+        if (op == MP_BINARY_OP_MULTIPLY && is_int(data, rhs_in))
         {
-            if (!is_int(data, rhs_in)) return null;
             long times = Math.Max(int_value(rhs_in), 0); result = str_alloc(data, type, mp_seq_multiply_len(data, ll, times), &buf);
             mp_seq_multiply(data, l, 1, ll, times, buf);
             return result;
         }
         if (op == MP_BINARY_OP_CONTAINS && is_int(data, rhs_in) && type == &data->objstr.mp_type_bytes)
             return mp_obj_new_bool(data, new ReadOnlySpan<byte>(l, (int)ll).IndexOf((byte)int_value(rhs_in)) >= 0);
-        if (!mp_obj_is_str_or_bytes(data, rhs_in) || str_type(data, rhs_in) != type) return null;
+        if (!mp_obj_is_str_or_bytes(data, rhs_in) || mp_obj_get_type(data, rhs_in) != type) return null;
         r = mp_obj_str_get_data(data, rhs_in, &rl);
-        switch (op)
+        if (op == MP_BINARY_OP_ADD)
         {
-            case MP_BINARY_OP_ADD or MP_BINARY_OP_INPLACE_ADD:
-                result = str_alloc(data, type, ll + rl, &buf); Buffer.MemoryCopy(l, buf, ll, ll); Buffer.MemoryCopy(r, buf + ll, rl, rl);
-                return result;
-            case MP_BINARY_OP_CONTAINS: return mp_obj_new_bool(data, find_subbytes(data, l, ll, r, rl, 1) != null);
-            case MP_BINARY_OP_EQUAL or MP_BINARY_OP_NOT_EQUAL: return mp_obj_new_bool(data, mp_obj_str_equal(data, lhs_in, rhs_in) != 0 == (op == MP_BINARY_OP_EQUAL));
-            case <= MP_BINARY_OP_MORE_EQUAL: return mp_obj_new_bool(data, mp_seq_cmp_bytes(data, op, l, ll, r, rl) != 0);
+            result = str_alloc(data, type, ll + rl, &buf); Buffer.MemoryCopy(l, buf, ll, ll); Buffer.MemoryCopy(r, buf + ll, rl, rl);
+            return result;
         }
-        return null;
+        if (op == MP_BINARY_OP_CONTAINS) return mp_obj_new_bool(data, find_subbytes(data, l, ll, r, rl, 1) != null);
+        return op <= MP_BINARY_OP_NOT_EQUAL ? mp_obj_new_bool(data, mp_seq_cmp_bytes(data, op, l, ll, r, rl) != 0) : null;
     }
     static byte* str_subscr(GlobalData* data, byte* self_in, byte* index, byte* value)
     {
-        var type = str_type(data, self_in); long len; byte* s = mp_obj_str_get_data(data, self_in, &len), top = s + len, p;
+        var type = mp_obj_get_type(data, self_in); long len; byte* s = mp_obj_str_get_data(data, self_in, &len), p;
         if (value != MP_OBJ_SENTINEL) return null;
         if (!mp_obj_is_type(index, &data->objslice.mp_type_slice))
         {
             p = str_index_to_ptr(data, type, s, len, index, 0);
-            return type == &data->objstr.mp_type_bytes ? MP_OBJ_NEW_SMALL_INT(*p) : mp_obj_new_str(data, p, utf8_next(p, top) - p);
+            return type == &data->objstr.mp_type_bytes ? MP_OBJ_NEW_SMALL_INT(*p) : mp_obj_new_str(data, p, next_char(data, type, p) - p);
         }
         mp_bound_slice_t b; mp_obj_slice_indices(data, index, str_offset_to_index(data, type, s, len, len), &b); vstr_t v; vstr_init(data, &v, 16);
         for (long i = b.start; b.step > 0 ? i < b.stop : i > b.stop; i += b.step)
         {
-            p = str_index_to_ptr(data, type, s, len, MP_OBJ_NEW_SMALL_INT(i), 1); vstr_add_strn(data, &v, p, utf8_next(p, top) - p);
+            p = str_index_to_ptr(data, type, s, len, MP_OBJ_NEW_SMALL_INT(i), 1); vstr_add_strn(data, &v, p, next_char(data, type, p) - p);
         }
         return mp_obj_new_str_from_vstr(data, type, &v);
     }
     static byte* str_getiter(GlobalData* data, byte* self_in, mp_obj_iter_buf_t* iter_buf)
     {
-        var it = iter_buf != null ? (mp_obj_str_it_t*)iter_buf : m_new_obj<mp_obj_str_it_t>(data); it->type = &data->objstr.mp_type_str_it; it->str = self_in; it->cur = 0;
+        var it = (mp_obj_str_it_t*)iter_buf; it->type = &data->objstr.mp_type_str_it; it->str = self_in; it->cur = 0;
         return (byte*)it;
     }
     static byte* str_it_iternext(GlobalData* data, byte* self_in)
     {
-        var it = (mp_obj_str_it_t*)self_in; long len; byte* s = mp_obj_str_get_data(data, it->str, &len), p = s + it->cur;
+        var it = (mp_obj_str_it_t*)self_in; var type = mp_obj_get_type(data, it->str); long len; byte* s = mp_obj_str_get_data(data, it->str, &len), p = s + it->cur;
         if (it->cur >= len) return MP_OBJ_STOP_ITERATION;
-        it->cur = utf8_next(p, s + len) - s;
-        return is_bytes(data, it->str) ? MP_OBJ_NEW_SMALL_INT(*p) : mp_obj_new_str(data, p, s + it->cur - p);
+        it->cur = next_char(data, type, p) - s;
+        return type == &data->objstr.mp_type_bytes ? MP_OBJ_NEW_SMALL_INT(*p) : mp_obj_new_str(data, p, s + it->cur - p);
     }
     static bool is_space(GlobalData* data, byte c) => unichar_isspace(data, c) != 0;
-    /// split, or rsplit for direction -1: by sep, or by runs of whitespace when sep is None or absent.
+    /// split (d 1) or rsplit (d -1) by sep, or by runs of whitespace when sep is None or absent.
     static byte* str_split_direction(GlobalData* data, long n_args, byte** args, int d)
     {
-        var type = str_type(data, args[0]); long len, sl = 0, max = n_args > 2 ? mp_obj_get_int(data, args[2]) : -1;
+        var type = mp_obj_get_type(data, args[0]); long len, sl = 0, max = n_args > 2 ? mp_obj_get_int(data, args[2]) : -1;
         byte* lo = mp_obj_str_get_data(data, args[0], &len), hi = lo + len, sep = null, a = null, list = mp_obj_new_list(data, 0, null);
-        if (n_args > 1 && args[1] != mp_const_none(data) && (sep = str_arg(data, args[1], type, &sl)) != null && sl == 0)
-            mp_raise_ValueError(data, MP_ERROR_TEXT(data, "empty separator"u8));
+        if (n_args > 1 && args[1] != mp_const_none(data) && (sep = str_arg(data, args[1], type, &sl)) != null && sl == 0) mp_raise_ValueError(data, MP_ERROR_TEXT(data, "empty separator"u8));
         for (long n = 0; ; n++)
         {
-            for (; sep == null && lo < hi && is_space(data, d > 0 ? *lo : hi[-1]); lo += d > 0 ? 1 : 0, hi -= d > 0 ? 0 : 1) { }
+            while (sep == null && lo < hi && is_space(data, d > 0 ? *lo : hi[-1])) if (d > 0) lo++; else hi--;
             if (sep == null && lo == hi) break;
             if (n == max || sep != null && (a = find_subbytes(data, lo, hi - lo, sep, sl, d)) == null) { mp_obj_list_append(data, list, mp_obj_new_str_of_type(data, type, lo, hi - lo)); break; }
             if (sep == null) for (a = d > 0 ? lo : hi; d > 0 ? a < hi && !is_space(data, *a) : a > lo && !is_space(data, a[-1]); a += d) { }
             mp_obj_list_append(data, list, d > 0 ? mp_obj_new_str_of_type(data, type, lo, a - lo) : mp_obj_new_str_of_type(data, type, a + sl, hi - a - sl));
             if (d > 0) lo = a + sl; else hi = a;
         }
-        var l = (mp_obj_list_t*)list;
-        for (long i = 0; d < 0 && i < l->len / 2; i++) { byte* t = l->items[i]; l->items[i] = l->items[l->len - 1 - i]; l->items[l->len - 1 - i] = t; }
+        if (d < 0) new Span<nint>(((mp_obj_list_t*)list)->items, (int)((mp_obj_list_t*)list)->len).Reverse();
         return list;
     }
     public static byte* mp_obj_str_split(GlobalData* data, long n_args, byte** args) => str_split_direction(data, n_args, args, 1);
     static byte* str_rsplit(GlobalData* data, long n_args, byte** args) => str_split_direction(data, n_args, args, -1);
     static byte* str_join(GlobalData* data, long n_args, byte** args)
     {
-        var type = str_type(data, args[0]); long sl, len; byte* sep = mp_obj_str_get_data(data, args[0], &sl), iter = mp_getiter(data, args[1], null), item; vstr_t v;
+        var type = mp_obj_get_type(data, args[0]); long sl, len; byte* sep = mp_obj_str_get_data(data, args[0], &sl), iter = mp_getiter(data, args[1], null), item; vstr_t v;
         vstr_init(data, &v, 16);
         for (bool first = true; (item = mp_iternext(data, iter)) != MP_OBJ_STOP_ITERATION; first = false)
         {
@@ -274,91 +249,72 @@ public static unsafe partial class Globals
         }
         return mp_obj_new_str_from_vstr(data, type, &v);
     }
-    static byte* str_needle(GlobalData* data, long n_args, byte** args, byte** lo, byte** hi, long* nlen)
+    /// kind: 0 find, 1 rfind, 2 index, 3 rindex, 4 count, 5 startswith, 6 endswith; args: needle, start, end.
+    static byte* str_finder(GlobalData* data, long n_args, byte** args, int kind)
     {
-        var type = str_type(data, args[0]); long len; byte* s = mp_obj_str_get_data(data, args[0], &len), needle = str_arg(data, args[1], type, nlen);
-        *lo = n_args > 2 && args[2] != mp_const_none(data) ? str_index_to_ptr(data, type, s, len, args[2], 1) : s;
-        *hi = n_args > 3 && args[3] != mp_const_none(data) ? str_index_to_ptr(data, type, s, len, args[3], 1) : s + len;
-        return needle;
+        var type = mp_obj_get_type(data, args[0]); long len, nl, n = 0; byte* s = mp_obj_str_get_data(data, args[0], &len), needle = str_arg(data, args[1], type, &nl), p, none = mp_const_none(data);
+        byte* lo = n_args > 2 && args[2] != none ? str_index_to_ptr(data, type, s, len, args[2], 1) : s, hi = n_args > 3 && args[3] != none ? str_index_to_ptr(data, type, s, len, args[3], 1) : s + len;
+        if (kind > 4) return mp_obj_new_bool(data, hi - lo >= nl && e.memcmp(kind == 6 ? hi - nl : lo, needle, nl) == 0);
+        if (kind == 4 && nl == 0) return MP_OBJ_NEW_SMALL_INT(hi < lo ? 0 : str_offset_to_index(data, type, lo, hi - lo, hi - lo) + 1);
+        for (; kind == 4 && (p = find_subbytes(data, lo, hi - lo, needle, nl, 1)) != null; lo = p + nl) n++;
+        if (kind == 4) return MP_OBJ_NEW_SMALL_INT(n);
+        p = find_subbytes(data, lo, hi - lo, needle, nl, 1 - (kind & 1) * 2);
+        if (p == null && kind > 1) mp_raise_ValueError(data, MP_ERROR_TEXT(data, "substring not found"u8));
+        return MP_OBJ_NEW_SMALL_INT(p == null ? -1 : str_offset_to_index(data, type, s, len, p - s));
     }
-    static byte* str_finder(GlobalData* data, long n_args, byte** args, int direction, bool is_index)
-    {
-        long nl, len; byte* lo, hi, needle = str_needle(data, n_args, args, &lo, &hi, &nl), s = mp_obj_str_get_data(data, args[0], &len);
-        byte* p = hi < lo ? null : find_subbytes(data, lo, hi - lo, needle, nl, direction);
-        if (p == null && is_index) mp_raise_ValueError(data, MP_ERROR_TEXT(data, "substring not found"u8));
-        return MP_OBJ_NEW_SMALL_INT(p == null ? -1 : str_offset_to_index(data, str_type(data, args[0]), s, len, p - s));
-    }
-    static byte* str_find(GlobalData* data, long n_args, byte** args) => str_finder(data, n_args, args, 1, false);
-    static byte* str_rfind(GlobalData* data, long n_args, byte** args) => str_finder(data, n_args, args, -1, false);
-    static byte* str_index(GlobalData* data, long n_args, byte** args) => str_finder(data, n_args, args, 1, true);
-    static byte* str_rindex(GlobalData* data, long n_args, byte** args) => str_finder(data, n_args, args, -1, true);
-    static byte* str_count(GlobalData* data, long n_args, byte** args)
-    {
-        long nl, n = 0; byte* lo, hi, needle = str_needle(data, n_args, args, &lo, &hi, &nl);
-        if (nl == 0) return MP_OBJ_NEW_SMALL_INT(hi < lo ? 0 : str_offset_to_index(data, str_type(data, args[0]), lo, hi - lo, hi - lo) + 1);
-        for (byte* p; lo < hi && (p = find_subbytes(data, lo, hi - lo, needle, nl, 1)) != null; lo = p + nl) n++;
-        return MP_OBJ_NEW_SMALL_INT(n);
-    }
+    static byte* str_find(GlobalData* data, long n, byte** a) => str_finder(data, n, a, 0);
+    static byte* str_rfind(GlobalData* data, long n, byte** a) => str_finder(data, n, a, 1);
+    static byte* str_index(GlobalData* data, long n, byte** a) => str_finder(data, n, a, 2);
+    static byte* str_rindex(GlobalData* data, long n, byte** a) => str_finder(data, n, a, 3);
+    static byte* str_count(GlobalData* data, long n, byte** a) => str_finder(data, n, a, 4);
+    static byte* str_startswith(GlobalData* data, long n, byte** a) => str_finder(data, n, a, 5);
+    static byte* str_endswith(GlobalData* data, long n, byte** a) => str_finder(data, n, a, 6);
     static byte* str_replace(GlobalData* data, long n_args, byte** args)
     {
-        var type = str_type(data, args[0]); long len, ol, nl, max = n_args > 3 ? mp_obj_get_int(data, args[3]) : -1;
+        var type = mp_obj_get_type(data, args[0]); long len, ol, nl, max = n_args > 3 ? mp_obj_get_int(data, args[3]) : -1;
         byte* lo = mp_obj_str_get_data(data, args[0], &len), top = lo + len, old = str_arg(data, args[1], type, &ol), rep = str_arg(data, args[2], type, &nl), p; vstr_t v;
         vstr_init(data, &v, len);
-        for (long n = 0; (max < 0 || n < max) && (p = find_subbytes(data, lo, top - lo, old, ol, 1)) != null; n++)
+        for (long n = 0; n != max && (p = find_subbytes(data, lo, top - lo, old, ol, 1)) != null; n++)
         {
             vstr_add_strn(data, &v, lo, p - lo); vstr_add_strn(data, &v, rep, nl); lo = p + ol;
             if (ol == 0 && p == top) break;
-            if (ol == 0) { lo = utf8_next(p, top); vstr_add_strn(data, &v, p, lo - p); }
+            if (ol == 0) { lo = next_char(data, type, p); vstr_add_strn(data, &v, p, lo - p); }
         }
         vstr_add_strn(data, &v, lo, top - lo);
         return mp_obj_new_str_from_vstr(data, type, &v);
     }
-    static byte* str_starts_ends(GlobalData* data, long n_args, byte** args, bool ends)
-    {
-        long nl; byte* lo, hi, needle = str_needle(data, n_args, args, &lo, &hi, &nl);
-        return mp_obj_new_bool(data, hi - lo >= nl && e.memcmp(ends ? hi - nl : lo, needle, nl) == 0);
-    }
-    static byte* str_startswith(GlobalData* data, long n_args, byte** args) => str_starts_ends(data, n_args, args, false);
-    static byte* str_endswith(GlobalData* data, long n_args, byte** args) => str_starts_ends(data, n_args, args, true);
     /// Strips the characters of args[1] (whitespace when absent or None) from the left (sides 1), the right (2) or both (3).
     static byte* str_strip_sides(GlobalData* data, long n_args, byte** args, int sides)
     {
-        var type = str_type(data, args[0]); long len, cl = 0;
+        var type = mp_obj_get_type(data, args[0]); long len, cl = 0;
         byte* lo = mp_obj_str_get_data(data, args[0], &len), hi = lo + len, chars = n_args > 1 && args[1] != mp_const_none(data) ? str_arg(data, args[1], type, &cl) : null;
         var set = new ReadOnlySpan<byte>(chars, (int)cl);
         for (; (sides & 1) != 0 && lo < hi && (chars == null ? is_space(data, *lo) : set.IndexOf(*lo) >= 0); lo++) { }
         for (; (sides & 2) != 0 && hi > lo && (chars == null ? is_space(data, hi[-1]) : set.IndexOf(hi[-1]) >= 0); hi--) { }
         return mp_obj_new_str_of_type(data, type, lo, hi - lo);
     }
-    static byte* str_strip(GlobalData* data, long n_args, byte** args) => str_strip_sides(data, n_args, args, 3);
-    static byte* str_lstrip(GlobalData* data, long n_args, byte** args) => str_strip_sides(data, n_args, args, 1);
-    static byte* str_rstrip(GlobalData* data, long n_args, byte** args) => str_strip_sides(data, n_args, args, 2);
-    static byte* str_change_case(GlobalData* data, byte* self_in, bool upper)
+    static byte* str_strip(GlobalData* data, long n, byte** a) => str_strip_sides(data, n, a, 3);
+    static byte* str_lstrip(GlobalData* data, long n, byte** a) => str_strip_sides(data, n, a, 1);
+    static byte* str_rstrip(GlobalData* data, long n, byte** a) => str_strip_sides(data, n, a, 2);
+    /// kind 0 to 2: all space, alpha, digit; 3 and 4: some letter and none lower (3) or upper (4), all False when empty; 5 lower(), 6 upper().
+    static byte* str_chars(GlobalData* data, byte* self_in, int kind)
     {
-        long len; byte* s = mp_obj_str_get_data(data, self_in, &len), buf, result = str_alloc(data, str_type(data, self_in), len, &buf);
-        for (long i = 0; i < len; i++) buf[i] = (byte)(upper ? s[i] >= 'a' && s[i] <= 'z' ? s[i] - 32 : s[i] : s[i] >= 'A' && s[i] <= 'Z' ? s[i] + 32 : s[i]);
-        return result;
-    }
-    static byte* str_lower(GlobalData* data, long n_args, byte** args) => str_change_case(data, args[0], false);
-    static byte* str_upper(GlobalData* data, long n_args, byte** args) => str_change_case(data, args[0], true);
-    /// kind 0 to 2: every character is space, alpha or digit; 3 and 4: some letter, and none lower (3) or upper (4). Empty gives False.
-    static byte* str_is(GlobalData* data, byte* self_in, int kind)
-    {
-        long len; byte* s = mp_obj_str_get_data(data, self_in, &len); bool cased = false;
+        long len; byte* s = mp_obj_str_get_data(data, self_in, &len), buf = null, r = kind > 4 ? str_alloc(data, mp_obj_get_type(data, self_in), len, &buf) : null; bool all = len > 0, cased = false;
         for (long i = 0; i < len; i++)
         {
-            int c = s[i];
-            if ((kind switch { 0 => unichar_isspace(data, c), 1 => unichar_isalpha(data, c), 2 => unichar_isdigit(data, c), 3 => (byte)(unichar_islower(data, c) ^ 1), _ => (byte)(unichar_isupper(data, c) ^ 1) }) == 0)
-                return mp_const_false(data);
-            cased |= unichar_isalpha(data, c) != 0;
+            int c = s[i]; cased |= unichar_isalpha(data, c) != 0;
+            if (kind > 4) buf[i] = (byte)(kind == 5 ? unichar_tolower(data, c) : unichar_toupper(data, c));
+            else all &= (kind switch { 0 => unichar_isspace(data, c), 1 => unichar_isalpha(data, c), 2 => unichar_isdigit(data, c), 3 => unichar_islower(data, c) ^ 1, _ => unichar_isupper(data, c) ^ 1 }) != 0;
         }
-        return mp_obj_new_bool(data, len > 0 && (kind < 3 || cased));
+        return r != null ? r : mp_obj_new_bool(data, all && (kind < 3 || cased));
     }
-    static byte* str_isspace(GlobalData* data, long n_args, byte** args) => str_is(data, args[0], 0);
-    static byte* str_isalpha(GlobalData* data, long n_args, byte** args) => str_is(data, args[0], 1);
-    static byte* str_isdigit(GlobalData* data, long n_args, byte** args) => str_is(data, args[0], 2);
-    static byte* str_isupper(GlobalData* data, long n_args, byte** args) => str_is(data, args[0], 3);
-    static byte* str_islower(GlobalData* data, long n_args, byte** args) => str_is(data, args[0], 4);
+    static byte* str_isspace(GlobalData* data, long n, byte** a) => str_chars(data, a[0], 0);
+    static byte* str_isalpha(GlobalData* data, long n, byte** a) => str_chars(data, a[0], 1);
+    static byte* str_isdigit(GlobalData* data, long n, byte** a) => str_chars(data, a[0], 2);
+    static byte* str_isupper(GlobalData* data, long n, byte** a) => str_chars(data, a[0], 3);
+    static byte* str_islower(GlobalData* data, long n, byte** a) => str_chars(data, a[0], 4);
+    static byte* str_lower(GlobalData* data, long n, byte** a) => str_chars(data, a[0], 5);
+    static byte* str_upper(GlobalData* data, long n, byte** a) => str_chars(data, a[0], 6);
     static byte* str_encode(GlobalData* data, long n_args, byte** args)
     {
         long len; byte* s = mp_obj_str_get_data(data, args[0], &len);

@@ -1,14 +1,12 @@
 using System;
-using CircuitPythonNative.AnonymousTypes;
 namespace CircuitPythonNative;
-/// An instance of a class: its attributes, then the object of its built-in base (or null).
+/// subobj: the object of the built-in base, or null.
 public unsafe struct mp_obj_instance_t { public _mp_obj_type_t* type; public mp_map_t members; public byte* subobj; }
 public unsafe struct mp_obj_bound_meth_t { public _mp_obj_type_t* type; public byte* meth, self; }
-/// staticmethod/classmethod (fun: the function) and super (fun: the class, obj: the object).
+/// staticmethod/classmethod: fun; super: fun = the class, obj.
 public unsafe struct mp_obj_static_class_method_t { public _mp_obj_type_t* type; public byte* fun, obj; }
-/// Classes have make_new == mp_obj_instance_make_new, a dict of their own and as parent a base or a tuple of bases.
-/// Attr slots: a load has dest[0] null (fill dest[0], dest[1] = self for a method); a store has {MP_OBJ_SENTINEL, value},
-/// a delete {MP_OBJ_SENTINEL, null}; success sets dest[0] null.
+/// A class: make_new == mp_obj_instance_make_new, its own dict, parent: a base or a tuple of bases. Attr slots: load with dest[0]
+/// null (fill dest[0], dest[1] = self for a method); store {MP_OBJ_SENTINEL, value}, delete {MP_OBJ_SENTINEL, null}: success sets dest[0] null.
 public static unsafe partial class Globals
 {
     static readonly long[] unary_op_method_name = { MP_QSTR___pos__, MP_QSTR___neg__, MP_QSTR___invert__, 0, MP_QSTR___bool__, MP_QSTR___len__, MP_QSTR___hash__,
@@ -23,7 +21,7 @@ public static unsafe partial class Globals
         type->print = &type_print; type->make_new = &type_make_new; type->call = &type_call; type->attr = &type_attr;
         type = mp_init_type(data, &t->mp_type_object, MP_QSTR_object);
         type->make_new = &object_make_new; type->print = &instance_print;
-        t->object_locals_dict_table = new _mp_rom_map_elem_t { key = MP_OBJ_NEW_QSTR(MP_QSTR___init__), value = fun_var_obj(data, &t->object___init___obj, 1, 255, 1, (delegate*<GlobalData*, long, byte**, mp_map_t*, byte*>)&object___init__) };
+        t->object_locals_dict_table = entry(MP_QSTR___init__, fun_var(data, &t->object___init___obj, 1, 255, (delegate*<GlobalData*, long, byte**, mp_map_t*, byte*>)&object___init__, 1));
         type->locals_dict = mp_init_fixed_dict(data, &t->object_locals_dict, &t->object_locals_dict_table, 1);
         mp_init_type(data, &t->mp_type_staticmethod, MP_QSTR_staticmethod)->make_new = &wrapper_make_new;
         mp_init_type(data, &t->mp_type_classmethod, MP_QSTR_classmethod)->make_new = &wrapper_make_new;
@@ -39,23 +37,16 @@ public static unsafe partial class Globals
         for (var i = 0; i < 3; i++)
         {
             funs[i].Struct0.StructPointer0 = &data->objfun.mp_type_fun_builtin_2;
-            (&p->property_locals_dict_table)[i] = new _mp_rom_map_elem_t { key = MP_OBJ_NEW_QSTR(names[4 + i]), value = (byte*)&funs[i] };
+            (&p->property_locals_dict_table)[i] = entry(names[4 + i], &funs[i]);
         }
         p->mp_type_property.locals_dict = mp_init_fixed_dict(data, &p->property_locals_dict, &p->property_locals_dict_table, 3);
-    }
-    static byte* fun_var_obj(GlobalData* data, void* o, int min, int max, byte takes_kw, void* fun)
-    {
-        *(Struct6_s_mp_obj_type_tp_i8_i8_i8_i8_sf2i8pi64i8ppp*)o = new Struct6_s_mp_obj_type_tp_i8_i8_i8_i8_sf2i8pi64i8ppp { Byte1 = takes_kw, Byte2 = (byte)min, Byte3 = (byte)max };
-        *(_mp_obj_type_t**)o = &data->objfun.mp_type_fun_builtin_var;
-        ((void**)o)[2] = fun;
-        return (byte*)o;
     }
     static bool is_class(_mp_obj_type_t* type) => type->make_new == (delegate*<GlobalData*, _mp_obj_type_t*, long, byte**, mp_map_t*, byte*>)&mp_obj_instance_make_new;
     static bool is_tuple(GlobalData* data, void* o) => mp_obj_is_type((byte*)o, &data->objtuple.mp_type_tuple);
     static long n_bases(GlobalData* data, _mp_obj_type_t* type) => is_tuple(data, type->parent) ? ((mp_obj_tuple_t*)type->parent)->len : type->parent == null ? 0 : 1;
     static _mp_obj_type_t* base_at(GlobalData* data, _mp_obj_type_t* type, long i) =>
         (_mp_obj_type_t*)(is_tuple(data, type->parent) ? (&((mp_obj_tuple_t*)type->parent)->items)[i] : type->parent);
-    /// Finds attr in type and its bases, depth first from the left; found_in gets the type that has it.
+    /// Depth first from the left.
     static byte* class_lookup(GlobalData* data, _mp_obj_type_t* type, long attr, _mp_obj_type_t** found_in)
     {
         var elem = type == null || type->locals_dict == null ? null : mp_map_lookup(data, &type->locals_dict->map, MP_OBJ_NEW_QSTR(attr), MP_MAP_LOOKUP);
@@ -69,7 +60,6 @@ public static unsafe partial class Globals
         _mp_obj_type_t* found_in;
         return attr == 0 ? null : class_lookup(data, ((mp_obj_base_t*)self_in)->type, attr, &found_in);
     }
-    /// The built-in type (other than object) that a class derives from, or null.
     static _mp_obj_type_t* native_base(GlobalData* data, _mp_obj_type_t* type)
     {
         if (!is_class(type)) return type == &data->objtype.mp_type_object ? null : type;
@@ -80,30 +70,30 @@ public static unsafe partial class Globals
         return found;
     }
     static byte* subobj(byte* self_in) => ((mp_obj_instance_t*)self_in)->subobj;
-    /// What a member found in found_in binds to: the built-in part of an instance for a built-in type's member.
+    /// A built-in type's member binds to the built-in part of an instance.
     static byte* self_for(GlobalData* data, byte* self_in, _mp_obj_type_t* found_in) => !is_class(found_in) && found_in != &data->objtype.mp_type_object
         && mp_obj_is_obj(self_in) && is_class(((mp_obj_base_t*)self_in)->type) ? subobj(self_in) : self_in;
-    static byte* instance_new(GlobalData* data, _mp_obj_type_t* type, long n_args, long n_kw, byte** args)
-    {
-        var o = m_new_obj<mp_obj_instance_t>(data);
-        o->type = type;
-        mp_map_init(data, &o->members, 0);
-        mp_map_t kw_args;
-        mp_map_init_fixed_table(data, &kw_args, n_kw, args + n_args);
-        var native = native_base(data, type);
-        if (native != null) o->subobj = native->make_new(data, native, n_args, args, &kw_args);
-        var init = instance_lookup(data, (byte*)o, MP_QSTR___init__);
-        if (init == null || init == (byte*)&data->objtype.object___init___obj) { if (native == null) mp_arg_check_num_kw_array(data, n_args, n_kw, 0, 0, 0); }
-        else if (mp_call_method_self_n_kw(data, init, (byte*)o, n_args, n_kw, args) != mp_const_none(data)) type_error(data, "__init__() should return None"u8);
-        return (byte*)o;
-    }
+    /// The built-in part is made from the arguments, then __init__ runs with them.
     public static byte* mp_obj_instance_make_new(GlobalData* data, _mp_obj_type_t* self, long n_args, byte** args, mp_map_t* kw_args)
     {
         long n_kw = kw_args == null ? 0 : kw_args->used;
-        var all = stackalloc byte*[(int)(n_args + 2 * n_kw)];
-        Buffer.MemoryCopy(args, all, n_args * 8, n_args * 8);
-        if (n_kw != 0) Buffer.MemoryCopy(kw_args->table, all + n_args, n_kw * 16, n_kw * 16);
-        return instance_new(data, self, n_args, n_kw, all);
+        var o = m_new_obj<mp_obj_instance_t>(data);
+        o->type = self;
+        mp_map_init(data, &o->members, 0);
+        var native = native_base(data, self);
+        if (native != null) o->subobj = native->make_new(data, native, n_args, args, kw_args);
+        var init = instance_lookup(data, (byte*)o, MP_QSTR___init__);
+        if (init == null || init == (byte*)&data->objtype.object___init___obj)
+        {
+            if (native == null) mp_arg_check_num(data, n_args, kw_args, 0, 0, 0);
+            return (byte*)o;
+        }
+        var all = stackalloc byte*[(int)(n_args + 2 * n_kw + 1)];
+        all[0] = (byte*)o;
+        Buffer.MemoryCopy(args, all + 1, n_args * 8, n_args * 8);
+        if (n_kw != 0) Buffer.MemoryCopy(kw_args->table, all + 1 + n_args, n_kw * 16, n_kw * 16);
+        if (mp_call_function_n_kw(data, init, n_args + 1, n_kw, all) != mp_const_none(data)) type_error(data, "__init__() should return None"u8);
+        return (byte*)o;
     }
     static byte* object___init__(GlobalData* data, long n_args, byte** args, mp_map_t* kw_args)
     {
@@ -219,7 +209,6 @@ public static unsafe partial class Globals
     static byte* type_call(GlobalData* data, byte* self_in, long n_args, long n_kw, byte** args)
     {
         var self = (_mp_obj_type_t*)self_in;
-        if (is_class(self)) return instance_new(data, self, n_args, n_kw, args);
         if (self->make_new == null) type_error(data, "cannot create '%q' instances"u8, (long)self->name);
         mp_map_t kw_args;
         mp_map_init_fixed_table(data, &kw_args, n_kw, args + n_args);
@@ -252,7 +241,7 @@ public static unsafe partial class Globals
         var type = mp_obj_is_type(self->obj, &data->objtype.mp_type_type) ? (_mp_obj_type_t*)self->obj : mp_obj_get_type(data, self->obj);
         if (member != null) mp_convert_member_lookup(data, self_for(data, self->obj, found_in), type, member, dest);
     }
-    /// dest[0] holds the class and dest[1] self (the VM's two stack slots); they receive the method and self.
+    /// In: dest[0] the class, dest[1] self (the VM's stack slots); out: method and self.
     public static void mp_load_super_method(GlobalData* data, long attr, byte** dest)
     {
         var super = new mp_obj_static_class_method_t { type = &data->objtype.mp_type_super, fun = dest[0], obj = dest[1] };

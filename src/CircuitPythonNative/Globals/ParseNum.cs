@@ -2,7 +2,6 @@ using System;
 namespace CircuitPythonNative;
 public static unsafe partial class Globals
 {
-    /// parsenum.ModuleData: the base range error, the bad integer message and the no-decimal message.
     static void init_front(GlobalData* data)
     {
         "int() arg 2 must be >= 2 and <= 36"u8.CopyTo(new Span<byte>(&data->parsenum._str, 35));
@@ -15,7 +14,7 @@ public static unsafe partial class Globals
         if (lex == null) mp_raise_ValueError(data, translate(data, message));
         mp_lexer_raise(data, lex, &data->objexcept.mp_type_SyntaxError, translate(data, message));
     }
-    /// Skips a 0x, 0o or 0b prefix that agrees with *base (setting it when 0, else 10 when 0); returns the prefix length.
+    /// Skips a 0x, 0o or 0b prefix agreeing with *base (0: any, then 10 without one); returns its length.
     public static long mp_parse_num_base(GlobalData* data, byte* str, long len, int* @base)
     {
         int c = len >= 2 && str[0] == '0' ? str[1] | 0x20 : 0, prefix = c == 'x' ? 16 : c == 'o' ? 8 : c == 'b' ? 2 : 0;

@@ -1,28 +1,16 @@
 using System;
 namespace CircuitPythonNative;
-/// The parse tree. A node is a `long`: 0 is null (an absent optional part); (pn & 1) == 1 a small int leaf of value pn >> 1;
-/// (pn & 3) == 2 a leaf of kind pn & 15, argument pn >> 4: MP_PARSE_NODE_ID (name qstr), _STRING / _BYTES (qstr of the
-/// literal), _TOKEN (MP_TOKEN_KW_NONE/TRUE/FALSE, MP_TOKEN_ELLIPSIS, MP_TOKEN_OP_STAR in import_from); else a
-/// mp_parse_node_struct_t* (rule, source line, children). Literals longer than MP_PARSE_QSTR_MAX_LEN are const_object
-/// [str or bytes object]. Operators are small int leaves: MP_BINARY_OP_* (augassign: INPLACE_ ones), MP_UNARY_OP_POSITIVE/
-/// NEGATIVE/INVERT (folded on a small int). Lists are one node with N children; (x) is x; () a tuple with no children.
-/// Rules [children] ("..." any count, "?" may be null): file_input, single_input (one line of simple statements or one
-/// compound statement), suite [stmt...] | eval_input [expr] | expr_stmt [expr] | assign [target..., value]
-/// augassign [target, op, value] | pass, break, continue [] | del_stmt [target...] | return_stmt [value?]
-/// raise_stmt [exc?, cause?] | global_stmt, nonlocal_stmt [id...] | assert_stmt [test, msg?] | import_name [import_as...]
-/// import_as [id (dotted name as one qstr), as id?] | import_from [level (small int), module id?, import_as... | OP_STAR token]
-/// if_stmt [cond, suite, (cond, suite)..., else suite when the count is odd] | while_stmt [cond, suite, else?]
-/// for_stmt [target, iter, suite, else?] | try_stmt [body, else?, finally?, except_clause...] | except_clause [type?, id?, suite]
-/// with_stmt [with_item..., suite] | with_item [expr, target?] | funcdef [id, params, annotation?, suite]
-/// classdef [id, arglist?, suite] | decorated [decorator..., funcdef or classdef] | params [param...] | lambdef [params, expr]
-/// param [id, annotation?, default?], param_star [id? (bare *), annotation?, null], param_dstar [id, annotation?, null];
-/// params after a param_star are keyword-only | cond_expr [value if true, condition, value if false] | or_test, and_test [expr...]
-/// not_test [expr] | comparison [expr, op, expr, op, expr...] (LESS..NOT_EQUAL, IN, NOT_IN, IS, IS_NOT) | binary_op [lhs, op, rhs]
-/// unary_op [op, expr] | star_expr [expr] | yield_expr [value?] | yield_from [value] | tuple, list [expr...] | dict [dict_item...]
-/// dict_item [key, value] | list_comp, generator [element, comp_for] | dict_comp [dict_item, comp_for]
-/// comp_for [target, iter, comp_for or comp_if?] | comp_if [cond, comp_for or comp_if?] | call [callee, arglist]
-/// arglist [expr or arg_star [expr] or arg_dstar [expr] or arg_keyword [id, value]...] (f(x for x in y): one generator)
-/// attr [expr, id] | subscript [expr, index: expr, slice or tuple] | slice [start?, stop?, step?] | const_object [object]
+/// Parse nodes are longs: 0 null; odd: small int (pn >> 1, e.g. operators MP_BINARY_OP_*/MP_UNARY_OP_*); (pn & 3) == 2: leaf
+/// of kind pn & 15 (MP_PARSE_NODE_ID/STRING/BYTES: qstr, TOKEN: MP_TOKEN_*) with argument pn >> 4; else a
+/// mp_parse_node_struct_t*. Literals over MP_PARSE_QSTR_MAX_LEN bytes are const_object [object]. Lists are one node of N
+/// children. Shapes ("?" may be null, "..." any count): assign [target..., value], augassign [target, op, value],
+/// import_as [dotted id, id?], import_from [level, id?, import_as... or OP_STAR token], if_stmt [cond, suite, ..., else?],
+/// for_stmt [target, iter, suite, else?], try_stmt [body, else?, finally?, except_clause [type?, id?, suite]...],
+/// with_stmt [with_item [expr, target?]..., suite], funcdef [id, params, annotation?, suite], classdef [id, arglist?, suite],
+/// decorated [decorator..., def], param/param_star/param_dstar [id?, annotation?, default?], lambdef [params, expr],
+/// cond_expr [value, condition, else value], comparison [expr, op, expr...], binary_op [lhs, op, rhs], unary_op [op, expr],
+/// list_comp/generator [element, comp_for], dict_comp [dict_item, comp_for], comp_for [target, iter, comp_for/comp_if?],
+/// comp_if [cond, comp_for/comp_if?], call [callee, arglist], attr [expr, id], subscript [expr, index], slice [start?, stop?, step?].
 public static unsafe partial class Globals
 {
     public const long MP_PARSE_NODE_NULL = 0, MP_PARSE_NODE_SMALL_INT = 1, MP_PARSE_NODE_ID = 2, MP_PARSE_NODE_STRING = 6,
@@ -50,18 +38,13 @@ public static unsafe partial class Globals
     public static bool MP_PARSE_NODE_IS_ID(long pn) => (pn & 15) == MP_PARSE_NODE_ID;
     public static bool MP_PARSE_NODE_IS_TOKEN(long pn, long token) => pn == mp_parse_node_new_leaf(MP_PARSE_NODE_TOKEN, token);
     public static long mp_parse_node_new_leaf(long kind, long arg) => (arg << 4) | kind;
-    public static long mp_parse_node_new_small_int(long value) => (value << 1) | 1;
     public static mp_parse_node_struct_t* MP_PARSE_NODE_STRUCT(long pn) => (mp_parse_node_struct_t*)pn;
     public static int MP_PARSE_NODE_STRUCT_KIND(mp_parse_node_struct_t* pns) => pns->kind_num_nodes & 0xff;
     public static int MP_PARSE_NODE_STRUCT_NUM_NODES(mp_parse_node_struct_t* pns) => pns->kind_num_nodes >> 8;
     public static long* MP_PARSE_NODE_STRUCT_NODES(mp_parse_node_struct_t* pns) => &pns->nodes;
     public static byte mp_parse_node_is_const_false(GlobalData* data, long pn) => (byte)(MP_PARSE_NODE_IS_TOKEN(pn, MP_TOKEN_KW_FALSE) || MP_PARSE_NODE_IS_TOKEN(pn, MP_TOKEN_KW_NONE) || pn == 1 ? 1 : 0);
     public static byte mp_parse_node_is_const_true(GlobalData* data, long pn) => (byte)(MP_PARSE_NODE_IS_TOKEN(pn, MP_TOKEN_KW_TRUE) || (pn & 1) != 0 && pn != 1 ? 1 : 0);
-    public static byte mp_parse_node_get_int_maybe(GlobalData* data, long pn, byte** o)
-    {
-        if ((pn & 1) != 0) *o = (byte*)pn;
-        return (byte)(pn & 1);
-    }
+    public static byte mp_parse_node_get_int_maybe(GlobalData* data, long pn, byte** o) { if ((pn & 1) != 0) *o = (byte*)pn; return (byte)(pn & 1); }
     /// The children of a struct node of kind pn_kind, or pn itself as a list of one (none for null).
     public static int mp_parse_node_extract_list(GlobalData* data, long* pn, long pn_kind, long** nodes)
     {
@@ -73,8 +56,7 @@ public static unsafe partial class Globals
     static void mp_lexer_raise(GlobalData* data, mp_lexer_t* lex, _mp_obj_type_t* type, compressed_string_t* message)
     {
         var exc = mp_obj_new_exception_msg(data, type, message);
-        mp_obj_exception_add_traceback(data, exc, lex->source_name, lex->tok_line, MP_QSTR__lt_module_gt_);
-        nlr_jump(data, exc);
+        mp_obj_exception_add_traceback(data, exc, lex->source_name, lex->tok_line, MP_QSTR__lt_module_gt_); nlr_jump(data, exc);
     }
     enum parse_item { test, target, subscript, argument, parameter, lambda_parameter, name, import, dotted_import, with_item, dict_item }
     /// Precedence levels of the operators MP_TOKEN_OP_PIPE .. MP_TOKEN_OP_PERCENT.
@@ -83,14 +65,22 @@ public static unsafe partial class Globals
     static ReadOnlySpan<byte> parse_statement_rules => new byte[] { RULE_assert_stmt, RULE_break, RULE_classdef, RULE_continue, RULE_funcdef,
         RULE_del_stmt, 0, 0, 0, 0, RULE_for_stmt, RULE_import_from, RULE_global_stmt, RULE_if_stmt, RULE_import_name, 0, 0, 0,
         RULE_nonlocal_stmt, 0, 0, RULE_pass, RULE_raise_stmt, RULE_return_stmt, RULE_try_stmt, RULE_while_stmt, RULE_with_stmt };
-    /// Parses file, single (one interactive statement) or eval input (one expression list) and frees the lexer. A syntax
-    /// error raises SyntaxError or IndentationError naming the file and line. A recursive descent over local functions
-    /// that push finished nodes on p->stack; make() turns the last n into a struct node of a chunk.
+    static int parse_statement_rule(long t) => t == MP_TOKEN_OP_AT ? RULE_decorated : t >= MP_TOKEN_KW_ASSERT && t <= MP_TOKEN_KW_WITH ? parse_statement_rules[(int)(t - MP_TOKEN_KW_ASSERT)] : 0;
+    static bool parse_starts_expression(long t) => t is >= MP_TOKEN_NAME and <= MP_TOKEN_KW_TRUE or MP_TOKEN_KW_NOT or MP_TOKEN_KW_LAMBDA or MP_TOKEN_OP_PLUS
+        or MP_TOKEN_OP_MINUS or MP_TOKEN_OP_TILDE or MP_TOKEN_OP_STAR or MP_TOKEN_DEL_PAREN_OPEN or MP_TOKEN_DEL_BRACKET_OPEN or MP_TOKEN_DEL_BRACE_OPEN;
+    static bool parse_starts_item(long t, parse_item kind) => kind switch
+    {
+        parse_item.name or parse_item.import or parse_item.dotted_import => t == MP_TOKEN_NAME,
+        parse_item.parameter or parse_item.lambda_parameter => t is MP_TOKEN_NAME or MP_TOKEN_OP_STAR or MP_TOKEN_OP_DBL_STAR,
+        _ => parse_starts_expression(t) || kind == parse_item.argument && t == MP_TOKEN_OP_DBL_STAR || kind == parse_item.subscript && t == MP_TOKEN_DEL_COLON,
+    };
+    /// Parses file, single (one interactive statement) or eval input (one expression list) and frees the lexer; a syntax error
+    /// raises SyntaxError or IndentationError naming the file and line. Recursive descent over local functions that push
+    /// finished nodes on p->stack; make() turns the last n of them into a struct node in a chunk.
     public static AnonymousTypes.Struct2_i64__mp_parse_chunk_tp mp_parse(GlobalData* data, mp_lexer_t* lex, int input_kind)
     {
         var p = m_new_obj<parser_t>(data);
-        *p = new parser_t { lex = lex, stack_alloc = 16, stack = (long*)m_malloc(data, 128, 0) };
-        data->mp_state_ctx.parser_state = p;
+        *p = new parser_t { lex = lex, stack_alloc = 16, stack = (long*)m_malloc(data, 128, 0) }; data->mp_state_ctx.parser_state = p;
         long peek() => lex->tok_kind;
         long line() => lex->tok_line;
         void consume() => mp_lexer_to_next(data, lex);
@@ -118,15 +108,12 @@ public static unsafe partial class Globals
             var c = p->chunk;
             if (c == null || c->used + size > c->alloc)
             {
-                p->chunk = (mp_parse_chunk_t*)m_malloc(data, sizeof(mp_parse_chunk_t) + alloc, 0);
-                *p->chunk = new mp_parse_chunk_t { next = c, alloc = alloc };
-                c = p->chunk;
+                var fresh = (mp_parse_chunk_t*)m_malloc(data, sizeof(mp_parse_chunk_t) + alloc, 0);
+                *fresh = new mp_parse_chunk_t { next = c, alloc = alloc }; c = p->chunk = fresh;
             }
             var pns = (mp_parse_node_struct_t*)((byte*)(c + 1) + c->used);
-            c->used += size;
-            *pns = new mp_parse_node_struct_t { source_line = (int)l, kind_num_nodes = rule | (int)(n << 8) };
-            p->stack_len -= n;
-            Buffer.MemoryCopy(p->stack + p->stack_len, &pns->nodes, 8 * n, 8 * n);
+            c->used += size; *pns = new mp_parse_node_struct_t { source_line = (int)l, kind_num_nodes = rule | (int)(n << 8) };
+            Buffer.MemoryCopy(p->stack + (p->stack_len -= n), &pns->nodes, 8 * n, 8 * n);
             return (long)pns;
         }
         long node(int rule, long l, int n, long a, long b = 0, long c = 0)
@@ -136,23 +123,11 @@ public static unsafe partial class Globals
             if (n > 2) push(c);
             return make(rule, n, l);
         }
-        static bool starts_expression(long t) => t is >= MP_TOKEN_NAME and <= MP_TOKEN_KW_TRUE or MP_TOKEN_KW_NOT or MP_TOKEN_KW_LAMBDA or MP_TOKEN_OP_PLUS
-            or MP_TOKEN_OP_MINUS or MP_TOKEN_OP_TILDE or MP_TOKEN_OP_STAR or MP_TOKEN_DEL_PAREN_OPEN or MP_TOKEN_DEL_BRACKET_OPEN or MP_TOKEN_DEL_BRACE_OPEN;
-        static bool starts_item(long t, parse_item kind) => kind switch
-        {
-            parse_item.name or parse_item.import or parse_item.dotted_import => t == MP_TOKEN_NAME,
-            parse_item.parameter or parse_item.lambda_parameter => t is MP_TOKEN_NAME or MP_TOKEN_OP_STAR or MP_TOKEN_OP_DBL_STAR,
-            _ => starts_expression(t) || (kind == parse_item.argument && t == MP_TOKEN_OP_DBL_STAR) || (kind == parse_item.subscript && t == MP_TOKEN_DEL_COLON),
-        };
         // Pushes the items of a comma-separated list while the token after a comma can start one; returns their count.
         long items(parse_item kind, out bool comma)
         {
             long n = 0;
-            for (comma = false; starts_item(peek(), kind); n++)
-            {
-                push(item(kind));
-                if (!(comma = accept(MP_TOKEN_DEL_COMMA))) return n + 1;
-            }
+            for (comma = false; parse_starts_item(peek(), kind); n++) { push(item(kind)); if (!(comma = accept(MP_TOKEN_DEL_COMMA))) return n + 1; }
             return n;
         }
         long item(parse_item kind)
@@ -163,16 +138,14 @@ public static unsafe partial class Globals
             {
                 case parse_item.name:
                     if (peek() != MP_TOKEN_NAME) error();
-                    x = leaf(MP_PARSE_NODE_ID);
-                    consume();
+                    x = leaf(MP_PARSE_NODE_ID); consume();
                     return x;
                 case parse_item.import or parse_item.dotted_import or parse_item.with_item:
                     x = kind == parse_item.import ? item(parse_item.name) : kind == parse_item.with_item ? test() : dotted_name();
                     y = !accept(MP_TOKEN_KW_AS) ? 0 : kind == parse_item.with_item ? binary(0) : item(parse_item.name);
                     return node(kind == parse_item.with_item ? RULE_with_item : RULE_import_as, l, 2, x, y);
                 case parse_item.dict_item:
-                    x = test();
-                    expect(MP_TOKEN_DEL_COLON);
+                    x = test(); expect(MP_TOKEN_DEL_COLON);
                     return node(RULE_dict_item, l, 2, x, test());
                 case parse_item.parameter or parse_item.lambda_parameter:
                     rule = accept(MP_TOKEN_OP_STAR) ? RULE_param_star : accept(MP_TOKEN_OP_DBL_STAR) ? RULE_param_dstar : rule;
@@ -180,15 +153,14 @@ public static unsafe partial class Globals
                     y = kind == parse_item.parameter && accept(MP_TOKEN_DEL_COLON) ? test() : 0;
                     return node(rule, l, 3, x, y, rule == RULE_param && accept(MP_TOKEN_DEL_EQUAL) ? test() : 0);
                 case parse_item.argument:
-                    if (accept(MP_TOKEN_OP_STAR)) return node(RULE_arg_star, l, 1, test());
-                    if (accept(MP_TOKEN_OP_DBL_STAR)) return node(RULE_arg_dstar, l, 1, test());
-                    x = test();
+                    rule = accept(MP_TOKEN_OP_STAR) ? RULE_arg_star : accept(MP_TOKEN_OP_DBL_STAR) ? RULE_arg_dstar : rule; x = test();
+                    if (rule != RULE_param) return node(rule, l, 1, x);
                     return MP_PARSE_NODE_IS_ID(x) && accept(MP_TOKEN_DEL_EQUAL) ? node(RULE_arg_keyword, l, 2, x, test()) : x;
                 case parse_item.subscript:
                     x = peek() == MP_TOKEN_DEL_COLON ? 0 : test();
                     if (!accept(MP_TOKEN_DEL_COLON)) return x;
-                    y = starts_expression(peek()) ? test() : 0;
-                    return node(RULE_slice, l, 3, x, y, accept(MP_TOKEN_DEL_COLON) && starts_expression(peek()) ? test() : 0);
+                    y = parse_starts_expression(peek()) ? test() : 0;
+                    return node(RULE_slice, l, 3, x, y, accept(MP_TOKEN_DEL_COLON) && parse_starts_expression(peek()) ? test() : 0);
                 default:
                     if (accept(MP_TOKEN_OP_STAR)) return node(RULE_star_expr, l, 1, binary(0));
                     return kind == parse_item.target ? binary(0) : test();
@@ -202,9 +174,7 @@ public static unsafe partial class Globals
             {
                 if (peek() != MP_TOKEN_NAME || len + lex->tok_len > 255) error();
                 if (len > 0) text[len - 1] = (byte)'.';
-                Buffer.MemoryCopy(lex->tok_buf, text + len, 256 - len, lex->tok_len);
-                len += lex->tok_len + 1;
-                consume();
+                Buffer.MemoryCopy(lex->tok_buf, text + len, 256 - len, lex->tok_len); len += lex->tok_len + 1; consume();
             }
             while (accept(MP_TOKEN_DEL_PERIOD));
             return mp_parse_node_new_leaf(MP_PARSE_NODE_ID, qstr_from_strn(data, text, len - 1));
@@ -221,17 +191,15 @@ public static unsafe partial class Globals
             long l = line(), x, y;
             if (accept(MP_TOKEN_KW_LAMBDA))
             {
-                x = make(RULE_params, items(parse_item.lambda_parameter, out _), l);
-                expect(MP_TOKEN_DEL_COLON);
+                x = make(RULE_params, items(parse_item.lambda_parameter, out _), l); expect(MP_TOKEN_DEL_COLON);
                 return node(RULE_lambdef, l, 2, x, test());
             }
             x = logic(MP_TOKEN_KW_OR);
             if (!accept(MP_TOKEN_KW_IF)) return x;
-            y = logic(MP_TOKEN_KW_OR);
-            expect(MP_TOKEN_KW_ELSE);
+            y = logic(MP_TOKEN_KW_OR); expect(MP_TOKEN_KW_ELSE);
             return node(RULE_cond_expr, l, 3, x, y, test());
         }
-        // An or_test (keyword OR) of and_tests, or an and_test (keyword AND) of not_tests and comparisons.
+        // or_test (keyword OR) of and_tests, and_test (AND) of not_tests, not_test or comparison (NOT).
         long logic(long keyword)
         {
             long l = line(), n = 0, op, t;
@@ -246,14 +214,14 @@ public static unsafe partial class Globals
                     if (op < 0) return n == 0 ? pop() : make(RULE_comparison, n + 1, l);
                     consume();
                     if (op == MP_BINARY_OP_NOT_IN) expect(MP_TOKEN_KW_IN);
-                    push(small(op == MP_BINARY_OP_IS && accept(MP_TOKEN_KW_NOT) ? MP_BINARY_OP_IS_NOT : op));
-                    push(binary(0));
+                    push(small(op == MP_BINARY_OP_IS && accept(MP_TOKEN_KW_NOT) ? MP_BINARY_OP_IS_NOT : op)); push(binary(0));
                 }
             }
             do push(logic(keyword == MP_TOKEN_KW_OR ? MP_TOKEN_KW_AND : MP_TOKEN_KW_NOT));
             while (++n > 0 && accept(keyword));
             return n == 1 ? pop() : make(keyword == MP_TOKEN_KW_OR ? RULE_or_test : RULE_and_test, n, l);
         }
+        // Binary operators of precedence level 0 (|) to 5 (* @ / // %); level 6 is a unary operator, a power or a primary.
         long binary(int level)
         {
             long l = line(), t = peek(), x, v;
@@ -261,8 +229,7 @@ public static unsafe partial class Globals
             {
                 for (x = binary(level + 1); (t = peek()) >= MP_TOKEN_OP_PIPE && t <= MP_TOKEN_OP_PERCENT && parse_binary_levels[(int)(t - MP_TOKEN_OP_PIPE)] - '0' == level;)
                 {
-                    consume();
-                    x = node(RULE_binary_op, l, 3, x, small(t - MP_TOKEN_OP_PIPE + MP_BINARY_OP_OR), binary(level + 1));
+                    consume(); x = node(RULE_binary_op, l, 3, x, small(t - MP_TOKEN_OP_PIPE + MP_BINARY_OP_OR), binary(level + 1));
                 }
                 return x;
             }
@@ -272,9 +239,7 @@ public static unsafe partial class Globals
                 x = trailers();
                 return accept(MP_TOKEN_OP_DBL_STAR) ? node(RULE_binary_op, l, 3, x, small(MP_BINARY_OP_POWER), binary(6)) : x;
             }
-            consume();
-            x = binary(6);
-            v = x >> 1;
+            consume(); x = binary(6); v = x >> 1;
             if ((x & 1) == 0 || v == MP_SMALL_INT_MIN) return node(RULE_unary_op, l, 2, small(op), x);
             return small(op == MP_UNARY_OP_NEGATIVE ? -v : op == MP_UNARY_OP_INVERT ? ~v : v);
         }
@@ -293,9 +258,7 @@ public static unsafe partial class Globals
             long l = line(), x, y;
             if (accept(MP_TOKEN_KW_IF)) { x = logic(MP_TOKEN_KW_OR); return node(RULE_comp_if, l, 2, x, comp_for()); }
             if (!accept(MP_TOKEN_KW_FOR)) return 0;
-            x = list(parse_item.target);
-            expect(MP_TOKEN_KW_IN);
-            y = logic(MP_TOKEN_KW_OR);
+            x = list(parse_item.target); expect(MP_TOKEN_KW_IN); y = logic(MP_TOKEN_KW_OR);
             return node(RULE_comp_for, l, 3, x, y, comp_for());
         }
         // Call arguments, a parenthesised expression or tuple, a list or dict display or a comprehension, through the closer.
@@ -304,8 +267,7 @@ public static unsafe partial class Globals
             long l = line(), n = items(rule == RULE_dict ? parse_item.dict_item : rule == RULE_arglist ? parse_item.argument : parse_item.test, out bool comma), x;
             if (n == 1 && !comma && peek() == MP_TOKEN_KW_FOR)
             {
-                x = pop();
-                x = node(rule == RULE_list ? RULE_list_comp : rule == RULE_dict ? RULE_dict_comp : RULE_generator, l, 2, x, comp_for());
+                x = pop(); x = node(rule == RULE_list ? RULE_list_comp : rule == RULE_dict ? RULE_dict_comp : RULE_generator, l, 2, x, comp_for());
                 if (rule == RULE_arglist) x = node(rule, l, 1, x);
             }
             else x = n == 1 && !comma && rule == RULE_tuple ? pop() : make(rule, n, l);
@@ -321,13 +283,12 @@ public static unsafe partial class Globals
             if (accept(MP_TOKEN_DEL_PAREN_OPEN))
             {
                 if (peek() != MP_TOKEN_KW_YIELD) return display(MP_TOKEN_DEL_PAREN_CLOSE, RULE_tuple);
-                x = yield_expression();
-                expect(MP_TOKEN_DEL_PAREN_CLOSE);
+                x = yield_expression(); expect(MP_TOKEN_DEL_PAREN_CLOSE);
                 return x;
             }
             if (t == MP_TOKEN_INTEGER) x = (long)mp_parse_num_integer(data, lex->tok_buf, lex->tok_len, 0, lex);
             else if (t == MP_TOKEN_FLOAT_OR_IMAG) mp_parse_num_decimal(data, lex->tok_buf, lex->tok_len, 1, 0, lex);
-            else if (t == MP_TOKEN_ELLIPSIS || (t >= MP_TOKEN_KW_FALSE && t <= MP_TOKEN_KW_TRUE)) x = mp_parse_node_new_leaf(MP_PARSE_NODE_TOKEN, t);
+            else if (t == MP_TOKEN_ELLIPSIS || t >= MP_TOKEN_KW_FALSE && t <= MP_TOKEN_KW_TRUE) x = mp_parse_node_new_leaf(MP_PARSE_NODE_TOKEN, t);
             else if (t != MP_TOKEN_STRING && t != MP_TOKEN_BYTES) error();
             else if (lex->tok_len <= MP_PARSE_QSTR_MAX_LEN) x = leaf(t == MP_TOKEN_STRING ? MP_PARSE_NODE_STRING : MP_PARSE_NODE_BYTES);
             else x = node(RULE_const_object, line(), 1, (long)(t == MP_TOKEN_STRING ? mp_obj_new_str(data, lex->tok_buf, lex->tok_len) : mp_obj_new_bytes(data, lex->tok_buf, lex->tok_len)));
@@ -339,7 +300,7 @@ public static unsafe partial class Globals
             long l = line();
             expect(MP_TOKEN_KW_YIELD);
             if (accept(MP_TOKEN_KW_FROM)) return node(RULE_yield_from, l, 1, test());
-            return node(RULE_yield_expr, l, 1, starts_expression(peek()) ? list(parse_item.test) : 0);
+            return node(RULE_yield_expr, l, 1, parse_starts_expression(peek()) ? list(parse_item.test) : 0);
         }
         long yield_or_list() => peek() == MP_TOKEN_KW_YIELD ? yield_expression() : list(parse_item.test);
         // ":" then the statements of a line or an indented block.
@@ -361,11 +322,10 @@ public static unsafe partial class Globals
             expect(MP_TOKEN_NEWLINE);
             return n;
         }
-        static int statement_rule(long t) => t == MP_TOKEN_OP_AT ? RULE_decorated : t >= MP_TOKEN_KW_ASSERT && t <= MP_TOKEN_KW_WITH ? parse_statement_rules[(int)(t - MP_TOKEN_KW_ASSERT)] : 0;
         long small_statement()
         {
             long l = line(), t = peek(), n = 0, x;
-            int rule = statement_rule(t);
+            int rule = parse_statement_rule(t);
             if (rule != 0) consume();
             switch (rule)
             {
@@ -373,31 +333,27 @@ public static unsafe partial class Globals
                 case RULE_del_stmt: n = items(parse_item.target, out _); break;
                 case RULE_global_stmt or RULE_nonlocal_stmt: n = items(parse_item.name, out _); break;
                 case RULE_import_name: n = items(parse_item.dotted_import, out _); break;
-                case RULE_return_stmt: return node(rule, l, 1, starts_expression(peek()) ? list(parse_item.test) : 0);
+                case RULE_return_stmt: return node(rule, l, 1, parse_starts_expression(peek()) ? list(parse_item.test) : 0);
                 case RULE_raise_stmt or RULE_assert_stmt:
-                    x = rule == RULE_assert_stmt || starts_expression(peek()) ? test() : 0;
+                    x = rule == RULE_assert_stmt || parse_starts_expression(peek()) ? test() : 0;
                     return node(rule, l, 2, x, x != 0 && accept(rule == RULE_raise_stmt ? MP_TOKEN_KW_FROM : MP_TOKEN_DEL_COMMA) ? test() : 0);
                 case RULE_import_from:
                     for (; (t = peek()) == MP_TOKEN_DEL_PERIOD || t == MP_TOKEN_ELLIPSIS; consume()) n += t == MP_TOKEN_ELLIPSIS ? 3 : 1;
-                    push(small(n));
-                    push(peek() == MP_TOKEN_NAME ? dotted_name() : 0);
-                    expect(MP_TOKEN_KW_IMPORT);
+                    push(small(n)); push(peek() == MP_TOKEN_NAME ? dotted_name() : 0); expect(MP_TOKEN_KW_IMPORT);
                     if (accept(MP_TOKEN_OP_STAR)) { push(mp_parse_node_new_leaf(MP_PARSE_NODE_TOKEN, MP_TOKEN_OP_STAR)); return make(rule, 3, l); }
                     bool paren = accept(MP_TOKEN_DEL_PAREN_OPEN);
                     n = items(parse_item.import, out _) + 2;
                     if (paren) expect(MP_TOKEN_DEL_PAREN_CLOSE);
                     break;
                 case 0:
-                    x = yield_or_list();
-                    t = peek();
+                    x = yield_or_list(); t = peek();
                     if (t >= MP_TOKEN_DEL_PIPE_EQUAL && t <= MP_TOKEN_DEL_DBL_STAR_EQUAL)
                     {
                         consume();
                         return node(RULE_augassign, l, 3, x, small(t - MP_TOKEN_DEL_PIPE_EQUAL + MP_BINARY_OP_INPLACE_OR), yield_or_list());
                     }
                     for (push(x), n = 1; accept(MP_TOKEN_DEL_EQUAL); n++) push(yield_or_list());
-                    rule = n == 1 ? RULE_expr_stmt : RULE_assign;
-                    break;
+                    rule = n == 1 ? RULE_expr_stmt : RULE_assign; break;
             }
             if (n == 0) error();
             return make(rule, n, l);
@@ -406,7 +362,7 @@ public static unsafe partial class Globals
         int statement()
         {
             long l = line(), n = 0;
-            int rule = statement_rule(peek());
+            int rule = parse_statement_rule(peek());
             if (rule is not (RULE_if_stmt or RULE_while_stmt or RULE_for_stmt or RULE_try_stmt or RULE_with_stmt or RULE_funcdef or RULE_classdef or RULE_decorated))
                 return simple_statements();
             if (rule != RULE_decorated) consume();
@@ -414,9 +370,8 @@ public static unsafe partial class Globals
             {
                 case RULE_decorated:
                     for (; accept(MP_TOKEN_OP_AT); n++) { push(test()); expect(MP_TOKEN_NEWLINE); }
-                    if (statement_rule(peek()) is not (RULE_funcdef or RULE_classdef)) error();
-                    n += statement();
-                    break;
+                    if (parse_statement_rule(peek()) is not (RULE_funcdef or RULE_classdef)) error();
+                    n += statement(); break;
                 case RULE_if_stmt:
                     do { push(test()); push(suite()); }
                     while ((n += 2) > 0 && accept(MP_TOKEN_KW_ELIF));
@@ -424,49 +379,28 @@ public static unsafe partial class Globals
                     break;
                 case RULE_while_stmt or RULE_for_stmt:
                     if (rule == RULE_for_stmt) { push(list(parse_item.target)); expect(MP_TOKEN_KW_IN); }
-                    push(rule == RULE_for_stmt ? list(parse_item.test) : test());
-                    push(suite());
-                    push(else_suite());
-                    n = rule == RULE_for_stmt ? 4 : 3;
-                    break;
+                    push(rule == RULE_for_stmt ? list(parse_item.test) : test()); push(suite()); push(else_suite());
+                    n = rule == RULE_for_stmt ? 4 : 3; break;
                 case RULE_try_stmt:
                     push(suite());
                     for (long clause_line, type; peek() == MP_TOKEN_KW_EXCEPT; n++)
                     {
-                        clause_line = line();
-                        consume();
-                        type = peek() == MP_TOKEN_DEL_COLON ? 0 : test();
+                        clause_line = line(); consume(); type = peek() == MP_TOKEN_DEL_COLON ? 0 : test();
                         push(node(RULE_except_clause, clause_line, 3, type, type != 0 && accept(MP_TOKEN_KW_AS) ? item(parse_item.name) : 0, suite()));
                     }
                     long orelse = else_suite(), final = accept(MP_TOKEN_KW_FINALLY) ? suite() : 0;
                     if (n == 0 && final == 0) error();
-                    push(0);
-                    push(0);
-                    long* slots = p->stack + p->stack_len - n - 2;
+                    push(0); push(0); long* slots = p->stack + p->stack_len - n - 2;
                     for (long i = n + 1; i >= 2; i--) slots[i] = slots[i - 2];
-                    slots[0] = orelse;
-                    slots[1] = final;
-                    n += 3;
-                    break;
+                    slots[0] = orelse; slots[1] = final; n += 3; break;
                 case RULE_with_stmt:
-                    n = items(parse_item.with_item, out _) + 1;
-                    push(suite());
-                    break;
+                    n = items(parse_item.with_item, out _) + 1; push(suite()); break;
                 case RULE_funcdef:
-                    push(item(parse_item.name));
-                    expect(MP_TOKEN_DEL_PAREN_OPEN);
-                    push(make(RULE_params, items(parse_item.parameter, out _), l));
-                    expect(MP_TOKEN_DEL_PAREN_CLOSE);
-                    push(accept(MP_TOKEN_DEL_MINUS_MORE) ? test() : 0);
-                    push(suite());
-                    n = 4;
-                    break;
+                    push(item(parse_item.name)); expect(MP_TOKEN_DEL_PAREN_OPEN); push(make(RULE_params, items(parse_item.parameter, out _), l));
+                    expect(MP_TOKEN_DEL_PAREN_CLOSE); push(accept(MP_TOKEN_DEL_MINUS_MORE) ? test() : 0); push(suite()); n = 4; break;
                 default:
-                    push(item(parse_item.name));
-                    push(accept(MP_TOKEN_DEL_PAREN_OPEN) ? display(MP_TOKEN_DEL_PAREN_CLOSE, RULE_arglist) : 0);
-                    push(suite());
-                    n = 3;
-                    break;
+                    push(item(parse_item.name)); push(accept(MP_TOKEN_DEL_PAREN_OPEN) ? display(MP_TOKEN_DEL_PAREN_CLOSE, RULE_arglist) : 0);
+                    push(suite()); n = 3; break;
             }
             push(make(rule, n, l));
             return 1;
@@ -475,27 +409,18 @@ public static unsafe partial class Globals
         int rule = input_kind == MP_PARSE_SINGLE_INPUT ? RULE_single_input : input_kind == MP_PARSE_EVAL_INPUT ? RULE_eval_input : RULE_file_input;
         if (rule == RULE_eval_input)
         {
-            accept(MP_TOKEN_INDENT);
-            push(list(parse_item.test));
+            accept(MP_TOKEN_INDENT); push(list(parse_item.test));
             for (count = 1; accept(MP_TOKEN_NEWLINE) || accept(MP_TOKEN_DEDENT);) { }
         }
         else while (peek() != MP_TOKEN_END && (rule == RULE_file_input || count == 0)) count += accept(MP_TOKEN_NEWLINE) ? 0 : statement();
         if (peek() != MP_TOKEN_END) error();
-        var result = new AnonymousTypes.Struct2_i64__mp_parse_chunk_tp { Integer0 = make(rule, count, start) };
-        result.StructPointer1 = p->chunk;
-        data->mp_state_ctx.parser_state = null;
-        m_free(data, (byte*)p->stack);
-        m_free(data, (byte*)p);
-        mp_lexer_free(data, lex);
+        var result = new AnonymousTypes.Struct2_i64__mp_parse_chunk_tp { Integer0 = make(rule, count, start), StructPointer1 = p->chunk };
+        data->mp_state_ctx.parser_state = null; m_free(data, (byte*)p->stack); m_free(data, (byte*)p); mp_lexer_free(data, lex);
         return result;
     }
     public static void mp_parse_tree_clear(GlobalData* data, mp_parse_tree_t* tree)
     {
-        for (mp_parse_chunk_t* chunk = tree->chunk, next; chunk != null; chunk = next)
-        {
-            next = chunk->next;
-            m_free(data, (byte*)chunk);
-        }
+        for (mp_parse_chunk_t* chunk = tree->chunk, next; chunk != null; chunk = next) { next = chunk->next; m_free(data, (byte*)chunk); }
         *tree = default;
     }
 }

@@ -2,77 +2,52 @@ using System;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
-
 namespace CircuitPythonNative;
-
 public unsafe partial struct mp_state_ctx_t { public qstr_pool_t* qstr_last_pool; public mp_print_t plat_print; }
-
-/// A qstr: hash byte, length byte (<= 255), bytes, NUL. Unnamed static fields keep hash 0, which never matches.
+/// A qstr: hash byte, length byte, bytes, NUL. Unnamed static fields keep hash 0, which never matches.
 public static unsafe partial class Globals
 {
     public static void init_text(GlobalData* data)
     {
-        var pool = &data->qstr.mp_qstr_const_pool;
-        var offsets = field_offsets<Modules.qstr.ModuleData>();
-        for (int k = 0; k < qstr_static_names.Length; k++)
+        var pool = (qstr_pool_t*)&data->qstr.mp_qstr_const_pool; var o = field_offsets<Modules.qstr.ModuleData>();
+        for (int k = 0; k < 275; k++)
         {
-            byte* q = (&pool->BytePointerArray4)[k] = (byte*)&data->qstr + offsets[k];
-            if (k > 0 && qstr_static_names[k] != null) fixed (byte* s = Encoding.UTF8.GetBytes(qstr_static_names[k])) qstr_write(data, q, s, qstr_static_names[k].Length);
+            var q = (&pool->qstrs)[k] = (byte*)&data->qstr + o[k]; var n = qstr_static_names[k];
+            if (k > 0 && n != null) fixed (byte* s = Encoding.UTF8.GetBytes(n)) qstr_write(data, q, s, n.Length);
         }
-        pool->Integer2 = pool->Integer3 = qstr_static_names.Length;
-        data->mp_state_ctx.qstr_last_pool = (qstr_pool_t*)pool;
-        data->stdout_helpers._str = (byte)'\r';
-        init_unicode(data);
-        init_translate(data);
+        pool->alloc = pool->len = 275; data->mp_state_ctx.qstr_last_pool = pool; data->stdout_helpers._str = 13;
+        init_unicode(data); init_translate(data);
     }
-    /// The offsets of T's fields in order and its size.
+    /// T's field offsets in order, then its size.
     static int[] field_offsets<T>() => typeof(T).GetFields().Select(f => (int)Marshal.OffsetOf<T>(f.Name)).Order().Append(Marshal.SizeOf<T>()).ToArray();
-    public static long qstr_compute_hash(GlobalData* data, byte* data_in, long len)
-    {
-        uint hash = 5381;
-        for (long i = 0; i < len; i++) hash = (hash * 33) ^ data_in[i];
-        return (hash & 0xff) == 0 ? 1 : hash & 0xff;
-    }
+    public static long qstr_compute_hash(GlobalData* data, byte* data_in, long len) { uint h = 5381; while (len-- > 0) h = h * 33 ^ *data_in++; return (byte)h == 0 ? 1 : (byte)h; }
     public static void qstr_init(GlobalData* data)
     {
         data->mp_state_ctx.qstr_last_pool = (qstr_pool_t*)&data->qstr.mp_qstr_const_pool;
-        foreach (var name in qstr_extra_names) fixed (byte* p = Encoding.UTF8.GetBytes(name)) qstr_from_strn(data, p, name.Length);
+        foreach (var n in qstr_extra_names) fixed (byte* p = Encoding.UTF8.GetBytes(n)) qstr_from_strn(data, p, n.Length);
     }
     public static long qstr_find_strn(GlobalData* data, byte* str, long str_len)
     {
-        long hash = qstr_compute_hash(data, str, str_len);
-        for (var pool = data->mp_state_ctx.qstr_last_pool; pool != null; pool = pool->prev)
-            for (long i = 0; i < pool->len; i++)
-                if ((&pool->qstrs)[i][0] == hash && (&pool->qstrs)[i][1] == str_len && e.memcmp((&pool->qstrs)[i] + 2, str, str_len) == 0) return pool->total_prev_len + i;
-        return MP_QSTRnull;
+        long h = qstr_compute_hash(data, str, str_len);
+        for (var p = data->mp_state_ctx.qstr_last_pool; p != null; p = p->prev)
+            for (long i = 0; i < p->len; i++) { var q = (&p->qstrs)[i]; if (q[0] == h && q[1] == str_len && e.memcmp(q + 2, str, str_len) == 0) return p->total_prev_len + i; }
+        return 0;
     }
     public static long qstr_from_str(GlobalData* data, byte* str) => qstr_from_strn(data, str, e.strlen(str));
     public static long qstr_from_strn(GlobalData* data, byte* str, long len)
     {
-        long found = qstr_find_strn(data, str, len);
-        if (found != MP_QSTRnull) return found;
-        var pool = data->mp_state_ctx.qstr_last_pool;
-        if (pool->len == pool->alloc)
-        {
-            long alloc = pool->prev == null ? qstr_extra_names.Length : pool->alloc * 2;
-            var added = (qstr_pool_t*)m_malloc(data, 32 + 8 * alloc, 1);
-            *added = new qstr_pool_t { prev = pool, total_prev_len = pool->total_prev_len + pool->len, alloc = alloc };
-            data->mp_state_ctx.qstr_last_pool = pool = added;
-        }
-        qstr_write(data, (&pool->qstrs)[pool->len] = m_malloc(data, len + 3, 1), str, len);
-        return pool->total_prev_len + pool->len++;
+        long q = qstr_find_strn(data, str, len); var p = data->mp_state_ctx.qstr_last_pool;
+        if (q != 0) return q;
+        if (p->len == p->alloc) { var n = (qstr_pool_t*)m_malloc(data, 32 + 16 * p->alloc, 1); *n = new() { prev = p, total_prev_len = p->total_prev_len + p->len, alloc = p->alloc * 2 }; data->mp_state_ctx.qstr_last_pool = p = n; }
+        qstr_write(data, (&p->qstrs)[p->len] = m_malloc(data, len + 3, 1), str, len);
+        return p->total_prev_len + p->len++;
     }
-    static void qstr_write(GlobalData* data, byte* q, byte* str, long len)
-    {
-        q[0] = (byte)qstr_compute_hash(data, str, len); q[1] = (byte)len;
-        Buffer.MemoryCopy(str, q + 2, len, len);
-        q[len + 2] = 0;
-    }
+    static void qstr_write(GlobalData* data, byte* q, byte* str, long len) { q[0] = (byte)qstr_compute_hash(data, str, len); q[1] = (byte)len; q[len + 2] = 0; Buffer.MemoryCopy(str, q + 2, len, len); }
     static byte* qstr_entry(GlobalData* data, long q)
     {
-        var pool = data->mp_state_ctx.qstr_last_pool;
-        while (q < pool->total_prev_len) pool = pool->prev;
-        return (&pool->qstrs)[q - pool->total_prev_len];
+        var p = data->mp_state_ctx.qstr_last_pool;
+        while (q < p->total_prev_len) p = p->prev;
+        return (&p->qstrs)[q - p->total_prev_len];
     }
     public static long qstr_hash(GlobalData* data, long q) => qstr_entry(data, q)[0];
     public static long qstr_len(GlobalData* data, long q) => qstr_entry(data, q)[1];
@@ -82,10 +57,10 @@ public static unsafe partial class Globals
     public static void qstr_pool_info(GlobalData* data, long* n_pool, long* n_qstr, long* n_str_data_bytes, long* n_total_bytes)
     {
         *n_pool = *n_qstr = *n_str_data_bytes = *n_total_bytes = 0;
-        for (var pool = data->mp_state_ctx.qstr_last_pool; pool->prev != null; pool = pool->prev)
+        for (var p = data->mp_state_ctx.qstr_last_pool; p->prev != null; p = p->prev)
         {
-            *n_pool += 1; *n_qstr += pool->len; *n_total_bytes += 32 + 8 * pool->alloc;
-            for (long i = 0; i < pool->len; i++) *n_str_data_bytes += (&pool->qstrs)[i][1] + 3;
+            ++*n_pool; *n_qstr += p->len; *n_total_bytes += 32 + 8 * p->alloc;
+            for (long i = 0; i < p->len; i++) *n_str_data_bytes += (&p->qstrs)[i][1] + 3;
         }
         *n_total_bytes += *n_str_data_bytes;
     }

@@ -17,8 +17,7 @@ public static unsafe partial class Globals
     public static void mp_raise_NotImplementedError(GlobalData* data, compressed_string_t* msg) => mp_raise_msg(data, &data->objexcept.mp_type_NotImplementedError, msg);
     public static void mp_raise_NotImplementedError_varg(GlobalData* data, compressed_string_t* fmt, params object[] arguments) => mp_raise_msg_varg(data, &data->objexcept.mp_type_NotImplementedError, fmt, arguments);
     public static void mp_raise_OverflowError_varg(GlobalData* data, compressed_string_t* fmt, params object[] arguments) => mp_raise_msg_varg(data, &data->objexcept.mp_type_OverflowError, fmt, arguments);
-    /// A bad compiled-module file: this build has no type of its own for it and raises ValueError.
+    /// This build has no type of its own for it.
     public static void mp_raise_MpyError(GlobalData* data, compressed_string_t* msg) => mp_raise_ValueError(data, msg);
     public static void mp_raise_reload_exception(GlobalData* data) => nlr_jump(data, mp_obj_new_exception(data, &data->objexcept.mp_type_ReloadException));
-    static void raise_key_error(GlobalData* data, byte* key) => nlr_jump(data, mp_obj_new_exception_arg1(data, &data->objexcept.mp_type_KeyError, key));
 }

@@ -1,118 +1,106 @@
 namespace CircuitPythonNative;
+/// Code: CHAR c, ANY, CLASS/NCLASS n lo hi.., NAMED c, BOL, EOL, MATCH, JMP/SPLIT/RSPLIT with a 16-bit offset (SPLIT tries the next
+/// instruction first, RSPLIT the target), SAVE n. With code null the compile routines only count.
 public static unsafe partial class Globals
 {
     const byte RE_CHAR = 1, RE_ANY = 2, RE_CLASS = 3, RE_NCLASS = 4, RE_NAMED = 5, RE_BOL = 6, RE_EOL = 7, RE_MATCH = 8, RE_JMP = 9, RE_SPLIT = 10, RE_RSPLIT = 11, RE_SAVE = 12;
     public static int re1_5_sizecode(GlobalData* data, byte* re)
     {
         ByteProg prog;
-        return re_compile(null, re, &prog);
+        return re_compile(data, null, re, &prog);
     }
-    public static int re1_5_compilecode(GlobalData* data, ByteProg* prog, byte* re) => (prog->bytelen = re_compile(&prog->insts, re, prog)) < 0 ? 1 : 0;
-    static int re_compile(byte* code, byte* re, ByteProg* prog)
+    public static int re1_5_compilecode(GlobalData* data, ByteProg* prog, byte* re) => (prog->bytelen = re_compile(data, &prog->insts, re, prog)) < 0 ? 1 : 0;
+    static int re_compile(GlobalData* data, byte* code, byte* re, ByteProg* prog)
     {
         prog->len = prog->sub = 0;
-        var pc = re_alt(code, &re, re_op(code, 0, RE_SAVE, 0, prog), prog);
-        return pc < 0 || *re != 0 ? -1 : re_op(code, re_op(code, pc, RE_SAVE, 1, prog), RE_MATCH, -1, prog);
+        var pc = re_alt(data, code, &re, re_op(data, code, 0, RE_SAVE, 0, prog), prog);
+        return pc < 0 || *re != 0 ? -1 : re_op(data, code, re_op(data, code, pc, RE_SAVE, 1, prog), RE_MATCH, -1, prog);
     }
-    static int re_op(byte* code, int pc, byte op, int arg, ByteProg* prog)
+    static int re_op(GlobalData* data, byte* code, int pc, byte op, int arg, ByteProg* prog)
     {
         prog->len++;
-        if (code != null) (code[pc], code[pc + 1]) = (op, arg < 0 ? code[pc + 1] : (byte)arg);
+        if (code != null) { code[pc] = op; if (arg >= 0) code[pc + 1] = (byte)arg; }
         return pc + (arg < 0 ? 1 : 2);
     }
-    static void re_jump(byte* code, int at, byte op, int target)
+    static void re_jump(GlobalData* data, byte* code, int at, byte op, int target)
     {
-        if (code != null) (code[at], *(short*)(code + at + 1)) = (op, (short)(target - at - 3));
+        if (code != null) { code[at] = op; *(short*)(code + at + 1) = (short)(target - at - 3); }
     }
-    static int re_insert(byte* code, int at, int pc, ByteProg* prog)
+    static int re_insert(GlobalData* data, byte* code, int at, int pc, ByteProg* prog)
     {
         prog->len++;
         if (code != null) System.Buffer.MemoryCopy(code + at, code + at + 3, pc - at, pc - at);
         return pc + 3;
     }
-    static int re_alt(byte* code, byte** re, int pc, ByteProg* prog)
+    static int re_alt(GlobalData* data, byte* code, byte** re, int pc, ByteProg* prog)
     {
         var start = pc;
-        for (pc = re_seq(code, re, pc, prog); pc >= 0 && **re == '|'; prog->len++)
+        for (pc = re_seq(data, code, re, pc, prog); pc >= 0 && **re == '|'; prog->len++)
         {
             (*re)++;
-            var jump = re_insert(code, start, pc, prog);
-            re_jump(code, start, RE_SPLIT, jump + 3);
-            pc = re_seq(code, re, jump + 3, prog);
-            re_jump(code, jump, RE_JMP, pc);
+            var jump = re_insert(data, code, start, pc, prog);
+            re_jump(data, code, start, RE_SPLIT, jump + 3);
+            pc = re_seq(data, code, re, jump + 3, prog);
+            re_jump(data, code, jump, RE_JMP, pc);
         }
         return pc;
     }
-    static int re_seq(byte* code, byte** re, int pc, ByteProg* prog)
+    static int re_seq(GlobalData* data, byte* code, byte** re, int pc, ByteProg* prog)
     {
         while (pc >= 0 && **re != 0 && **re != '|' && **re != ')')
         {
-            int atom = pc, c = *(*re)++, group = 0;
-            if (c == '(')
-            {
-                if ((*re)[0] == '?' && (*re)[1] == ':') *re += 2;
-                else pc = re_op(code, pc, RE_SAVE, 2 * (group = ++prog->sub), prog);
-                if ((pc = re_alt(code, re, pc, prog)) < 0 || *(*re)++ != ')') return -1;
-                if (group > 0) pc = re_op(code, pc, RE_SAVE, 2 * group + 1, prog);
-            }
-            else if (c == '[') pc = re_class(code, re, pc, prog);
-            else if (c == '\\' && **re != 0 && e.strchr(cstr("dDwWsS"u8), **re) != null) pc = re_op(code, pc, RE_NAMED, *(*re)++, prog);
+            int atom = pc, c = *(*re)++, group = ++prog->sub;
+            if (c != '(') prog->sub--;
+            else if ((pc = re_alt(data, code, re, re_op(data, code, pc, RE_SAVE, 2 * group, prog), prog)) < 0 || *(*re)++ != ')') return -1;
+            else pc = re_op(data, code, pc, RE_SAVE, 2 * group + 1, prog);
+            if (c == '[') pc = re_class(data, code, re, pc, prog);
             else if (c == '*' || c == '+' || c == '?') return -1;
-            else pc = c == '.' ? re_op(code, pc, RE_ANY, -1, prog) : c == '^' ? re_op(code, pc, RE_BOL, -1, prog)
-                : c == '$' ? re_op(code, pc, RE_EOL, -1, prog) : re_op(code, pc, RE_CHAR, c == '\\' ? re_escape(*(*re)++) : c, prog);
+            else if (c != '(') pc = re_op(data, code, pc, c == '.' ? RE_ANY : c == '^' ? RE_BOL : c == '$' ? RE_EOL : c != '\\' ? RE_CHAR : e.strchr(cstr("dDwWsS"u8), **re) != null ? RE_NAMED : RE_CHAR,
+                c == '.' || c == '^' || c == '$' ? -1 : c == '\\' ? *(*re)++ : c, prog);
             var q = **re;
             if (pc < 0 || (q != '*' && q != '+' && q != '?')) continue;
             var lazy = *++(*re) == '?';
             if (lazy) (*re)++;
-            if (q == '+') re_jump(code, pc, lazy ? RE_SPLIT : RE_RSPLIT, atom);
+            if (q == '+') re_jump(data, code, pc, lazy ? RE_SPLIT : RE_RSPLIT, atom);
             else
             {
-                pc = re_insert(code, atom, pc, prog);
-                if (q == '*') re_jump(code, pc, RE_JMP, atom);
-                re_jump(code, atom, lazy ? RE_RSPLIT : RE_SPLIT, pc + (q == '*' ? 3 : 0));
+                pc = re_insert(data, code, atom, pc, prog);
+                if (q == '*') re_jump(data, code, pc, RE_JMP, atom);
+                re_jump(data, code, atom, lazy ? RE_RSPLIT : RE_SPLIT, pc + (q == '*' ? 3 : 0));
             }
-            if (q != '?') (pc, prog->len) = (pc + 3, prog->len + 1);
+            if (q != '?') { pc += 3; prog->len++; }
         }
         return pc;
     }
-    static byte re_escape(byte c) => c == 'n' ? (byte)'\n' : c == 't' ? (byte)'\t' : c == 'r' ? (byte)'\r' : c;
-    static int re_class(byte* code, byte** re, int pc, ByteProg* prog)
+    static int re_class(GlobalData* data, byte* code, byte** re, int pc, ByteProg* prog)
     {
         int start = pc, pairs = 0;
         var negated = **re == '^';
         if (negated) (*re)++;
         for (pc += 2; pairs == 0 || **re != ']'; pairs++, pc += 2)
         {
-            byte low = *(*re)++, high = 0;
-            var named = low == '\\' ? **re == 'd' ? "09"u8 : **re == 'w' ? "09AZ__az"u8 : **re == 's' ? "\t\r  "u8 : default : default;
+            byte low = *(*re)++;
             if (low == 0) return -1;
-            if (named.Length > 0)
-            {
-                (*re)++;
-                if (code != null) named.CopyTo(new System.Span<byte>(code + pc, named.Length));
-                (pc, pairs) = (pc + named.Length - 2, pairs + named.Length / 2 - 1);
-                continue;
-            }
-            if (low == '\\') low = re_escape(*(*re)++);
-            high = (*re)[0] == '-' && (*re)[1] != ']' && (*re)[1] != 0 ? (*re += 2)[-1] : low;
-            if (code != null) (code[pc], code[pc + 1]) = (low, high);
+            if (low == '\\') low = *(*re)++;
+            if (code != null) { code[pc] = low; code[pc + 1] = (*re)[0] == '-' && (*re)[1] != ']' && (*re)[1] != 0 ? (*re += 2)[-1] : low; }
+            else if ((*re)[0] == '-' && (*re)[1] != ']' && (*re)[1] != 0) *re += 2;
         }
         (*re)++;
-        if (code != null) (code[start], code[start + 1]) = (negated ? RE_NCLASS : RE_CLASS, (byte)pairs);
+        if (code != null) { code[start] = negated ? RE_NCLASS : RE_CLASS; code[start + 1] = (byte)pairs; }
         prog->len++;
         return pc;
     }
-    static int re_size(byte* pc) => *pc == RE_CLASS || *pc == RE_NCLASS ? 2 + 2 * pc[1] : *pc >= RE_JMP && *pc <= RE_RSPLIT ? 3 : *pc == RE_CHAR || *pc == RE_NAMED || *pc == RE_SAVE ? 2 : 1;
+    static int re_size(GlobalData* data, byte* pc) => *pc == RE_CLASS || *pc == RE_NCLASS ? 2 + 2 * pc[1] : *pc >= RE_JMP && *pc <= RE_RSPLIT ? 3 : *pc == RE_CHAR || *pc == RE_NAMED || *pc == RE_SAVE ? 2 : 1;
+    /// A line per instruction: its offset and its bytes.
     public static void re1_5_dumpcode(GlobalData* data, ByteProg* prog)
     {
-        var print = mp_plat_print(data);
-        for (var pc = &prog->insts; pc < &prog->insts + prog->bytelen; pc += re_size(pc))
+        for (var pc = &prog->insts; pc < &prog->insts + prog->bytelen; pc += re_size(data, pc))
         {
-            mp_printf(data, print, cstr("%d: %d"u8), (int)(pc - &prog->insts), (int)*pc);
-            for (var i = 1; i < re_size(pc); i++) mp_printf(data, print, cstr(" %d"u8), (int)pc[i]);
-            mp_print_str(data, print, cstr("\n"u8));
+            mp_printf(data, mp_plat_print(data), cstr("%d:"u8), (int)(pc - &prog->insts));
+            for (var i = 0; i < re_size(data, pc); i++) mp_printf(data, mp_plat_print(data), cstr(" %d"u8), (int)pc[i]);
+            mp_print_str(data, mp_plat_print(data), cstr("\n"u8));
         }
-        mp_printf(data, print, cstr("Bytes: %d, insts: %d\n"u8), prog->bytelen, prog->len);
+        mp_printf(data, mp_plat_print(data), cstr("Bytes: %d, insts: %d\n"u8), prog->bytelen, prog->len);
     }
     public static int re1_5_recursiveloopprog(GlobalData* data, ByteProg* prog, Subject* input, byte** subp, int nsubp, int is_anchored)
     {
@@ -128,12 +116,11 @@ public static unsafe partial class Globals
         while (true)
         {
             var op = *pc;
-            if (op <= RE_NAMED && (sp >= input->end || (op == RE_CHAR && *sp != pc[1]) || (op == RE_ANY && *sp == '\n')
-                || (op >= RE_CLASS && op <= RE_NCLASS && _re1_5_classmatch(data, pc, sp) == 0) || (op == RE_NAMED && _re1_5_namedclassmatch(data, pc, sp) == 0)))
-                return false;
-            if ((op == RE_BOL && sp != input->begin) || (op == RE_EOL && sp != input->end)) return false;
-            if (op == RE_MATCH) return true;
             var target = pc + 3 + *(short*)(pc + 1);
+            if ((op <= RE_NAMED && (sp >= input->end || (op == RE_CHAR && *sp != pc[1]) || (op == RE_ANY && *sp == '\n')
+                || (op >= RE_CLASS && op <= RE_NCLASS && _re1_5_classmatch(data, pc, sp) == 0) || (op == RE_NAMED && _re1_5_namedclassmatch(data, pc, sp) == 0)))
+                || (op == RE_BOL && sp != input->begin) || (op == RE_EOL && sp != input->end)) return false;
+            if (op == RE_MATCH) return true;
             if (op == RE_SPLIT || op == RE_RSPLIT)
             {
                 if (re_run(data, op == RE_SPLIT ? pc + 3 : target, sp, input, subp, nsubp)) return true;
@@ -149,7 +136,7 @@ public static unsafe partial class Globals
                 return false;
             }
             sp += op <= RE_NAMED ? 1 : 0;
-            pc = op == RE_JMP ? target : pc + re_size(pc);
+            pc = op == RE_JMP ? target : pc + re_size(data, pc);
         }
     }
     public static int _re1_5_classmatch(GlobalData* data, byte* pc, byte* sp)
@@ -158,6 +145,7 @@ public static unsafe partial class Globals
         for (var i = 0; i < pc[1]; i++) found |= *sp >= pc[2 + 2 * i] && *sp <= pc[3 + 2 * i];
         return found != (*pc == RE_NCLASS) ? 1 : 0;
     }
+    /// d w s, negated when upper-case.
     public static int _re1_5_namedclassmatch(GlobalData* data, byte* pc, byte* sp)
     {
         int c = *sp, l = pc[1] | 32;

@@ -2,8 +2,7 @@ using System;
 namespace CircuitPythonNative;
 public unsafe partial struct mp_state_ctx_t
 {
-    /// The namespaces of NAME and GLOBAL operations, the loaded modules (qstr keys), __main__ and its globals, the
-    /// exception that mp_handle_pending raises, where the stack starts and how deep (bytes) calls may take it.
+    /// NAME/GLOBAL namespaces, loaded modules (qstr keys), __main__, the pending exception, stack top and limit (bytes).
     public mp_obj_dict_t* dict_locals, dict_globals;
     public mp_obj_dict_t mp_loaded_modules_dict;
     public _mp_obj_module_t module_main;
@@ -13,7 +12,6 @@ public unsafe partial struct mp_state_ctx_t
 }
 public static unsafe partial class Globals
 {
-    public const long MP_STACK_LIMIT_DEFAULT = 1 << 20;
     public static void init_runtime(GlobalData* data)
     {
         init_type(data);
@@ -27,14 +25,14 @@ public static unsafe partial class Globals
     public static void mp_locals_set(GlobalData* data, mp_obj_dict_t* d) => data->mp_state_ctx.dict_locals = d;
     public static void mp_init(GlobalData* data)
     {
-        var state = &data->mp_state_ctx;
+        var s = &data->mp_state_ctx;
         qstr_init(data);
         mp_stack_ctrl_init(data);
-        mp_obj_dict_init(data, &state->mp_loaded_modules_dict, 3);
-        mp_obj_dict_init(data, &state->dict_main, 1);
-        mp_obj_dict_store(data, (byte*)&state->dict_main, MP_OBJ_NEW_QSTR(MP_QSTR___name__), MP_OBJ_NEW_QSTR(MP_QSTR___main__));
-        state->dict_locals = state->dict_globals = &state->dict_main;
-        state->mp_pending_exception = null;
+        mp_obj_dict_init(data, &s->mp_loaded_modules_dict, 3);
+        mp_obj_dict_init(data, &s->dict_main, 1);
+        mp_obj_dict_store(data, (byte*)&s->dict_main, MP_OBJ_NEW_QSTR(MP_QSTR___name__), MP_OBJ_NEW_QSTR(MP_QSTR___main__));
+        s->dict_locals = s->dict_globals = &s->dict_main;
+        s->mp_pending_exception = null;
     }
     public static void mp_deinit(GlobalData* data)
     {
@@ -44,8 +42,8 @@ public static unsafe partial class Globals
     }
     static byte* map_value(GlobalData* data, mp_map_t* map, long qst)
     {
-        var elem = mp_map_lookup(data, map, MP_OBJ_NEW_QSTR(qst), MP_MAP_LOOKUP);
-        return elem == null ? null : elem->value;
+        var e = mp_map_lookup(data, map, MP_OBJ_NEW_QSTR(qst), MP_MAP_LOOKUP);
+        return e == null ? null : e->value;
     }
     static byte* dict_lookup(GlobalData* data, mp_obj_dict_t* dict, long qst) => map_value(data, &dict->map, qst);
     static byte* raise_msg(GlobalData* data, _mp_obj_type_t* type, ReadOnlySpan<byte> message, params object[] args)
@@ -55,42 +53,42 @@ public static unsafe partial class Globals
     }
     static byte* type_error(GlobalData* data, ReadOnlySpan<byte> message, params object[] args) => raise_msg(data, &data->objexcept.mp_type_TypeError, message, args);
     static IntPtr type_name(GlobalData* data, byte* o) => (IntPtr)mp_obj_get_type_str(data, o);
+    static byte* name_error(GlobalData* data, long qst) => raise_msg(data, &data->objexcept.mp_type_NameError, "name '%q' isn't defined"u8, qst);
     public static byte* mp_load_name(GlobalData* data, long qst)
     {
-        var state = &data->mp_state_ctx;
-        var value = state->dict_locals != state->dict_globals ? dict_lookup(data, state->dict_locals, qst) : null;
-        return value != null ? value : mp_load_global(data, qst);
+        var s = &data->mp_state_ctx;
+        var v = s->dict_locals != s->dict_globals ? dict_lookup(data, s->dict_locals, qst) : null;
+        return v != null ? v : mp_load_global(data, qst);
     }
     public static byte* mp_load_global(GlobalData* data, long qst)
     {
-        var value = dict_lookup(data, data->mp_state_ctx.dict_globals, qst);
-        if (value == null) value = dict_lookup(data, data->modbuiltins.mp_module_builtins.globals, qst);
-        return value != null ? value : raise_msg(data, &data->objexcept.mp_type_NameError, "name '%q' isn't defined"u8, qst);
+        var v = dict_lookup(data, data->mp_state_ctx.dict_globals, qst);
+        if (v == null) v = dict_lookup(data, data->modbuiltins.mp_module_builtins.globals, qst);
+        return v != null ? v : name_error(data, qst);
     }
     public static byte* mp_load_build_class(GlobalData* data) => (byte*)&data->modbuiltins.mp_builtin___build_class___obj;
     public static void mp_store_name(GlobalData* data, long qst, byte* obj) => mp_obj_dict_store(data, (byte*)data->mp_state_ctx.dict_locals, MP_OBJ_NEW_QSTR(qst), obj);
     public static void mp_store_global(GlobalData* data, long qst, byte* obj) => mp_obj_dict_store(data, (byte*)data->mp_state_ctx.dict_globals, MP_OBJ_NEW_QSTR(qst), obj);
     static void delete_from(GlobalData* data, mp_obj_dict_t* dict, long qst)
     {
-        if (mp_map_lookup(data, &dict->map, MP_OBJ_NEW_QSTR(qst), MP_MAP_LOOKUP_REMOVE_IF_FOUND) == null) raise_msg(data, &data->objexcept.mp_type_NameError, "name '%q' isn't defined"u8, qst);
+        if (mp_map_lookup(data, &dict->map, MP_OBJ_NEW_QSTR(qst), MP_MAP_LOOKUP_REMOVE_IF_FOUND) == null) name_error(data, qst);
     }
     public static void mp_delete_name(GlobalData* data, long qst) => delete_from(data, data->mp_state_ctx.dict_locals, qst);
     public static void mp_delete_global(GlobalData* data, long qst) => delete_from(data, data->mp_state_ctx.dict_globals, qst);
     public static byte* mp_unary_op(GlobalData* data, int op, byte* arg)
     {
         if (op == MP_UNARY_OP_NOT || op == MP_UNARY_OP_BOOL) return mp_obj_new_bool(data, (mp_obj_is_true(data, arg) != 0) == (op == MP_UNARY_OP_BOOL));
-        var type = mp_obj_get_type(data, arg);
-        var result = type->unary_op != null ? type->unary_op(data, op, arg) : null;
-        if (result != null) return result;
-        if (op == MP_UNARY_OP_HASH) return MP_OBJ_NEW_SMALL_INT((long)arg >> 3);
+        var t = mp_obj_get_type(data, arg);
+        var r = t->unary_op != null ? t->unary_op(data, op, arg) : null;
+        if (r != null || op == MP_UNARY_OP_HASH) return r != null ? r : MP_OBJ_NEW_SMALL_INT((long)arg >> 3);
         if (op == MP_UNARY_OP_LEN) type_error(data, "object of type '%s' has no len()"u8, type_name(data, arg));
         return type_error(data, "unsupported type for %q: '%s'"u8, unary_op_method_name[op], type_name(data, arg));
     }
     static bool mp_contains(GlobalData* data, byte* container, byte* value)
     {
-        var type = mp_obj_get_type(data, container);
-        var result = type->binary_op != null ? type->binary_op(data, MP_BINARY_OP_CONTAINS, container, value) : null;
-        if (result != null) return mp_obj_is_true(data, result) != 0;
+        var t = mp_obj_get_type(data, container);
+        var r = t->binary_op != null ? t->binary_op(data, MP_BINARY_OP_CONTAINS, container, value) : null;
+        if (r != null) return mp_obj_is_true(data, r) != 0;
         var iter = mp_getiter(data, container, null);
         for (byte* item; (item = mp_iternext(data, iter)) != MP_OBJ_STOP_ITERATION;) if (mp_obj_equal(data, item, value) != 0) return true;
         return false;
@@ -104,26 +102,25 @@ public static unsafe partial class Globals
             case MP_BINARY_OP_EXCEPTION_MATCH: return mp_obj_new_bool(data, mp_obj_exception_match(data, lhs, rhs) != 0);
             case MP_BINARY_OP_IN: case MP_BINARY_OP_NOT_IN: return mp_obj_new_bool(data, mp_contains(data, rhs, lhs) == (op == MP_BINARY_OP_IN));
         }
-        _mp_obj_type_t* type = mp_obj_get_type(data, lhs), rhs_type = mp_obj_get_type(data, rhs);
-        var result = type->binary_op != null ? type->binary_op(data, op, lhs, rhs) : null;
-        if (result != null) return result;
-        if (op >= MP_BINARY_OP_INPLACE_OR && op <= MP_BINARY_OP_INPLACE_POWER) return mp_binary_op(data, op + MP_BINARY_OP_INPLACE_OFFSET, lhs, rhs);
-        if (op == MP_BINARY_OP_MULTIPLY && (mp_obj_is_small_int(lhs) || type == &data->objbool.mp_type_bool) && rhs_type->binary_op != null
-            && (result = rhs_type->binary_op(data, op, rhs, lhs)) != null) return result;
-        return type_error(data, "unsupported types for %q: '%s', '%s'"u8, binary_op_method_name[op], type_name(data, lhs), type_name(data, rhs));
+        _mp_obj_type_t* t = mp_obj_get_type(data, lhs), rt = mp_obj_get_type(data, rhs);
+        var r = t->binary_op != null ? t->binary_op(data, op, lhs, rhs) : null;
+        if (r == null && op >= MP_BINARY_OP_INPLACE_OR && op <= MP_BINARY_OP_INPLACE_POWER) return mp_binary_op(data, op + MP_BINARY_OP_INPLACE_OFFSET, lhs, rhs);
+        // int * sequence repeats the sequence
+        if (r == null && op == MP_BINARY_OP_MULTIPLY && (mp_obj_is_small_int(lhs) || t == &data->objbool.mp_type_bool) && rt->binary_op != null) r = rt->binary_op(data, op, rhs, lhs);
+        return r != null ? r : type_error(data, "unsupported types for %q: '%s', '%s'"u8, binary_op_method_name[op], type_name(data, lhs), type_name(data, rhs));
     }
-    /// iter_buf may be null: an iterator that needs one gets it from the heap.
+    /// iter_buf may be null.
     public static byte* mp_getiter(GlobalData* data, byte* o_in, mp_obj_iter_buf_t* iter_buf)
     {
-        var type = mp_obj_get_type(data, o_in);
-        var result = type->getiter != null ? type->getiter(data, o_in, iter_buf != null ? iter_buf : m_new_obj<mp_obj_iter_buf_t>(data)) : null;
-        return result != null ? result : type_error(data, "'%s' object isn't iterable"u8, type_name(data, o_in));
+        var t = mp_obj_get_type(data, o_in);
+        var r = t->getiter != null ? t->getiter(data, o_in, iter_buf != null ? iter_buf : m_new_obj<mp_obj_iter_buf_t>(data)) : null;
+        return r != null ? r : type_error(data, "'%s' object isn't iterable"u8, type_name(data, o_in));
     }
     public static byte* mp_iternext(GlobalData* data, byte* o_in) => mp_iternext_allow_raise(data, o_in);
     public static byte* mp_iternext_allow_raise(GlobalData* data, byte* o_in)
     {
-        var type = mp_obj_get_type(data, o_in);
-        return type->iternext != null ? type->iternext(data, o_in) : type_error(data, "'%s' object isn't an iterator"u8, type_name(data, o_in));
+        var t = mp_obj_get_type(data, o_in);
+        return t->iternext != null ? t->iternext(data, o_in) : type_error(data, "'%s' object isn't an iterator"u8, type_name(data, o_in));
     }
     public static byte* mp_call_function_0(GlobalData* data, byte* fun) => mp_call_function_n_kw(data, fun, 0, 0, null);
     public static byte* mp_call_function_1(GlobalData* data, byte* fun, byte* arg) => mp_call_function_n_kw(data, fun, 1, 0, &arg);
@@ -134,66 +131,56 @@ public static unsafe partial class Globals
     }
     public static byte* mp_call_function_n_kw(GlobalData* data, byte* fun_in, long n_args, long n_kw, byte** args)
     {
-        mp_stack_check(data);
-        var type = mp_obj_get_type(data, fun_in);
-        return type->call != null ? type->call(data, fun_in, n_args, n_kw, args) : type_error(data, "'%s' object isn't callable"u8, type_name(data, fun_in));
+        var t = mp_obj_get_type(data, fun_in);
+        return t->call != null ? t->call(data, fun_in, n_args, n_kw, args) : type_error(data, "'%s' object isn't callable"u8, type_name(data, fun_in));
     }
-    /// args: the method, self or null, then the arguments as for mp_call_function_n_kw.
     public static byte* mp_call_method_n_kw(GlobalData* data, long n_args, long n_kw, byte** args)
     {
         long self = args[1] == null ? 0 : 1;
         return mp_call_function_n_kw(data, args[0], n_args + self, n_kw, args + 2 - self);
     }
-    /// n_args_n_kw = n_args | n_kw &lt;&lt; 8. args: the function, self if have_self, n_args arguments, n_kw key/value pairs,
-    /// then the *args iterable and the **kwargs dict (either may be null).
+    /// n_args_n_kw = n_args | n_kw &lt;&lt; 8; args: fun (or method, self/null), args, kw pairs, *args or null, **kwargs or null.
     public static byte* mp_call_method_n_kw_var(GlobalData* data, byte have_self, long n_args_n_kw, byte** args)
     {
-        long n_args = n_args_n_kw & 0xff, n_kw = (n_args_n_kw >> 8) & 0xff, n_star = 0, k = 0;
+        long n_args = n_args_n_kw & 0xff, n_kw = n_args_n_kw >> 8, n_star = 0, k = 0, self = have_self != 0 && args[1] != null ? 1 : 0;
         var fun = args[0];
         args += have_self;
         byte* star = args[1 + n_args + 2 * n_kw], dstar = args[2 + n_args + 2 * n_kw];
         byte** star_items = null;
         if (star != null) get_items(data, star, &n_star, &star_items);
         var map = dstar == null ? null : mp_obj_dict_get_map(data, dstar);
-        long n_dict = map == null ? 0 : map->used, n_pos = have_self + n_args + n_star;
+        long n_dict = map == null ? 0 : map->used, n_pos = self + n_args + n_star;
         var a = (byte**)m_malloc(data, (n_pos + 2 * (n_kw + n_dict) + 1) * 8, 0);
-        for (long i = 1 - have_self; i < 1 + n_args; i++) a[k++] = args[i];
+        for (long i = 1 - self; i < 1 + n_args; i++) a[k++] = args[i];
         for (long i = 0; i < n_star; i++) a[k++] = star_items[i];
         for (long i = 0; i < 2 * n_kw; i++) a[k++] = args[1 + n_args + i];
         for (long i = 0; i < n_dict; i++) { a[k++] = MP_OBJ_NEW_QSTR(mp_obj_str_get_qstr(data, map->table[i].key)); a[k++] = map->table[i].value; }
-        var result = mp_call_function_n_kw(data, fun, n_pos, n_kw + n_dict, a);
-        m_free(data, (byte*)a);
-        return result;
+        return mp_call_function_n_kw(data, fun, n_pos, n_kw + n_dict, a);
     }
-    static void get_items(GlobalData* data, byte* seq, long* len, byte*** items)
+    static void get_items(GlobalData* data, byte* seq, long* len, byte*** items) =>
+        mp_obj_get_array(data, is_tuple(data, seq) || mp_obj_is_type(seq, &data->objlist.mp_type_list) ? seq : mp_call_function_1(data, (byte*)&data->objlist.mp_type_list, seq), len, items);
+    /// Unpacking stores the items in reverse: item 0 on top of the VM's stack (mp_unpack_ex: num_in = left | right &lt;&lt; 8).
+    static byte** unpack_items(GlobalData* data, byte* seq, long min, long max, long* len)
     {
-        if (!is_tuple(data, seq) && !mp_obj_is_type(seq, &data->objlist.mp_type_list)) seq = mp_call_function_1(data, (byte*)&data->objlist.mp_type_list, seq);
-        mp_obj_get_array(data, seq, len, items);
+        byte** items;
+        get_items(data, seq, len, &items);
+        if (*len < min) raise_msg(data, &data->objexcept.mp_type_ValueError, "need more than %d values to unpack"u8, *len);
+        if (*len > max) raise_msg(data, &data->objexcept.mp_type_ValueError, "too many values to unpack (expected %d)"u8, max);
+        return items;
     }
-    static void unpack_check(GlobalData* data, long len, long min, long max)
-    {
-        if (len < min) mp_raise_ValueError_varg(data, MP_ERROR_TEXT(data, "need more than %d values to unpack"u8), len);
-        if (len > max) mp_raise_ValueError_varg(data, MP_ERROR_TEXT(data, "too many values to unpack (expected %d)"u8), max);
-    }
-    /// Stores the num items in reverse: item 0 last (on top of the VM's stack).
     public static void mp_unpack_sequence(GlobalData* data, byte* seq_in, long num, byte** items)
     {
         long len;
-        byte** seq;
-        get_items(data, seq_in, &len, &seq);
-        unpack_check(data, len, num, num);
+        var seq = unpack_items(data, seq_in, num, num, &len);
         for (long i = 0; i < num; i++) items[num - 1 - i] = seq[i];
     }
-    /// num_in = left | right &lt;&lt; 8; stores bottom up the right items reversed, the list of the middle, the left items reversed.
     public static void mp_unpack_ex(GlobalData* data, byte* seq_in, long num_in, byte** items)
     {
-        long left = num_in & 0xff, right = (num_in >> 8) & 0xff, len;
-        byte** seq;
-        get_items(data, seq_in, &len, &seq);
-        unpack_check(data, len, left + right, long.MaxValue);
+        long left = num_in & 0xff, right = num_in >> 8, len;
+        var seq = unpack_items(data, seq_in, left + right, long.MaxValue, &len);
         for (long i = 0; i < left; i++) items[left + right - i] = seq[i];
+        for (long i = 0; i < right; i++) items[right - 1 - i] = seq[len - right + i];
         items[right] = mp_obj_new_list(data, len - left - right, seq + left);
-        for (long j = 0; j < right; j++) items[right - 1 - j] = seq[len - right + j];
     }
     public static byte* mp_load_attr(GlobalData* data, byte* @base, long attr)
     {
@@ -208,25 +195,23 @@ public static unsafe partial class Globals
         mp_load_method_maybe(data, @base, attr, dest);
         if (dest[0] == null) attribute_error(data, @base, attr);
     }
-    /// Fills dest from a member found in the locals of type: functions bind to self (when not null), classmethods to type.
     public static void mp_convert_member_lookup(GlobalData* data, byte* self, _mp_obj_type_t* type, byte* member, byte** dest)
     {
-        var member_type = mp_obj_is_obj(member) ? ((mp_obj_base_t*)member)->type : null;
-        var f = &data->objfun;
-        var wrapped = member_type == &data->objtype.mp_type_staticmethod || member_type == &data->objtype.mp_type_classmethod;
+        var t = mp_obj_is_obj(member) ? ((mp_obj_base_t*)member)->type : null;
+        var wrapped = t == &data->objtype.mp_type_staticmethod || t == &data->objtype.mp_type_classmethod;
         dest[0] = wrapped ? ((mp_obj_static_class_method_t*)member)->fun : member;
-        dest[1] = member_type == &data->objtype.mp_type_classmethod ? (byte*)type : !wrapped && (member_type >= &f->mp_type_fun_builtin_0 && member_type <= &f->mp_type_fun_bc
-            || member_type == &data->objclosure.closure_type || member_type == &data->objgenerator.mp_type_gen_wrap) ? self : null;
+        dest[1] = t == &data->objtype.mp_type_classmethod ? (byte*)type : t >= &data->objfun.mp_type_fun_builtin_0 && t <= &data->objfun.mp_type_fun_bc
+            || t == &data->objclosure.closure_type || t == &data->objgenerator.mp_type_gen_wrap ? self : null;
     }
     public static void mp_load_method_maybe(GlobalData* data, byte* obj, long attr, byte** dest)
     {
         dest[0] = dest[1] = null;
-        var type = mp_obj_get_type(data, obj);
-        if (attr == MP_QSTR___class__) { dest[0] = (byte*)type; return; }
-        if (type->attr != null) type->attr(data, obj, attr, dest);
+        var t = mp_obj_get_type(data, obj);
         _mp_obj_type_t* found_in;
-        var member = dest[0] != null || is_class(type) ? null : class_lookup(data, type, attr, &found_in);
-        if (member != null) mp_convert_member_lookup(data, obj, type, member, dest);
+        if (attr == MP_QSTR___class__) dest[0] = (byte*)t;
+        else if (t->attr != null) t->attr(data, obj, attr, dest);
+        var member = dest[0] != null || is_class(t) ? null : class_lookup(data, t, attr, &found_in);
+        if (member != null) mp_convert_member_lookup(data, obj, t, member, dest);
     }
     public static void mp_load_method_protected(GlobalData* data, byte* obj, long attr, byte** dest, byte catch_all_exc)
     {
@@ -240,60 +225,45 @@ public static unsafe partial class Globals
     }
     public static void mp_store_attr(GlobalData* data, byte* @base, long attr, byte* value)
     {
-        var type = mp_obj_get_type(data, @base);
+        var t = mp_obj_get_type(data, @base);
         var dest = stackalloc byte*[] { MP_OBJ_SENTINEL, value };
-        if (type->attr != null) type->attr(data, @base, attr, dest);
+        if (t->attr != null) t->attr(data, @base, attr, dest);
         if (dest[0] != null) attribute_error(data, @base, attr);
     }
-    /// Resumes a generator, or takes the next item of another iterator (a thrown exception is raised): MP_VM_RETURN_YIELD
-    /// with the value or MP_VM_RETURN_NORMAL (None) at the end; a generator may also give MP_VM_RETURN_EXCEPTION.
+    /// A non-generator iterator just gives its next item (YIELD) or None at its end (NORMAL); a throw raises.
     public static int mp_resume(GlobalData* data, byte* self_in, byte* send_value, byte* throw_value, byte** ret_val)
     {
         if (mp_obj_is_type(self_in, &data->objgenerator.mp_type_gen_instance)) return mp_obj_gen_resume(data, self_in, send_value, throw_value, ret_val);
         if (throw_value != null) nlr_jump(data, throw_value);
-        var result = mp_iternext(data, self_in);
-        *ret_val = result == MP_OBJ_STOP_ITERATION ? mp_const_none(data) : result;
-        return result == MP_OBJ_STOP_ITERATION ? MP_VM_RETURN_NORMAL : MP_VM_RETURN_YIELD;
+        var r = mp_iternext(data, self_in);
+        *ret_val = r == MP_OBJ_STOP_ITERATION ? mp_const_none(data) : r;
+        return r == MP_OBJ_STOP_ITERATION ? MP_VM_RETURN_NORMAL : MP_VM_RETURN_YIELD;
     }
-    public static byte* mp_make_raise_obj(GlobalData* data, byte* o)
-    {
-        if (mp_obj_is_exception_type(data, o) != 0) return mp_call_function_0(data, o);
-        return mp_obj_is_exception_instance(data, o) != 0 ? o : type_error(data, "exceptions must derive from BaseException"u8);
-    }
+    public static byte* mp_make_raise_obj(GlobalData* data, byte* o) => mp_obj_is_exception_type(data, o) != 0 ? mp_call_function_0(data, o)
+        : mp_obj_is_exception_instance(data, o) != 0 ? o : type_error(data, "exceptions must derive from BaseException"u8);
     public static byte* mp_parse_compile_execute(GlobalData* data, mp_lexer_t* lex, int parse_input_kind, mp_obj_dict_t* globals, mp_obj_dict_t* locals) =>
         execute(data, lex, parse_input_kind, null, globals, locals);
     static byte* execute(GlobalData* data, mp_lexer_t* lex, int parse_input_kind, mp_raw_code_t* rc, mp_obj_dict_t* globals, mp_obj_dict_t* locals)
     {
-        var state = &data->mp_state_ctx;
-        mp_obj_dict_t* old_globals = state->dict_globals, old_locals = state->dict_locals;
-        state->dict_globals = globals;
-        state->dict_locals = locals;
-        nlr_buf_t nlr = default;
+        var s = &data->mp_state_ctx;
+        mp_obj_dict_t* old_globals = s->dict_globals, old_locals = s->dict_locals;
+        s->dict_globals = globals;
+        s->dict_locals = locals;
         try
         {
-            nlr_push_tail(data, &nlr);
-            var source_name = rc == null ? lex->source_name : 0;
-            var parsed = rc == null ? mp_parse(data, lex, parse_input_kind) : default;
+            if (rc != null) return mp_call_function_0(data, mp_make_function_from_raw_code(data, rc, null, null));
+            var source_name = lex->source_name;
+            var parsed = mp_parse(data, lex, parse_input_kind);
             var tree = new mp_parse_tree_t { root = parsed.Integer0, chunk = parsed.StructPointer1 };
-            var fun = rc != null ? mp_make_function_from_raw_code(data, rc, null, null) : mp_compile(data, &tree, source_name, 0, (byte)(parse_input_kind == MP_PARSE_SINGLE_INPUT ? 1 : 0));
-            var result = mp_call_function_0(data, fun);
-            nlr_pop(data);
-            state->dict_globals = old_globals;
-            state->dict_locals = old_locals;
-            return result;
+            return mp_call_function_0(data, mp_compile(data, &tree, source_name, 0, (byte)(parse_input_kind == MP_PARSE_SINGLE_INPUT ? 1 : 0)));
         }
-        catch (LongjmpException)
-        {
-            state->dict_globals = old_globals;
-            state->dict_locals = old_locals;
-            nlr_jump(data, nlr.ret_val);
-            return null;
-        }
+        finally { s->dict_globals = old_globals; s->dict_locals = old_locals; }
     }
+    /// Prints the exception and gives null.
     static byte* call_protected(GlobalData* data, byte* fun, long n_args, byte** args)
     {
         nlr_buf_t nlr = default;
-        try { nlr_push_tail(data, &nlr); var result = mp_call_function_n_kw(data, fun, n_args, 0, args); nlr_pop(data); return result; }
+        try { nlr_push_tail(data, &nlr); var r = mp_call_function_n_kw(data, fun, n_args, 0, args); nlr_pop(data); return r; }
         catch (LongjmpException) { mp_obj_print_exception(data, mp_plat_print(data), nlr.ret_val); return null; }
     }
     public static byte* mp_call_function_1_protected(GlobalData* data, byte* fun, byte* arg) => call_protected(data, fun, 1, &arg);
@@ -308,11 +278,12 @@ public static unsafe partial class Globals
         data->mp_state_ctx.mp_pending_exception = null;
         if (exc != null) nlr_jump(data, exc);
     }
+    /// Limit: 1 MiB (.NET secondary threads have 1.5 MiB).
     public static void mp_stack_ctrl_init(GlobalData* data)
     {
         byte here;
         data->mp_state_ctx.stack_top = &here;
-        if (data->mp_state_ctx.stack_limit == 0) data->mp_state_ctx.stack_limit = MP_STACK_LIMIT_DEFAULT;
+        if (data->mp_state_ctx.stack_limit == 0) data->mp_state_ctx.stack_limit = 1 << 20;
     }
     public static void mp_stack_set_top(GlobalData* data, byte* top) => data->mp_state_ctx.stack_top = top;
     public static long mp_stack_usage(GlobalData* data)

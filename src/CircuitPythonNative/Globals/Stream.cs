@@ -61,12 +61,11 @@ public static unsafe partial class Globals
         for (byte* l; (l = mp_stream_unbuffered_iter(data, self)) != MP_OBJ_STOP_ITERATION;) mp_obj_list_append(data, lines, l);
         return lines;
     }
-    static byte* file_readinto(GlobalData* data, long n_args, byte** args)
+    static byte* file_readinto(GlobalData* data, byte* self, byte* buf)
     {
         mp_buffer_info_t b;
-        mp_get_buffer_raise(data, args[1], &b, 2);
-        var size = arg_size(data, n_args, args, 2);
-        return stream_rw_raise(data, args[0], b.buf, size >= 0 && size < b.len ? size : b.len, MP_STREAM_RW_READ);
+        mp_get_buffer_raise(data, buf, &b, 2);
+        return stream_rw_raise(data, self, b.buf, b.len, MP_STREAM_RW_READ);
     }
     static byte* file_write(GlobalData* data, byte* self, byte* buf)
     {
@@ -75,49 +74,48 @@ public static unsafe partial class Globals
         return mp_stream_write(data, self, b.buf, b.len, MP_STREAM_RW_WRITE);
     }
     static byte* file_exit(GlobalData* data, long n_args, byte** args) => mp_stream_close(data, args[0]);
-    static FileStream file_stream(byte* self) => (FileStream)GCHandle.FromIntPtr(((mp_obj_vfs_posix_file_t*)self)->handle).Target;
-    static long file_rw(byte* self, byte* buf, long size, int* errcode, bool write)
+    static FileStream file_stream(GlobalData* data, byte* self) => (FileStream)GCHandle.FromIntPtr(((mp_obj_vfs_posix_file_t*)self)->handle).Target;
+    static long file_rw(GlobalData* data, byte* self, byte* buf, long size, int* errcode, bool write)
     {
         var span = new Span<byte>(buf, (int)Math.Min(size, 1 << 30));
         try
         {
-            if (write) file_stream(self).Write(span);
-            return write ? span.Length : file_stream(self).Read(span);
+            if (write) file_stream(data, self).Write(span);
+            return write ? span.Length : file_stream(data, self).Read(span);
         }
         catch (Exception x) { *errcode = x is IOException ? 5 : 9; return -1; }
     }
-    static long file_read_p(GlobalData* data, byte* self, byte* buf, long size, int* errcode) => file_rw(self, buf, size, errcode, false);
-    static long file_write_p(GlobalData* data, byte* self, byte* buf, long size, int* errcode) => file_rw(self, buf, size, errcode, true);
+    static long file_read_p(GlobalData* data, byte* self, byte* buf, long size, int* errcode) => file_rw(data, self, buf, size, errcode, false);
+    static long file_write_p(GlobalData* data, byte* self, byte* buf, long size, int* errcode) => file_rw(data, self, buf, size, errcode, true);
     static long file_ioctl(GlobalData* data, byte* self, long request, long arg, int* errcode)
     {
         var o = (mp_obj_vfs_posix_file_t*)self;
         if (o->handle == 0) return 0;
-        file_stream(self).Flush();
+        file_stream(data, self).Flush();
         if (request != MP_STREAM_CLOSE) return 0;
-        file_stream(self).Dispose();
+        file_stream(data, self).Dispose();
         GCHandle.FromIntPtr(o->handle).Free();
         return o->handle = 0;
     }
-    // mode letters r w a x + and b (FileIO) or t (TextIOWrapper, the default)
+    // mode letters r, w, a, + and b (FileIO; TextIOWrapper otherwise)
     public static byte* mp_builtin_open(GlobalData* data, long n_args, byte** args, mp_map_t* kwargs)
     {
         var f = &data->vfs_posix_file;
-        var kw = kwargs == null ? null : mp_map_lookup(data, kwargs, MP_OBJ_NEW_QSTR(MP_QSTR_mode), MP_MAP_LOOKUP);
         var (fm, fa) = (FileMode.Open, FileAccess.Read);
         var type = &f->mp_type_vfs_posix_textio;
-        for (var m = n_args > 1 ? mp_obj_str_get_str(data, args[1]) : kw != null ? mp_obj_str_get_str(data, kw->value) : cstr("r"u8); *m != 0; m++)
+        var kw = kwargs == null ? null : mp_map_lookup(data, kwargs, MP_OBJ_NEW_QSTR(MP_QSTR_mode), MP_MAP_LOOKUP);
+        for (var m = n_args > 1 || kw != null ? mp_obj_str_get_str(data, n_args > 1 ? args[1] : kw->value) : cstr("r"u8); *m != 0; m++)
         {
-            if (*m == 'w' || *m == 'a' || *m == 'x') (fm, fa) = (*m == 'w' ? FileMode.Create : *m == 'a' ? FileMode.Append : FileMode.CreateNew, FileAccess.Write);
+            if (*m == 'w' || *m == 'a') (fm, fa) = (*m == 'w' ? FileMode.Create : FileMode.OpenOrCreate, FileAccess.Write);
             if (*m == '+') fa = FileAccess.ReadWrite;
             if (*m == 'b') type = &f->mp_type_vfs_posix_fileio;
         }
         var name = Marshal.PtrToStringUTF8((IntPtr)mp_obj_str_get_str(data, args[0]));
         int errno = 0;
         FileStream s = null;
-        try { s = new FileStream(name, fm == FileMode.Append && fa == FileAccess.ReadWrite ? FileMode.OpenOrCreate : fm, fa); s.Seek(0, SeekOrigin.End); }
+        try { s = new FileStream(name, fm, fa); if (fm == FileMode.OpenOrCreate) s.Seek(0, SeekOrigin.End); }
         catch (Exception x) { errno = x is FileNotFoundException || x is DirectoryNotFoundException ? 2 : x is UnauthorizedAccessException ? 13 : 5; }
         if (errno != 0) mp_raise_OSError(data, errno);
-        if (fm != FileMode.Append) s.Seek(0, SeekOrigin.Begin);
         var o = m_new_obj<mp_obj_vfs_posix_file_t>(data);
         o->type = type; o->handle = GCHandle.ToIntPtr(GCHandle.Alloc(s));
         return (byte*)o;
@@ -126,7 +124,7 @@ public static unsafe partial class Globals
     {
         var f = &data->vfs_posix_file;
         var locals = fill_table(data, &f->rawfile_locals_dict, &f->rawfile_locals_dict_table,
-            entry(MP_QSTR_read, funv(data, &f->stream_read_obj, 1, 2, &file_read)), entry(MP_QSTR_readinto, funv(data, &f->stream_readinto_obj, 2, 3, &file_readinto)),
+            entry(MP_QSTR_read, funv(data, &f->stream_read_obj, 1, 2, &file_read)), entry(MP_QSTR_readinto, fun2(data, (_mp_obj_fun_builtin_fixed_t*)&f->stream_readinto_obj, &file_readinto)),
             entry(MP_QSTR_readline, funv(data, &f->stream_readline_obj, 1, 2, &file_readline)), entry(MP_QSTR_readlines, fun1(data, &f->stream_readlines_obj, &file_readlines)),
             entry(MP_QSTR_write, fun2(data, &f->stream_write_obj, &file_write)), entry(MP_QSTR_flush, fun1(data, &f->stream_flush_obj, &mp_stream_flush)),
             entry(MP_QSTR_close, fun1(data, &f->stream_close_obj, &mp_stream_close)), entry(MP_QSTR___enter__, fun1(data, &f->stream_enter_obj, &mp_identity)),

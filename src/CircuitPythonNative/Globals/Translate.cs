@@ -1,73 +1,43 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-
 namespace CircuitPythonNative;
-
-/// Pairs (_str, translate_v), (_str_1, translate_v_2), ... hold an original and its length plus byte codes (high bit
-/// first) of a canonical Huffman code: lengths[i] counts codes of i + 1 bits (69 suffice), values lists bytes in code order.
+/// Pairs (_str, translate_v), (_str_1, translate_v_2), ... hold an original and its length plus its bits (high bit first) in a
+/// canonical prefix code with Shannon lengths: lengths[i] counts codes of i + 1 bits, values lists bytes in code order.
 public static unsafe partial class Globals
 {
     static readonly int[] translate_field_offsets = field_offsets<Modules.translate.ModuleData>()[2..];
     /// Each message, longest first, goes to the smallest free pair that holds it.
     static void init_translate(GlobalData* data)
     {
-        var messages = translate_messages.Distinct().Select(Encoding.UTF8.GetBytes).OrderByDescending(m => m.Length).ToArray();
-        var nodes = messages.SelectMany(m => m).GroupBy(b => b).Select(g => (weight: g.Count(), symbols: new List<byte> { g.Key })).ToList();
-        var bits = new int[256];
-        for (; nodes.Count > 1; nodes.RemoveRange(0, 2))
+        var ms = translate_messages.Distinct().Select(Encoding.UTF8.GetBytes).OrderBy(m => -m.Length).ToArray(); var all = ms.SelectMany(m => m).ToArray();
+        var bits = new int[256]; var codes = new long[256]; var o = translate_field_offsets; byte* f = (byte*)&data->translate; long code = 0;
+        foreach (var g in all.GroupBy(b => b)) bits[g.Key] = (int)Math.Ceiling(Math.Log2((double)all.Length / g.Count()));
+        for (int l = 1, k = 0; l < 64; l++, code <<= 1) for (int s = 0; s < 256; s++) if (bits[s] == l) { (&data->translate.lengths)[l - 1]++; (&data->translate.values)[k++] = (byte)s; codes[s] = code++; }
+        foreach (var m in ms)
         {
-            nodes.Sort((a, b) => a.weight - b.weight);
-            nodes[0].symbols.AddRange(nodes[1].symbols);
-            foreach (var s in nodes[0].symbols) bits[s]++;
-            nodes.Add((nodes[0].weight + nodes[1].weight, nodes[0].symbols));
-        }
-        var codes = new long[256];
-        long code = 0;
-        for (int length = 1, index = 0; length <= 69; length++, code <<= 1)
-            for (int s = 0; s < 256; s++)
-                if (bits[s] == length) { (&data->translate.lengths)[length - 1]++; (&data->translate.values)[index++] = (byte)s; codes[s] = code++; }
-        var offsets = translate_field_offsets;
-        byte* fields = (byte*)&data->translate;
-        foreach (var message in messages)
-        {
-            var compressed = new byte[(message.Sum(b => bits[b]) + 7) / 8];
-            int position = 0;
-            foreach (var b in message)
-                for (int i = bits[b] - 1; i >= 0; i--, position++) compressed[position >> 3] |= (byte)(((codes[b] >> i) & 1) << (7 - (position & 7)));
-            int best = Enumerable.Range(0, 188).Where(k => fields[offsets[2 * k]] == 0 && offsets[2 * k + 1] - offsets[2 * k] > message.Length
-                && offsets[2 * k + 2] - offsets[2 * k + 1] - 2 >= compressed.Length).OrderBy(k => offsets[2 * k + 2] - offsets[2 * k]).DefaultIfEmpty(-1).First();
-            if (best < 0) throw new InvalidOperationException("no room for message: " + Encoding.UTF8.GetString(message));
-            message.CopyTo(new Span<byte>(fields + offsets[2 * best], message.Length));
-            var value = (compressed_string_t*)(fields + offsets[2 * best + 1]);
-            value->length = (ushort)message.Length;
-            compressed.CopyTo(new Span<byte>(&value->data, compressed.Length));
+            var c = new byte[(m.Sum(b => bits[b]) + 7) / 8]; int p = 0;
+            foreach (var b in m) for (int i = bits[b]; i-- > 0; p++) c[p >> 3] |= (byte)((codes[b] >> i & 1) << 7 - (p & 7));
+            int k = Enumerable.Range(0, 188).Select(j => 2 * j).Where(j => f[o[j]] == 0 && o[j + 1] - o[j] > m.Length && o[j + 2] - o[j + 1] - 2 >= c.Length).MinBy(j => o[j + 2] - o[j]);
+            m.CopyTo(new Span<byte>(f + o[k], m.Length)); *(ushort*)(f + o[k + 1]) = (ushort)m.Length; c.CopyTo(new Span<byte>(f + o[k + 1] + 2, c.Length));
         }
     }
-    public static void serial_write_compressed(GlobalData* data, compressed_string_t* compressed)
-    {
-        byte* text = stackalloc byte[compressed->length + 1];
-        mp_hal_stdout_tx_str(data, decompress(data, compressed, text));
-    }
+    public static void serial_write_compressed(GlobalData* data, compressed_string_t* compressed) { byte* t = stackalloc byte[compressed->length + 1]; mp_hal_stdout_tx_str(data, decompress(data, compressed, t)); }
     public static byte* decompress(GlobalData* data, compressed_string_t* compressed, byte* decompressed)
     {
-        long position = 0;
+        long p = 0;
         for (int i = 0; i < compressed->length; i++)
-            for (long length = 0, code = 0, first = 0, index = 0, count; ; length++, index += count, first = (first + count) << 1, code <<= 1)
+            for (long l = 0, code = 0, first = 0, index = 0, n; ; l++, index += n, first = first + n << 1, code <<= 1)
             {
-                code |= ((&compressed->data)[position >> 3] >> (int)(7 - (position++ & 7))) & 1;
-                count = (&data->translate.lengths)[length];
-                if (code - first < count) { decompressed[i] = (&data->translate.values)[index + code - first]; break; }
+                code |= (&compressed->data)[p >> 3] >> (int)(7 - (p++ & 7)) & 1; n = (&data->translate.lengths)[l];
+                if (code - first < n) { decompressed[i] = (&data->translate.values)[index + code - first]; break; }
             }
-        decompressed[compressed->length] = 0;
-        return decompressed;
+        decompressed[compressed->length] = 0; return decompressed;
     }
     public static compressed_string_t* translate(GlobalData* data, byte* original)
     {
-        byte* fields = (byte*)&data->translate;
-        for (int k = 0; k < 376; k += 2)
-            if (fields[translate_field_offsets[k]] != 0 && e.strcmp(fields + translate_field_offsets[k], original) == 0) return (compressed_string_t*)(fields + translate_field_offsets[k + 1]);
+        byte* f = (byte*)&data->translate; var o = translate_field_offsets;
+        for (int k = 0; k < 376; k += 2) if (f[o[k]] != 0 && e.strcmp(f + o[k], original) == 0) return (compressed_string_t*)(f + o[k + 1]);
         return null;
     }
 }

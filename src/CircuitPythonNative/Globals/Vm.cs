@@ -36,12 +36,15 @@ public static unsafe partial class Globals {
         if (size <= 1024) { byte* frame = stackalloc byte[(int)size]; cs = (mp_code_state_t*)frame; }
         else cs = (mp_code_state_t*)m_malloc(data, size, 0);
         vm_setup_frame(data, cs, fun, n_state, n_closed, closed, n_args, n_kw, args);
-        var old_globals = mp_globals_get(data);
-        mp_globals_set(data, fun->globals);
-        int kind = mp_execute_bytecode(data, cs, null);
-        mp_globals_set(data, old_globals);
-        if (kind != MP_VM_RETURN_NORMAL) nlr_jump(data, cs->result);
+        if (vm_execute_in_globals(data, cs, null) != MP_VM_RETURN_NORMAL) nlr_jump(data, cs->result);
         return cs->result;
+    }
+    static int vm_execute_in_globals(GlobalData* data, mp_code_state_t* cs, byte* inject_exc) {
+        var old_globals = mp_globals_get(data);
+        mp_globals_set(data, cs->fun_bc->globals);
+        int kind = mp_execute_bytecode(data, cs, inject_exc);
+        mp_globals_set(data, old_globals);
+        return kind;
     }
     public static void mp_setup_code_state(GlobalData* data, mp_code_state_t* code_state, long n_args, long n_kw, byte** args) =>
         mp_setup_code_state_tail(data, code_state, n_args, n_kw, args, mp_decode_uint_value(data, code_state->fun_bc->bytecode));
@@ -145,17 +148,12 @@ public static unsafe partial class Globals {
             }
         }
     }
-    /// code_state->ip keeps the opcode's address for tracebacks; the others have a uint argument (SMALL_INT's sint is read by its case).
+    /// code_state->ip keeps the opcode's address for tracebacks. The masks mark the opcodes with a uint argument; the
+    /// constant below stops the build if the opcodes are renumbered (then update the masks).
+    const int vm_opcode_numbering = 1 / (MP_BC_LOAD_BUILD_CLASS == 28 && MP_BC_SETUP_WITH == 40 && MP_BC_STORE_MAP == 55 && MP_BC_IMPORT_STAR == 74 ? 1 : 0);
     static byte vm_next(GlobalData* data, mp_code_state_t* cs, byte** ip, long* arg) {
         byte op = *(cs->ip = (*ip)++);
-        if (op is not (
-            MP_BC_LOAD_CONST_FALSE or MP_BC_LOAD_CONST_NONE or MP_BC_LOAD_CONST_TRUE or MP_BC_LOAD_CONST_ELLIPSIS or
-            MP_BC_LOAD_CONST_SMALL_INT or MP_BC_LOAD_NULL or MP_BC_LOAD_BUILD_CLASS or MP_BC_LOAD_SUBSCR or MP_BC_STORE_SUBSCR or
-            MP_BC_DELETE_SUBSCR or MP_BC_DUP_TOP or MP_BC_DUP_TOP_TWO or MP_BC_POP_TOP or MP_BC_ROT_TWO or MP_BC_ROT_THREE or
-            MP_BC_JUMP or MP_BC_POP_JUMP_IF_TRUE or MP_BC_POP_JUMP_IF_FALSE or MP_BC_JUMP_IF_TRUE_OR_POP or
-            MP_BC_JUMP_IF_FALSE_OR_POP or MP_BC_SETUP_WITH or MP_BC_SETUP_EXCEPT or MP_BC_SETUP_FINALLY or MP_BC_WITH_CLEANUP or
-            MP_BC_POP_BLOCK or MP_BC_POP_EXCEPT or MP_BC_END_FINALLY or MP_BC_GET_ITER or MP_BC_FOR_ITER or MP_BC_STORE_MAP or
-            MP_BC_RETURN_VALUE or MP_BC_YIELD_VALUE or MP_BC_YIELD_FROM or MP_BC_IMPORT_STAR)) *arg = mp_decode_uint(data, ip);
+        if (((op < 64 ? 0xff7e00800c7fff60UL >> op : 0x32fUL >> (op - 64)) & 1) != 0) *arg = mp_decode_uint(data, ip);
         return op;
     }
     /// mp_stack_check: too deep recursion raises RuntimeError before the native stack overflows.
@@ -206,7 +204,7 @@ public static unsafe partial class Globals {
         case MP_BC_POP_TOP: sp--; break;
         case MP_BC_ROT_TWO: top = *sp; *sp = sp[-1]; sp[-1] = top; break;
         case MP_BC_ROT_THREE: top = *sp; *sp = sp[-1]; sp[-1] = sp[-2]; sp[-2] = top; break;
-        case MP_BC_JUMP: ip = vm_target(ip); break;
+        case MP_BC_JUMP: ip = vm_target(ip); if (data->mp_state_ctx.mp_pending_exception != null) mp_handle_pending(data); break;
         case MP_BC_POP_JUMP_IF_TRUE: case MP_BC_POP_JUMP_IF_FALSE: ip = (mp_obj_is_true(data, *sp--) != 0) == (op == MP_BC_POP_JUMP_IF_TRUE) ? vm_target(ip) : ip + 2; break;
         case MP_BC_JUMP_IF_TRUE_OR_POP: case MP_BC_JUMP_IF_FALSE_OR_POP:
             if ((mp_obj_is_true(data, *sp) != 0) == (op == MP_BC_JUMP_IF_TRUE_OR_POP)) ip = vm_target(ip);

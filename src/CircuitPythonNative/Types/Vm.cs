@@ -14,17 +14,14 @@ namespace CircuitPythonNative
         [FieldOffset(24)] public long fun_data_len;
     }
 
-    /// <summary>A bytecode function: def_args is a tuple of default positional values or null, def_kw_args a dict or null.</summary>
+    /// def_args: a tuple or null; def_kw_args: a dict or null.
     public unsafe struct mp_obj_fun_bc_t { public _mp_obj_type_t* type; public mp_obj_dict_t* globals; public byte* bytecode; public long* const_table; public byte* def_args, def_kw_args; }
-    /// <summary>An exception-stack entry: handler, value stack level, kind (MP_BC_SETUP_*) and, while an except handler runs, its exception.</summary>
+    /// kind: the MP_BC_SETUP_* opcode; exc: the exception while an except handler runs.
     public unsafe struct mp_exc_stack_t { public byte* handler; public byte** val_sp; public long kind; public byte* exc; }
-    /// <summary>A frame. state (n_state words, inline) holds local i at state[n_state - 1 - i] and the value stack from state[0]
-    /// up (sp: top value); the exception stack follows. result: the value returned or yielded, or the exception raised.</summary>
+    /// state (inline): local i at state[n_state - 1 - i], the value stack up from state[0]; then the exception stack.
     public unsafe struct mp_code_state_t { public mp_obj_fun_bc_t* fun_bc; public byte* ip; public byte** sp; public long n_state; public mp_exc_stack_t* exc_stack, exc_sp; public byte* result, state; }
-    /// <summary>A closure (cells inline) and a generator function share the layout of their first two fields.</summary>
     public unsafe struct mp_obj_closure_t { public _mp_obj_type_t* type; public byte* fun; public long n_closed; public byte* closed; }
     public unsafe struct mp_obj_gen_wrap_t { public _mp_obj_type_t* type; public byte* fun; }
     public unsafe struct mp_obj_cell_t { public _mp_obj_type_t* type; public byte* obj; }
-    /// <summary>A generator: the exception that pend_throw left, whether it runs, and its frame (last: state inline).</summary>
     public unsafe struct mp_obj_gen_instance_t { public _mp_obj_type_t* type; public byte* pend_exc; public long executing; public mp_code_state_t code_state; }
 }
