@@ -5,12 +5,7 @@ namespace CircuitPythonNative.Modules
 {
     public static class objstr
     {
-        /// <summary>
-        /// The str and bytes types, their iterator type, the method objects (var functions of 24 bytes
-        /// each, from 360 in the order of str_method_names) and one locals table of 24 entries at 936:
-        /// bytes uses entries 0 to 21 (decode and the shared ones), str entries 1 to 23 (the shared
-        /// ones, format and encode).
-        /// </summary>
+        /// 24 method objects of 24 bytes; one table: bytes uses entries 0-21, str 1-23.
         [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 1384)]
         public struct ModuleData
         {

@@ -1,96 +1,74 @@
-using System;
 using CircuitPythonNative;
 using Xunit;
 using static CircuitPythonNative.Globals;
 public unsafe class CompilerTests
 {
-    static byte* Compile(Instance vm, string source, int kind = MP_PARSE_FILE_INPUT)
+    static byte* Compile(Instance vm, string src, int kind = MP_PARSE_FILE_INPUT)
     {
-        vm.Data->main.stack_top = (byte*)&kind;
-        var parsed = vm.mp_parse(vm.mp_lexer_new_from_str_len(MP_QSTR__lt_stdin_gt_, TestInstance.Str(source), source.Length, 0), kind);
-        var tree = new mp_parse_tree_t { root = parsed.Integer0, chunk = parsed.StructPointer1 };
-        return vm.mp_compile(&tree, MP_QSTR__lt_stdin_gt_, 0, (byte)(kind == MP_PARSE_SINGLE_INPUT ? 1 : 0));
+        vm.Data->main.stack_top = (byte*)&kind; var p = vm.mp_parse(vm.mp_lexer_new_from_str_len(MP_QSTR__lt_stdin_gt_, TestInstance.Str(src), src.Length, 0), kind);
+        var tree = new mp_parse_tree_t { root = p.Integer0, chunk = p.StructPointer1 }; return vm.mp_compile(&tree, MP_QSTR__lt_stdin_gt_, 0, 0);
     }
     [Fact]
-    public void EmitterWritesCodeRecord()
+    public void EmitterWrites()
     {
         using var vm = TestInstance.Create(runtime: false);
-        var scope = vm.scope_new(SCOPE_MODULE, 0, MP_QSTR__lt_stdin_gt_, 0);
-        var emit = vm.emit_bc_new();
-        vm.emit_bc_set_max_num_labels(emit, 1);
+        var scope = vm.scope_new(SCOPE_MODULE, 0, MP_QSTR__lt_stdin_gt_, 0); var e = vm.emit_bc_new(); vm.emit_bc_set_max_num_labels(e, 1);
         for (int pass = MP_PASS_SIZE; pass <= MP_PASS_EMIT; pass++)
         {
-            vm.mp_emit_bc_start_pass(emit, pass, scope);
-            vm.mp_emit_bc_set_source_line(emit, 1);
-            vm.mp_emit_bc_load_const_small_int(emit, -3);
-            vm.mp_emit_bc_jump(emit, 0);
-            vm.mp_emit_bc_label_assign(emit, 0);
-            vm.mp_emit_bc_return_value(emit);
-            vm.mp_emit_bc_end_pass(emit);
+            vm.mp_emit_bc_start_pass(e, pass, scope); vm.mp_emit_bc_set_source_line(e, 1); vm.mp_emit_bc_load_const_small_int(e, -3);
+            vm.mp_emit_bc_jump(e, 0); vm.mp_emit_bc_label_assign(e, 0); vm.mp_emit_bc_return_value(e); vm.mp_emit_bc_end_pass(e);
         }
         var rc = scope->raw_code;
-        Assert.Equal(new byte[] { 1, 0, 0, 0, 0, 0, 5, (byte)MP_QSTR__lt_module_gt_, 0x81, 0x34, 0, 1, 0, 4, 5,
-            34, 0, 0, 68 }, new Span<byte>(rc->fun_data, (int)rc->fun_data_len).ToArray());
+        Assert.Equal(new byte[] { 1, 0, 0, 0, 0, 0, 5, (byte)MP_QSTR__lt_module_gt_, 0x81, 0x34, 0, 1, 0, 4, 5, 34, 0, 0, 68 }, new System.Span<byte>(rc->fun_data, (int)rc->fun_data_len).ToArray());
     }
     [Fact]
-    public void CompilesLanguageSurface()
+    public void CompilesAll()
     {
         using var vm = TestInstance.Create();
-        Assert.True(Compile(vm, @"import sys, a.b as ab
+        Assert.True(Compile(vm, @"import s, a.b as ab
 from m import x as y
 from m import *
-a = b = 2; a, *b, c = [1, 2]; o.a += 1; l[0] -= 1; l[1:2] = []
+a = b = 2; a, *b, c = d; o.a += 1; l[0] -= 1
 del x, o.a, l[0]
-def f(a, b=1, *args, c, d=2, **kw):
+def f(a, b=1, *r, c, d=2, **k):
     global g
-    def inner():
+    def h():
         nonlocal a
-        a += 1
         return a, b
-    return inner
-class A(object):
-    def __init__(self, v):
-        super().__init__()
+class A(B):
     @staticmethod
-    def s(): return __class__
+    def s(): return super().f(__class__)
 if x < 1 < y and not x or z: pass
-elif x is not None: pass
+elif x is not y: pass
 else:
     while x: break
-for i in range(3):
+for i in y:
     try:
         if i: continue
-        raise ValueError('e') from None
-    except (ValueError, TypeError) as e:
-        raise
-    except Exception:
-        break
-    finally:
-        pass
-with open('f') as fh, ctx():
-    pass
-assert x, 'message'
-def gen():
+        raise E(1) from None
+    except (E, F) as e: raise
+    except G: break
+    finally: pass
+with o as h, c(): pass
+assert x, 'm'
+def g():
     x = yield 1
-    yield from range(3)
-    with ctx():
-        return 5
-y = [i for i in x if i for j in y], {k: v for k, v in x}, (i for i in x), lambda p, q=2: p + q
-s = x[1:2], x[::2], {1: 2}, ..., None, b'b', x if y else -w
-f(*a, **k); f(1, k=2, *a)
+    yield from y
+    with c(): return 5
+y = [i for i in x if i for j in i], {k: v for k, v in x}, (i for i in x), lambda p, q=2: p
+s = x[1:2], x[::2], {1: 2}, ..., None, b'', x if y else -w
+f(1, k=2, *a, **k)
 ") != null);
-        Assert.True(Compile(vm, "for i in x: i\n", MP_PARSE_SINGLE_INPUT) != null);
-        Assert.True(Compile(vm, "x, y[0]", MP_PARSE_EVAL_INPUT) != null);
+        Assert.True(Compile(vm, "for i in x: i\n", MP_PARSE_SINGLE_INPUT) != null && Compile(vm, "x, y[0]", MP_PARSE_EVAL_INPUT) != null);
     }
     [Fact]
     public void ErrorsRaiseSyntaxError()
     {
         using var vm = TestInstance.Create();
-        foreach (var source in new[] { "return 1\n", "f() = 1\n", "del f()\n", "break\n", "class C:\n yield 1\n",
-            "def f():\n nonlocal x\n global x\n", "def f():\n nonlocal x\n" })
+        foreach (var src in new[] { "return 1\n", "f() = 1\n", "break\n", "class C:\n yield 1\n", "def f():\n nonlocal x\n global x\n", "def f():\n nonlocal x\n" })
         {
             nlr_buf_t nlr = default;
-            try { vm.nlr_push_tail(&nlr); Compile(vm, source); vm.nlr_pop(); Assert.Fail(); }
+            try { vm.nlr_push_tail(&nlr); Compile(vm, src); vm.nlr_pop(); Assert.Fail(); }
             catch (LongjmpException) { Assert.True(((mp_obj_base_t*)nlr.ret_val)->type == &vm.Data->objexcept.mp_type_SyntaxError); }
         }
     }

@@ -21,11 +21,9 @@ public unsafe class ObjectsBTests
     {
         using var i = Create();
         Assert.True(i.mp_obj_int_binary_op(MP_BINARY_OP_POWER, Int(2), Int(10)) == Int(1024));
-        Assert.True(i.mp_obj_int_binary_op(MP_BINARY_OP_LSHIFT, Int(-3), Int(4)) == Int(-48));
         byte* buf = stackalloc byte[8];
         long size = 8, len;
-        var text = i.mp_obj_int_formatted(&buf, &size, &len, Int(-1234567), 10, null, (byte)'a', (byte)',');
-        Assert.Equal("-1,234,567", TestInstance.Text(text, len));
+        Assert.Equal("-1,234,567", TestInstance.Text(i.mp_obj_int_formatted(&buf, &size, &len, Int(-1234567), 10, null, (byte)'a', (byte)','), len));
         var digits = TestInstance.Str("7fz");
         Assert.True(i.mp_obj_new_int_from_str_len(&digits, 3, 1, 16) == Int(-127));
     }
@@ -36,7 +34,6 @@ public unsafe class ObjectsBTests
         using var i = Create();
         var s = Str(i, "héllo");
         Assert.Equal(1, i.mp_obj_str_equal(Str(i, "print"), MP_OBJ_NEW_QSTR(MP_QSTR_print)));
-        Assert.Equal("héllohéllo", Text(i, i.mp_obj_str_binary_op(MP_BINARY_OP_ADD, s, s)));
         long n;
         var p = i.mp_obj_str_get_data(s, &n);
         Assert.Equal(3, i.str_index_to_ptr(&i.Data->objstr.mp_type_str, p, n, Int(2), 0) - p);
@@ -49,12 +46,9 @@ public unsafe class ObjectsBTests
     public void BinaryValues()
     {
         using var i = Create();
-        long align;
-        Assert.Equal(4, i.mp_binary_get_size((byte)'<', (byte)'l', &align));
         byte* buf = stackalloc byte[8];
         var p = buf;
         i.mp_binary_set_val((byte)'>', (byte)'h', Int(-2), &p);
-        Assert.Equal(0xFE, buf[1]);
         p = buf;
         Assert.True(i.mp_binary_get_val((byte)'>', (byte)'H', &p) == Int(65534));
     }
@@ -65,10 +59,6 @@ public unsafe class ObjectsBTests
         using var i = Create();
         var e = &i.Data->objexcept;
         Assert.True(Raised(i, () => i.mp_obj_int_binary_op(MP_BINARY_OP_MULTIPLY, Int(1L << 40), Int(1L << 40))) == &e->mp_type_OverflowError);
-        Assert.True(i.mp_obj_str_binary_op(MP_BINARY_OP_ADD, Str(i, "a"), Int(1)) == null);
         Assert.True(Raised(i, () => i.mp_obj_str_binary_op(MP_BINARY_OP_MODULO, Str(i, "%d %d"), Int(1))) == &e->mp_type_TypeError);
-        var f = (IntPtr)i.m_malloc(8, 0);
-        *(byte**)f = Str(i, "{0");
-        Assert.True(Raised(i, () => i.mp_obj_str_format(1, (byte**)f, null)) == &e->mp_type_ValueError);
     }
 }

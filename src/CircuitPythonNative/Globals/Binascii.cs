@@ -2,17 +2,10 @@ using System;
 namespace CircuitPythonNative;
 public static unsafe partial class Globals
 {
-    static byte* binascii_buffer(GlobalData* data, byte* obj, long* len)
-    {
-        mp_buffer_info_t b;
-        mp_get_buffer_raise(data, obj, &b, 1);
-        *len = b.len;
-        return b.buf;
-    }
     public static byte* mod_binascii_hexlify(GlobalData* data, long n_args, byte** args)
     {
         long len, sep_len = 0;
-        byte* input = binascii_buffer(data, args[0], &len), sep = n_args > 1 ? binascii_buffer(data, args[1], &sep_len) : null;
+        byte* input = mp_obj_str_get_data(data, args[0], &len), sep = n_args > 1 ? mp_obj_str_get_data(data, args[1], &sep_len) : null;
         vstr_t v;
         vstr_init(data, &v, 3 * len);
         for (long i = 0; i < len; i++)
@@ -26,7 +19,7 @@ public static unsafe partial class Globals
     public static byte* mod_binascii_unhexlify(GlobalData* data, byte* data_in)
     {
         long len;
-        var input = binascii_buffer(data, data_in, &len);
+        var input = mp_obj_str_get_data(data, data_in, &len);
         if (len % 2 != 0) mp_raise_ValueError(data, MP_ERROR_TEXT(data, "odd-length string"u8));
         vstr_t v;
         vstr_init(data, &v, len / 2);
@@ -36,7 +29,7 @@ public static unsafe partial class Globals
     public static byte* mod_binascii_a2b_base64(GlobalData* data, byte* data_in)
     {
         long len;
-        var input = binascii_buffer(data, data_in, &len);
+        var input = mp_obj_str_get_data(data, data_in, &len);
         vstr_t v;
         vstr_init(data, &v, len);
         int bits = 0, count = 0, padding = 0;
@@ -57,7 +50,7 @@ public static unsafe partial class Globals
     public static byte* mod_binascii_b2a_base64(GlobalData* data, byte* data_in)
     {
         long len;
-        var input = binascii_buffer(data, data_in, &len);
+        var input = mp_obj_str_get_data(data, data_in, &len);
         vstr_t v;
         vstr_init(data, &v, len * 4 / 3 + 5);
         for (long i = 0; i < len; i += 3)

@@ -1,109 +1,71 @@
 using System;
 namespace CircuitPythonNative;
 /// The scope pass makes child scopes and ids; then free names are bound and locals numbered; then the size and emit passes.
-public static unsafe partial class Globals
-{
-    public const int SCOPE_MODULE = 0, SCOPE_CLASS = 1, SCOPE_LAMBDA = 2, SCOPE_LIST_COMP = 3, SCOPE_DICT_COMP = 4, SCOPE_SET_COMP = 5,
-        SCOPE_GEN_EXPR = 6, SCOPE_FUNCTION = 7;
-    /// In module and class scopes a LOCAL name lives in the locals dict; only CELL and FREE ids are real locals there.
-    public const byte ID_INFO_KIND_GLOBAL_IMPLICIT = 0, ID_INFO_KIND_GLOBAL_EXPLICIT = 1, ID_INFO_KIND_LOCAL = 2, ID_INFO_KIND_CELL = 3,
-        ID_INFO_KIND_FREE = 4, ID_FLAG_IS_PARAM = 1, ID_FLAG_IS_KWONLY = 2, ID_FLAG_IS_STAR_PARAM = 4, ID_FLAG_IS_DBL_STAR_PARAM = 8,
-        ID_FLAG_VIA_NONLOCAL = 16;
+public static unsafe partial class Globals {
+    public const int SCOPE_MODULE = 0, SCOPE_CLASS = 1, SCOPE_LAMBDA = 2, SCOPE_LIST_COMP = 3, SCOPE_DICT_COMP = 4, SCOPE_SET_COMP = 5, SCOPE_GEN_EXPR = 6, SCOPE_FUNCTION = 7;
+    /// In module and class scopes a LOCAL name lives in the locals dict. A parameter's flags >> 1 is its rank: positional, keyword-only, *, **.
+    public const byte ID_INFO_KIND_GLOBAL_IMPLICIT = 0, ID_INFO_KIND_GLOBAL_EXPLICIT = 1, ID_INFO_KIND_LOCAL = 2, ID_INFO_KIND_CELL = 3, ID_INFO_KIND_FREE = 4,
+        ID_FLAG_IS_PARAM = 1, ID_FLAG_IS_KWONLY = 2, ID_FLAG_IS_STAR_PARAM = 4, ID_FLAG_IS_DBL_STAR_PARAM = 6, ID_FLAG_VIA_NONLOCAL = 8;
     const int LOAD = 0, STORE = 1, DELETE = 2;
-    public static void init_compiler(GlobalData* data)
-    {
-        byte* t = &data->scope.scope_simple_name_table;
-        t[0] = (byte)MP_QSTR__lt_module_gt_; t[2] = (byte)MP_QSTR__lt_lambda_gt_; t[3] = (byte)MP_QSTR__lt_listcomp_gt_;
-        t[4] = (byte)MP_QSTR__lt_dictcomp_gt_; t[5] = (byte)MP_QSTR__lt_setcomp_gt_; t[6] = (byte)MP_QSTR__lt_genexpr_gt_;
+    public static void init_compiler(GlobalData* data) {
+        byte* t = &data->scope.scope_simple_name_table; t[0] = (byte)MP_QSTR__lt_module_gt_; t[2] = (byte)MP_QSTR__lt_lambda_gt_;
+        t[3] = (byte)MP_QSTR__lt_listcomp_gt_; t[4] = (byte)MP_QSTR__lt_dictcomp_gt_; t[6] = (byte)MP_QSTR__lt_genexpr_gt_;
     }
-    public static scope_t* scope_new(GlobalData* data, int kind, long pn, long source_file, long emit_options)
-    {
-        var s = m_new_obj<scope_t>(data); s->kind = kind; s->pn = pn; s->source_file = source_file; s->emit_options = emit_options;
+    public static scope_t* scope_new(GlobalData* data, int kind, long pn, long source_file, long emit_options) {
+        var s = m_new_obj<scope_t>(data); s->kind = kind; s->pn = pn; s->source_file = source_file; s->emit_options = emit_options; s->raw_code = mp_emit_glue_new_raw_code(data);
         s->simple_name = kind == SCOPE_FUNCTION || kind == SCOPE_CLASS ? compile_name(data, pn, 0) : (&data->scope.scope_simple_name_table)[kind];
-        s->raw_code = mp_emit_glue_new_raw_code(data); s->id_info = m_new<id_info_t>(data, s->id_info_alloc = 8);
-        return s;
+        s->id_info = m_new<id_info_t>(data, s->id_info_alloc = 8); return s;
     }
     public static void scope_free(GlobalData* data, scope_t* scope) { m_free(data, (byte*)scope->id_info); m_free(data, (byte*)scope); }
-    public static id_info_t* scope_find_or_add_id(GlobalData* data, scope_t* scope, long qst, byte* added)
-    {
-        var id = scope_find(data, scope, qst); *added = (byte)(id == null ? 1 : 0);
-        if (id != null) return id;
-        if (scope->id_info_len == scope->id_info_alloc) scope->id_info = (id_info_t*)m_realloc(data, (byte*)scope->id_info, (scope->id_info_alloc *= 2) * sizeof(id_info_t));
-        id = &scope->id_info[scope->id_info_len++]; *id = default; id->qst = qst;
-        return id;
+    public static id_info_t* scope_find_or_add_id(GlobalData* data, scope_t* s, long qst, byte* added) {
+        var id = scope_find(data, s, qst); *added = (byte)(id == null ? 1 : 0); if (id != null) return id;
+        if (s->id_info_len == s->id_info_alloc) s->id_info = (id_info_t*)m_realloc(data, (byte*)s->id_info, (s->id_info_alloc *= 2) * sizeof(id_info_t));
+        id = &s->id_info[s->id_info_len++]; *id = default; id->qst = qst; return id;
     }
-    public static id_info_t* scope_find(GlobalData* data, scope_t* scope, long qst)
-    {
-        for (long i = 0; i < scope->id_info_len; i++) if (scope->id_info[i].qst == qst) return &scope->id_info[i];
-        return null;
-    }
-    public static id_info_t* scope_find_global(GlobalData* data, scope_t* scope, long qst)
-    {
-        while (scope->parent != null) scope = scope->parent;
-        return scope_find(data, scope, qst);
-    }
-    public static void scope_find_local_and_close_over(GlobalData* data, scope_t* scope, id_info_t* id, long qst)
-    {
-        for (var outer = scope->parent; outer != null && outer->kind != SCOPE_MODULE; outer = outer->parent)
-        {
-            var found = outer->kind == SCOPE_CLASS && qst != MP_QSTR___class__ ? null : scope_find(data, outer, qst);
-            if (found == null || found->kind == ID_INFO_KIND_GLOBAL_IMPLICIT) continue;
-            if (found->kind == ID_INFO_KIND_GLOBAL_EXPLICIT) return;
-            if (found->kind == ID_INFO_KIND_LOCAL) found->kind = ID_INFO_KIND_CELL;
-            byte added;
-            for (var s = scope->parent; s != outer; s = s->parent) { var free = scope_find_or_add_id(data, s, qst, &added); if (added != 0) free->kind = ID_INFO_KIND_FREE; }
-            id->kind = ID_INFO_KIND_FREE;
-            return;
+    public static id_info_t* scope_find(GlobalData* data, scope_t* scope, long qst) { for (long i = 0; i < scope->id_info_len; i++) if (scope->id_info[i].qst == qst) return &scope->id_info[i]; return null; }
+    public static id_info_t* scope_find_global(GlobalData* data, scope_t* scope, long qst) { while (scope->parent != null) scope = scope->parent; return scope_find(data, scope, qst); }
+    public static void scope_find_local_and_close_over(GlobalData* data, scope_t* scope, id_info_t* id, long qst) {
+        for (var o = scope->parent; o != null && o->kind != SCOPE_MODULE; o = o->parent) {
+            var f = o->kind == SCOPE_CLASS && qst != MP_QSTR___class__ ? null : scope_find(data, o, qst);
+            if (f == null || f->kind == ID_INFO_KIND_GLOBAL_IMPLICIT) continue;
+            if (f->kind == ID_INFO_KIND_GLOBAL_EXPLICIT) return;
+            if (f->kind == ID_INFO_KIND_LOCAL) f->kind = ID_INFO_KIND_CELL;
+            byte added; for (var s = scope->parent; s != o; s = s->parent) { var x = scope_find_or_add_id(data, s, qst, &added); if (added != 0) x->kind = ID_INFO_KIND_FREE; }
+            id->kind = ID_INFO_KIND_FREE; return;
         }
     }
     public static void mp_emit_common_get_id_for_load(GlobalData* data, scope_t* scope, long qst) { byte added; scope_find_or_add_id(data, scope, qst, &added); }
-    public static void mp_emit_common_get_id_for_modification(GlobalData* data, scope_t* scope, long qst)
-    {
+    public static void mp_emit_common_get_id_for_modification(GlobalData* data, scope_t* scope, long qst) {
         byte added; var id = scope_find_or_add_id(data, scope, qst, &added);
         if (id->kind == ID_INFO_KIND_GLOBAL_IMPLICIT && (id->flags & ID_FLAG_VIA_NONLOCAL) == 0) id->kind = ID_INFO_KIND_LOCAL;
     }
-    public static void mp_emit_common_id_op(GlobalData* data, emit_t* emit, _mp_emit_method_table_id_ops_t* emit_method_table, scope_t* scope, long qst)
-    {
-        var id = scope_find(data, scope, qst); bool function = compile_is_function(data, scope);
-        if (id->kind >= ID_INFO_KIND_CELL || (id->kind == ID_INFO_KIND_LOCAL && function))
-            emit_method_table->local(data, emit, qst, id->local_num, id->kind == ID_INFO_KIND_LOCAL ? MP_EMIT_IDOP_LOCAL_FAST : MP_EMIT_IDOP_LOCAL_DEREF);
-        else emit_method_table->global(data, emit, qst, id->kind == ID_INFO_KIND_GLOBAL_EXPLICIT || function ? MP_EMIT_IDOP_GLOBAL_GLOBAL : MP_EMIT_IDOP_GLOBAL_NAME);
+    public static void mp_emit_common_id_op(GlobalData* data, emit_t* emit, _mp_emit_method_table_id_ops_t* emit_method_table, scope_t* scope, long qst) {
+        var id = scope_find(data, scope, qst); bool f = compile_is_function(data, scope);
+        if (id->kind >= ID_INFO_KIND_CELL || id->kind == ID_INFO_KIND_LOCAL && f) emit_method_table->local(data, emit, qst, id->local_num, id->kind == ID_INFO_KIND_LOCAL ? MP_EMIT_IDOP_LOCAL_FAST : MP_EMIT_IDOP_LOCAL_DEREF);
+        else emit_method_table->global(data, emit, qst, id->kind == ID_INFO_KIND_GLOBAL_EXPLICIT || f ? MP_EMIT_IDOP_GLOBAL_GLOBAL : MP_EMIT_IDOP_GLOBAL_NAME);
     }
-    /// Local numbers: parameters, free variables, the rest (-1: none).
-    static int compile_local_rank(GlobalData* data, scope_t* s, id_info_t* id)
-    {
-        int f = id->flags;
-        if ((f & ID_FLAG_IS_PARAM) != 0) return (f & ID_FLAG_IS_KWONLY) != 0 ? 1 : (f & ID_FLAG_IS_STAR_PARAM) != 0 ? 2 : (f & ID_FLAG_IS_DBL_STAR_PARAM) != 0 ? 3 : 0;
-        return id->kind == ID_INFO_KIND_FREE ? 4 : id->kind == ID_INFO_KIND_CELL || (id->kind == ID_INFO_KIND_LOCAL && compile_is_function(data, s)) ? 5 : -1;
-    }
-    public static byte* mp_compile(GlobalData* data, mp_parse_tree_t* parse_tree, long source_file, int emit_opt, byte is_repl)
-    {
+    /// Locals are numbered by rank: parameters, free variables, the rest (-1: none).
+    static int compile_local_rank(GlobalData* data, scope_t* s, id_info_t* id) => (id->flags & ID_FLAG_IS_PARAM) != 0 ? id->flags >> 1 : id->kind == ID_INFO_KIND_FREE ? 4
+        : id->kind == ID_INFO_KIND_CELL || id->kind == ID_INFO_KIND_LOCAL && compile_is_function(data, s) ? 5 : -1;
+    public static byte* mp_compile(GlobalData* data, mp_parse_tree_t* parse_tree, long source_file, int emit_opt, byte is_repl) {
         var e = emit_bc_new(data); e->source_file = source_file; e->is_repl = is_repl != 0 || compile_kind(data, parse_tree->root) == RULE_single_input ? 1 : 0;
         e->scope_head = e->scope_tail = scope_new(data, SCOPE_MODULE, parse_tree->root, source_file, emit_opt);
         for (var s = e->scope_head; s != null; s = s->next) compile_scope(data, e, s, MP_PASS_SCOPE);
         for (var s = e->scope_head; s != null; s = s->next)
-            for (long i = 0; i < s->id_info_len; i++)
-            {
-                var id = &s->id_info[i];
-                if (id->kind != ID_INFO_KIND_GLOBAL_IMPLICIT || s->kind == SCOPE_MODULE) continue;
-                scope_find_local_and_close_over(data, s, id, id->qst); e->scope = s;
+            for (long i = 0; i < s->id_info_len; i++) {
+                var id = &s->id_info[i]; e->scope = s;
+                if (id->kind == ID_INFO_KIND_GLOBAL_IMPLICIT && s->kind != SCOPE_MODULE) scope_find_local_and_close_over(data, s, id, id->qst);
                 if (id->kind == ID_INFO_KIND_GLOBAL_IMPLICIT && (id->flags & ID_FLAG_VIA_NONLOCAL) != 0) compile_error(data, e, s->pn, "no binding for nonlocal found"u8);
             }
-        for (var s = e->scope_head; s != null; s = s->next)
-            for (int rank = 0; rank < 6; rank++)
-                for (long i = 0; i < s->id_info_len; i++) if (compile_local_rank(data, s, &s->id_info[i]) == rank) s->id_info[i].local_num = (ushort)s->num_locals++;
+        for (var s = e->scope_head; s != null; s = s->next) for (int r = 0; r < 6; r++) for (long i = 0; i < s->id_info_len; i++) if (compile_local_rank(data, s, &s->id_info[i]) == r) s->id_info[i].local_num = (ushort)s->num_locals++;
         emit_bc_set_max_num_labels(data, e, e->max_num_labels);
         for (var s = e->scope_head; s != null; s = s->next) { compile_scope(data, e, s, MP_PASS_SIZE); compile_scope(data, e, s, MP_PASS_EMIT); }
-        var raw_code = e->scope_head->raw_code;
-        for (scope_t* s = e->scope_head, next; s != null; s = next) { next = s->next; scope_free(data, s); }
-        emit_bc_free(data, e); mp_parse_tree_clear(data, parse_tree);
-        return mp_make_function_from_raw_code(data, raw_code, null, null);
+        var rc = e->scope_head->raw_code; for (scope_t* s = e->scope_head, next; s != null; s = next) { next = s->next; scope_free(data, s); }
+        emit_bc_free(data, e); mp_parse_tree_clear(data, parse_tree); return mp_make_function_from_raw_code(data, rc, null, null);
     }
-    static void compile_error(GlobalData* data, emit_t* e, long pn, ReadOnlySpan<byte> message)
-    {
-        var exception = mp_obj_new_exception_msg(data, &data->objexcept.mp_type_SyntaxError, MP_ERROR_TEXT(data, message));
-        mp_obj_exception_add_traceback(data, exception, e->source_file, MP_PARSE_NODE_IS_STRUCT(pn) ? MP_PARSE_NODE_STRUCT(pn)->source_line : e->line, e->scope->simple_name);
-        nlr_jump(data, exception);
+    static void compile_error(GlobalData* data, emit_t* e, long pn, ReadOnlySpan<byte> message) {
+        var x = mp_obj_new_exception_msg(data, &data->objexcept.mp_type_SyntaxError, MP_ERROR_TEXT(data, message));
+        mp_obj_exception_add_traceback(data, x, e->source_file, MP_PARSE_NODE_IS_STRUCT(pn) ? MP_PARSE_NODE_STRUCT(pn)->source_line : e->line, e->scope->simple_name); nlr_jump(data, x);
     }
     static int compile_kind(GlobalData* data, long pn) => MP_PARSE_NODE_IS_STRUCT(pn) ? MP_PARSE_NODE_STRUCT_KIND(MP_PARSE_NODE_STRUCT(pn)) : 0;
     static int compile_count(GlobalData* data, long pn) => MP_PARSE_NODE_IS_STRUCT(pn) ? MP_PARSE_NODE_STRUCT_NUM_NODES(MP_PARSE_NODE_STRUCT(pn)) : 0;
@@ -112,411 +74,280 @@ public static unsafe partial class Globals
     static bool compile_is_function(GlobalData* data, scope_t* s) => s->kind != SCOPE_MODULE && s->kind != SCOPE_CLASS;
     static void compile_none(GlobalData* data, emit_t* e) => mp_emit_bc_load_const_tok(data, e, MP_TOKEN_KW_NONE);
     static void compile_two(GlobalData* data, emit_t* e, long a, long b) { compile_node(data, e, a); compile_node(data, e, b); }
+    static void compile_pair(GlobalData* data, emit_t* e, long pn) => compile_two(data, e, compile_nodes(data, pn)[0], compile_nodes(data, pn)[1]);
+    static void compile_or_none(GlobalData* data, emit_t* e, long pn) { if (pn == 0) compile_none(data, e); else compile_node(data, e, pn); }
     static long compile_label(GlobalData* data, emit_t* e, int n) => (e->next_label += n) - n;
-    static void compile_id(GlobalData* data, emit_t* e, long qst, int op)
-    {
-        if (e->pass == MP_PASS_SCOPE && op == LOAD) mp_emit_common_get_id_for_load(data, e->scope, qst);
-        else if (e->pass == MP_PASS_SCOPE) mp_emit_common_get_id_for_modification(data, e->scope, qst);
-        else
-        {
-            _mp_emit_method_table_id_ops_t t; t.local = op == LOAD ? &mp_emit_bc_load_local : op == STORE ? &mp_emit_bc_store_local : &mp_emit_bc_delete_local;
-            t.global = op == LOAD ? &mp_emit_bc_load_global : op == STORE ? &mp_emit_bc_store_global : &mp_emit_bc_delete_global;
-            mp_emit_common_id_op(data, e, &t, e->scope, qst);
-        }
+    static void compile_id(GlobalData* data, emit_t* e, long qst, int op) {
+        if (e->pass == MP_PASS_SCOPE) { if (op == LOAD) mp_emit_common_get_id_for_load(data, e->scope, qst); else mp_emit_common_get_id_for_modification(data, e->scope, qst); return; }
+        _mp_emit_method_table_id_ops_t t; t.local = op == LOAD ? &mp_emit_bc_load_local : op == STORE ? &mp_emit_bc_store_local : &mp_emit_bc_delete_local;
+        t.global = op == LOAD ? &mp_emit_bc_load_global : op == STORE ? &mp_emit_bc_store_global : &mp_emit_bc_delete_global; mp_emit_common_id_op(data, e, &t, e->scope, qst);
     }
-    static void compile_declare(GlobalData* data, emit_t* e, long qst, byte kind, byte flags)
-    {
-        byte added; var id = scope_find_or_add_id(data, e->scope, qst, &added); id->kind = kind; id->flags |= flags;
+    static id_info_t* compile_declare(GlobalData* data, scope_t* s, long qst, byte kind, byte flags) { byte added; var id = scope_find_or_add_id(data, s, qst, &added); id->kind = kind; id->flags |= flags; return id; }
+    static scope_t* compile_child_scope(GlobalData* data, emit_t* e, long pn, int kind) {
+        var s = e->scope_head; if (e->pass != MP_PASS_SCOPE) { while (s->pn != pn) s = s->next; return s; }
+        s = scope_new(data, kind, pn, e->source_file, s->emit_options); s->parent = e->scope; return e->scope_tail = e->scope_tail->next = s;
     }
-    static scope_t* compile_child_scope(GlobalData* data, emit_t* e, long pn, int kind)
-    {
-        var s = e->scope_head;
-        if (e->pass != MP_PASS_SCOPE) { while (s->pn != pn) s = s->next; return s; }
-        s = scope_new(data, kind, pn, e->source_file, s->emit_options); s->parent = e->scope;
-        return e->scope_tail = e->scope_tail->next = s;
-    }
-    static void compile_scope(GlobalData* data, emit_t* e, scope_t* s, int pass)
-    {
-        long pn = s->pn; long* n = compile_nodes(data, pn); int kind = s->kind; mp_emit_bc_start_pass(data, e, pass, s);
-        e->next_label = e->cur_except_level = e->finally_depth = e->first_param = 0; e->break_label = -1;
-        if (kind == SCOPE_MODULE)
-        {
-            bool eval = compile_kind(data, pn) == RULE_eval_input; compile_statements(data, e, eval ? n[0] : pn);
-            if (!eval) compile_none(data, e);
-        }
-        else if (kind == SCOPE_FUNCTION || kind == SCOPE_LAMBDA)
-        {
-            long parameters = n[kind == SCOPE_FUNCTION ? 1 : 0], first = compile_count(data, parameters) > 0 ? compile_nodes(data, parameters)[0] : 0;
-            e->return_label = compile_label(data, e, 1);
-            if (compile_kind(data, first) == RULE_param) e->first_param = compile_name(data, first, 0);
-            compile_statements(data, e, n[kind == SCOPE_FUNCTION ? 3 : 1]);
-            if (kind == SCOPE_FUNCTION) compile_none(data, e);
-            if (scope_find(data, s, MP_QSTR__lt_module_gt_) != null)
-            {
-                mp_emit_bc_return_value(data, e); mp_emit_bc_label_assign(data, e, e->return_label); compile_id(data, e, MP_QSTR__lt_module_gt_, LOAD);
-            }
-        }
-        else if (kind == SCOPE_CLASS)
-        {
-            if (pass == MP_PASS_SCOPE) compile_declare(data, e, MP_QSTR___class__, ID_INFO_KIND_CELL, 0);
-            compile_id(data, e, MP_QSTR___name__, LOAD); compile_id(data, e, MP_QSTR___module__, STORE);
-            mp_emit_bc_load_const_str(data, e, s->simple_name); compile_id(data, e, MP_QSTR___qualname__, STORE); compile_statements(data, e, n[2]);
+    static void compile_scope(GlobalData* data, emit_t* e, scope_t* s, int pass) {
+        long pn = s->pn; long* n = compile_nodes(data, pn); int k = s->kind; mp_emit_bc_start_pass(data, e, pass, s);
+        e->next_label = e->cur_except_level = e->finally_depth = e->first_param = 0; e->loop.break_label = -1;
+        if (k == SCOPE_MODULE) { bool eval = compile_kind(data, pn) == RULE_eval_input; compile_node(data, e, eval ? n[0] : pn); if (!eval) compile_none(data, e); }
+        else if (k == SCOPE_CLASS) {
+            if (pass == MP_PASS_SCOPE) compile_declare(data, s, MP_QSTR___class__, ID_INFO_KIND_CELL, 0);
+            compile_id(data, e, MP_QSTR___name__, LOAD); compile_id(data, e, MP_QSTR___module__, STORE); mp_emit_bc_load_const_str(data, e, s->simple_name);
+            compile_id(data, e, MP_QSTR___qualname__, STORE); compile_node(data, e, n[2]);
             mp_emit_bc_load_local(data, e, MP_QSTR___class__, scope_find(data, s, MP_QSTR___class__)->local_num, MP_EMIT_IDOP_LOCAL_FAST);
         }
-        else
-        {
-            if (pass == MP_PASS_SCOPE) { compile_declare(data, e, s->simple_name, ID_INFO_KIND_LOCAL, ID_FLAG_IS_PARAM); s->num_pos_args = 1; }
-            if (kind == SCOPE_GEN_EXPR) s->scope_flags |= MP_SCOPE_FLAG_GENERATOR;
-            else mp_emit_bc_build(data, e, 0, kind == SCOPE_DICT_COMP ? MP_EMIT_BUILD_MAP : MP_EMIT_BUILD_LIST);
+        else if (k == SCOPE_FUNCTION || k == SCOPE_LAMBDA) {
+            long ps = n[k == SCOPE_FUNCTION ? 1 : 0], first = compile_count(data, ps) > 0 ? compile_nodes(data, ps)[0] : 0; e->return_label = compile_label(data, e, 1);
+            if (compile_kind(data, first) == RULE_param) e->first_param = compile_name(data, first, 0);
+            compile_node(data, e, n[k == SCOPE_FUNCTION ? 3 : 1]);
+            if (k == SCOPE_FUNCTION) compile_none(data, e);
+            if (scope_find(data, s, MP_QSTR__lt_module_gt_) != null) { mp_emit_bc_return_value(data, e); mp_emit_bc_label_assign(data, e, e->return_label); compile_id(data, e, MP_QSTR__lt_module_gt_, LOAD); }
+        }
+        else {
+            if (pass == MP_PASS_SCOPE) { compile_declare(data, s, s->simple_name, ID_INFO_KIND_LOCAL, ID_FLAG_IS_PARAM); s->num_pos_args = 1; }
+            if (k == SCOPE_GEN_EXPR) s->scope_flags |= MP_SCOPE_FLAG_GENERATOR; else mp_emit_bc_build(data, e, 0, k == SCOPE_DICT_COMP ? MP_EMIT_BUILD_MAP : MP_EMIT_BUILD_LIST);
             compile_comp_for(data, e, n[1], n[0], 1);
-            if (kind == SCOPE_GEN_EXPR) compile_none(data, e);
+            if (k == SCOPE_GEN_EXPR) compile_none(data, e);
         }
         mp_emit_bc_return_value(data, e); mp_emit_bc_end_pass(data, e);
         if (e->next_label > e->max_num_labels) e->max_num_labels = e->next_label;
     }
-    static void compile_make_function(GlobalData* data, emit_t* e, scope_t* scope, long parameters)
-    {
-        long n_pos = 0, n_kw = 0, n_closed = 0;
-        for (int pass = 0; pass < 2; pass++)
-        {
-            bool after_star = false;
-            for (int i = 0; i < compile_count(data, parameters); i++)
-            {
-                long p = compile_nodes(data, parameters)[i], name = compile_nodes(data, p)[0], value = compile_nodes(data, p)[2];
-                int kind = compile_kind(data, p); after_star |= kind == RULE_param_star;
-                if (pass == 0 && e->pass == MP_PASS_SCOPE && name != 0)
-                {
-                    byte added; var id = scope_find_or_add_id(data, scope, MP_PARSE_NODE_LEAF_ARG(name), &added); id->kind = ID_INFO_KIND_LOCAL;
-                    id->flags = (byte)(ID_FLAG_IS_PARAM | (kind == RULE_param_star ? ID_FLAG_IS_STAR_PARAM : kind == RULE_param_dstar ? ID_FLAG_IS_DBL_STAR_PARAM : after_star ? ID_FLAG_IS_KWONLY : 0));
-                    scope->scope_flags |= kind == RULE_param_star ? MP_SCOPE_FLAG_VARARGS : kind == RULE_param_dstar ? MP_SCOPE_FLAG_VARKEYWORDS : after_star && value != 0 ? MP_SCOPE_FLAG_DEFKWARGS : 0;
-                    if (kind == RULE_param && after_star) scope->num_kwonly_args++;
-                    if (kind == RULE_param && !after_star) { scope->num_pos_args++; scope->num_def_pos_args += value != 0 ? 1 : 0; }
-                }
-                if (kind != RULE_param || value == 0 || after_star != (pass == 1)) continue;
-                if (pass == 1 && n_kw++ == 0) { if (n_pos == 0) mp_emit_bc_load_null(data, e); mp_emit_bc_build(data, e, 0, MP_EMIT_BUILD_MAP); }
-                if (pass == 1) mp_emit_bc_load_const_str(data, e, compile_name(data, p, 0)); else n_pos++;
-                compile_node(data, e, value);
-                if (pass == 1) mp_emit_bc_store_map(data, e);
+    /// Positional defaults go in a tuple, keyword-only ones in a dict; then the cells of the free variables.
+    static void compile_make_function(GlobalData* data, emit_t* e, scope_t* sc, long ps) {
+        long n_pos = 0, n_kw = 0, n_closed = 0; int c = compile_count(data, ps); bool star = false;
+        for (int i = 0; i <= c; i++) {
+            long p = i < c ? compile_nodes(data, ps)[i] : 0, v = i < c ? compile_nodes(data, p)[2] : 0; int k = compile_kind(data, p), rank = k == RULE_param_star ? 2 : k == RULE_param_dstar ? 3 : star ? 1 : 0;
+            if (!star && k != RULE_param) { star = true; if (n_pos > 0) mp_emit_bc_build(data, e, n_pos, MP_EMIT_BUILD_TUPLE); }
+            if (i == c) break;
+            if (e->pass == MP_PASS_SCOPE && compile_nodes(data, p)[0] != 0) {
+                compile_declare(data, sc, compile_name(data, p, 0), ID_INFO_KIND_LOCAL, (byte)(rank << 1 | ID_FLAG_IS_PARAM));
+                sc->scope_flags |= rank == 2 ? MP_SCOPE_FLAG_VARARGS : rank == 3 ? MP_SCOPE_FLAG_VARKEYWORDS : 0;
+                if (rank == 1) sc->num_kwonly_args++; else if (rank == 0) { sc->num_pos_args++; sc->num_def_pos_args += v != 0 ? 1 : 0; }
             }
-            if (pass == 0 && n_pos > 0) mp_emit_bc_build(data, e, n_pos, MP_EMIT_BUILD_TUPLE);
+            if (k != RULE_param || v == 0) continue;
+            if (!star) { compile_node(data, e, v); n_pos++; continue; }
+            if (n_kw++ == 0) { if (n_pos == 0) mp_emit_bc_load_null(data, e); mp_emit_bc_build(data, e, 0, MP_EMIT_BUILD_MAP); }
+            mp_emit_bc_load_const_str(data, e, compile_name(data, p, 0)); compile_node(data, e, v); mp_emit_bc_store_map(data, e);
         }
         if (n_pos > 0 && n_kw == 0) mp_emit_bc_load_null(data, e);
-        for (long i = 0; i < scope->id_info_len && e->pass != MP_PASS_SCOPE; i++)
-            if (scope->id_info[i].kind == ID_INFO_KIND_FREE)
-            {
-                var outer = scope_find(data, e->scope, scope->id_info[i].qst);
-                mp_emit_bc_load_local(data, e, outer->qst, outer->local_num, MP_EMIT_IDOP_LOCAL_FAST); n_closed++;
-            }
-        mp_emit_bc_make_closure(data, e, scope, n_closed, n_pos, n_kw);
+        for (long i = 0; i < sc->id_info_len && e->pass != MP_PASS_SCOPE; i++)
+            if (sc->id_info[i].kind == ID_INFO_KIND_FREE) { var o = scope_find(data, e->scope, sc->id_info[i].qst); mp_emit_bc_load_local(data, e, o->qst, o->local_num, MP_EMIT_IDOP_LOCAL_FAST); n_closed++; }
+        mp_emit_bc_make_closure(data, e, sc, n_closed, n_pos, n_kw);
     }
-    static void compile_statements(GlobalData* data, emit_t* e, long pn)
-    {
-        int kind = compile_kind(data, pn); bool list = kind == RULE_suite || kind == RULE_file_input || kind == RULE_single_input;
-        for (int i = 0; i < (list ? compile_count(data, pn) : 1); i++)
-        {
-            long statement = list ? compile_nodes(data, pn)[i] : pn;
-            if (MP_PARSE_NODE_IS_STRUCT(statement)) mp_emit_bc_set_source_line(data, e, e->line = MP_PARSE_NODE_STRUCT(statement)->source_line);
-            compile_node(data, e, statement);
-        }
-    }
-    static void compile_node(GlobalData* data, emit_t* e, long pn)
-    {
-        var s = e->scope; long arg = MP_PARSE_NODE_LEAF_ARG(pn), kind = MP_PARSE_NODE_LEAF_KIND(pn), len, l1 = e->next_label, l2 = l1 + 1;
+    static void compile_node(GlobalData* data, emit_t* e, long pn) {
+        var s = e->scope; long arg = MP_PARSE_NODE_LEAF_ARG(pn), lk = MP_PARSE_NODE_LEAF_KIND(pn), len, l1 = e->next_label, l2 = l1 + 1;
         if (pn == 0) return;
         if (MP_PARSE_NODE_IS_SMALL_INT(pn)) mp_emit_bc_load_const_small_int(data, e, MP_PARSE_NODE_LEAF_SMALL_INT(pn));
-        else if (kind == MP_PARSE_NODE_ID) compile_id(data, e, arg, LOAD);
-        else if (kind == MP_PARSE_NODE_STRING) mp_emit_bc_load_const_str(data, e, arg);
-        else if (kind == MP_PARSE_NODE_BYTES) { var b = qstr_data(data, arg, &len); mp_emit_bc_load_const_obj(data, e, e->pass == MP_PASS_EMIT ? mp_obj_new_bytes(data, b, len) : null); }
-        else if (kind == MP_PARSE_NODE_TOKEN) mp_emit_bc_load_const_tok(data, e, (int)arg);
+        else if (lk == MP_PARSE_NODE_ID) compile_id(data, e, arg, LOAD);
+        else if (lk == MP_PARSE_NODE_STRING) mp_emit_bc_load_const_str(data, e, arg);
+        else if (lk == MP_PARSE_NODE_BYTES) { var b = qstr_data(data, arg, &len); mp_emit_bc_load_const_obj(data, e, e->pass == MP_PASS_EMIT ? mp_obj_new_bytes(data, b, len) : null); }
+        else if (lk == MP_PARSE_NODE_TOKEN) mp_emit_bc_load_const_tok(data, e, (int)arg);
         if (MP_PARSE_NODE_IS_LEAF(pn)) return;
+        mp_emit_bc_set_source_line(data, e, e->line = MP_PARSE_NODE_STRUCT(pn)->source_line);
         long* n = compile_nodes(data, pn); int count = compile_count(data, pn), rule = compile_kind(data, pn), last = count - 1;
-        switch (rule)
-        {
-            case RULE_suite: case RULE_file_input: case RULE_single_input: compile_statements(data, e, pn); break;
+        switch (rule) {
+            case RULE_suite: case RULE_file_input: case RULE_single_input: for (int i = 0; i < count; i++) compile_node(data, e, n[i]); break;
             case RULE_expr_stmt:
-                bool print = e->is_repl != 0 && s->kind == SCOPE_MODULE;
-                if (print) compile_id(data, e, MP_QSTR___repl_print__, LOAD);
-                compile_node(data, e, n[0]);
-                if (print) mp_emit_bc_call_function(data, e, 1, 0, 0);
-                mp_emit_bc_pop_top(data, e);
-                break;
-            case RULE_assign:
-                compile_node(data, e, n[last]);
-                for (int i = 0; i < last; i++) { if (i < last - 1) mp_emit_bc_dup_top(data, e); compile_assign(data, e, n[i], STORE); }
-                break;
+                bool print = e->is_repl != 0 && s->kind == SCOPE_MODULE; if (print) compile_id(data, e, MP_QSTR___repl_print__, LOAD);
+                compile_node(data, e, n[0]); if (print) mp_emit_bc_call_function(data, e, 1, 0, 0);
+                mp_emit_bc_pop_top(data, e); break;
+            case RULE_assign: compile_node(data, e, n[last]); for (int i = 0; i < last; i++) { if (i < last - 1) mp_emit_bc_dup_top(data, e); compile_assign(data, e, n[i], STORE); } break;
             case RULE_augassign:
-                int target = compile_kind(data, n[0]); long* t = compile_nodes(data, n[0]);
-                if (target == RULE_attr) { compile_node(data, e, t[0]); mp_emit_bc_dup_top(data, e); mp_emit_bc_attr(data, e, MP_PARSE_NODE_LEAF_ARG(t[1]), LOAD); }
-                else if (target == RULE_subscript) { compile_two(data, e, t[0], t[1]); mp_emit_bc_dup_top_two(data, e); mp_emit_bc_subscr(data, e, LOAD); }
-                else compile_node(data, e, n[0]);
+                int tk = compile_kind(data, n[0]); long* t = compile_nodes(data, n[0]);
+                if (tk == RULE_attr) { compile_node(data, e, t[0]); mp_emit_bc_dup_top(data, e); mp_emit_bc_attr(data, e, MP_PARSE_NODE_LEAF_ARG(t[1]), LOAD); }
+                else if (tk == RULE_subscript) { compile_two(data, e, t[0], t[1]); mp_emit_bc_dup_top_two(data, e); mp_emit_bc_subscr(data, e, LOAD); } else compile_node(data, e, n[0]);
                 compile_node(data, e, n[2]); mp_emit_bc_binary_op(data, e, (int)MP_PARSE_NODE_LEAF_SMALL_INT(n[1]));
-                if (target == RULE_attr) mp_emit_bc_rot_two(data, e);
-                if (target == RULE_subscript) mp_emit_bc_rot_three(data, e);
-                compile_assign(data, e, n[0], -STORE);
-                break;
+                if (tk == RULE_attr) mp_emit_bc_rot_two(data, e); else if (tk == RULE_subscript) mp_emit_bc_rot_three(data, e);
+                compile_assign(data, e, n[0], -STORE); break;
             case RULE_pass: break;
             case RULE_break: case RULE_continue:
-                if (e->break_label < 0) compile_error(data, e, pn, "invalid syntax"u8);
-                mp_emit_bc_unwind_jump(data, e, rule == RULE_break ? e->break_label : e->continue_label,
-                    e->cur_except_level - e->break_continue_except_level | (rule == RULE_break && e->break_from_for != 0 ? MP_EMIT_BREAK_FROM_FOR : 0));
-                break;
+                if (e->loop.break_label < 0) compile_error(data, e, pn, "invalid syntax"u8);
+                mp_emit_bc_unwind_jump(data, e, rule == RULE_break ? e->loop.break_label : e->loop.continue_label, e->cur_except_level - e->loop.except_level | (rule == RULE_break ? e->loop.from_for : 0)); break;
             case RULE_del_stmt: for (int i = 0; i < count; i++) compile_assign(data, e, n[i], DELETE); break;
             case RULE_return_stmt:
                 if (s->kind != SCOPE_FUNCTION) compile_error(data, e, pn, "'return' outside function"u8);
-                if (n[0] == 0) compile_none(data, e);
-                compile_node(data, e, n[0]);
-                if (e->finally_depth == 0) { mp_emit_bc_return_value(data, e); break; }
-                compile_id(data, e, MP_QSTR__lt_module_gt_, STORE); mp_emit_bc_unwind_jump(data, e, e->return_label, e->cur_except_level);
-                break;
+                compile_or_none(data, e, n[0]); if (e->finally_depth == 0) { mp_emit_bc_return_value(data, e); break; }
+                compile_id(data, e, MP_QSTR__lt_module_gt_, STORE); mp_emit_bc_unwind_jump(data, e, e->return_label, e->cur_except_level); break;
             case RULE_raise_stmt: compile_two(data, e, n[0], n[1]); mp_emit_bc_raise_varargs(data, e, n[1] != 0 ? 2 : n[0] != 0 ? 1 : 0); break;
             case RULE_global_stmt: case RULE_nonlocal_stmt:
-                bool global = rule == RULE_global_stmt;
-                for (int i = 0; i < count && e->pass == MP_PASS_SCOPE; i++)
-                {
-                    byte added; var id = scope_find_or_add_id(data, s, MP_PARSE_NODE_LEAF_ARG(n[i]), &added);
-                    if ((id->flags & ID_FLAG_IS_PARAM) != 0 || (global ? (id->flags & ID_FLAG_VIA_NONLOCAL) != 0 : id->kind == ID_INFO_KIND_GLOBAL_EXPLICIT || s->kind == SCOPE_MODULE))
-                        compile_error(data, e, pn, "identifier redefined as global"u8);
-                    id->kind = global ? ID_INFO_KIND_GLOBAL_EXPLICIT : ID_INFO_KIND_GLOBAL_IMPLICIT; id->flags |= global ? (byte)0 : ID_FLAG_VIA_NONLOCAL;
+                bool g = rule == RULE_global_stmt;
+                for (int i = 0; i < count && e->pass == MP_PASS_SCOPE; i++) {
+                    var id = compile_declare(data, s, MP_PARSE_NODE_LEAF_ARG(n[i]), 0, 0);
+                    if ((id->flags & ID_FLAG_IS_PARAM) != 0 || (g ? (id->flags & ID_FLAG_VIA_NONLOCAL) != 0 : id->kind == ID_INFO_KIND_GLOBAL_EXPLICIT || s->kind == SCOPE_MODULE)) compile_error(data, e, pn, "identifier redefined as global"u8);
+                    id->kind = g ? ID_INFO_KIND_GLOBAL_EXPLICIT : ID_INFO_KIND_GLOBAL_IMPLICIT; id->flags |= g ? (byte)0 : ID_FLAG_VIA_NONLOCAL;
                 }
                 break;
             case RULE_assert_stmt:
-                compile_label(data, e, 1); compile_node(data, e, n[0]); mp_emit_bc_pop_jump_if(data, e, 1, l1);
-                mp_emit_bc_load_global(data, e, MP_QSTR_AssertionError, MP_EMIT_IDOP_GLOBAL_GLOBAL);
+                compile_label(data, e, 1); compile_node(data, e, n[0]); mp_emit_bc_pop_jump_if(data, e, 1, l1); mp_emit_bc_load_global(data, e, MP_QSTR_AssertionError, MP_EMIT_IDOP_GLOBAL_GLOBAL);
                 if (n[1] != 0) { compile_node(data, e, n[1]); mp_emit_bc_call_function(data, e, 1, 0, 0); }
-                mp_emit_bc_raise_varargs(data, e, 1); mp_emit_bc_label_assign(data, e, l1);
-                break;
+                mp_emit_bc_raise_varargs(data, e, 1); mp_emit_bc_label_assign(data, e, l1); break;
             case RULE_import_name: for (int i = 0; i < count; i++) compile_import_name(data, e, n[i]); break;
             case RULE_import_from: compile_import_from(data, e, n, count); break;
             case RULE_if_stmt:
                 compile_label(data, e, 1);
-                for (int i = 0; i < last; i += 2)
-                {
-                    l2 = compile_label(data, e, 1); compile_node(data, e, n[i]); mp_emit_bc_pop_jump_if(data, e, 0, l2); compile_statements(data, e, n[i + 1]);
+                for (int i = 0; i < last; i += 2) {
+                    l2 = compile_label(data, e, 1); compile_node(data, e, n[i]); mp_emit_bc_pop_jump_if(data, e, 0, l2); compile_node(data, e, n[i + 1]);
                     if (i + 2 < count) mp_emit_bc_jump(data, e, l1);
                     mp_emit_bc_label_assign(data, e, l2);
                 }
-                if ((count & 1) != 0) compile_statements(data, e, n[last]);
-                mp_emit_bc_label_assign(data, e, l1);
-                break;
+                if ((count & 1) != 0) compile_node(data, e, n[last]);
+                mp_emit_bc_label_assign(data, e, l1); break;
             case RULE_while_stmt: case RULE_for_stmt: compile_loop(data, e, n, rule == RULE_for_stmt); break;
             case RULE_try_stmt: compile_try(data, e, n, count); break;
             case RULE_with_stmt: compile_with(data, e, pn, 0); break;
             case RULE_funcdef: case RULE_classdef: case RULE_decorated:
-                bool decorated = rule == RULE_decorated;
-                for (int i = 0; i < (decorated ? count : 1); i++)
-                {
-                    long d = decorated ? n[i] : pn; long* dn = compile_nodes(data, d); int r = compile_kind(data, d);
+                int nd = rule == RULE_decorated ? count : 1;
+                for (int i = 0; i < nd; i++) {
+                    long d = nd > 1 ? n[i] : pn; long* dn = compile_nodes(data, d); int r = compile_kind(data, d);
                     if (r == RULE_funcdef) compile_make_function(data, e, compile_child_scope(data, e, d, SCOPE_FUNCTION), dn[1]);
                     else if (r != RULE_classdef) compile_node(data, e, d);
-                    else
-                    {
+                    else {
                         mp_emit_bc_load_build_class(data, e); compile_make_function(data, e, compile_child_scope(data, e, d, SCOPE_CLASS), 0);
                         mp_emit_bc_load_const_str(data, e, MP_PARSE_NODE_LEAF_ARG(dn[0])); compile_call_args(data, e, dn[1], 2, false);
                     }
                 }
-                for (int i = 1; i < (decorated ? count : 1); i++) mp_emit_bc_call_function(data, e, 1, 0, 0);
-                compile_id(data, e, compile_name(data, decorated ? n[last] : pn, 0), STORE);
-                break;
+                for (int i = 1; i < nd; i++) mp_emit_bc_call_function(data, e, 1, 0, 0);
+                compile_id(data, e, compile_name(data, nd > 1 ? n[last] : pn, 0), STORE); break;
             case RULE_lambdef: compile_make_function(data, e, compile_child_scope(data, e, pn, SCOPE_LAMBDA), n[0]); break;
             case RULE_cond_expr:
-                compile_label(data, e, 2); compile_node(data, e, n[1]); mp_emit_bc_pop_jump_if(data, e, 0, l1); compile_node(data, e, n[0]);
-                mp_emit_bc_jump(data, e, l2); mp_emit_bc_label_assign(data, e, l1); mp_emit_bc_adjust_stack_size(data, e, -1); compile_node(data, e, n[2]);
-                mp_emit_bc_label_assign(data, e, l2);
-                break;
+                compile_label(data, e, 2); compile_node(data, e, n[1]); mp_emit_bc_pop_jump_if(data, e, 0, l1); compile_node(data, e, n[0]); mp_emit_bc_jump(data, e, l2);
+                mp_emit_bc_label_assign(data, e, l1); mp_emit_bc_adjust_stack_size(data, e, -1); compile_node(data, e, n[2]); mp_emit_bc_label_assign(data, e, l2); break;
             case RULE_or_test: case RULE_and_test:
-                compile_label(data, e, 1);
-                for (int i = 0; i < last; i++) { compile_node(data, e, n[i]); mp_emit_bc_jump_if_or_pop(data, e, (byte)(rule == RULE_or_test ? 1 : 0), l1); }
-                compile_node(data, e, n[last]); mp_emit_bc_label_assign(data, e, l1);
-                break;
+                compile_label(data, e, 1); for (int i = 0; i < last; i++) { compile_node(data, e, n[i]); mp_emit_bc_jump_if_or_pop(data, e, (byte)(rule == RULE_or_test ? 1 : 0), l1); }
+                compile_node(data, e, n[last]); mp_emit_bc_label_assign(data, e, l1); break;
             case RULE_not_test: compile_node(data, e, n[0]); mp_emit_bc_unary_op(data, e, MP_UNARY_OP_NOT); break;
             case RULE_comparison:
                 compile_label(data, e, 2); compile_node(data, e, n[0]);
-                for (int i = 1; i < count; i += 2)
-                {
-                    compile_node(data, e, n[i + 1]);
-                    if (i + 2 < count) { mp_emit_bc_dup_top(data, e); mp_emit_bc_rot_three(data, e); }
-                    mp_emit_bc_binary_op(data, e, (int)MP_PARSE_NODE_LEAF_SMALL_INT(n[i]));
-                    if (i + 2 < count) mp_emit_bc_jump_if_or_pop(data, e, 0, l1);
+                for (int i = 1; i < count; i += 2) {
+                    compile_node(data, e, n[i + 1]); if (i < count - 2) { mp_emit_bc_dup_top(data, e); mp_emit_bc_rot_three(data, e); }
+                    mp_emit_bc_binary_op(data, e, (int)MP_PARSE_NODE_LEAF_SMALL_INT(n[i])); if (i < count - 2) mp_emit_bc_jump_if_or_pop(data, e, 0, l1);
                 }
                 if (count <= 3) break;
-                mp_emit_bc_jump(data, e, l2); mp_emit_bc_label_assign(data, e, l1); mp_emit_bc_adjust_stack_size(data, e, 1); mp_emit_bc_rot_two(data, e);
-                mp_emit_bc_pop_top(data, e); mp_emit_bc_label_assign(data, e, l2);
-                break;
+                mp_emit_bc_jump(data, e, l2); mp_emit_bc_label_assign(data, e, l1); mp_emit_bc_adjust_stack_size(data, e, 1); mp_emit_bc_rot_two(data, e); mp_emit_bc_pop_top(data, e); mp_emit_bc_label_assign(data, e, l2); break;
             case RULE_binary_op: compile_two(data, e, n[0], n[2]); mp_emit_bc_binary_op(data, e, (int)MP_PARSE_NODE_LEAF_SMALL_INT(n[1])); break;
             case RULE_unary_op: compile_node(data, e, n[1]); mp_emit_bc_unary_op(data, e, (int)MP_PARSE_NODE_LEAF_SMALL_INT(n[0])); break;
             case RULE_yield_expr: case RULE_yield_from:
                 if (!compile_is_function(data, s)) compile_error(data, e, pn, "'yield' outside function"u8);
-                s->scope_flags |= MP_SCOPE_FLAG_GENERATOR;
-                if (n[0] == 0) compile_none(data, e);
-                compile_node(data, e, n[0]);
+                s->scope_flags |= MP_SCOPE_FLAG_GENERATOR; compile_or_none(data, e, n[0]);
                 if (rule == RULE_yield_from) { mp_emit_bc_get_iter(data, e, 0); compile_none(data, e); }
-                mp_emit_bc_yield(data, e, rule == RULE_yield_from ? MP_EMIT_YIELD_FROM : MP_EMIT_YIELD_VALUE);
-                break;
-            case RULE_tuple: case RULE_list:
-                for (int i = 0; i < count; i++) compile_node(data, e, n[i]);
-                mp_emit_bc_build(data, e, count, rule == RULE_tuple ? MP_EMIT_BUILD_TUPLE : MP_EMIT_BUILD_LIST);
-                break;
-            case RULE_dict:
-                mp_emit_bc_build(data, e, count, MP_EMIT_BUILD_MAP);
-                for (int i = 0; i < count; i++) { compile_two(data, e, compile_nodes(data, n[i])[0], compile_nodes(data, n[i])[1]); mp_emit_bc_store_map(data, e); }
-                break;
+                mp_emit_bc_yield(data, e, rule == RULE_yield_from ? MP_EMIT_YIELD_FROM : MP_EMIT_YIELD_VALUE); break;
+            case RULE_tuple: case RULE_list: for (int i = 0; i < count; i++) compile_node(data, e, n[i]); mp_emit_bc_build(data, e, count, rule == RULE_tuple ? MP_EMIT_BUILD_TUPLE : MP_EMIT_BUILD_LIST); break;
+            case RULE_dict: mp_emit_bc_build(data, e, count, MP_EMIT_BUILD_MAP); for (int i = 0; i < count; i++) { compile_pair(data, e, n[i]); mp_emit_bc_store_map(data, e); } break;
             case RULE_list_comp: case RULE_generator: case RULE_dict_comp:
                 compile_make_function(data, e, compile_child_scope(data, e, pn, rule == RULE_list_comp ? SCOPE_LIST_COMP : rule == RULE_dict_comp ? SCOPE_DICT_COMP : SCOPE_GEN_EXPR), 0);
-                compile_node(data, e, compile_nodes(data, n[1])[1]); mp_emit_bc_get_iter(data, e, 0); mp_emit_bc_call_function(data, e, 1, 0, 0);
-                break;
+                compile_node(data, e, compile_nodes(data, n[1])[1]); mp_emit_bc_get_iter(data, e, 0); mp_emit_bc_call_function(data, e, 1, 0, 0); break;
             case RULE_call: compile_call(data, e, n[0], n[1]); break;
             case RULE_attr: compile_node(data, e, n[0]); mp_emit_bc_attr(data, e, MP_PARSE_NODE_LEAF_ARG(n[1]), LOAD); break;
             case RULE_subscript: compile_two(data, e, n[0], n[1]); mp_emit_bc_subscr(data, e, LOAD); break;
-            case RULE_slice:
-                for (int i = 0; i < 3; i++) if (i < 2 && n[i] == 0) compile_none(data, e); else compile_node(data, e, n[i]);
-                mp_emit_bc_build(data, e, n[2] != 0 ? 3 : 2, MP_EMIT_BUILD_SLICE);
-                break;
+            case RULE_slice: compile_or_none(data, e, n[0]); compile_or_none(data, e, n[1]); compile_node(data, e, n[2]); mp_emit_bc_build(data, e, n[2] != 0 ? 3 : 2, MP_EMIT_BUILD_SLICE); break;
             case RULE_const_object: mp_emit_bc_load_const_obj(data, e, (byte*)n[0]); break;
             default: compile_error(data, e, pn, "invalid syntax"u8); break;
         }
     }
     /// op -STORE: augmented assignment, the attribute's object (and index) are already below the value.
-    static void compile_assign(GlobalData* data, emit_t* e, long pn, int op)
-    {
-        int rule = compile_kind(data, pn), count = compile_count(data, pn), star = -1, kind = op < 0 ? STORE : op; long* n = compile_nodes(data, pn);
-        if (MP_PARSE_NODE_IS_LEAF(pn) && MP_PARSE_NODE_IS_ID(pn)) compile_id(data, e, MP_PARSE_NODE_LEAF_ARG(pn), kind);
-        else if (rule == RULE_attr) { if (op > 0) compile_node(data, e, n[0]); mp_emit_bc_attr(data, e, MP_PARSE_NODE_LEAF_ARG(n[1]), kind); }
-        else if (rule == RULE_subscript) { if (op > 0) compile_two(data, e, n[0], n[1]); mp_emit_bc_subscr(data, e, kind); }
-        else if ((rule == RULE_tuple || rule == RULE_list) && op > 0)
-        {
+    static void compile_assign(GlobalData* data, emit_t* e, long pn, int op) {
+        int rule = compile_kind(data, pn), count = compile_count(data, pn), star = -1, k = op < 0 ? STORE : op; long* n = compile_nodes(data, pn);
+        if (MP_PARSE_NODE_IS_LEAF(pn) && MP_PARSE_NODE_IS_ID(pn)) compile_id(data, e, MP_PARSE_NODE_LEAF_ARG(pn), k);
+        else if (rule == RULE_attr) { if (op > 0) compile_node(data, e, n[0]); mp_emit_bc_attr(data, e, MP_PARSE_NODE_LEAF_ARG(n[1]), k); }
+        else if (rule == RULE_subscript) { if (op > 0) compile_two(data, e, n[0], n[1]); mp_emit_bc_subscr(data, e, k); }
+        else if ((rule == RULE_tuple || rule == RULE_list) && op > 0) {
             for (int i = 0; i < count && op == STORE; i++) if (compile_kind(data, n[i]) == RULE_star_expr) star = i;
-            if (op == STORE && star < 0) mp_emit_bc_unpack_sequence(data, e, count);
-            if (star >= 0) mp_emit_bc_unpack_ex(data, e, star, count - star - 1);
+            if (star >= 0) mp_emit_bc_unpack_ex(data, e, star, count - star - 1); else if (op == STORE) mp_emit_bc_unpack_sequence(data, e, count);
             for (int i = 0; i < count; i++) compile_assign(data, e, i == star ? compile_nodes(data, n[i])[0] : n[i], op);
         }
         else compile_error(data, e, pn, "can't assign to expression"u8);
     }
-    static void compile_call(GlobalData* data, emit_t* e, long callee, long args)
-    {
-        long super = mp_parse_node_new_leaf(MP_PARSE_NODE_ID, MP_QSTR_super);
-        bool method = compile_kind(data, callee) == RULE_attr, in_method = e->scope->kind == SCOPE_FUNCTION && e->first_param != 0;
-        long target = method ? compile_nodes(data, callee)[0] : callee;
-        bool is_super = in_method && compile_kind(data, target) == RULE_call && compile_nodes(data, target)[0] == super && compile_count(data, compile_nodes(data, target)[1]) == 0;
-        if (is_super) { compile_id(data, e, MP_QSTR___class__, LOAD); compile_id(data, e, e->first_param, LOAD); }
-        else compile_node(data, e, target);
-        if (method) mp_emit_bc_load_method(data, e, compile_name(data, callee, 1), (byte)(is_super ? 1 : 0));
+    static void compile_call(GlobalData* data, emit_t* e, long callee, long args) {
+        bool method = compile_kind(data, callee) == RULE_attr; long target = method ? compile_nodes(data, callee)[0] : callee;
+        bool super = e->scope->kind == SCOPE_FUNCTION && e->first_param != 0 && compile_kind(data, target) == RULE_call && compile_nodes(data, target)[0] == mp_parse_node_new_leaf(MP_PARSE_NODE_ID, MP_QSTR_super)
+            && compile_count(data, compile_nodes(data, target)[1]) == 0;
+        if (super) { compile_id(data, e, MP_QSTR___class__, LOAD); compile_id(data, e, e->first_param, LOAD); } else compile_node(data, e, target);
+        if (method) mp_emit_bc_load_method(data, e, compile_name(data, callee, 1), (byte)(super ? 1 : 0));
         compile_call_args(data, e, args, 0, method);
     }
-    static void compile_call_args(GlobalData* data, emit_t* e, long args, long n_positional, bool method)
-    {
-        long n_keyword = 0, star = 0, double_star = 0;
-        for (int i = 0; i < compile_count(data, args); i++)
-        {
-            long a = compile_nodes(data, args)[i]; long* an = compile_nodes(data, a); int rule = compile_kind(data, a);
-            if (rule == RULE_arg_star) star = an[0];
-            else if (rule == RULE_arg_dstar) double_star = an[0];
-            else if (rule == RULE_arg_keyword) { mp_emit_bc_load_const_str(data, e, MP_PARSE_NODE_LEAF_ARG(an[0])); compile_node(data, e, an[1]); n_keyword++; }
-            else { compile_node(data, e, a); n_positional++; }
+    static void compile_call_args(GlobalData* data, emit_t* e, long args, long n_pos, bool method) {
+        long n_kw = 0, star = 0, dstar = 0;
+        for (int i = 0; i < compile_count(data, args); i++) {
+            long a = compile_nodes(data, args)[i]; long* an = compile_nodes(data, a); int r = compile_kind(data, a);
+            if (r == RULE_arg_star) star = an[0];
+            else if (r == RULE_arg_dstar) dstar = an[0];
+            else if (r == RULE_arg_keyword) { mp_emit_bc_load_const_str(data, e, MP_PARSE_NODE_LEAF_ARG(an[0])); compile_node(data, e, an[1]); n_kw++; }
+            else { compile_node(data, e, a); n_pos++; }
         }
-        if ((star | double_star) != 0)
-        {
-            if (star != 0) compile_node(data, e, star); else mp_emit_bc_load_null(data, e);
-            if (double_star != 0) compile_node(data, e, double_star); else mp_emit_bc_load_null(data, e);
-        }
-        long flags = (star != 0 ? MP_EMIT_STAR_FLAG_SINGLE : 0) | (double_star != 0 ? MP_EMIT_STAR_FLAG_DOUBLE : 0);
-        if (method) mp_emit_bc_call_method(data, e, n_positional, n_keyword, flags); else mp_emit_bc_call_function(data, e, n_positional, n_keyword, flags);
+        if ((star | dstar) != 0) foreach (var a in stackalloc[] { star, dstar }) if (a == 0) mp_emit_bc_load_null(data, e); else compile_node(data, e, a);
+        if (method) mp_emit_bc_call_method(data, e, n_pos, n_kw, star | dstar); else mp_emit_bc_call_function(data, e, n_pos, n_kw, star | dstar);
     }
-    static void compile_comp_for(GlobalData* data, emit_t* e, long pn, long element, long depth)
-    {
+    static void compile_comp_for(GlobalData* data, emit_t* e, long pn, long element, long depth) {
         long* n = compile_nodes(data, pn); long top = compile_label(data, e, 2), next = n[2]; bool dict = e->scope->kind == SCOPE_DICT_COMP;
         if (depth == 1) compile_id(data, e, e->scope->simple_name, LOAD); else { compile_node(data, e, n[1]); mp_emit_bc_get_iter(data, e, 0); }
         mp_emit_bc_label_assign(data, e, top); mp_emit_bc_for_iter(data, e, top + 1); compile_assign(data, e, n[0], STORE);
         for (; compile_kind(data, next) == RULE_comp_if; next = compile_nodes(data, next)[1]) { compile_node(data, e, compile_nodes(data, next)[0]); mp_emit_bc_pop_jump_if(data, e, 0, top); }
         if (next != 0) compile_comp_for(data, e, next, element, depth + 1);
         else if (e->scope->kind == SCOPE_GEN_EXPR) { compile_node(data, e, element); mp_emit_bc_yield(data, e, MP_EMIT_YIELD_VALUE); mp_emit_bc_pop_top(data, e); }
-        else
-        {
-            if (dict) compile_two(data, e, compile_nodes(data, element)[0], compile_nodes(data, element)[1]); else compile_node(data, e, element);
+        else {
+            if (dict) compile_pair(data, e, element); else compile_node(data, e, element);
             mp_emit_bc_store_comp(data, e, dict ? MP_EMIT_BUILD_MAP : MP_EMIT_BUILD_LIST, depth);
         }
         mp_emit_bc_jump(data, e, top); mp_emit_bc_label_assign(data, e, top + 1); mp_emit_bc_for_iter_end(data, e);
     }
-    static void compile_loop(GlobalData* data, emit_t* e, long* n, bool is_for)
-    {
-        long top = compile_label(data, e, 3), body = is_for ? 2 : 1, old_break = e->break_label, old_continue = e->continue_label;
-        long old_level = e->break_continue_except_level, old_for = e->break_from_for;
+    static void compile_loop(GlobalData* data, emit_t* e, long* n, bool is_for) {
+        long top = compile_label(data, e, 3), body = is_for ? 2 : 1; var old = e->loop;
         if (is_for) { compile_node(data, e, n[1]); mp_emit_bc_get_iter(data, e, 1); }
         mp_emit_bc_label_assign(data, e, top);
-        if (is_for) { mp_emit_bc_for_iter(data, e, top + 1); compile_assign(data, e, n[0], STORE); }
-        else { compile_node(data, e, n[0]); mp_emit_bc_pop_jump_if(data, e, 0, top + 1); }
-        e->break_label = top + 2; e->continue_label = top; e->break_continue_except_level = e->cur_except_level; e->break_from_for = is_for ? 1 : 0;
-        compile_statements(data, e, n[body]); mp_emit_bc_jump(data, e, top);
-        e->break_label = old_break; e->continue_label = old_continue; e->break_continue_except_level = old_level; e->break_from_for = old_for;
-        mp_emit_bc_label_assign(data, e, top + 1);
+        if (is_for) { mp_emit_bc_for_iter(data, e, top + 1); compile_assign(data, e, n[0], STORE); } else { compile_node(data, e, n[0]); mp_emit_bc_pop_jump_if(data, e, 0, top + 1); }
+        e->loop = new emit_loop_t { break_label = top + 2, continue_label = top, except_level = e->cur_except_level, from_for = is_for ? MP_EMIT_BREAK_FROM_FOR : 0 };
+        compile_node(data, e, n[body]); mp_emit_bc_jump(data, e, top); e->loop = old; mp_emit_bc_label_assign(data, e, top + 1);
         if (is_for) mp_emit_bc_for_iter_end(data, e);
-        compile_statements(data, e, n[body + 1]); mp_emit_bc_label_assign(data, e, top + 2);
+        compile_node(data, e, n[body + 1]); mp_emit_bc_label_assign(data, e, top + 2);
     }
-    static void compile_try(GlobalData* data, emit_t* e, long* n, int count)
-    {
-        long finally_label = compile_label(data, e, 4), handler = finally_label + 1, else_label = finally_label + 2, end = finally_label + 3, type = 0;
-        if (n[2] != 0) { mp_emit_bc_setup_block(data, e, finally_label, MP_EMIT_SETUP_BLOCK_FINALLY); e->cur_except_level++; e->finally_depth++; }
-        if (count > 3) { mp_emit_bc_setup_block(data, e, handler, MP_EMIT_SETUP_BLOCK_EXCEPT); e->cur_except_level++; }
-        compile_statements(data, e, n[0]);
-        if (count > 3)
-        {
-            mp_emit_bc_pop_block(data, e); mp_emit_bc_jump(data, e, else_label); mp_emit_bc_label_assign(data, e, handler);
-            mp_emit_bc_start_except_handler(data, e);
-            for (int i = 3; i < count; i++)
-            {
-                long* clause = compile_nodes(data, n[i]); long next = compile_label(data, e, 1), name = MP_PARSE_NODE_LEAF_ARG(clause[1]); type = clause[0];
-                if (type != 0)
-                {
-                    mp_emit_bc_dup_top(data, e); compile_node(data, e, type); mp_emit_bc_binary_op(data, e, MP_BINARY_OP_EXCEPTION_MATCH);
-                    mp_emit_bc_pop_jump_if(data, e, 0, next);
-                }
+    /// Opens (+1) or closes (-1) a block that a break, continue or return must unwind.
+    static void compile_block(GlobalData* data, emit_t* e, int d, long label, int kind) {
+        if (d > 0) mp_emit_bc_setup_block(data, e, label, kind); else mp_emit_bc_pop_block(data, e);
+        e->cur_except_level += d; e->finally_depth += kind == MP_EMIT_SETUP_BLOCK_EXCEPT ? 0 : d;
+    }
+    static void compile_try(GlobalData* data, emit_t* e, long* n, int count) {
+        long fin = compile_label(data, e, 4), handler = fin + 1, end = fin + 3, type = 0;
+        if (n[2] != 0) compile_block(data, e, 1, fin, MP_EMIT_SETUP_BLOCK_FINALLY);
+        if (count > 3) compile_block(data, e, 1, handler, MP_EMIT_SETUP_BLOCK_EXCEPT);
+        compile_node(data, e, n[0]);
+        if (count > 3) {
+            mp_emit_bc_pop_block(data, e); mp_emit_bc_jump(data, e, fin + 2); mp_emit_bc_label_assign(data, e, handler); mp_emit_bc_start_except_handler(data, e);
+            for (int i = 3; i < count; i++) {
+                long* c = compile_nodes(data, n[i]); long next = compile_label(data, e, 1), name = MP_PARSE_NODE_LEAF_ARG(c[1]); type = c[0];
+                if (type != 0) { mp_emit_bc_dup_top(data, e); compile_node(data, e, type); mp_emit_bc_binary_op(data, e, MP_BINARY_OP_EXCEPTION_MATCH); mp_emit_bc_pop_jump_if(data, e, 0, next); }
                 if (name != 0) compile_id(data, e, name, STORE); else mp_emit_bc_pop_top(data, e);
-                compile_statements(data, e, clause[2]);
+                compile_node(data, e, c[2]);
                 if (name != 0) { compile_none(data, e); compile_id(data, e, name, STORE); compile_id(data, e, name, DELETE); }
                 mp_emit_bc_pop_except(data, e); mp_emit_bc_jump(data, e, end); mp_emit_bc_label_assign(data, e, next);
                 if (type != 0) mp_emit_bc_adjust_stack_size(data, e, 1);
             }
             if (type != 0) { mp_emit_bc_pop_except(data, e); mp_emit_bc_end_finally(data, e); }
-            e->cur_except_level--; mp_emit_bc_end_except_handler(data, e); mp_emit_bc_label_assign(data, e, else_label); compile_statements(data, e, n[1]);
-            mp_emit_bc_label_assign(data, e, end);
+            e->cur_except_level--; mp_emit_bc_end_except_handler(data, e); mp_emit_bc_label_assign(data, e, fin + 2); compile_node(data, e, n[1]); mp_emit_bc_label_assign(data, e, end);
         }
         if (n[2] == 0) return;
-        mp_emit_bc_pop_block(data, e); e->cur_except_level--; e->finally_depth--; compile_none(data, e); mp_emit_bc_label_assign(data, e, finally_label);
-        compile_statements(data, e, n[2]); mp_emit_bc_end_finally(data, e);
+        compile_block(data, e, -1, 0, MP_EMIT_SETUP_BLOCK_FINALLY); compile_none(data, e); mp_emit_bc_label_assign(data, e, fin); compile_node(data, e, n[2]); mp_emit_bc_end_finally(data, e);
     }
-    static void compile_with(GlobalData* data, emit_t* e, long pn, int index)
-    {
+    static void compile_with(GlobalData* data, emit_t* e, long pn, int i) {
         long* n = compile_nodes(data, pn);
-        if (index == compile_count(data, pn) - 1) { compile_statements(data, e, n[index]); return; }
-        long* item = compile_nodes(data, n[index]); long cleanup = compile_label(data, e, 1); compile_node(data, e, item[0]);
-        mp_emit_bc_setup_block(data, e, cleanup, MP_EMIT_SETUP_BLOCK_WITH); e->cur_except_level++; e->finally_depth++;
+        if (i == compile_count(data, pn) - 1) { compile_node(data, e, n[i]); return; }
+        long* item = compile_nodes(data, n[i]); long cleanup = compile_label(data, e, 1); compile_node(data, e, item[0]); compile_block(data, e, 1, cleanup, MP_EMIT_SETUP_BLOCK_WITH);
         if (item[1] != 0) compile_assign(data, e, item[1], STORE); else mp_emit_bc_pop_top(data, e);
-        compile_with(data, e, pn, index + 1); mp_emit_bc_pop_block(data, e); e->cur_except_level--; e->finally_depth--;
-        mp_emit_bc_with_cleanup(data, e, cleanup); mp_emit_bc_end_finally(data, e);
+        compile_with(data, e, pn, i + 1); compile_block(data, e, -1, 0, MP_EMIT_SETUP_BLOCK_WITH); mp_emit_bc_with_cleanup(data, e, cleanup); mp_emit_bc_end_finally(data, e);
     }
-    /// import a.b.c binds a; import a.b.c as d binds the submodule, reached by attributes.
-    static void compile_import_name(GlobalData* data, emit_t* e, long pn)
-    {
-        long name = compile_name(data, pn, 0), alias = compile_nodes(data, pn)[1], len, start = 0; mp_emit_bc_load_const_small_int(data, e, 0);
-        compile_none(data, e); mp_emit_bc_import(data, e, name, MP_EMIT_IMPORT_NAME); byte* text = qstr_data(data, name, &len);
-        for (long i = 0; i <= len; i++)
-        {
-            if (i < len && text[i] != '.') continue;
-            long part = qstr_from_strn(data, text + start, i - start);
-            if (alias == 0) { compile_id(data, e, part, STORE); return; }
-            if (start > 0) mp_emit_bc_attr(data, e, part, LOAD);
-            start = i + 1;
-        }
-        compile_id(data, e, MP_PARSE_NODE_LEAF_ARG(alias), STORE);
+    /// import a.b.c binds a; import a.b.c as d binds the submodule (a true fromlist makes the import return it).
+    static void compile_import_name(GlobalData* data, emit_t* e, long pn) {
+        long name = compile_name(data, pn, 0), alias = compile_nodes(data, pn)[1], len, i = 0; byte* t = qstr_data(data, name, &len); mp_emit_bc_load_const_small_int(data, e, 0);
+        mp_emit_bc_load_const_tok(data, e, alias != 0 ? MP_TOKEN_KW_TRUE : MP_TOKEN_KW_NONE); mp_emit_bc_import(data, e, name, MP_EMIT_IMPORT_NAME);
+        while (i < len && t[i] != '.') i++;
+        compile_id(data, e, alias != 0 ? MP_PARSE_NODE_LEAF_ARG(alias) : qstr_from_strn(data, t, i), STORE);
     }
-    static void compile_import_from(GlobalData* data, emit_t* e, long* n, int count)
-    {
+    static void compile_import_from(GlobalData* data, emit_t* e, long* n, int count) {
         bool star = MP_PARSE_NODE_IS_LEAF(n[2]); mp_emit_bc_load_const_small_int(data, e, MP_PARSE_NODE_LEAF_SMALL_INT(n[0]));
         for (int i = 2; i < count; i++) mp_emit_bc_load_const_str(data, e, star ? MP_QSTR__star_ : compile_name(data, n[i], 0));
-        mp_emit_bc_build(data, e, count - 2, MP_EMIT_BUILD_TUPLE);
-        mp_emit_bc_import(data, e, n[1] == 0 ? MP_QSTR_ : MP_PARSE_NODE_LEAF_ARG(n[1]), MP_EMIT_IMPORT_NAME);
+        mp_emit_bc_build(data, e, count - 2, MP_EMIT_BUILD_TUPLE); mp_emit_bc_import(data, e, n[1] == 0 ? MP_QSTR_ : MP_PARSE_NODE_LEAF_ARG(n[1]), MP_EMIT_IMPORT_NAME);
         if (star) { mp_emit_bc_import(data, e, 0, MP_EMIT_IMPORT_STAR); return; }
-        for (int i = 2; i < count; i++)
-        {
+        for (int i = 2; i < count; i++) {
             long alias = compile_nodes(data, n[i])[1]; mp_emit_bc_import(data, e, compile_name(data, n[i], 0), MP_EMIT_IMPORT_FROM);
             compile_id(data, e, alias != 0 ? MP_PARSE_NODE_LEAF_ARG(alias) : compile_name(data, n[i], 0), STORE);
         }

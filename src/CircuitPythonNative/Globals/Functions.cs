@@ -1,5 +1,4 @@
 using System;
-using CircuitPythonNative.AnonymousTypes;
 namespace CircuitPythonNative;
 
 public static unsafe partial class Globals {
@@ -7,27 +6,25 @@ public static unsafe partial class Globals {
         var f = &data->objfun;
         for (var t = &f->mp_type_fun_builtin_0; t <= &f->mp_type_fun_bc; t++) mp_init_type(data, t, MP_QSTR_function)->call = &fun_builtin_call;
         f->mp_type_fun_bc.call = &fun_bc_call;
-        f->mp_type_fun_bc.print = &fun_bc_print;
+        f->mp_type_fun_bc.print = data->objclosure.closure_type.print = &fun_bc_print;
         mp_init_type(data, &data->objclosure.closure_type, MP_QSTR_closure)->call = &closure_call;
-        data->objclosure.closure_type.print = &fun_bc_print;
         mp_init_type(data, &data->objcell.mp_type_cell, MP_QSTR_cell);
         init_generator(data);
     }
-    /// Fixed-arity types: the arity is the type's index. The var type: Byte1 = takes keywords, Byte2/Byte3 = min/max args (255: any).
+    /// The fixed types' arity is their index, the routine at 8. The var type (index 4): byte 8 = takes keywords, bytes 9/10 = min/max
+    /// args (255: any), the routine at 16.
     static byte* fun_builtin_call(GlobalData* data, byte* self_in, long n_args, long n_kw, byte** args) {
-        var self = (_mp_obj_fun_builtin_fixed_t*)self_in;
-        var v = (Struct6_s_mp_obj_type_tp_i8_i8_i8_i8_sf3i8pi64i8pp_mp_map_tpp*)self_in;
-        long n = self->type - &data->objfun.mp_type_fun_builtin_0;
-        if (n < 4) mp_arg_check_num_kw_array(data, n_args, n_kw, n, n, 0);
-        else mp_arg_check_num_kw_array(data, n_args, n_kw, v->Byte2, v->Byte3 == 255 ? long.MaxValue : v->Byte3, v->Byte1);
+        long n = ((mp_obj_base_t*)self_in)->type - &data->objfun.mp_type_fun_builtin_0;
+        void* f = *(void**)(self_in + (n == 4 ? 16 : 8));
+        mp_arg_check_num_kw_array(data, n_args, n_kw, n == 4 ? self_in[9] : n, n < 4 ? n : self_in[10] == 255 ? long.MaxValue : self_in[10], n == 4 ? self_in[8] : (byte)0);
         mp_map_t kw_args;
-        if (n == 4 && v->Byte1 != 0) { mp_map_init_fixed_table(data, &kw_args, n_kw, args + n_args); return v->Struct5.FunctionPointer0(data, n_args, args, &kw_args); }
+        if (n == 4 && self_in[8] != 0) { mp_map_init_fixed_table(data, &kw_args, n_kw, args + n_args); return ((delegate*<GlobalData*, long, byte**, mp_map_t*, byte*>)f)(data, n_args, args, &kw_args); }
         return n switch {
-            0 => ((delegate*<GlobalData*, byte*>)self->fun)(data),
-            1 => ((delegate*<GlobalData*, byte*, byte*>)self->fun)(data, args[0]),
-            2 => ((delegate*<GlobalData*, byte*, byte*, byte*>)self->fun)(data, args[0], args[1]),
-            3 => ((delegate*<GlobalData*, byte*, byte*, byte*, byte*>)self->fun)(data, args[0], args[1], args[2]),
-            _ => (*(delegate*<GlobalData*, long, byte**, byte*>*)(self_in + 16))(data, n_args, args),
+            0 => ((delegate*<GlobalData*, byte*>)f)(data),
+            1 => ((delegate*<GlobalData*, byte*, byte*>)f)(data, args[0]),
+            2 => ((delegate*<GlobalData*, byte*, byte*, byte*>)f)(data, args[0], args[1]),
+            3 => ((delegate*<GlobalData*, byte*, byte*, byte*, byte*>)f)(data, args[0], args[1], args[2]),
+            _ => ((delegate*<GlobalData*, long, byte**, byte*>)f)(data, n_args, args),
         };
     }
     public static byte* mp_obj_new_fun_bc(GlobalData* data, byte* def_args_in, byte* def_kw_args, byte* code, long* const_table) {
@@ -37,13 +34,12 @@ public static unsafe partial class Globals {
     }
     public static long mp_obj_fun_get_name(GlobalData* data, byte* fun_in) {
         var type = ((mp_obj_base_t*)fun_in)->type;
-        for (; type == &data->objclosure.closure_type || type == &data->objgenerator.mp_type_gen_wrap; type = ((mp_obj_base_t*)fun_in)->type) fun_in = ((mp_obj_gen_wrap_t*)fun_in)->fun;
+        for (; type == &data->objclosure.closure_type || type == &data->objgenerator.mp_type_gen_wrap; type = ((mp_obj_base_t*)fun_in)->type) fun_in = ((byte**)fun_in)[1];
         return type == &data->objfun.mp_type_fun_bc ? mp_obj_code_get_name(data, vm_code_info(data, ((mp_obj_fun_bc_t*)fun_in)->bytecode)) : MP_QSTR_function;
     }
     static void fun_bc_print(GlobalData* data, mp_print_t* print, byte* o, int kind) =>
         mp_printf(data, print, cstr("<%q %q at 0x%p>"u8), (long)((mp_obj_base_t*)o)->type->name, mp_obj_fun_get_name(data, o), (IntPtr)o);
     static byte* fun_bc_call(GlobalData* data, byte* self_in, long n_args, long n_kw, byte** args) => fun_bc_call_closed(data, (mp_obj_fun_bc_t*)self_in, 0, null, n_args, n_kw, args);
-    /// def_args: a tuple or null; def_kw_args: a dict or null.
     public static byte* mp_make_function_from_raw_code(GlobalData* data, mp_raw_code_t* rc, byte* def_args, byte* def_kw_args) {
         var fun = mp_obj_new_fun_bc(data, def_args, def_kw_args, rc->fun_data, rc->const_table);
         return (rc->scope_flags & MP_SCOPE_FLAG_GENERATOR) != 0 ? mp_obj_new_gen_wrap(data, fun) : fun;

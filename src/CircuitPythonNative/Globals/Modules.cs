@@ -74,12 +74,15 @@ public static unsafe partial class Globals
         init_module(data, &js->mp_module_json, MP_QSTR_json,
             entry(MP_QSTR_dumps, fun1(data, &js->mod_json_dumps_obj, &json_dumps)), entry(MP_QSTR_loads, fun1(data, &js->mod_json_loads_obj, &json_loads)));
         var er = &data->moderrno;
-        long[] numbers = [1, 2, 5, 9, 11, 12, 13, 17, 19, 21, 22, 28], names = [MP_QSTR_EPERM, MP_QSTR_ENOENT, MP_QSTR_EIO, MP_QSTR_EBADF,
-            MP_QSTR_EAGAIN, MP_QSTR_ENOMEM, MP_QSTR_EACCES, MP_QSTR_EEXIST, MP_QSTR_ENODEV, MP_QSTR_EISDIR, MP_QSTR_EINVAL, MP_QSTR_ENOSPC];
         var codes = new _mp_rom_map_elem_t[12];
         var constants = new _mp_rom_map_elem_t[13];
         constants[0] = entry(MP_QSTR_errorcode, &er->mp_errno_dict);
-        for (var i = 0; i < 12; i++) (codes[i], constants[i + 1]) = (new() { key = small_int(numbers[i]), value = MP_OBJ_NEW_QSTR(names[i]) }, entry(names[i], small_int(numbers[i])));
+        for (var i = 0; i < 12; i++)
+        {
+            var number = small_int(errno_table[2 * i]);
+            codes[i] = new() { key = number, value = mp_errno_to_str(data, number) };
+            constants[i + 1] = entry(errno_table[2 * i + 1], number);
+        }
         fill_table(data, &er->mp_errno_dict, &er->errorcode_table, codes)->map.all_keys_are_qstrs = 0;
         init_module(data, &er->mp_module_errno, MP_QSTR_errno, constants);
         var gc = &data->modgc;
@@ -105,22 +108,12 @@ public static unsafe partial class Globals
     static byte* gc_collect_fun(GlobalData* data) { gc_collect(data); return mp_const_none(data); }
     static byte* gc_mem_free(GlobalData* data) { gc_info_t i; gc_info(data, &i); return small_int(i.free); }
     static byte* gc_mem_alloc(GlobalData* data) { gc_info_t i; gc_info(data, &i); return small_int(i.used); }
-    static byte* collections_namedtuple(GlobalData* data, byte* name, byte* fields_in)
+    /// fields: a sequence of names or a string of names split by spaces.
+    static byte* collections_namedtuple(GlobalData* data, byte* name, byte* fields)
     {
-        long n = 0, len;
+        long n;
         byte** items;
-        if (dotnet_obj_is_str(data, fields_in) != 0)
-        {
-            var s = mp_obj_str_get_data(data, fields_in, &len);
-            items = (byte**)m_malloc(data, 8 * len + 8, 0);
-            for (long i = 0, start = 0; i <= len; i++)
-                if (i == len || s[i] == ' ' || s[i] == ',')
-                {
-                    if (i > start) items[n++] = MP_OBJ_NEW_QSTR(qstr_from_strn(data, s + start, i - start));
-                    start = i + 1;
-                }
-        }
-        else mp_obj_get_array(data, fields_in, &n, &items);
+        mp_obj_get_array(data, dotnet_obj_is_str(data, fields) != 0 ? mp_obj_str_split(data, 1, &fields) : fields, &n, &items);
         var type = mp_obj_new_namedtuple_base(data, n, items);
         type->@base.name = (ushort)mp_obj_str_get_qstr(data, name);
         return (byte*)type;
@@ -145,7 +138,7 @@ public static unsafe partial class Globals
     /// Skips white space; returns the next byte, or 0 at the end.
     static byte json_skip(GlobalData* data, byte** p, byte* end)
     {
-        while (*p < end && (**p == ' ' || **p == '\t' || **p == '\n' || **p == '\r')) (*p)++;
+        while (*p < end && unichar_isspace(data, **p) != 0) (*p)++;
         return *p < end ? **p : (byte)0;
     }
     static void json_error(GlobalData* data) => mp_raise_ValueError(data, MP_ERROR_TEXT(data, "syntax error in JSON"u8));
@@ -196,8 +189,7 @@ public static unsafe partial class Globals
     }
     static int hex_digit_value(GlobalData* data, byte c)
     {
-        var v = c >= '0' && c <= '9' ? c - '0' : (c | 32) >= 'a' && (c | 32) <= 'f' ? (c | 32) - 'a' + 10 : -1;
-        if (v < 0) mp_raise_ValueError(data, MP_ERROR_TEXT(data, "non-hex digit found"u8));
-        return v;
+        if (unichar_isxdigit(data, c) == 0) mp_raise_ValueError(data, MP_ERROR_TEXT(data, "non-hex digit found"u8));
+        return (int)unichar_xdigit_value(data, c);
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using CircuitPythonNative.AnonymousTypes;
 namespace CircuitPythonNative;
 
 public static unsafe partial class Globals {
@@ -9,23 +8,22 @@ public static unsafe partial class Globals {
         type->call = &gen_wrap_call; type->print = &fun_bc_print;
         "can't send non-None value to a just-started generator"u8.CopyTo(new Span<byte>(&g->_str, 54));
         "generator ignored GeneratorExit"u8.CopyTo(new Span<byte>(&g->_str_1, 34));
-        "generator already executing"u8.CopyTo(new Span<byte>(&g->_str_2, 32));
         "<generator object '%q' at %p>"u8.CopyTo(new Span<byte>(&g->_str_5, 32));
-        "generator raised StopIteration"u8.CopyTo(new Span<byte>(&g->_str_9, 43));
         type = mp_init_type(data, &g->mp_type_gen_instance, MP_QSTR_generator);
         type->print = &gen_instance_print; type->getiter = &mp_identity_getiter; type->iternext = &gen_instance_iternext;
         type->locals_dict = mp_init_fixed_dict(data, &g->gen_instance_locals_dict, &g->gen_instance_locals_dict_table, 4);
-        g->gen_instance_close_obj.Struct0.StructPointer0 = &data->objfun.mp_type_fun_builtin_1;
-        g->gen_instance_close_obj.Struct1.FunctionPointer0 = &gen_instance_close;
-        g->gen_instance_send_obj.Struct0.StructPointer0 = g->gen_instance_pend_throw_obj.Struct0.StructPointer0 = &data->objfun.mp_type_fun_builtin_2;
-        g->gen_instance_send_obj.Struct1.FunctionPointer0 = &gen_instance_send;
-        g->gen_instance_pend_throw_obj.Struct1.FunctionPointer0 = &gen_instance_pend_throw;
-        g->gen_instance_throw_obj = new Struct6_s_mp_obj_type_tp_i8_i8_i8_i8_sf2i8pi64i8ppp { Byte2 = 2, Byte3 = 4 };
-        g->gen_instance_throw_obj.Struct0.StructPointer0 = &data->objfun.mp_type_fun_builtin_var;
-        g->gen_instance_throw_obj.Struct5.FunctionPointer0 = &gen_instance_throw;
-        long* names = stackalloc long[] { MP_QSTR_close, MP_QSTR_send, MP_QSTR_throw, MP_QSTR_pend_throw };
-        byte** objs = stackalloc byte*[] { (byte*)&g->gen_instance_close_obj, (byte*)&g->gen_instance_send_obj, (byte*)&g->gen_instance_throw_obj, (byte*)&g->gen_instance_pend_throw_obj };
-        for (int i = 0; i < 4; i++) (&g->gen_instance_locals_dict_table)[i] = new _mp_rom_map_elem_t { key = MP_OBJ_NEW_QSTR(names[i]), value = objs[i] };
+        var t = (byte**)&g->gen_instance_locals_dict_table;
+        vm_method(data, t, MP_QSTR_close, &g->gen_instance_close_obj, 1, (delegate*<GlobalData*, byte*, byte*>)&gen_instance_close);
+        vm_method(data, t + 2, MP_QSTR_send, &g->gen_instance_send_obj, 2, (delegate*<GlobalData*, byte*, byte*, byte*>)&gen_instance_send);
+        vm_method(data, t + 4, MP_QSTR_throw, &g->gen_instance_throw_obj, 4, (delegate*<GlobalData*, long, byte**, byte*>)&gen_instance_throw);
+        vm_method(data, t + 6, MP_QSTR_pend_throw, &g->gen_instance_pend_throw_obj, 2, (delegate*<GlobalData*, byte*, byte*, byte*>)&gen_instance_pend_throw);
+        g->gen_instance_throw_obj.Byte2 = 2; g->gen_instance_throw_obj.Byte3 = 4;
+    }
+    /// A built-in method object of type mp_type_fun_builtin_<kind> (4: var, routine at 16) and its locals entry.
+    static void vm_method(GlobalData* data, byte** entry, long name, void* obj, int kind, void* fun) {
+        ((void**)obj)[0] = &data->objfun.mp_type_fun_builtin_0 + kind;
+        ((void**)obj)[kind / 4 + 1] = fun;
+        entry[0] = MP_OBJ_NEW_QSTR(name); entry[1] = (byte*)obj;
     }
     public static byte* mp_obj_new_gen_wrap(GlobalData* data, byte* fun) {
         var o = m_new_obj<mp_obj_gen_wrap_t>(data);
@@ -41,26 +39,20 @@ public static unsafe partial class Globals {
         vm_setup_frame(data, &gen->code_state, fun, n_state, n_closed, closed, n_args, n_kw, args);
         return (byte*)gen;
     }
-    /// A finished generator returns None; a StopIteration raised inside becomes RuntimeError.
     public static int mp_obj_gen_resume(GlobalData* data, byte* self_in, byte* send_value, byte* throw_value, byte** ret_val) {
         var self = (mp_obj_gen_instance_t*)self_in;
         var cs = &self->code_state;
-        var g = &data->objgenerator;
         *ret_val = mp_const_none(data);
         if (cs->ip == null) return MP_VM_RETURN_NORMAL;
-        if (self->executing != 0) mp_raise_ValueError(data, translate(data, &g->_str_2));
         if (throw_value == null) { throw_value = self->pend_exc; self->pend_exc = null; }
         if (cs->sp != &cs->state - 1) *cs->sp = send_value;
-        else if (throw_value == null && send_value != mp_const_none(data)) mp_raise_TypeError(data, translate(data, &g->_str));
-        self->executing = 1;
+        else if (throw_value == null && send_value != *ret_val) mp_raise_TypeError(data, translate(data, &data->objgenerator._str));
         int kind = vm_execute_in_globals(data, cs, throw_value);
-        self->executing = 0;
         *ret_val = cs->result;
         if (kind != MP_VM_RETURN_YIELD) cs->ip = null;
-        if (kind == MP_VM_RETURN_EXCEPTION && mp_obj_is_type(cs->result, &data->objexcept.mp_type_StopIteration))
-            *ret_val = mp_obj_new_exception_msg(data, &data->objexcept.mp_type_RuntimeError, translate(data, &g->_str_9));
         return kind;
     }
+    /// for_next: iternext, which ends with MP_OBJ_STOP_ITERATION instead of raising StopIteration.
     static byte* gen_resume_and_raise(GlobalData* data, byte* self_in, byte* send_value, byte* throw_value, bool for_next) {
         byte* ret;
         int kind = mp_obj_gen_resume(data, self_in, send_value, throw_value, &ret);
@@ -72,7 +64,6 @@ public static unsafe partial class Globals {
     }
     static byte* gen_instance_iternext(GlobalData* data, byte* self_in) => gen_resume_and_raise(data, self_in, mp_const_none(data), null, true);
     static byte* gen_instance_send(GlobalData* data, byte* self_in, byte* send_value) => gen_resume_and_raise(data, self_in, send_value, null, false);
-    /// throw(type or exception) or throw(type, exception[, traceback]).
     static byte* gen_instance_throw(GlobalData* data, long n_args, byte** args) =>
         gen_resume_and_raise(data, args[0], mp_const_none(data), mp_make_raise_obj(data, args[n_args > 2 && mp_obj_is_exception_instance(data, args[2]) != 0 ? 2 : 1]), false);
     static byte* gen_instance_close(GlobalData* data, byte* self_in) {

@@ -3,7 +3,7 @@ using System.Numerics;
 using CircuitPythonNative.AnonymousTypes;
 namespace CircuitPythonNative;
 public unsafe struct mp_obj_slice_t { public _mp_obj_type_t* type; public byte* start, stop, step; }
-/// A range, and (type range_it) its iterator, whose start is the next value.
+/// A range; as its iterator (range_it), start is the next value.
 public unsafe struct mp_obj_range_t { public _mp_obj_type_t* type; public long start, stop, step; }
 public static unsafe partial class Globals
 {
@@ -24,7 +24,7 @@ public static unsafe partial class Globals
         t = mp_init_type(data, &r->mp_type_range_it, MP_QSTR_iterator); t->getiter = &mp_identity_getiter; t->iternext = &range_it_iternext;
         init_objects_str(data);
     }
-    /// Fills a method entry with a var-args builtin; counts: min * 16 + max arguments, self included.
+    /// A var-args builtin method; counts: min * 16 + max arguments, self included.
     static void init_method(GlobalData* data, _mp_rom_map_elem_t* m, Struct6_s_mp_obj_type_tp_i8_i8_i8_i8_sf2i8pi64i8ppp* f, long name, delegate*<GlobalData*, long, byte**, byte*> fun, int counts)
     {
         m->key = MP_OBJ_NEW_QSTR(name); m->value = (byte*)f;
@@ -32,11 +32,7 @@ public static unsafe partial class Globals
     }
     static bool is_int(GlobalData* data, byte* o) => mp_obj_is_small_int(o) || mp_obj_is_type(o, &data->objbool.mp_type_bool);
     static long int_value(byte* o) => mp_obj_is_small_int(o) ? MP_OBJ_SMALL_INT_VALUE(o) : ((_mp_obj_bool_t*)o)->value;
-    static byte* new_int_wide(GlobalData* data, BigInteger v)
-    {
-        if (v < MP_SMALL_INT_MIN || v > MP_SMALL_INT_MAX) mp_raise_OverflowError_varg(data, MP_ERROR_TEXT(data, "small int overflow"u8));
-        return MP_OBJ_NEW_SMALL_INT((long)v);
-    }
+    static byte* new_int_wide(GlobalData* data, BigInteger v) { if (v < MP_SMALL_INT_MIN || v > MP_SMALL_INT_MAX) mp_raise_OverflowError_varg(data, MP_ERROR_TEXT(data, "small int overflow"u8)); return MP_OBJ_NEW_SMALL_INT((long)v); }
     public static void mp_obj_int_print(GlobalData* data, mp_print_t* print, byte* self_in, int kind) => mp_print_mp_int(data, print, self_in, 10, 'a', 0, (byte)' ', 0, 0);
     public static byte* mp_obj_int_formatted(GlobalData* data, byte** buf, long* buf_size, long* fmt_size, byte* self_in, int @base, byte* prefix, byte base_char, byte comma)
     {
@@ -60,8 +56,8 @@ public static unsafe partial class Globals
     }
     public static void mp_small_int_buffer_overflow_check(GlobalData* data, long val, long nbytes, byte is_signed)
     {
-        if (!(nbytes >= 8 ? is_signed != 0 || val >= 0 : is_signed != 0 ? val >> (int)(nbytes * 8 - 1) is 0 or -1 : val >> (int)(nbytes * 8) == 0))
-            mp_raise_OverflowError_varg(data, MP_ERROR_TEXT(data, "int too big to convert"u8));
+        var lim = BigInteger.One << (int)(nbytes * 8 - is_signed);
+        if (val >= lim || val < (is_signed != 0 ? -lim : 0)) mp_raise_OverflowError_varg(data, MP_ERROR_TEXT(data, "int too big to convert"u8));
     }
     public static int mp_obj_int_sign(GlobalData* data, byte* self_in) => Math.Sign(int_value(self_in));
     public static byte* mp_obj_int_unary_op(GlobalData* data, int op, byte* o_in)
@@ -70,33 +66,26 @@ public static unsafe partial class Globals
         return op == MP_UNARY_OP_LEN ? null : op is MP_UNARY_OP_BOOL or MP_UNARY_OP_NOT ? mp_obj_new_bool(data, v != 0 == (op == MP_UNARY_OP_BOOL))
             : mp_obj_new_int(data, op switch { MP_UNARY_OP_NEGATIVE => -v, MP_UNARY_OP_INVERT => ~v, MP_UNARY_OP_ABS => Math.Abs(v), _ => v });
     }
-    /// In-place forms give null: the runtime retries them as plain operators.
     public static byte* mp_obj_int_binary_op(GlobalData* data, int op, byte* lhs_in, byte* rhs_in)
     {
         if (!is_int(data, rhs_in)) return mp_obj_int_binary_op_extra_cases(data, op, lhs_in, rhs_in);
         long a = int_value(lhs_in), b = int_value(rhs_in); BigInteger x = a; int s = (int)Math.Clamp(b, 0, 64);
         if (op <= MP_BINARY_OP_NOT_EQUAL) return mp_obj_new_bool(data, ("\x01\x04\x02\x03\x06\x05"u8[op] >> a.CompareTo(b) + 1 & 1) != 0);
-        if (b == 0 && op is MP_BINARY_OP_FLOOR_DIVIDE or MP_BINARY_OP_MODULO or MP_BINARY_OP_DIVMOD)
-            mp_raise_msg(data, &data->objexcept.mp_type_ZeroDivisionError, MP_ERROR_TEXT(data, "division by zero"u8));
+        if (b == 0 && op is MP_BINARY_OP_FLOOR_DIVIDE or MP_BINARY_OP_MODULO or MP_BINARY_OP_DIVMOD) mp_raise_msg(data, &data->objexcept.mp_type_ZeroDivisionError, MP_ERROR_TEXT(data, "division by zero"u8));
         if (b < 0 && op is MP_BINARY_OP_LSHIFT or MP_BINARY_OP_RSHIFT or MP_BINARY_OP_POWER)
             mp_raise_ValueError(data, MP_ERROR_TEXT(data, op == MP_BINARY_OP_POWER ? "negative power with no float support"u8 : "negative shift count"u8));
-        if (op == MP_BINARY_OP_DIVMOD)
-        {
-            byte** items = stackalloc byte*[] { mp_obj_int_binary_op(data, MP_BINARY_OP_FLOOR_DIVIDE, lhs_in, rhs_in), mp_obj_int_binary_op(data, MP_BINARY_OP_MODULO, lhs_in, rhs_in) };
-            return mp_obj_new_tuple(data, 2, items);
-        }
+        byte** items = stackalloc byte*[2];
+        if (op == MP_BINARY_OP_DIVMOD) for (int i = 0; i < 2; i++) items[i] = mp_obj_int_binary_op(data, i == 0 ? MP_BINARY_OP_FLOOR_DIVIDE : MP_BINARY_OP_MODULO, lhs_in, rhs_in);
         BigInteger? r = op switch
         {
             MP_BINARY_OP_OR => x | b, MP_BINARY_OP_XOR => x ^ b, MP_BINARY_OP_AND => x & b, MP_BINARY_OP_LSHIFT => x << s, MP_BINARY_OP_RSHIFT => x >> s,
             MP_BINARY_OP_ADD => x + b, MP_BINARY_OP_SUBTRACT => x - b, MP_BINARY_OP_MULTIPLY => x * b, MP_BINARY_OP_FLOOR_DIVIDE => mp_small_int_floor_divide(data, a, b),
             MP_BINARY_OP_MODULO => mp_small_int_modulo(data, a, b), MP_BINARY_OP_POWER => BigInteger.Pow(x, (int)Math.Min(b, 64 + (b & 1))), _ => null,
         };
-        return r == null ? null : new_int_wide(data, r.Value);
+        return op == MP_BINARY_OP_DIVMOD ? mp_obj_new_tuple(data, 2, items) : r == null ? null : new_int_wide(data, r.Value);
     }
-    /// An int times a str, bytes, tuple or list repeats the sequence; anything else is unsupported (null).
-    public static byte* mp_obj_int_binary_op_extra_cases(GlobalData* data, int op, byte* lhs_in, byte* rhs_in) =>
-        op == MP_BINARY_OP_MULTIPLY && (mp_obj_is_str_or_bytes(data, rhs_in) || mp_obj_is_type(rhs_in, &data->objtuple.mp_type_tuple)
-        || mp_obj_is_type(rhs_in, &data->objlist.mp_type_list)) ? mp_binary_op(data, op, rhs_in, lhs_in) : null;
+    public static byte* mp_obj_int_binary_op_extra_cases(GlobalData* data, int op, byte* lhs_in, byte* rhs_in) => op == MP_BINARY_OP_MULTIPLY && (mp_obj_is_str_or_bytes(data, rhs_in)
+        || mp_obj_is_type(rhs_in, &data->objtuple.mp_type_tuple) || mp_obj_is_type(rhs_in, &data->objlist.mp_type_list)) ? mp_binary_op(data, op, rhs_in, lhs_in) : null;
     public static byte* mp_obj_new_int_from_str_len(GlobalData* data, byte** str, long len, byte neg, int @base)
     {
         BigInteger v = 0; byte* p = *str;
@@ -115,8 +104,7 @@ public static unsafe partial class Globals
     {
         mp_arg_check_num(data, n_args, kw_args, 0, 2, 0); long len;
         if (n_args == 0 || n_args == 1 && !mp_obj_is_str_or_bytes(data, args[0])) return MP_OBJ_NEW_SMALL_INT(n_args == 0 ? 0 : mp_obj_get_int(data, args[0]));
-        byte* s = mp_obj_str_get_data(data, args[0], &len);
-        return mp_parse_num_integer(data, s, len, n_args == 2 ? (int)mp_obj_get_int(data, args[1]) : 10, null);
+        return mp_parse_num_integer(data, mp_obj_str_get_data(data, args[0], &len), len, n_args == 2 ? (int)mp_obj_get_int(data, args[1]) : 10, null);
     }
     static bool is_big(GlobalData* data, long n_args, byte** args, int i) => n_args <= i || mp_obj_str_get_qstr(data, args[i]) != MP_QSTR_little;
     static byte* int_to_bytes(GlobalData* data, long n_args, byte** args)
@@ -125,7 +113,7 @@ public static unsafe partial class Globals
         byte* buf, result = str_alloc(data, &data->objstr.mp_type_bytes, len, &buf); mp_binary_set_int(data, len, (byte)(is_big(data, n_args, args, 2) ? 1 : 0), buf, v);
         return result;
     }
-    /// int.from_bytes(bytes, byteorder="big"), unsigned; a plain function in int's locals, so the class argument is optional.
+    /// Unsigned; a plain function, so the class argument is optional.
     static byte* int_from_bytes(GlobalData* data, long n_args, byte** args)
     {
         if (mp_obj_is_type(args[0], &data->objtype.mp_type_type)) { args++; n_args--; }
@@ -133,24 +121,15 @@ public static unsafe partial class Globals
         for (long i = 0; i < info.len; i++) v = v << 8 | info.buf[big ? i : info.len - 1 - i];
         return new_int_wide(data, v);
     }
-    /// Prints None, True, False (null, true, false as JSON) and Ellipsis.
     static void const_print(GlobalData* data, mp_print_t* print, byte* self_in, int kind)
     {
         var b = (_mp_obj_bool_t*)self_in; bool json = kind == PRINT_JSON;
         mp_print_str(data, print, b->type == &data->objsingleton.mp_type_singleton ? qstr_str(data, ((_mp_obj_singleton_t*)self_in)->name) :
             cstr(b->type != &data->objbool.mp_type_bool ? json ? "null"u8 : "None"u8 : b->value == 0 ? json ? "false"u8 : "False"u8 : json ? "true"u8 : "True"u8));
     }
-    static byte* bool_make_new(GlobalData* data, _mp_obj_type_t* type, long n_args, byte** args, mp_map_t* kw_args)
-    {
-        mp_arg_check_num(data, n_args, kw_args, 0, 1, 0);
-        return mp_obj_new_bool(data, n_args == 1 && mp_obj_is_true(data, args[0]) != 0);
-    }
-    public static byte* mp_obj_new_slice(GlobalData* data, byte* start, byte* stop, byte* step)
-    {
-        var s = m_new_obj<mp_obj_slice_t>(data); *s = new mp_obj_slice_t { type = &data->objslice.mp_type_slice, start = start, stop = stop, step = step };
-        return (byte*)s;
-    }
-    /// Bounds of a slice over len items as Python's slice.indices gives them (stop -1: before the front); true when step is 1.
+    static byte* bool_make_new(GlobalData* data, _mp_obj_type_t* type, long n_args, byte** args, mp_map_t* kw_args) { mp_arg_check_num(data, n_args, kw_args, 0, 1, 0); return mp_obj_new_bool(data, n_args == 1 && mp_obj_is_true(data, args[0]) != 0); }
+    public static byte* mp_obj_new_slice(GlobalData* data, byte* start, byte* stop, byte* step) { var s = m_new_obj<mp_obj_slice_t>(data); *s = new mp_obj_slice_t { type = &data->objslice.mp_type_slice, start = start, stop = stop, step = step }; return (byte*)s; }
+    /// As Python's slice.indices (stop -1: before the front); true when step is 1.
     public static bool mp_obj_slice_indices(GlobalData* data, byte* self_in, long len, mp_bound_slice_t* result)
     {
         var s = (mp_obj_slice_t*)self_in; byte* none = mp_const_none(data);
@@ -164,27 +143,18 @@ public static unsafe partial class Globals
     static long slice_bound(GlobalData* data, byte* o, long len, long lo, long hi) { long i = mp_obj_get_int(data, o); return Math.Clamp(i < 0 ? i + len : i, lo, hi); }
     static byte* new_range(GlobalData* data, _mp_obj_type_t* type, long start, long stop, long step, mp_obj_iter_buf_t* iter_buf)
     {
-        var r = iter_buf != null ? (mp_obj_range_t*)iter_buf : m_new_obj<mp_obj_range_t>(data);
-        *r = new mp_obj_range_t { type = type, start = start, stop = stop, step = step };
+        if (step == 0) mp_raise_ValueError(data, MP_ERROR_TEXT(data, "zero step"u8));
+        var r = iter_buf != null ? (mp_obj_range_t*)iter_buf : m_new_obj<mp_obj_range_t>(data); *r = new mp_obj_range_t { type = type, start = start, stop = stop, step = step };
         return (byte*)r;
     }
     static byte* range_make_new(GlobalData* data, _mp_obj_type_t* type, long n_args, byte** args, mp_map_t* kw_args)
     {
         mp_arg_check_num(data, n_args, kw_args, 1, 3, 0);
-        long start = n_args > 1 ? mp_obj_get_int(data, args[0]) : 0, stop = mp_obj_get_int(data, args[n_args > 1 ? 1 : 0]), step = n_args > 2 ? mp_obj_get_int(data, args[2]) : 1;
-        if (step == 0) mp_raise_ValueError(data, MP_ERROR_TEXT(data, "zero step"u8));
-        return new_range(data, type, start, stop, step, null);
+        return new_range(data, type, n_args > 1 ? mp_obj_get_int(data, args[0]) : 0, mp_obj_get_int(data, args[n_args > 1 ? 1 : 0]), n_args > 2 ? mp_obj_get_int(data, args[2]) : 1, null);
     }
     static long range_len(mp_obj_range_t* r) => Math.Max(0, (r->stop - r->start + r->step - Math.Sign(r->step)) / r->step);
-    static void range_print(GlobalData* data, mp_print_t* print, byte* self_in, int kind)
-    {
-        var r = (mp_obj_range_t*)self_in; mp_printf(data, print, r->step == 1 ? cstr("range(%d, %d)"u8) : cstr("range(%d, %d, %d)"u8), r->start, r->stop, r->step);
-    }
-    static byte* range_unary_op(GlobalData* data, int op, byte* self_in)
-    {
-        long len = range_len((mp_obj_range_t*)self_in);
-        return op == MP_UNARY_OP_BOOL ? mp_obj_new_bool(data, len != 0) : op == MP_UNARY_OP_LEN ? MP_OBJ_NEW_SMALL_INT(len) : null;
-    }
+    static void range_print(GlobalData* data, mp_print_t* print, byte* self_in, int kind) { var r = (mp_obj_range_t*)self_in; mp_printf(data, print, r->step == 1 ? cstr("range(%d, %d)"u8) : cstr("range(%d, %d, %d)"u8), r->start, r->stop, r->step); }
+    static byte* range_unary_op(GlobalData* data, int op, byte* self_in) { long n = range_len((mp_obj_range_t*)self_in); return op == MP_UNARY_OP_BOOL ? mp_obj_new_bool(data, n != 0) : op == MP_UNARY_OP_LEN ? MP_OBJ_NEW_SMALL_INT(n) : null; }
     static byte* range_subscr(GlobalData* data, byte* self_in, byte* index, byte* value)
     {
         var r = (mp_obj_range_t*)self_in; mp_bound_slice_t b;
@@ -193,16 +163,6 @@ public static unsafe partial class Globals
         mp_obj_slice_indices(data, index, range_len(r), &b);
         return new_range(data, r->type, r->start + b.start * r->step, r->start + b.stop * r->step, r->step * b.step, null);
     }
-    static byte* range_getiter(GlobalData* data, byte* self_in, mp_obj_iter_buf_t* iter_buf)
-    {
-        var r = (mp_obj_range_t*)self_in;
-        return new_range(data, &data->objrange.mp_type_range_it, r->start, r->stop, r->step, iter_buf);
-    }
-    static byte* range_it_iternext(GlobalData* data, byte* self_in)
-    {
-        var r = (mp_obj_range_t*)self_in;
-        if (r->step > 0 ? r->start >= r->stop : r->start <= r->stop) return MP_OBJ_STOP_ITERATION;
-        r->start += r->step;
-        return MP_OBJ_NEW_SMALL_INT(r->start - r->step);
-    }
+    static byte* range_getiter(GlobalData* data, byte* self_in, mp_obj_iter_buf_t* iter_buf) { var r = (mp_obj_range_t*)self_in; return new_range(data, &data->objrange.mp_type_range_it, r->start, r->stop, r->step, iter_buf); }
+    static byte* range_it_iternext(GlobalData* data, byte* self_in) { var r = (mp_obj_range_t*)self_in; return (r->step > 0 ? r->start >= r->stop : r->start <= r->stop) ? MP_OBJ_STOP_ITERATION : MP_OBJ_NEW_SMALL_INT((r->start += r->step) - r->step); }
 }

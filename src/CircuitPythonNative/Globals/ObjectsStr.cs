@@ -2,7 +2,7 @@ using System;
 using CircuitPythonNative.AnonymousTypes;
 namespace CircuitPythonNative;
 public unsafe struct mp_obj_str_it_t { public _mp_obj_type_t* type; public byte* str; public long cur; }
-/// str and bytes: a heap mp_obj_str_t (data NUL-terminated, hash set on first use) or, for str, a qstr.
+/// str and bytes: a heap mp_obj_str_t (text NUL-terminated) or, for str, a qstr.
 public static unsafe partial class Globals
 {
     static void init_objects_str(GlobalData* data)
@@ -22,72 +22,42 @@ public static unsafe partial class Globals
         var f = stackalloc delegate*<GlobalData*, long, byte**, byte*>[] { &str_encode, &mp_obj_str_split, &str_rsplit, &str_join, &str_find, &str_rfind,
             &str_index, &str_rindex, &str_count, &str_replace, &str_startswith, &str_endswith, &str_strip, &str_lstrip, &str_rstrip, &str_lower, &str_upper,
             &str_isspace, &str_isalpha, &str_isdigit, &str_isupper, &str_islower, null, &str_encode };
-        for (int i = 0; i < 24; i++) { m[i].key = MP_OBJ_NEW_QSTR(q[i]); m[i].value = init_method(data, &s->str_method_objs + i, f[i], "\x13\x13\x13\x22\x24\x24\x24\x24\x24\x34\x24\x24\x12\x12\x12\x11\x11\x11\x11\x11\x11\x11\x1f\x13"u8[i]); }
+        for (int i = 0; i < 24; i++) init_method(data, m + i, &s->str_method_objs + i, q[i], f[i], "\x13\x13\x13\x22\x24\x24\x24\x24\x24\x34\x24\x24\x12\x12\x12\x11\x11\x11\x11\x11\x11\x11\x1f\x13"u8[i]);
         var format = (Struct6_s_mp_obj_type_tp_i8_i8_i8_i8_sf3i8pi64i8pp_mp_map_tpp*)(&s->str_method_objs + 22);
         format->Byte1 = 1; format->Byte3 = 255; format->Struct5.FunctionPointer0 = &mp_obj_str_format;
     }
-    public static bool mp_obj_is_str_or_bytes(GlobalData* data, byte* o) => mp_obj_is_qstr(o) || mp_obj_is_type(o, &data->objstr.mp_type_str) || mp_obj_is_type(o, &data->objstr.mp_type_bytes);
+    public static bool mp_obj_is_str_or_bytes(GlobalData* data, byte* o) { var t = mp_obj_get_type(data, o); return t == &data->objstr.mp_type_str || t == &data->objstr.mp_type_bytes; }
     static bool is_bytes(GlobalData* data, byte* o) => mp_obj_get_type(data, o) == &data->objstr.mp_type_bytes;
-    /// A new str or bytes of len zero bytes (and a NUL) for the caller to fill through *buf.
-    static byte* str_alloc(GlobalData* data, _mp_obj_type_t* type, long len, byte** buf)
-    {
-        var o = m_new_obj<mp_obj_str_t>(data); o->type = type; o->len = len; o->data = *buf = m_new<byte>(data, len + 1);
-        return (byte*)o;
-    }
+    static byte* str_alloc(GlobalData* data, _mp_obj_type_t* type, long len, byte** buf) { var o = m_new_obj<mp_obj_str_t>(data); *o = new mp_obj_str_t { type = type, len = len, data = *buf = m_new<byte>(data, len + 1) }; return (byte*)o; }
     static byte* str_arg(GlobalData* data, byte* arg, _mp_obj_type_t* type, long* len)
     {
-        if (!mp_obj_is_str_or_bytes(data, arg) || mp_obj_get_type(data, arg) != type)
-            mp_raise_TypeError_varg(data, MP_ERROR_TEXT(data, "can't convert '%s' object to str implicitly"u8), (IntPtr)mp_obj_get_type_str(data, arg));
+        if (mp_obj_get_type(data, arg) != type) mp_raise_TypeError_varg(data, MP_ERROR_TEXT(data, "can't convert '%s' object to str implicitly"u8), (IntPtr)mp_obj_get_type_str(data, arg));
         return mp_obj_str_get_data(data, arg, len);
     }
     static byte* next_char(GlobalData* data, _mp_obj_type_t* type, byte* p) { for (p++; type != &data->objstr.mp_type_bytes && (*p & 0xC0) == 0x80; p++) { } return p; }
-    public static byte* mp_obj_new_str_of_type(GlobalData* data, _mp_obj_type_t* type, byte* data_in, long len)
-    {
-        byte* buf, o = str_alloc(data, type, len, &buf); Buffer.MemoryCopy(data_in, buf, len, len);
-        return o;
-    }
+    public static byte* mp_obj_new_str_of_type(GlobalData* data, _mp_obj_type_t* type, byte* data_in, long len) { byte* buf, o = str_alloc(data, type, len, &buf); Buffer.MemoryCopy(data_in, buf, len, len); return o; }
     public static byte* mp_obj_new_str_copy(GlobalData* data, _mp_obj_type_t* type, byte* data_in, long len) => mp_obj_new_str_of_type(data, type, data_in, len);
-    public static byte* mp_obj_new_str(GlobalData* data, byte* data_in, long len)
-    {
-        long q = qstr_find_strn(data, data_in, len);
-        return q != MP_QSTRnull ? MP_OBJ_NEW_QSTR(q) : mp_obj_new_str_of_type(data, &data->objstr.mp_type_str, data_in, len);
-    }
+    public static byte* mp_obj_new_str(GlobalData* data, byte* data_in, long len) { long q = qstr_find_strn(data, data_in, len); return q != MP_QSTRnull ? MP_OBJ_NEW_QSTR(q) : mp_obj_new_str_of_type(data, &data->objstr.mp_type_str, data_in, len); }
     public static byte* mp_obj_new_bytes(GlobalData* data, byte* data_in, long len) => mp_obj_new_str_of_type(data, &data->objstr.mp_type_bytes, data_in, len);
     public static byte* mp_obj_new_str_via_qstr(GlobalData* data, byte* data_in, long len) => MP_OBJ_NEW_QSTR(qstr_from_strn(data, data_in, len));
-    /// Copies the text and frees the vstr's buffer.
-    public static byte* mp_obj_new_str_from_vstr(GlobalData* data, _mp_obj_type_t* type, vstr_t* vstr)
-    {
-        var o = mp_obj_new_str_of_type(data, type, vstr->buf, vstr->len); vstr_clear(data, vstr);
-        return o;
-    }
+    public static byte* mp_obj_new_str_from_vstr(GlobalData* data, _mp_obj_type_t* type, vstr_t* vstr) { var o = mp_obj_new_str_of_type(data, type, vstr->buf, vstr->len); vstr_clear(data, vstr); return o; }
     public static byte* mp_obj_str_get_data(GlobalData* data, byte* self_in, long* len)
     {
         if (mp_obj_is_qstr(self_in)) return qstr_data(data, MP_OBJ_QSTR_VALUE(self_in), len);
         if (!mp_obj_is_str_or_bytes(data, self_in)) str_arg(data, self_in, null, len);
-        *len = ((mp_obj_str_t*)self_in)->len;
-        return ((mp_obj_str_t*)self_in)->data;
+        var o = (mp_obj_str_t*)self_in; *len = o->len; return o->data;
     }
     public static byte* mp_obj_str_get_str(GlobalData* data, byte* self_in) { long len; return mp_obj_str_get_data(data, self_in, &len); }
-    public static long mp_obj_str_get_qstr(GlobalData* data, byte* self_in)
-    {
-        long len;
-        return mp_obj_is_qstr(self_in) ? MP_OBJ_QSTR_VALUE(self_in) : qstr_from_strn(data, mp_obj_str_get_data(data, self_in, &len), len);
-    }
+    public static long mp_obj_str_get_qstr(GlobalData* data, byte* self_in) { long len; return mp_obj_is_qstr(self_in) ? MP_OBJ_QSTR_VALUE(self_in) : qstr_from_strn(data, mp_obj_str_get_data(data, self_in, &len), len); }
     public static byte* mp_obj_str_intern(GlobalData* data, byte* str) => MP_OBJ_NEW_QSTR(mp_obj_str_get_qstr(data, str));
     public static byte* mp_obj_str_intern_checked(GlobalData* data, byte* obj) { long len; str_arg(data, obj, &data->objstr.mp_type_str, &len); return mp_obj_str_intern(data, obj); }
-    public static byte mp_obj_str_equal(GlobalData* data, byte* s1, byte* s2)
-    {
-        if (s1 == s2 || mp_obj_is_qstr(s1) && mp_obj_is_qstr(s2)) return (byte)(s1 == s2 ? 1 : 0);
-        long l1, l2; byte* d1 = mp_obj_str_get_data(data, s1, &l1), d2 = mp_obj_str_get_data(data, s2, &l2);
-        return (byte)(l1 == l2 && e.memcmp(d1, d2, l1) == 0 ? 1 : 0);
-    }
+    public static byte mp_obj_str_equal(GlobalData* data, byte* s1, byte* s2) { long l1, l2; byte* d1 = mp_obj_str_get_data(data, s1, &l1), d2 = mp_obj_str_get_data(data, s2, &l2); return (byte)(l1 == l2 && e.memcmp(d1, d2, l1) == 0 ? 1 : 0); }
     public static long str_offset_to_index(GlobalData* data, _mp_obj_type_t* type, byte* self_data, long self_len, long offset)
     {
         long n = offset;
         for (long i = 0; type != &data->objstr.mp_type_bytes && i < offset; i++) n -= (self_data[i] & 0xC0) == 0x80 ? 1 : 0;
         return n;
     }
-    /// The address of character index (negative counts from the end); out of range it raises IndexError, or for a slice clamps.
     public static byte* str_index_to_ptr(GlobalData* data, _mp_obj_type_t* type, byte* self_data, long self_len, byte* index, byte is_slice)
     {
         byte* p = self_data;
@@ -96,46 +66,35 @@ public static unsafe partial class Globals
     }
     public static byte* find_subbytes(GlobalData* data, byte* haystack, long hlen, byte* needle, long nlen, int direction)
     {
-        for (long i = 0; i <= hlen - nlen; i++)
-        {
-            byte* p = direction > 0 ? haystack + i : haystack + hlen - nlen - i;
-            if (e.memcmp(p, needle, nlen) == 0) return p;
-        }
-        return null;
+        ReadOnlySpan<byte> h = new(haystack, (int)Math.Max(hlen, 0)), n = new(needle, (int)nlen); int i = hlen < nlen ? -1 : direction > 0 ? h.IndexOf(n) : h.LastIndexOf(n);
+        return i < 0 ? null : haystack + i;
     }
     static void str_print(GlobalData* data, mp_print_t* print, byte* self_in, int kind)
     {
         long len; byte* s = mp_obj_str_get_data(data, self_in, &len); bool b = is_bytes(data, self_in);
         if (b) mp_print_str(data, print, cstr("b"u8));
-        if (b || kind == PRINT_REPR) mp_str_print_quoted(data, print, s, len, (byte)(b ? 1 : 0));
-        else if (kind == PRINT_JSON) mp_str_print_json(data, print, s, len);
+        if (b || kind is PRINT_REPR or PRINT_JSON) mp_str_print_quoted(data, print, s, len, (byte)(b ? 1 : kind == PRINT_JSON ? 2 : 0));
         else print->print_strn(data, print->data, s, len);
     }
-    /// Prints the text between quotes with escapes; mode 0 str, 1 bytes, 2 JSON.
-    static void print_escaped(GlobalData* data, mp_print_t* print, byte* s, long len, byte quote, int mode)
-    {
-        print->print_strn(data, print->data, &quote, 1);
-        for (byte* p = s; p < s + len; p++)
-        {
-            byte c = *p; int k = "\n\r\t\b\f"u8.Slice(0, mode == 2 ? 5 : 3).IndexOf(c);
-            if (c == quote || c == '\\' || k >= 0) mp_printf(data, print, cstr("\\%c"u8), k < 0 ? c : "nrtbf"u8[k]);
-            else if (c >= 0x20 && (mode == 2 || c < 0x7f) || c >= 0x80 && mode == 0) print->print_strn(data, print->data, p, 1);
-            else mp_printf(data, print, mode == 2 ? cstr("\\u%04x"u8) : cstr("\\x%02x"u8), c);
-        }
-        print->print_strn(data, print->data, &quote, 1);
-    }
+    /// is_bytes 2: JSON.
     public static void mp_str_print_quoted(GlobalData* data, mp_print_t* print, byte* str_data, long str_len, byte is_bytes)
     {
-        var text = new ReadOnlySpan<byte>(str_data, (int)str_len);
-        print_escaped(data, print, str_data, str_len, (byte)(text.IndexOf((byte)'\'') >= 0 && text.IndexOf((byte)'"') < 0 ? '"' : '\''), is_bytes);
+        var text = new ReadOnlySpan<byte>(str_data, (int)str_len); byte q = (byte)(is_bytes < 2 && text.IndexOf((byte)'\'') >= 0 && text.IndexOf((byte)'"') < 0 || is_bytes == 2 ? '"' : '\'');
+        print->print_strn(data, print->data, &q, 1);
+        for (byte* p = str_data; p < str_data + str_len; p++)
+        {
+            byte c = *p; int k = "\n\r\t\b\f"u8.Slice(0, is_bytes == 2 ? 5 : 3).IndexOf(c);
+            if (c == q || c == '\\' || k >= 0) mp_printf(data, print, cstr("\\%c"u8), k < 0 ? c : "nrtbf"u8[k]);
+            else if (c >= 0x20 && (is_bytes == 2 || c < 0x7f) || c >= 0x80 && is_bytes == 0) print->print_strn(data, print->data, p, 1);
+            else mp_printf(data, print, is_bytes == 2 ? cstr("\\u%04x"u8) : cstr("\\x%02x"u8), c);
+        }
+        print->print_strn(data, print->data, &q, 1);
     }
-    public static void mp_str_print_json(GlobalData* data, mp_print_t* print, byte* str_data, long str_len) => print_escaped(data, print, str_data, str_len, (byte)'"', 2);
-    /// str(), str(x), str(bytes, encoding); bytes(), bytes(n), bytes(str, encoding), bytes(iterable of ints).
+    public static void mp_str_print_json(GlobalData* data, mp_print_t* print, byte* str_data, long str_len) => mp_str_print_quoted(data, print, str_data, str_len, 2);
     public static byte* mp_obj_str_make_new(GlobalData* data, _mp_obj_type_t* type, long n_args, byte** args, mp_map_t* kw_args)
     {
         mp_arg_check_num(data, n_args, kw_args, 0, 3, 0); long len; byte* a = n_args > 0 ? args[0] : MP_OBJ_NEW_QSTR(MP_QSTR_), buf;
-        if (mp_obj_is_str_or_bytes(data, a) && (n_args > 1 || mp_obj_get_type(data, a) == type))
-            return mp_obj_get_type(data, a) == type ? a : mp_obj_new_str_of_type(data, type, mp_obj_str_get_data(data, a, &len), len);
+        if (n_args > 1) return mp_obj_new_str_of_type(data, type, mp_obj_str_get_data(data, a, &len), len);
         if (type == &data->objstr.mp_type_str) return object_to_str(data, a, PRINT_STR);
         if ((long)a < 0 && mp_obj_is_small_int(a)) mp_raise_ValueError(data, MP_ERROR_TEXT(data, "negative count"u8));
         if (mp_obj_is_small_int(a)) return str_alloc(data, type, MP_OBJ_SMALL_INT_VALUE(a), &buf);
@@ -143,81 +102,49 @@ public static unsafe partial class Globals
         for (byte* iter = mp_getiter(data, a, null), item; (item = mp_iternext(data, iter)) != MP_OBJ_STOP_ITERATION;) vstr_add_byte(data, &v, (byte)mp_obj_get_int(data, item));
         return mp_obj_new_str_from_vstr(data, type, &v);
     }
-    static byte* object_to_str(GlobalData* data, byte* o, int kind)
-    {
-        vstr_t v; mp_print_t print; vstr_init_print(data, &v, 16, &print); mp_obj_print_helper(data, &print, o, kind);
-        return mp_obj_new_str_from_vstr(data, &data->objstr.mp_type_str, &v);
-    }
-    /// Read-only: a request with the write flag (2) fails (non-zero).
-    public static long mp_obj_str_get_buffer(GlobalData* data, byte* self_in, mp_buffer_info_t* bufinfo, long flags)
-    {
-        bufinfo->buf = mp_obj_str_get_data(data, self_in, &bufinfo->len); bufinfo->typecode = 'B';
-        return flags & 2;
-    }
+    static byte* object_to_str(GlobalData* data, byte* o, int kind) { vstr_t v; mp_print_t print; vstr_init_print(data, &v, 16, &print); mp_obj_print_helper(data, &print, o, kind); return mp_obj_new_str_from_vstr(data, &data->objstr.mp_type_str, &v); }
+    public static long mp_obj_str_get_buffer(GlobalData* data, byte* self_in, mp_buffer_info_t* bufinfo, long flags) { bufinfo->buf = mp_obj_str_get_data(data, self_in, &bufinfo->len); bufinfo->typecode = 'B'; return flags & 2; }
     static byte* str_unary_op(GlobalData* data, int op, byte* self_in)
     {
         long len; byte* s = mp_obj_str_get_data(data, self_in, &len); var o = (mp_obj_str_t*)self_in;
-        return op switch
-        {
-            MP_UNARY_OP_BOOL => mp_obj_new_bool(data, len != 0),
-            MP_UNARY_OP_LEN => MP_OBJ_NEW_SMALL_INT(str_offset_to_index(data, mp_obj_get_type(data, self_in), s, len, len)),
-            MP_UNARY_OP_HASH => MP_OBJ_NEW_SMALL_INT(mp_obj_is_qstr(self_in) ? qstr_hash(data, MP_OBJ_QSTR_VALUE(self_in)) : o->hash != 0 ? o->hash : o->hash = qstr_compute_hash(data, s, len)),
-            _ => null,
-        };
+        return op == MP_UNARY_OP_BOOL ? mp_obj_new_bool(data, len != 0) : op == MP_UNARY_OP_LEN ? MP_OBJ_NEW_SMALL_INT(str_offset_to_index(data, mp_obj_get_type(data, self_in), s, len, len))
+            : op != MP_UNARY_OP_HASH ? null : MP_OBJ_NEW_SMALL_INT(mp_obj_is_qstr(self_in) ? qstr_hash(data, MP_OBJ_QSTR_VALUE(self_in)) : o->hash != 0 ? o->hash : o->hash = qstr_compute_hash(data, s, len));
     }
-    /// In-place forms return null: the runtime retries them as plain operators.
     public static byte* mp_obj_str_binary_op(GlobalData* data, int op, byte* lhs_in, byte* rhs_in)
     {
-        var type = mp_obj_get_type(data, lhs_in); long ll, rl; byte* l = mp_obj_str_get_data(data, lhs_in, &ll), r, buf, result;
+        var type = mp_obj_get_type(data, lhs_in); long ll, rl, t = is_int(data, rhs_in) ? int_value(rhs_in) : -1; byte* l = mp_obj_str_get_data(data, lhs_in, &ll), r, buf, o;
         if (op == MP_BINARY_OP_MODULO) return str_modulo_format(data, lhs_in, rhs_in);
-        if (op == MP_BINARY_OP_MULTIPLY && is_int(data, rhs_in))
-        {
-            long times = Math.Max(int_value(rhs_in), 0); result = str_alloc(data, type, mp_seq_multiply_len(data, ll, times), &buf);
-            mp_seq_multiply(data, l, 1, ll, times, buf);
-            return result;
-        }
-        if (op == MP_BINARY_OP_CONTAINS && is_int(data, rhs_in) && type == &data->objstr.mp_type_bytes)
-            return mp_obj_new_bool(data, new ReadOnlySpan<byte>(l, (int)ll).IndexOf((byte)int_value(rhs_in)) >= 0);
-        if (!mp_obj_is_str_or_bytes(data, rhs_in) || mp_obj_get_type(data, rhs_in) != type) return null;
+        if (op == MP_BINARY_OP_MULTIPLY && is_int(data, rhs_in)) { o = str_alloc(data, type, mp_seq_multiply_len(data, ll, t = Math.Max(t, 0)), &buf); mp_seq_multiply(data, l, 1, ll, t, buf); return o; }
+        if (op == MP_BINARY_OP_CONTAINS && is_int(data, rhs_in) && is_bytes(data, lhs_in)) return mp_obj_new_bool(data, new ReadOnlySpan<byte>(l, (int)ll).IndexOf((byte)t) >= 0);
+        if (mp_obj_get_type(data, rhs_in) != type) return null;
         r = mp_obj_str_get_data(data, rhs_in, &rl);
-        if (op == MP_BINARY_OP_ADD)
-        {
-            result = str_alloc(data, type, ll + rl, &buf); Buffer.MemoryCopy(l, buf, ll, ll); Buffer.MemoryCopy(r, buf + ll, rl, rl);
-            return result;
-        }
-        if (op == MP_BINARY_OP_CONTAINS) return mp_obj_new_bool(data, find_subbytes(data, l, ll, r, rl, 1) != null);
-        return op <= MP_BINARY_OP_NOT_EQUAL ? mp_obj_new_bool(data, mp_seq_cmp_bytes(data, op, l, ll, r, rl) != 0) : null;
+        if (op == MP_BINARY_OP_ADD) { o = str_alloc(data, type, ll + rl, &buf); Buffer.MemoryCopy(l, buf, ll, ll); Buffer.MemoryCopy(r, buf + ll, rl, rl); return o; }
+        return op == MP_BINARY_OP_CONTAINS ? mp_obj_new_bool(data, find_subbytes(data, l, ll, r, rl, 1) != null) : op <= MP_BINARY_OP_NOT_EQUAL ? mp_obj_new_bool(data, mp_seq_cmp_bytes(data, op, l, ll, r, rl) != 0) : null;
     }
     static byte* str_subscr(GlobalData* data, byte* self_in, byte* index, byte* value)
     {
-        var type = mp_obj_get_type(data, self_in); long len; byte* s = mp_obj_str_get_data(data, self_in, &len), p;
+        var type = mp_obj_get_type(data, self_in); long len; byte* s = mp_obj_str_get_data(data, self_in, &len), p; mp_bound_slice_t b; vstr_t v;
         if (value != MP_OBJ_SENTINEL) return null;
         if (!mp_obj_is_type(index, &data->objslice.mp_type_slice))
         {
-            p = str_index_to_ptr(data, type, s, len, index, 0);
-            return type == &data->objstr.mp_type_bytes ? MP_OBJ_NEW_SMALL_INT(*p) : mp_obj_new_str(data, p, next_char(data, type, p) - p);
+            return str_char_at(data, type, str_index_to_ptr(data, type, s, len, index, 0));
         }
-        mp_bound_slice_t b; mp_obj_slice_indices(data, index, str_offset_to_index(data, type, s, len, len), &b); vstr_t v; vstr_init(data, &v, 16);
-        for (long i = b.start; b.step > 0 ? i < b.stop : i > b.stop; i += b.step)
-        {
-            p = str_index_to_ptr(data, type, s, len, MP_OBJ_NEW_SMALL_INT(i), 1); vstr_add_strn(data, &v, p, next_char(data, type, p) - p);
-        }
+        if (mp_obj_slice_indices(data, index, str_offset_to_index(data, type, s, len, len), &b)) { p = str_index_to_ptr(data, type, s, len, MP_OBJ_NEW_SMALL_INT(b.start), 1); return mp_obj_new_str_of_type(data, type, p, Math.Max(0, str_index_to_ptr(data, type, s, len, MP_OBJ_NEW_SMALL_INT(b.stop), 1) - p)); }
+        vstr_init(data, &v, 16);
+        for (long i = b.start; b.step > 0 ? i < b.stop : i > b.stop; i += b.step) { p = str_index_to_ptr(data, type, s, len, MP_OBJ_NEW_SMALL_INT(i), 1); vstr_add_strn(data, &v, p, next_char(data, type, p) - p); }
         return mp_obj_new_str_from_vstr(data, type, &v);
     }
-    static byte* str_getiter(GlobalData* data, byte* self_in, mp_obj_iter_buf_t* iter_buf)
-    {
-        var it = (mp_obj_str_it_t*)iter_buf; it->type = &data->objstr.mp_type_str_it; it->str = self_in; it->cur = 0;
-        return (byte*)it;
-    }
+    static byte* str_char_at(GlobalData* data, _mp_obj_type_t* type, byte* p) => type == &data->objstr.mp_type_bytes ? MP_OBJ_NEW_SMALL_INT(*p) : mp_obj_new_str(data, p, next_char(data, type, p) - p);
+    static byte* str_getiter(GlobalData* data, byte* self_in, mp_obj_iter_buf_t* iter_buf) { var it = (mp_obj_str_it_t*)iter_buf; *it = new mp_obj_str_it_t { type = &data->objstr.mp_type_str_it, str = self_in }; return (byte*)it; }
     static byte* str_it_iternext(GlobalData* data, byte* self_in)
     {
         var it = (mp_obj_str_it_t*)self_in; var type = mp_obj_get_type(data, it->str); long len; byte* s = mp_obj_str_get_data(data, it->str, &len), p = s + it->cur;
         if (it->cur >= len) return MP_OBJ_STOP_ITERATION;
         it->cur = next_char(data, type, p) - s;
-        return type == &data->objstr.mp_type_bytes ? MP_OBJ_NEW_SMALL_INT(*p) : mp_obj_new_str(data, p, s + it->cur - p);
+        return str_char_at(data, type, p);
     }
     static bool is_space(GlobalData* data, byte c) => unichar_isspace(data, c) != 0;
-    /// split (d 1) or rsplit (d -1) by sep, or by runs of whitespace when sep is None or absent.
+    /// split (d 1) or rsplit (d -1).
     static byte* str_split_direction(GlobalData* data, long n_args, byte** args, int d)
     {
         var type = mp_obj_get_type(data, args[0]); long len, sl = 0, max = n_args > 2 ? mp_obj_get_int(data, args[2]) : -1;
@@ -236,20 +163,14 @@ public static unsafe partial class Globals
         return list;
     }
     public static byte* mp_obj_str_split(GlobalData* data, long n_args, byte** args) => str_split_direction(data, n_args, args, 1);
-    static byte* str_rsplit(GlobalData* data, long n_args, byte** args) => str_split_direction(data, n_args, args, -1);
+    static byte* str_rsplit(GlobalData* data, long n, byte** a) => str_split_direction(data, n, a, -1);
     static byte* str_join(GlobalData* data, long n_args, byte** args)
     {
-        var type = mp_obj_get_type(data, args[0]); long sl, len; byte* sep = mp_obj_str_get_data(data, args[0], &sl), iter = mp_getiter(data, args[1], null), item; vstr_t v;
-        vstr_init(data, &v, 16);
-        for (bool first = true; (item = mp_iternext(data, iter)) != MP_OBJ_STOP_ITERATION; first = false)
-        {
-            byte* s = str_arg(data, item, type, &len);
-            if (!first) vstr_add_strn(data, &v, sep, sl);
-            vstr_add_strn(data, &v, s, len);
-        }
+        var type = mp_obj_get_type(data, args[0]); long sl, len; byte* sep = mp_obj_str_get_data(data, args[0], &sl), iter = mp_getiter(data, args[1], null), item, s; vstr_t v; vstr_init(data, &v, 16);
+        for (long n = 0; (item = mp_iternext(data, iter)) != MP_OBJ_STOP_ITERATION; n++) { s = str_arg(data, item, type, &len); vstr_add_strn(data, &v, sep, n > 0 ? sl : 0); vstr_add_strn(data, &v, s, len); }
         return mp_obj_new_str_from_vstr(data, type, &v);
     }
-    /// kind: 0 find, 1 rfind, 2 index, 3 rindex, 4 count, 5 startswith, 6 endswith; args: needle, start, end.
+    /// kind: 0 find, 1 rfind, 2 index, 3 rindex, 4 count, 5 startswith, 6 endswith.
     static byte* str_finder(GlobalData* data, long n_args, byte** args, int kind)
     {
         var type = mp_obj_get_type(data, args[0]); long len, nl, n = 0; byte* s = mp_obj_str_get_data(data, args[0], &len), needle = str_arg(data, args[1], type, &nl), p, none = mp_const_none(data);
@@ -271,9 +192,8 @@ public static unsafe partial class Globals
     static byte* str_endswith(GlobalData* data, long n, byte** a) => str_finder(data, n, a, 6);
     static byte* str_replace(GlobalData* data, long n_args, byte** args)
     {
-        var type = mp_obj_get_type(data, args[0]); long len, ol, nl, max = n_args > 3 ? mp_obj_get_int(data, args[3]) : -1;
-        byte* lo = mp_obj_str_get_data(data, args[0], &len), top = lo + len, old = str_arg(data, args[1], type, &ol), rep = str_arg(data, args[2], type, &nl), p; vstr_t v;
-        vstr_init(data, &v, len);
+        var type = mp_obj_get_type(data, args[0]); long len, ol, nl, max = n_args > 3 ? mp_obj_get_int(data, args[3]) : -1; vstr_t v;
+        byte* lo = mp_obj_str_get_data(data, args[0], &len), top = lo + len, old = str_arg(data, args[1], type, &ol), rep = str_arg(data, args[2], type, &nl), p; vstr_init(data, &v, len);
         for (long n = 0; n != max && (p = find_subbytes(data, lo, top - lo, old, ol, 1)) != null; n++)
         {
             vstr_add_strn(data, &v, lo, p - lo); vstr_add_strn(data, &v, rep, nl); lo = p + ol;
@@ -283,7 +203,7 @@ public static unsafe partial class Globals
         vstr_add_strn(data, &v, lo, top - lo);
         return mp_obj_new_str_from_vstr(data, type, &v);
     }
-    /// Strips the characters of args[1] (whitespace when absent or None) from the left (sides 1), the right (2) or both (3).
+    /// sides: 1 left, 2 right, 3 both.
     static byte* str_strip_sides(GlobalData* data, long n_args, byte** args, int sides)
     {
         var type = mp_obj_get_type(data, args[0]); long len, cl = 0;
@@ -296,7 +216,7 @@ public static unsafe partial class Globals
     static byte* str_strip(GlobalData* data, long n, byte** a) => str_strip_sides(data, n, a, 3);
     static byte* str_lstrip(GlobalData* data, long n, byte** a) => str_strip_sides(data, n, a, 1);
     static byte* str_rstrip(GlobalData* data, long n, byte** a) => str_strip_sides(data, n, a, 2);
-    /// kind 0 to 2: all space, alpha, digit; 3 and 4: some letter and none lower (3) or upper (4), all False when empty; 5 lower(), 6 upper().
+    /// kind: isspace, isalpha, isdigit, isupper, islower, lower, upper.
     static byte* str_chars(GlobalData* data, byte* self_in, int kind)
     {
         long len; byte* s = mp_obj_str_get_data(data, self_in, &len), buf = null, r = kind > 4 ? str_alloc(data, mp_obj_get_type(data, self_in), len, &buf) : null; bool all = len > 0, cased = false;
@@ -315,9 +235,5 @@ public static unsafe partial class Globals
     static byte* str_islower(GlobalData* data, long n, byte** a) => str_chars(data, a[0], 4);
     static byte* str_lower(GlobalData* data, long n, byte** a) => str_chars(data, a[0], 5);
     static byte* str_upper(GlobalData* data, long n, byte** a) => str_chars(data, a[0], 6);
-    static byte* str_encode(GlobalData* data, long n_args, byte** args)
-    {
-        long len; byte* s = mp_obj_str_get_data(data, args[0], &len);
-        return mp_obj_new_str_of_type(data, is_bytes(data, args[0]) ? &data->objstr.mp_type_str : &data->objstr.mp_type_bytes, s, len);
-    }
+    static byte* str_encode(GlobalData* data, long n, byte** a) { long len; byte* s = mp_obj_str_get_data(data, a[0], &len); return mp_obj_new_str_of_type(data, is_bytes(data, a[0]) ? &data->objstr.mp_type_str : &data->objstr.mp_type_bytes, s, len); }
 }

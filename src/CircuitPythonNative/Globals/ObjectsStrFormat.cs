@@ -4,7 +4,7 @@ public static unsafe partial class Globals
 {
     static void raise_bad_format(GlobalData* data) => mp_raise_ValueError(data, MP_ERROR_TEXT(data, "bad format string"u8));
     static long parse_digits(byte** p, byte* top) { long n = 0; for (; *p < top && **p >= '0' && **p <= '9'; (*p)++) n = n * 10 + **p - '0'; return n; }
-    /// Prints value by the spec [[fill]align][- + space # 0][width][,][type] at *q (moved past it); align 1: the % form (right, type required).
+    /// Spec [[fill]align][- + space # 0][width][,][type] at *q; align 1: % form.
     static void format_field(GlobalData* data, mp_print_t* print, byte* value, byte** q, byte* end, int align)
     {
         byte* p = *q, s = stackalloc byte[4]; byte fill = (byte)' '; int flags = 0, type = 0; long f, len;
@@ -27,7 +27,6 @@ public static unsafe partial class Globals
         }
         mp_print_strn(data, print, s, len, flags, fill, (int)width);
     }
-    /// pattern % args (a tuple or one value).
     static byte* str_modulo_format(GlobalData* data, byte* pattern, byte* args)
     {
         long len, n = 1, next = 0; byte* p = mp_obj_str_get_data(data, pattern, &len), top = p + len; byte** items = &args;
@@ -42,7 +41,6 @@ public static unsafe partial class Globals
         if (next < n) mp_raise_TypeError(data, MP_ERROR_TEXT(data, "not all arguments converted during string formatting"u8));
         return mp_obj_new_str_from_vstr(data, mp_obj_get_type(data, pattern), &v);
     }
-    /// str.format: fields {} {0} {name}, then !r or !s, then :spec.
     public static byte* mp_obj_str_format(GlobalData* data, long n_args, byte** args, mp_map_t* kwargs)
     {
         long len, auto_index = 0; byte* p = mp_obj_str_get_data(data, args[0], &len), top = p + len, value; vstr_t v; mp_print_t print; vstr_init_print(data, &v, len + 16, &print);

@@ -8,7 +8,7 @@ public static unsafe partial class Globals
         "invalid syntax for integer"u8.CopyTo(new Span<byte>(&data->parsenum._str_1, 27));
         "decimal numbers not supported"u8.CopyTo(new Span<byte>(&data->parsenum._str_2, 30));
     }
-    /// Raises ValueError, or SyntaxError at the lexer's line for a literal of the source.
+    /// ValueError, or SyntaxError at the lexer's line for a literal of the source.
     static void parse_num_error(GlobalData* data, mp_lexer_t* lex, byte* message)
     {
         if (lex == null) mp_raise_ValueError(data, translate(data, message));
@@ -22,34 +22,26 @@ public static unsafe partial class Globals
         if (*@base == 0) *@base = match ? prefix : 10;
         return match ? 2 : 0;
     }
-    /// An integer from text with spaces, sign, prefix and underscores; past the small ints raises OverflowError.
     public static byte* mp_parse_num_integer(GlobalData* data, byte* str_, long len, int @base, mp_lexer_t* lex)
     {
         if (@base != 0 && (@base < 2 || @base > 36)) mp_raise_ValueError(data, translate(data, &data->parsenum._str));
-        static bool space(int c) => c == ' ' || c is >= '\t' and <= '\r';
-        byte* end = str_ + len;
-        while (str_ < end && space(*str_)) str_++;
-        bool negative = str_ < end && *str_ == '-', digits = false, overflow = false;
-        if (str_ < end && *str_ is (byte)'-' or (byte)'+') str_++;
-        long prefix = mp_parse_num_base(data, str_, end - str_, &@base), value = 0;
-        for (str_ += prefix; str_ < end; str_++)
+        byte* s = str_, end = s + len;
+        for (; s < end && unichar_isspace(data, *s) != 0; s++) { }
+        bool negative = s < end && *s == '-', digits = false, overflow = false;
+        if (s < end && *s is (byte)'-' or (byte)'+') s++;
+        long prefix = mp_parse_num_base(data, s, end - s, &@base), value = 0;
+        for (s += prefix; s < end; s++)
         {
-            int d = digit_value(*str_);
-            if (*str_ == '_' && (digits || prefix > 0) && str_ + 1 < end && digit_value(str_[1]) < @base) continue;
+            int d = digit_value(*s);
+            if (*s == '_' && (digits || prefix > 0) && s + 1 < end && digit_value(s[1]) < @base) continue;
             if (d >= @base) break;
-            digits = true;
-            overflow |= value > ((1L << 62) - d) / @base;
-            value = overflow ? 0 : value * @base + d;
+            digits = true; overflow |= value > ((1L << 62) - d) / @base; value = overflow ? 0 : value * @base + d;
         }
-        while (str_ < end && space(*str_)) str_++;
-        if (!digits || str_ != end) parse_num_error(data, lex, &data->parsenum._str_1);
+        for (; s < end && unichar_isspace(data, *s) != 0; s++) { }
+        if (!digits || s != end) parse_num_error(data, lex, &data->parsenum._str_1);
         if (overflow || !negative && value > MP_SMALL_INT_MAX) mp_raise_msg(data, &data->objexcept.mp_type_OverflowError, MP_ERROR_TEXT(data, "small int overflow"u8));
         return MP_OBJ_NEW_SMALL_INT(negative ? -value : value);
     }
-    /// This build has no float type: a decimal or imaginary literal raises the error that says so.
-    public static byte* mp_parse_num_decimal(GlobalData* data, byte* str, long len, byte allow_imag, byte force_complex, mp_lexer_t* lex)
-    {
-        parse_num_error(data, lex, &data->parsenum._str_2);
-        return null;
-    }
+    /// No float type: raises the error that says so.
+    public static byte* mp_parse_num_decimal(GlobalData* data, byte* str, long len, byte allow_imag, byte force_complex, mp_lexer_t* lex) { parse_num_error(data, lex, &data->parsenum._str_2); return null; }
 }

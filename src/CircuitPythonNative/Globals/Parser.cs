@@ -1,33 +1,29 @@
 using System;
+using static CircuitPythonNative.Globals.parse_item;
 namespace CircuitPythonNative;
-/// Parse nodes are longs: 0 null; odd: small int (pn >> 1, e.g. operators MP_BINARY_OP_*/MP_UNARY_OP_*); (pn & 3) == 2: leaf
-/// of kind pn & 15 (MP_PARSE_NODE_ID/STRING/BYTES: qstr, TOKEN: MP_TOKEN_*) with argument pn >> 4; else a
-/// mp_parse_node_struct_t*. Literals over MP_PARSE_QSTR_MAX_LEN bytes are const_object [object]. Lists are one node of N
-/// children. Shapes ("?" may be null, "..." any count): assign [target..., value], augassign [target, op, value],
-/// import_as [dotted id, id?], import_from [level, id?, import_as... or OP_STAR token], if_stmt [cond, suite, ..., else?],
-/// for_stmt [target, iter, suite, else?], try_stmt [body, else?, finally?, except_clause [type?, id?, suite]...],
-/// with_stmt [with_item [expr, target?]..., suite], funcdef [id, params, annotation?, suite], classdef [id, arglist?, suite],
-/// decorated [decorator..., def], param/param_star/param_dstar [id?, annotation?, default?], lambdef [params, expr],
-/// cond_expr [value, condition, else value], comparison [expr, op, expr...], binary_op [lhs, op, rhs], unary_op [op, expr],
-/// list_comp/generator [element, comp_for], dict_comp [dict_item, comp_for], comp_for [target, iter, comp_for/comp_if?],
+/// Parse nodes are longs: 0 null; odd: small int pn >> 1 (also MP_BINARY_OP_*/MP_UNARY_OP_* operators); (pn & 3) == 2: leaf of
+/// kind pn & 15 (ID/STRING/BYTES: qstr, TOKEN: MP_TOKEN_*), argument pn >> 4; else mp_parse_node_struct_t*. Literals over
+/// MP_PARSE_QSTR_MAX_LEN bytes: const_object [object]. Lists: one node of N children. Children (?: may be null, ...: any count):
+/// assign [target..., value], augassign [target, op, value], import_as [dotted id, id?], import_from [level, id?, import_as... or
+/// OP_STAR token], if_stmt [cond, suite, ..., else?], for_stmt [target, iter, suite, else?], try_stmt [body, else?, finally?,
+/// except_clause [type?, id?, suite]...], with_stmt [with_item [expr, target?]..., suite], funcdef [id, params, annotation?, suite],
+/// classdef [id, arglist?, suite], decorated [decorator..., def], param/param_star/param_dstar [id?, annotation?, default?],
+/// lambdef [params, expr], cond_expr [value, cond, else value], comparison [expr, op, expr...], binary_op [lhs, op, rhs], unary_op
+/// [op, expr], list_comp/generator [item, comp_for], dict_comp [dict_item, comp_for], comp_for [target, iter, comp_for/comp_if?],
 /// comp_if [cond, comp_for/comp_if?], call [callee, arglist], attr [expr, id], subscript [expr, index], slice [start?, stop?, step?].
 public static unsafe partial class Globals
 {
-    public const long MP_PARSE_NODE_NULL = 0, MP_PARSE_NODE_SMALL_INT = 1, MP_PARSE_NODE_ID = 2, MP_PARSE_NODE_STRING = 6,
+    public const long MP_PARSE_NODE_SMALL_INT = 1, MP_PARSE_NODE_ID = 2, MP_PARSE_NODE_STRING = 6,
         MP_PARSE_NODE_BYTES = 10, MP_PARSE_NODE_TOKEN = 14, MP_PARSE_QSTR_MAX_LEN = 100;
-    public const int RULE_file_input = 1, RULE_single_input = 2, RULE_eval_input = 3, RULE_suite = 4, RULE_expr_stmt = 5,
-        RULE_assign = 6, RULE_augassign = 7, RULE_pass = 8, RULE_break = 9, RULE_continue = 10, RULE_del_stmt = 11,
-        RULE_return_stmt = 12, RULE_raise_stmt = 13, RULE_global_stmt = 14, RULE_nonlocal_stmt = 15, RULE_assert_stmt = 16,
-        RULE_import_name = 17, RULE_import_as = 18, RULE_import_from = 19, RULE_if_stmt = 20, RULE_while_stmt = 21,
-        RULE_for_stmt = 22, RULE_try_stmt = 23, RULE_except_clause = 24, RULE_with_stmt = 25, RULE_with_item = 26,
-        RULE_funcdef = 27, RULE_classdef = 28, RULE_decorated = 29, RULE_params = 30, RULE_param = 31, RULE_param_star = 32,
-        RULE_param_dstar = 33, RULE_lambdef = 34, RULE_cond_expr = 35, RULE_or_test = 36, RULE_and_test = 37,
-        RULE_not_test = 38, RULE_comparison = 39, RULE_binary_op = 40, RULE_unary_op = 41, RULE_star_expr = 42,
-        RULE_yield_expr = 43, RULE_yield_from = 44, RULE_tuple = 45, RULE_list = 46, RULE_dict = 47, RULE_dict_item = 48,
-        RULE_list_comp = 49, RULE_generator = 50, RULE_dict_comp = 51, RULE_comp_for = 52, RULE_comp_if = 53,
-        RULE_call = 54, RULE_arglist = 55, RULE_arg_star = 56, RULE_arg_dstar = 57, RULE_arg_keyword = 58, RULE_attr = 59,
-        RULE_subscript = 60, RULE_slice = 61, RULE_const_object = 62;
-    public static bool MP_PARSE_NODE_IS_NULL(long pn) => pn == 0;
+    public const int RULE_file_input = 1, RULE_single_input = 2, RULE_eval_input = 3, RULE_suite = 4, RULE_expr_stmt = 5, RULE_assign = 6, RULE_augassign = 7,
+        RULE_pass = 8, RULE_break = 9, RULE_continue = 10, RULE_del_stmt = 11, RULE_return_stmt = 12, RULE_raise_stmt = 13, RULE_global_stmt = 14,
+        RULE_nonlocal_stmt = 15, RULE_assert_stmt = 16, RULE_import_name = 17, RULE_import_as = 18, RULE_import_from = 19, RULE_if_stmt = 20,
+        RULE_while_stmt = 21, RULE_for_stmt = 22, RULE_try_stmt = 23, RULE_except_clause = 24, RULE_with_stmt = 25, RULE_with_item = 26, RULE_funcdef = 27,
+        RULE_classdef = 28, RULE_decorated = 29, RULE_params = 30, RULE_param = 31, RULE_param_star = 32, RULE_param_dstar = 33, RULE_lambdef = 34,
+        RULE_cond_expr = 35, RULE_or_test = 36, RULE_and_test = 37, RULE_not_test = 38, RULE_comparison = 39, RULE_binary_op = 40, RULE_unary_op = 41,
+        RULE_star_expr = 42, RULE_yield_expr = 43, RULE_yield_from = 44, RULE_tuple = 45, RULE_list = 46, RULE_dict = 47, RULE_dict_item = 48,
+        RULE_list_comp = 49, RULE_generator = 50, RULE_dict_comp = 51, RULE_comp_for = 52, RULE_comp_if = 53, RULE_call = 54, RULE_arglist = 55,
+        RULE_arg_star = 56, RULE_arg_dstar = 57, RULE_arg_keyword = 58, RULE_attr = 59, RULE_subscript = 60, RULE_slice = 61, RULE_const_object = 62;
     public static bool MP_PARSE_NODE_IS_LEAF(long pn) => (pn & 3) != 0;
     public static bool MP_PARSE_NODE_IS_STRUCT(long pn) => pn != 0 && (pn & 3) == 0;
     public static bool MP_PARSE_NODE_IS_STRUCT_KIND(long pn, int rule) => MP_PARSE_NODE_IS_STRUCT(pn) && MP_PARSE_NODE_STRUCT_KIND((mp_parse_node_struct_t*)pn) == rule;
@@ -48,35 +44,22 @@ public static unsafe partial class Globals
     /// The children of a struct node of kind pn_kind, or pn itself as a list of one (none for null).
     public static int mp_parse_node_extract_list(GlobalData* data, long* pn, long pn_kind, long** nodes)
     {
-        bool list = MP_PARSE_NODE_IS_STRUCT_KIND(*pn, (int)pn_kind);
-        *nodes = list ? &((mp_parse_node_struct_t*)*pn)->nodes : pn;
-        return list ? ((mp_parse_node_struct_t*)*pn)->kind_num_nodes >> 8 : *pn == 0 ? 0 : 1;
+        var s = (mp_parse_node_struct_t*)*pn; bool list = MP_PARSE_NODE_IS_STRUCT_KIND(*pn, (int)pn_kind);
+        *nodes = list ? &s->nodes : pn; return list ? s->kind_num_nodes >> 8 : *pn == 0 ? 0 : 1;
     }
-    /// Raises an exception whose traceback names the lexer's file and the line of its current token.
+    /// Raises type(message) with a traceback naming the lexer's file and the line of its token.
     static void mp_lexer_raise(GlobalData* data, mp_lexer_t* lex, _mp_obj_type_t* type, compressed_string_t* message)
-    {
-        var exc = mp_obj_new_exception_msg(data, type, message);
-        mp_obj_exception_add_traceback(data, exc, lex->source_name, lex->tok_line, MP_QSTR__lt_module_gt_); nlr_jump(data, exc);
-    }
-    enum parse_item { test, target, subscript, argument, parameter, lambda_parameter, name, import, dotted_import, with_item, dict_item }
-    /// Precedence levels of the operators MP_TOKEN_OP_PIPE .. MP_TOKEN_OP_PERCENT.
+    { var exc = mp_obj_new_exception_msg(data, type, message); mp_obj_exception_add_traceback(data, exc, lex->source_name, lex->tok_line, MP_QSTR__lt_module_gt_); nlr_jump(data, exc); }
+    internal enum parse_item { expression, target, subscript, argument, parameter, lambda_parameter, name, import, dotted_import, with_item, dict_item }
+    /// Levels of MP_TOKEN_OP_PIPE .. MP_TOKEN_OP_PERCENT; rules (+ 64) of MP_TOKEN_KW_ASSERT .. MP_TOKEN_KW_WITH.
     static ReadOnlySpan<byte> parse_binary_levels => "012334455555"u8;
-    /// Statement rules of the keyword tokens MP_TOKEN_KW_ASSERT .. MP_TOKEN_KW_WITH (0: none).
-    static ReadOnlySpan<byte> parse_statement_rules => new byte[] { RULE_assert_stmt, RULE_break, RULE_classdef, RULE_continue, RULE_funcdef,
-        RULE_del_stmt, 0, 0, 0, 0, RULE_for_stmt, RULE_import_from, RULE_global_stmt, RULE_if_stmt, RULE_import_name, 0, 0, 0,
-        RULE_nonlocal_stmt, 0, 0, RULE_pass, RULE_raise_stmt, RULE_return_stmt, RULE_try_stmt, RULE_while_stmt, RULE_with_stmt };
-    static int parse_statement_rule(long t) => t == MP_TOKEN_OP_AT ? RULE_decorated : t >= MP_TOKEN_KW_ASSERT && t <= MP_TOKEN_KW_WITH ? parse_statement_rules[(int)(t - MP_TOKEN_KW_ASSERT)] : 0;
+    static int parse_statement_rule(long t) => t == MP_TOKEN_OP_AT ? RULE_decorated : t >= MP_TOKEN_KW_ASSERT && t <= MP_TOKEN_KW_WITH ? "PI\\J[K@@@@VSNTQ@@@O@@HMLWUY"u8[(int)(t - MP_TOKEN_KW_ASSERT)] - 64 : 0;
     static bool parse_starts_expression(long t) => t is >= MP_TOKEN_NAME and <= MP_TOKEN_KW_TRUE or MP_TOKEN_KW_NOT or MP_TOKEN_KW_LAMBDA or MP_TOKEN_OP_PLUS
         or MP_TOKEN_OP_MINUS or MP_TOKEN_OP_TILDE or MP_TOKEN_OP_STAR or MP_TOKEN_DEL_PAREN_OPEN or MP_TOKEN_DEL_BRACKET_OPEN or MP_TOKEN_DEL_BRACE_OPEN;
-    static bool parse_starts_item(long t, parse_item kind) => kind switch
-    {
-        parse_item.name or parse_item.import or parse_item.dotted_import => t == MP_TOKEN_NAME,
-        parse_item.parameter or parse_item.lambda_parameter => t is MP_TOKEN_NAME or MP_TOKEN_OP_STAR or MP_TOKEN_OP_DBL_STAR,
-        _ => parse_starts_expression(t) || kind == parse_item.argument && t == MP_TOKEN_OP_DBL_STAR || kind == parse_item.subscript && t == MP_TOKEN_DEL_COLON,
-    };
-    /// Parses file, single (one interactive statement) or eval input (one expression list) and frees the lexer; a syntax error
-    /// raises SyntaxError or IndentationError naming the file and line. Recursive descent over local functions that push
-    /// finished nodes on p->stack; make() turns the last n of them into a struct node in a chunk.
+    static bool parse_starts_item(long t, parse_item kind) => kind >= name ? t == MP_TOKEN_NAME || kind >= with_item && parse_starts_expression(t)
+        : kind >= parameter ? t is MP_TOKEN_NAME or MP_TOKEN_OP_STAR or MP_TOKEN_OP_DBL_STAR
+        : parse_starts_expression(t) || kind == argument && t == MP_TOKEN_OP_DBL_STAR || kind == subscript && t == MP_TOKEN_DEL_COLON;
+    /// Recursive descent: local functions push finished nodes on p->stack; make() turns the last n into a struct node in a chunk.
     public static AnonymousTypes.Struct2_i64__mp_parse_chunk_tp mp_parse(GlobalData* data, mp_lexer_t* lex, int input_kind)
     {
         var p = m_new_obj<parser_t>(data);
@@ -86,44 +69,27 @@ public static unsafe partial class Globals
         void consume() => mp_lexer_to_next(data, lex);
         bool accept(long kind) { if (lex->tok_kind != kind) return false; consume(); return true; }
         void expect(long kind) { if (!accept(kind)) error(); }
-        void error(bool indent_expected = false)
+        void error(bool indent = false)
         {
-            long t = lex->tok_kind;
-            data->mp_state_ctx.parser_state = null;
-            mp_lexer_raise(data, lex, indent_expected || t is MP_TOKEN_INDENT or MP_TOKEN_DEDENT_MISMATCH ? &data->objexcept.mp_type_IndentationError : &data->objexcept.mp_type_SyntaxError,
-                MP_ERROR_TEXT(data, indent_expected ? "expected an indented block"u8 : t == MP_TOKEN_INDENT ? "unexpected indent"u8 : t == MP_TOKEN_DEDENT_MISMATCH
+            long t = lex->tok_kind; var e = &data->objexcept; data->mp_state_ctx.parser_state = null;
+            mp_lexer_raise(data, lex, indent || t is MP_TOKEN_INDENT or MP_TOKEN_DEDENT_MISMATCH ? &e->mp_type_IndentationError : &e->mp_type_SyntaxError,
+                MP_ERROR_TEXT(data, indent ? "expected an indented block"u8 : t == MP_TOKEN_INDENT ? "unexpected indent"u8 : t == MP_TOKEN_DEDENT_MISMATCH
                 ? "unindent doesn't match any outer indent level"u8 : t == MP_TOKEN_LONELY_STRING_OPEN ? "unterminated string literal"u8 : "invalid syntax"u8));
         }
         static long small(long value) => (value << 1) | 1;
         long leaf(long kind) => mp_parse_node_new_leaf(kind, qstr_from_strn(data, lex->tok_buf, lex->tok_len));
-        void push(long pn)
-        {
-            if (p->stack_len == p->stack_alloc) p->stack = (long*)m_realloc(data, (byte*)p->stack, 8 * (p->stack_alloc *= 2));
-            p->stack[p->stack_len++] = pn;
-        }
+        void push(long pn) { if (p->stack_len == p->stack_alloc) p->stack = (long*)m_realloc(data, (byte*)p->stack, 8 * (p->stack_alloc *= 2)); p->stack[p->stack_len++] = pn; }
         long pop() => p->stack[--p->stack_len];
         long make(int rule, long n, long l)
         {
-            long size = 8 + 8 * n, alloc = Math.Max(size, 4096);
-            var c = p->chunk;
-            if (c == null || c->used + size > c->alloc)
-            {
-                var fresh = (mp_parse_chunk_t*)m_malloc(data, sizeof(mp_parse_chunk_t) + alloc, 0);
-                *fresh = new mp_parse_chunk_t { next = c, alloc = alloc }; c = p->chunk = fresh;
-            }
+            long size = 8 + 8 * n, alloc = Math.Max(size, 4096); var c = p->chunk;
+            if (c == null || c->used + size > c->alloc) { var f = (mp_parse_chunk_t*)m_malloc(data, sizeof(mp_parse_chunk_t) + alloc, 0); *f = new mp_parse_chunk_t { next = c, alloc = alloc }; c = p->chunk = f; }
             var pns = (mp_parse_node_struct_t*)((byte*)(c + 1) + c->used);
             c->used += size; *pns = new mp_parse_node_struct_t { source_line = (int)l, kind_num_nodes = rule | (int)(n << 8) };
-            Buffer.MemoryCopy(p->stack + (p->stack_len -= n), &pns->nodes, 8 * n, 8 * n);
-            return (long)pns;
+            Buffer.MemoryCopy(p->stack + (p->stack_len -= n), &pns->nodes, 8 * n, 8 * n); return (long)pns;
         }
-        long node(int rule, long l, int n, long a, long b = 0, long c = 0)
-        {
-            push(a);
-            if (n > 1) push(b);
-            if (n > 2) push(c);
-            return make(rule, n, l);
-        }
-        // Pushes the items of a comma-separated list while the token after a comma can start one; returns their count.
+        long node(int rule, long l, params ReadOnlySpan<long> k) { foreach (var x in k) push(x); return make(rule, k.Length, l); }
+        long test_if(bool b) => b ? test() : 0;
         long items(parse_item kind, out bool comma)
         {
             long n = 0;
@@ -136,76 +102,48 @@ public static unsafe partial class Globals
             int rule = RULE_param;
             switch (kind)
             {
-                case parse_item.name:
-                    if (peek() != MP_TOKEN_NAME) error();
-                    x = leaf(MP_PARSE_NODE_ID); consume();
-                    return x;
-                case parse_item.import or parse_item.dotted_import or parse_item.with_item:
-                    x = kind == parse_item.import ? item(parse_item.name) : kind == parse_item.with_item ? test() : dotted_name();
-                    y = !accept(MP_TOKEN_KW_AS) ? 0 : kind == parse_item.with_item ? binary(0) : item(parse_item.name);
-                    return node(kind == parse_item.with_item ? RULE_with_item : RULE_import_as, l, 2, x, y);
-                case parse_item.dict_item:
-                    x = test(); expect(MP_TOKEN_DEL_COLON);
-                    return node(RULE_dict_item, l, 2, x, test());
-                case parse_item.parameter or parse_item.lambda_parameter:
+                case name: if (peek() != MP_TOKEN_NAME) error(); x = leaf(MP_PARSE_NODE_ID); consume(); return x;
+                case import or dotted_import or with_item:
+                    x = kind == import ? item(name) : kind == with_item ? test() : dotted_name();
+                    return node(kind == with_item ? RULE_with_item : RULE_import_as, l, x, !accept(MP_TOKEN_KW_AS) ? 0 : kind == with_item ? binary(0) : item(name));
+                case dict_item: x = test(); expect(MP_TOKEN_DEL_COLON); return node(RULE_dict_item, l, x, test());
+                case parameter or lambda_parameter:
                     rule = accept(MP_TOKEN_OP_STAR) ? RULE_param_star : accept(MP_TOKEN_OP_DBL_STAR) ? RULE_param_dstar : rule;
-                    x = rule == RULE_param_star && peek() != MP_TOKEN_NAME ? 0 : item(parse_item.name);
-                    y = kind == parse_item.parameter && accept(MP_TOKEN_DEL_COLON) ? test() : 0;
-                    return node(rule, l, 3, x, y, rule == RULE_param && accept(MP_TOKEN_DEL_EQUAL) ? test() : 0);
-                case parse_item.argument:
+                    x = rule == RULE_param_star && peek() != MP_TOKEN_NAME ? 0 : item(name); y = test_if(kind == parameter && accept(MP_TOKEN_DEL_COLON));
+                    return node(rule, l, x, y, test_if(rule == RULE_param && accept(MP_TOKEN_DEL_EQUAL)));
+                case argument:
                     rule = accept(MP_TOKEN_OP_STAR) ? RULE_arg_star : accept(MP_TOKEN_OP_DBL_STAR) ? RULE_arg_dstar : rule; x = test();
-                    if (rule != RULE_param) return node(rule, l, 1, x);
-                    return MP_PARSE_NODE_IS_ID(x) && accept(MP_TOKEN_DEL_EQUAL) ? node(RULE_arg_keyword, l, 2, x, test()) : x;
-                case parse_item.subscript:
-                    x = peek() == MP_TOKEN_DEL_COLON ? 0 : test();
+                    return rule != RULE_param ? node(rule, l, x) : MP_PARSE_NODE_IS_ID(x) && accept(MP_TOKEN_DEL_EQUAL) ? node(RULE_arg_keyword, l, x, test()) : x;
+                case subscript:
+                    x = test_if(peek() != MP_TOKEN_DEL_COLON);
                     if (!accept(MP_TOKEN_DEL_COLON)) return x;
-                    y = parse_starts_expression(peek()) ? test() : 0;
-                    return node(RULE_slice, l, 3, x, y, accept(MP_TOKEN_DEL_COLON) && parse_starts_expression(peek()) ? test() : 0);
-                default:
-                    if (accept(MP_TOKEN_OP_STAR)) return node(RULE_star_expr, l, 1, binary(0));
-                    return kind == parse_item.target ? binary(0) : test();
+                    y = test_if(parse_starts_expression(peek()));
+                    return node(RULE_slice, l, x, y, test_if(accept(MP_TOKEN_DEL_COLON) && parse_starts_expression(peek())));
+                default: return accept(MP_TOKEN_OP_STAR) ? node(RULE_star_expr, l, binary(0)) : kind == target ? binary(0) : test();
             }
         }
         long dotted_name()
         {
-            byte* text = stackalloc byte[256];
-            long len = 0;
-            do
-            {
-                if (peek() != MP_TOKEN_NAME || len + lex->tok_len > 255) error();
-                if (len > 0) text[len - 1] = (byte)'.';
-                Buffer.MemoryCopy(lex->tok_buf, text + len, 256 - len, lex->tok_len); len += lex->tok_len + 1; consume();
-            }
+            byte* t = stackalloc byte[256]; long n = -1;
+            do { if (peek() != MP_TOKEN_NAME || n + lex->tok_len > 254) error(); if (n >= 0) t[n] = (byte)'.'; Buffer.MemoryCopy(lex->tok_buf, t + n + 1, 255, lex->tok_len); n += lex->tok_len + 1; consume(); }
             while (accept(MP_TOKEN_DEL_PERIOD));
-            return mp_parse_node_new_leaf(MP_PARSE_NODE_ID, qstr_from_strn(data, text, len - 1));
+            return mp_parse_node_new_leaf(MP_PARSE_NODE_ID, qstr_from_strn(data, t, n));
         }
-        // A comma-separated list: the item itself when there is one and no comma, else a tuple.
-        long list(parse_item kind)
-        {
-            long l = line(), n = items(kind, out bool comma);
-            if (n == 0) error();
-            return n == 1 && !comma ? pop() : make(RULE_tuple, n, l);
-        }
+        long list(parse_item kind) { long l = line(), n = items(kind, out bool comma); if (n == 0) error(); return n == 1 && !comma ? pop() : make(RULE_tuple, n, l); }
         long test()
         {
             long l = line(), x, y;
-            if (accept(MP_TOKEN_KW_LAMBDA))
-            {
-                x = make(RULE_params, items(parse_item.lambda_parameter, out _), l); expect(MP_TOKEN_DEL_COLON);
-                return node(RULE_lambdef, l, 2, x, test());
-            }
+            if (accept(MP_TOKEN_KW_LAMBDA)) { x = make(RULE_params, items(lambda_parameter, out _), l); expect(MP_TOKEN_DEL_COLON); return node(RULE_lambdef, l, x, test()); }
             x = logic(MP_TOKEN_KW_OR);
             if (!accept(MP_TOKEN_KW_IF)) return x;
-            y = logic(MP_TOKEN_KW_OR); expect(MP_TOKEN_KW_ELSE);
-            return node(RULE_cond_expr, l, 3, x, y, test());
+            y = logic(MP_TOKEN_KW_OR); expect(MP_TOKEN_KW_ELSE); return node(RULE_cond_expr, l, x, y, test());
         }
-        // or_test (keyword OR) of and_tests, and_test (AND) of not_tests, not_test or comparison (NOT).
         long logic(long keyword)
         {
             long l = line(), n = 0, op, t;
             if (keyword == MP_TOKEN_KW_NOT)
             {
-                if (accept(MP_TOKEN_KW_NOT)) return node(RULE_not_test, l, 1, logic(keyword));
+                if (accept(MP_TOKEN_KW_NOT)) return node(RULE_not_test, l, logic(keyword));
                 for (push(binary(0)); ; n += 2)
                 {
                     t = peek();
@@ -217,93 +155,66 @@ public static unsafe partial class Globals
                     push(small(op == MP_BINARY_OP_IS && accept(MP_TOKEN_KW_NOT) ? MP_BINARY_OP_IS_NOT : op)); push(binary(0));
                 }
             }
-            do push(logic(keyword == MP_TOKEN_KW_OR ? MP_TOKEN_KW_AND : MP_TOKEN_KW_NOT));
-            while (++n > 0 && accept(keyword));
+            do push(logic(keyword == MP_TOKEN_KW_OR ? MP_TOKEN_KW_AND : MP_TOKEN_KW_NOT)); while (++n > 0 && accept(keyword));
             return n == 1 ? pop() : make(keyword == MP_TOKEN_KW_OR ? RULE_or_test : RULE_and_test, n, l);
         }
-        // Binary operators of precedence level 0 (|) to 5 (* @ / // %); level 6 is a unary operator, a power or a primary.
         long binary(int level)
         {
             long l = line(), t = peek(), x, v;
             if (level < 6)
             {
                 for (x = binary(level + 1); (t = peek()) >= MP_TOKEN_OP_PIPE && t <= MP_TOKEN_OP_PERCENT && parse_binary_levels[(int)(t - MP_TOKEN_OP_PIPE)] - '0' == level;)
-                {
-                    consume(); x = node(RULE_binary_op, l, 3, x, small(t - MP_TOKEN_OP_PIPE + MP_BINARY_OP_OR), binary(level + 1));
-                }
+                { consume(); x = node(RULE_binary_op, l, x, small(t - MP_TOKEN_OP_PIPE + MP_BINARY_OP_OR), binary(level + 1)); }
                 return x;
             }
             long op = t == MP_TOKEN_OP_PLUS ? MP_UNARY_OP_POSITIVE : t == MP_TOKEN_OP_MINUS ? MP_UNARY_OP_NEGATIVE : t == MP_TOKEN_OP_TILDE ? MP_UNARY_OP_INVERT : -1;
-            if (op < 0)
-            {
-                x = trailers();
-                return accept(MP_TOKEN_OP_DBL_STAR) ? node(RULE_binary_op, l, 3, x, small(MP_BINARY_OP_POWER), binary(6)) : x;
-            }
+            if (op < 0) { x = trailers(); return accept(MP_TOKEN_OP_DBL_STAR) ? node(RULE_binary_op, l, x, small(MP_BINARY_OP_POWER), binary(6)) : x; }
             consume(); x = binary(6); v = x >> 1;
-            if ((x & 1) == 0 || v == MP_SMALL_INT_MIN) return node(RULE_unary_op, l, 2, small(op), x);
-            return small(op == MP_UNARY_OP_NEGATIVE ? -v : op == MP_UNARY_OP_INVERT ? ~v : v);
+            return (x & 1) == 0 || v == MP_SMALL_INT_MIN ? node(RULE_unary_op, l, small(op), x) : small(op == MP_UNARY_OP_NEGATIVE ? -v : op == MP_UNARY_OP_INVERT ? ~v : v);
         }
         long trailers()
         {
             long l = line(), x = atom();
             while (true)
-                if (accept(MP_TOKEN_DEL_PAREN_OPEN)) x = node(RULE_call, l, 2, x, display(MP_TOKEN_DEL_PAREN_CLOSE, RULE_arglist));
-                else if (accept(MP_TOKEN_DEL_PERIOD)) x = node(RULE_attr, l, 2, x, item(parse_item.name));
+                if (accept(MP_TOKEN_DEL_PAREN_OPEN)) x = node(RULE_call, l, x, display(MP_TOKEN_DEL_PAREN_CLOSE, RULE_arglist));
+                else if (accept(MP_TOKEN_DEL_PERIOD)) x = node(RULE_attr, l, x, item(name));
                 else if (!accept(MP_TOKEN_DEL_BRACKET_OPEN)) return x;
-                else { x = node(RULE_subscript, l, 2, x, list(parse_item.subscript)); expect(MP_TOKEN_DEL_BRACKET_CLOSE); }
+                else { x = node(RULE_subscript, l, x, list(subscript)); expect(MP_TOKEN_DEL_BRACKET_CLOSE); }
         }
-        // A comp_for, a comp_if, or null when neither starts here.
         long comp_for()
         {
             long l = line(), x, y;
-            if (accept(MP_TOKEN_KW_IF)) { x = logic(MP_TOKEN_KW_OR); return node(RULE_comp_if, l, 2, x, comp_for()); }
+            if (accept(MP_TOKEN_KW_IF)) { x = logic(MP_TOKEN_KW_OR); return node(RULE_comp_if, l, x, comp_for()); }
             if (!accept(MP_TOKEN_KW_FOR)) return 0;
-            x = list(parse_item.target); expect(MP_TOKEN_KW_IN); y = logic(MP_TOKEN_KW_OR);
-            return node(RULE_comp_for, l, 3, x, y, comp_for());
+            x = list(target); expect(MP_TOKEN_KW_IN); y = logic(MP_TOKEN_KW_OR); return node(RULE_comp_for, l, x, y, comp_for());
         }
-        // Call arguments, a parenthesised expression or tuple, a list or dict display or a comprehension, through the closer.
         long display(long closer, int rule)
         {
-            long l = line(), n = items(rule == RULE_dict ? parse_item.dict_item : rule == RULE_arglist ? parse_item.argument : parse_item.test, out bool comma), x;
-            if (n == 1 && !comma && peek() == MP_TOKEN_KW_FOR)
-            {
-                x = pop(); x = node(rule == RULE_list ? RULE_list_comp : rule == RULE_dict ? RULE_dict_comp : RULE_generator, l, 2, x, comp_for());
-                if (rule == RULE_arglist) x = node(rule, l, 1, x);
-            }
-            else x = n == 1 && !comma && rule == RULE_tuple ? pop() : make(rule, n, l);
-            expect(closer);
-            return x;
+            long l = line(), n = items(rule == RULE_dict ? dict_item : rule == RULE_arglist ? argument : expression, out bool comma), x;
+            bool one = n == 1 && !comma;
+            if (one && peek() == MP_TOKEN_KW_FOR) { x = node(rule == RULE_list ? RULE_list_comp : rule == RULE_dict ? RULE_dict_comp : RULE_generator, l, pop(), comp_for()); if (rule == RULE_arglist) x = node(rule, l, x); }
+            else x = one && rule == RULE_tuple ? pop() : make(rule, n, l);
+            expect(closer); return x;
         }
         long atom()
         {
-            long t = lex->tok_kind, x = 0;
-            if (t == MP_TOKEN_NAME) return item(parse_item.name);
+            long t = lex->tok_kind, x = 0, n = lex->tok_len;
+            byte* b = lex->tok_buf;
+            if (t == MP_TOKEN_NAME) return item(name);
             if (accept(MP_TOKEN_DEL_BRACKET_OPEN)) return display(MP_TOKEN_DEL_BRACKET_CLOSE, RULE_list);
             if (accept(MP_TOKEN_DEL_BRACE_OPEN)) return display(MP_TOKEN_DEL_BRACE_CLOSE, RULE_dict);
-            if (accept(MP_TOKEN_DEL_PAREN_OPEN))
-            {
-                if (peek() != MP_TOKEN_KW_YIELD) return display(MP_TOKEN_DEL_PAREN_CLOSE, RULE_tuple);
-                x = yield_expression(); expect(MP_TOKEN_DEL_PAREN_CLOSE);
-                return x;
-            }
-            if (t == MP_TOKEN_INTEGER) x = (long)mp_parse_num_integer(data, lex->tok_buf, lex->tok_len, 0, lex);
-            else if (t == MP_TOKEN_FLOAT_OR_IMAG) mp_parse_num_decimal(data, lex->tok_buf, lex->tok_len, 1, 0, lex);
+            if (accept(MP_TOKEN_DEL_PAREN_OPEN)) { if (peek() != MP_TOKEN_KW_YIELD) return display(MP_TOKEN_DEL_PAREN_CLOSE, RULE_tuple); x = yield_expression(); expect(MP_TOKEN_DEL_PAREN_CLOSE); return x; }
+            if (t == MP_TOKEN_INTEGER) x = (long)mp_parse_num_integer(data, b, n, 0, lex);
+            else if (t == MP_TOKEN_FLOAT_OR_IMAG) mp_parse_num_decimal(data, b, n, 1, 0, lex);
             else if (t == MP_TOKEN_ELLIPSIS || t >= MP_TOKEN_KW_FALSE && t <= MP_TOKEN_KW_TRUE) x = mp_parse_node_new_leaf(MP_PARSE_NODE_TOKEN, t);
             else if (t != MP_TOKEN_STRING && t != MP_TOKEN_BYTES) error();
-            else if (lex->tok_len <= MP_PARSE_QSTR_MAX_LEN) x = leaf(t == MP_TOKEN_STRING ? MP_PARSE_NODE_STRING : MP_PARSE_NODE_BYTES);
-            else x = node(RULE_const_object, line(), 1, (long)(t == MP_TOKEN_STRING ? mp_obj_new_str(data, lex->tok_buf, lex->tok_len) : mp_obj_new_bytes(data, lex->tok_buf, lex->tok_len)));
-            consume();
-            return x;
+            else if (n <= MP_PARSE_QSTR_MAX_LEN) x = leaf(t == MP_TOKEN_STRING ? MP_PARSE_NODE_STRING : MP_PARSE_NODE_BYTES);
+            else x = node(RULE_const_object, line(), (long)(t == MP_TOKEN_STRING ? mp_obj_new_str(data, b, n) : mp_obj_new_bytes(data, b, n)));
+            consume(); return x;
         }
-        long yield_expression()
-        {
-            long l = line();
-            expect(MP_TOKEN_KW_YIELD);
-            if (accept(MP_TOKEN_KW_FROM)) return node(RULE_yield_from, l, 1, test());
-            return node(RULE_yield_expr, l, 1, parse_starts_expression(peek()) ? list(parse_item.test) : 0);
-        }
-        long yield_or_list() => peek() == MP_TOKEN_KW_YIELD ? yield_expression() : list(parse_item.test);
-        // ":" then the statements of a line or an indented block.
+        long yield_expression() { long l = line(); expect(MP_TOKEN_KW_YIELD); return accept(MP_TOKEN_KW_FROM) ? node(RULE_yield_from, l, test()) : node(RULE_yield_expr, l, list_if()); }
+        long list_if() => parse_starts_expression(peek()) ? list(expression) : 0;
+        long yield_or_list() => peek() == MP_TOKEN_KW_YIELD ? yield_expression() : list(expression);
         long suite()
         {
             expect(MP_TOKEN_DEL_COLON);
@@ -314,104 +225,75 @@ public static unsafe partial class Globals
             return make(RULE_suite, n, l);
         }
         long else_suite() => accept(MP_TOKEN_KW_ELSE) ? suite() : 0;
-        int simple_statements()
-        {
-            int n = 0;
-            do push(small_statement());
-            while (++n > 0 && accept(MP_TOKEN_DEL_SEMICOLON) && peek() != MP_TOKEN_NEWLINE);
-            expect(MP_TOKEN_NEWLINE);
-            return n;
-        }
+        int simple_statements() { int n = 0; do push(small_statement()); while (++n > 0 && accept(MP_TOKEN_DEL_SEMICOLON) && peek() != MP_TOKEN_NEWLINE); expect(MP_TOKEN_NEWLINE); return n; }
+        long made(int rule, long s0, long l) { if (p->stack_len == s0) error(); return make(rule, p->stack_len - s0, l); }
         long small_statement()
         {
-            long l = line(), t = peek(), n = 0, x;
+            long l = line(), t = peek(), s0 = p->stack_len, x, dots = 0;
             int rule = parse_statement_rule(t);
             if (rule != 0) consume();
             switch (rule)
             {
                 case RULE_pass or RULE_break or RULE_continue: return make(rule, 0, l);
-                case RULE_del_stmt: n = items(parse_item.target, out _); break;
-                case RULE_global_stmt or RULE_nonlocal_stmt: n = items(parse_item.name, out _); break;
-                case RULE_import_name: n = items(parse_item.dotted_import, out _); break;
-                case RULE_return_stmt: return node(rule, l, 1, parse_starts_expression(peek()) ? list(parse_item.test) : 0);
+                case RULE_del_stmt or RULE_global_stmt or RULE_nonlocal_stmt or RULE_import_name: items(rule == RULE_del_stmt ? target : rule == RULE_import_name ? dotted_import : name, out _); break;
+                case RULE_return_stmt: return node(rule, l, list_if());
                 case RULE_raise_stmt or RULE_assert_stmt:
-                    x = rule == RULE_assert_stmt || parse_starts_expression(peek()) ? test() : 0;
-                    return node(rule, l, 2, x, x != 0 && accept(rule == RULE_raise_stmt ? MP_TOKEN_KW_FROM : MP_TOKEN_DEL_COMMA) ? test() : 0);
+                    x = test_if(rule == RULE_assert_stmt || parse_starts_expression(peek()));
+                    return node(rule, l, x, test_if(x != 0 && accept(rule == RULE_raise_stmt ? MP_TOKEN_KW_FROM : MP_TOKEN_DEL_COMMA)));
                 case RULE_import_from:
-                    for (; (t = peek()) == MP_TOKEN_DEL_PERIOD || t == MP_TOKEN_ELLIPSIS; consume()) n += t == MP_TOKEN_ELLIPSIS ? 3 : 1;
-                    push(small(n)); push(peek() == MP_TOKEN_NAME ? dotted_name() : 0); expect(MP_TOKEN_KW_IMPORT);
-                    if (accept(MP_TOKEN_OP_STAR)) { push(mp_parse_node_new_leaf(MP_PARSE_NODE_TOKEN, MP_TOKEN_OP_STAR)); return make(rule, 3, l); }
+                    for (; (t = peek()) == MP_TOKEN_DEL_PERIOD || t == MP_TOKEN_ELLIPSIS; consume()) dots += t == MP_TOKEN_ELLIPSIS ? 3 : 1;
+                    push(small(dots)); push(peek() == MP_TOKEN_NAME ? dotted_name() : 0); expect(MP_TOKEN_KW_IMPORT);
+                    if (accept(MP_TOKEN_OP_STAR)) { push(mp_parse_node_new_leaf(MP_PARSE_NODE_TOKEN, MP_TOKEN_OP_STAR)); break; }
                     bool paren = accept(MP_TOKEN_DEL_PAREN_OPEN);
-                    n = items(parse_item.import, out _) + 2;
-                    if (paren) expect(MP_TOKEN_DEL_PAREN_CLOSE);
-                    break;
-                case 0:
+                    if (items(import, out _) == 0) error();
+                    if (paren) expect(MP_TOKEN_DEL_PAREN_CLOSE); break;
+                default:
                     x = yield_or_list(); t = peek();
-                    if (t >= MP_TOKEN_DEL_PIPE_EQUAL && t <= MP_TOKEN_DEL_DBL_STAR_EQUAL)
-                    {
-                        consume();
-                        return node(RULE_augassign, l, 3, x, small(t - MP_TOKEN_DEL_PIPE_EQUAL + MP_BINARY_OP_INPLACE_OR), yield_or_list());
-                    }
-                    for (push(x), n = 1; accept(MP_TOKEN_DEL_EQUAL); n++) push(yield_or_list());
-                    rule = n == 1 ? RULE_expr_stmt : RULE_assign; break;
+                    if (t >= MP_TOKEN_DEL_PIPE_EQUAL && t <= MP_TOKEN_DEL_DBL_STAR_EQUAL) { consume(); return node(RULE_augassign, l, x, small(t - MP_TOKEN_DEL_PIPE_EQUAL + MP_BINARY_OP_INPLACE_OR), yield_or_list()); }
+                    for (push(x); accept(MP_TOKEN_DEL_EQUAL);) push(yield_or_list());
+                    rule = p->stack_len - s0 == 1 ? RULE_expr_stmt : RULE_assign; break;
             }
-            if (n == 0) error();
-            return make(rule, n, l);
+            return made(rule, s0, l);
         }
-        // One statement (a line of simple statements or a compound one), pushing its nodes; returns their count.
         int statement()
         {
-            long l = line(), n = 0;
+            long l = line(), s0 = p->stack_len;
             int rule = parse_statement_rule(peek());
-            if (rule is not (RULE_if_stmt or RULE_while_stmt or RULE_for_stmt or RULE_try_stmt or RULE_with_stmt or RULE_funcdef or RULE_classdef or RULE_decorated))
-                return simple_statements();
+            if (rule < RULE_if_stmt) return simple_statements();
             if (rule != RULE_decorated) consume();
             switch (rule)
             {
                 case RULE_decorated:
-                    for (; accept(MP_TOKEN_OP_AT); n++) { push(test()); expect(MP_TOKEN_NEWLINE); }
+                    while (accept(MP_TOKEN_OP_AT)) { push(test()); expect(MP_TOKEN_NEWLINE); }
                     if (parse_statement_rule(peek()) is not (RULE_funcdef or RULE_classdef)) error();
-                    n += statement(); break;
+                    statement(); break;
                 case RULE_if_stmt:
-                    do { push(test()); push(suite()); }
-                    while ((n += 2) > 0 && accept(MP_TOKEN_KW_ELIF));
-                    if (peek() == MP_TOKEN_KW_ELSE) { push(else_suite()); n++; }
-                    break;
+                    do { push(test()); push(suite()); } while (accept(MP_TOKEN_KW_ELIF));
+                    if (peek() == MP_TOKEN_KW_ELSE) push(else_suite()); break;
                 case RULE_while_stmt or RULE_for_stmt:
-                    if (rule == RULE_for_stmt) { push(list(parse_item.target)); expect(MP_TOKEN_KW_IN); }
-                    push(rule == RULE_for_stmt ? list(parse_item.test) : test()); push(suite()); push(else_suite());
-                    n = rule == RULE_for_stmt ? 4 : 3; break;
+                    bool loop = rule == RULE_for_stmt;
+                    if (loop) { push(list(target)); expect(MP_TOKEN_KW_IN); }
+                    push(loop ? list(expression) : test()); push(suite()); push(else_suite()); break;
                 case RULE_try_stmt:
-                    push(suite());
-                    for (long clause_line, type; peek() == MP_TOKEN_KW_EXCEPT; n++)
+                    push(suite()); push(0); push(0);
+                    for (long cl, type; peek() == MP_TOKEN_KW_EXCEPT;)
                     {
-                        clause_line = line(); consume(); type = peek() == MP_TOKEN_DEL_COLON ? 0 : test();
-                        push(node(RULE_except_clause, clause_line, 3, type, type != 0 && accept(MP_TOKEN_KW_AS) ? item(parse_item.name) : 0, suite()));
+                        cl = line(); consume(); type = test_if(peek() != MP_TOKEN_DEL_COLON);
+                        push(node(RULE_except_clause, cl, type, type != 0 && accept(MP_TOKEN_KW_AS) ? item(name) : 0, suite()));
                     }
-                    long orelse = else_suite(), final = accept(MP_TOKEN_KW_FINALLY) ? suite() : 0;
-                    if (n == 0 && final == 0) error();
-                    push(0); push(0); long* slots = p->stack + p->stack_len - n - 2;
-                    for (long i = n + 1; i >= 2; i--) slots[i] = slots[i - 2];
-                    slots[0] = orelse; slots[1] = final; n += 3; break;
-                case RULE_with_stmt:
-                    n = items(parse_item.with_item, out _) + 1; push(suite()); break;
+                    p->stack[s0 + 1] = else_suite(); p->stack[s0 + 2] = accept(MP_TOKEN_KW_FINALLY) ? suite() : 0;
+                    if (p->stack_len == s0 + 3 && p->stack[s0 + 2] == 0) error(); break;
+                case RULE_with_stmt: items(with_item, out _); push(suite()); break;
                 case RULE_funcdef:
-                    push(item(parse_item.name)); expect(MP_TOKEN_DEL_PAREN_OPEN); push(make(RULE_params, items(parse_item.parameter, out _), l));
-                    expect(MP_TOKEN_DEL_PAREN_CLOSE); push(accept(MP_TOKEN_DEL_MINUS_MORE) ? test() : 0); push(suite()); n = 4; break;
-                default:
-                    push(item(parse_item.name)); push(accept(MP_TOKEN_DEL_PAREN_OPEN) ? display(MP_TOKEN_DEL_PAREN_CLOSE, RULE_arglist) : 0);
-                    push(suite()); n = 3; break;
+                    push(item(name)); expect(MP_TOKEN_DEL_PAREN_OPEN); push(make(RULE_params, items(parameter, out _), l));
+                    expect(MP_TOKEN_DEL_PAREN_CLOSE); push(test_if(accept(MP_TOKEN_DEL_MINUS_MORE))); push(suite()); break;
+                default: push(item(name)); push(accept(MP_TOKEN_DEL_PAREN_OPEN) ? display(MP_TOKEN_DEL_PAREN_CLOSE, RULE_arglist) : 0); push(suite()); break;
             }
-            push(make(rule, n, l));
-            return 1;
+            push(make(rule, p->stack_len - s0, l)); return 1;
         }
         long count = 0, start = line();
         int rule = input_kind == MP_PARSE_SINGLE_INPUT ? RULE_single_input : input_kind == MP_PARSE_EVAL_INPUT ? RULE_eval_input : RULE_file_input;
-        if (rule == RULE_eval_input)
-        {
-            accept(MP_TOKEN_INDENT); push(list(parse_item.test));
-            for (count = 1; accept(MP_TOKEN_NEWLINE) || accept(MP_TOKEN_DEDENT);) { }
-        }
+        if (rule == RULE_eval_input) { accept(MP_TOKEN_INDENT); push(list(expression)); for (count = 1; accept(MP_TOKEN_NEWLINE) || accept(MP_TOKEN_DEDENT);) { } }
         else while (peek() != MP_TOKEN_END && (rule == RULE_file_input || count == 0)) count += accept(MP_TOKEN_NEWLINE) ? 0 : statement();
         if (peek() != MP_TOKEN_END) error();
         var result = new AnonymousTypes.Struct2_i64__mp_parse_chunk_tp { Integer0 = make(rule, count, start), StructPointer1 = p->chunk };

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 namespace CircuitPythonNative;
-/// Formats: %d %i %u %x %X %p %s %q %c %%, flags - + space # , 0, width and precision (digits or *); l skipped.
+/// %d %i %u %x %X %p %s %q %c %% with flags -+ #,0, width, precision (or *).
 public static unsafe partial class Globals
 {
     public const int PF_FLAG_LEFT_ADJUST = 1, PF_FLAG_SHOW_SIGN = 2, PF_FLAG_SPACE_SIGN = 4, PF_FLAG_NO_TRAILZ = 8, PF_FLAG_SHOW_PREFIX = 16, PF_FLAG_SHOW_COMMA = 32, PF_FLAG_PAD_AFTER_SIGN = 64, PF_FLAG_CENTER_ADJUST = 128;
@@ -10,19 +10,16 @@ public static unsafe partial class Globals
     static void plat_print_strn(GlobalData* data, byte* self, byte* str, long len) => mp_hal_stdout_tx_strn(data, str, len);
     public static int va_call(GlobalData* data, object[] arguments, va_body body)
     {
-        var ap = new __va_list_tag { handle = GCHandle.ToIntPtr(GCHandle.Alloc(arguments)) };
-        try { return body(&ap); } finally { GCHandle.FromIntPtr(ap.handle).Free(); }
+        var ap = new __va_list_tag { handle = GCHandle.ToIntPtr(GCHandle.Alloc(arguments)) }; try { return body(&ap); } finally { GCHandle.FromIntPtr(ap.handle).Free(); }
     }
-    /// Arguments: integers or IntPtr (pointers, objects).
     public static long va_arg(GlobalData* data, __va_list_tag* ap) => ((object[])GCHandle.FromIntPtr(ap->handle).Target)[ap->index++] switch { IntPtr p => (long)p, ulong u => (long)u, var a => Convert.ToInt64(a) };
-    public static void vstr_printf(GlobalData* data, vstr_t* vstr, byte* fmt, params object[] arguments) => va_call(data, arguments, ap => { vstr_vprintf(data, vstr, fmt, ap); return 0; });
+    public static void vstr_printf(GlobalData* data, vstr_t* vstr, byte* fmt, params object[] arguments) { var p = vstr_printer(vstr); mp_printf(data, &p, fmt, arguments); }
     public static void vstr_vprintf(GlobalData* data, vstr_t* vstr, byte* fmt, __va_list_tag* ap) { var p = vstr_printer(vstr); mp_vprintf(data, &p, fmt, ap); }
     public static int mp_print_str(GlobalData* data, mp_print_t* print, byte* str) => mp_print_strn(data, print, str, e.strlen(str), 0, 0, 0);
-    /// Width counts UTF-8 characters; returns the bytes written.
+    /// Width counts UTF-8 characters.
     public static int mp_print_strn(GlobalData* data, mp_print_t* print, byte* str, long len, int flags, byte fill, int width)
     {
-        long pad = width, at;
-        for (long i = 0; i < len; i++) if ((str[i] & 0xc0) != 0x80) pad--;
+        long pad = width, at; for (long i = 0; i < len; i++) if ((str[i] & 0xc0) != 0x80) pad--;
         pad = Math.Max(pad, 0); at = (flags & PF_FLAG_LEFT_ADJUST) != 0 ? 0 : (flags & PF_FLAG_CENTER_ADJUST) != 0 ? pad / 2 : pad;
         for (long n = 0; n <= pad; n++) { if (n == at) print->print_strn(data, print->data, str, len); if (n < pad) print->print_strn(data, print->data, &fill, 1); }
         return (int)(len + pad);
@@ -38,34 +35,29 @@ public static unsafe partial class Globals
             if ((flags & PF_FLAG_SHOW_COMMA) != 0 && n > 0 && n % 3 == 0) *--p = (byte)',';
             int c = (int)(m % (ulong)b); *--p = (byte)(c < 10 ? '0' + c : bc + c - 10);
         }
-        d = p;
-        if ((flags & PF_FLAG_SHOW_PREFIX) != 0 && b != 10) { *--p = (byte)(bc - 'a' + (b == 16 ? 'x' : b == 8 ? 'o' : 'b')); *--p = (byte)'0'; }
+        d = p; if ((flags & PF_FLAG_SHOW_PREFIX) != 0 && b != 10) { *--p = (byte)(bc - 'a' + (b == 16 ? 'x' : b == 8 ? 'o' : 'b')); *--p = (byte)'0'; }
         if (neg || (flags & 6) != 0) *--p = (byte)(neg ? '-' : (flags & PF_FLAG_SHOW_SIGN) != 0 ? '+' : ' ');
-        int k = (flags & PF_FLAG_PAD_AFTER_SIGN) != 0 ? (int)(d - p) : 0;
-        print->print_strn(data, print->data, p, k);
+        int k = (flags & PF_FLAG_PAD_AFTER_SIGN) != 0 ? (int)(d - p) : 0; print->print_strn(data, print->data, p, k);
         return k + mp_print_strn(data, print, p + k, end - p - k, flags, fill, width - k);
     }
     public static int mp_printf(GlobalData* data, mp_print_t* print, byte* fmt, params object[] arguments) => va_call(data, arguments, ap => mp_vprintf(data, print, fmt, ap));
     static int mp_printf_number(GlobalData* data, ref byte* fmt, __va_list_tag* ap)
     {
         if (*fmt == '*') { fmt++; return (int)va_arg(data, ap); }
-        int n = 0; for (; *fmt - '0' is >= 0 and <= 9; fmt++) n = n * 10 + *fmt - '0';
-        return n;
+        int n = 0; for (; *fmt - '0' is >= 0 and <= 9; fmt++) n = n * 10 + *fmt - '0'; return n;
     }
     public static int mp_vprintf(GlobalData* data, mp_print_t* print, byte* fmt, __va_list_tag* args)
     {
         int r = 0, flags, f, width, prec; byte* buf = stackalloc byte[4];
         while (*fmt != 0)
         {
-            byte* s = fmt; long len = 0, v;
-            while (*fmt != 0 && *fmt != '%') fmt++;
+            byte* s = fmt; long len = 0, v; while (*fmt != 0 && *fmt != '%') fmt++;
             if (fmt > s) { r += mp_print_strn(data, print, s, fmt - s, 0, 0, 0); continue; }
             // a flag character's index is its PF_FLAG bit
             for (flags = 0; (f = "-+ \uffff#,0".IndexOf((char)*++fmt)) >= 0;) flags |= 1 << f;
             width = mp_printf_number(data, ref fmt, args); prec = -1;
             if (*fmt == '.') { fmt++; prec = mp_printf_number(data, ref fmt, args); }
-            while (*fmt == 'l') fmt++;
-            if (*fmt == 0) break;
+            while (*fmt == 'l') fmt++; if (*fmt == 0) break;
             char c = (char)*fmt++; byte fill = (byte)((flags & PF_FLAG_PAD_AFTER_SIGN) != 0 ? '0' : ' ');
             v = c == '%' ? c : va_arg(data, args); s = c == 's' ? (byte*)v : c == 'q' ? qstr_data(data, v, &len) : buf;
             if (c == 's') while (s[len] != 0 && len != prec) len++;
@@ -75,24 +67,21 @@ public static unsafe partial class Globals
         }
         return r;
     }
-    public static int printf(GlobalData* data, byte* fmt, params object[] arguments) => va_call(data, arguments, ap => vprintf(data, fmt, ap));
+    public static int printf(GlobalData* data, byte* fmt, params object[] arguments) => mp_printf(data, mp_plat_print(data), fmt, arguments);
     public static int vprintf(GlobalData* data, byte* fmt, __va_list_tag* ap) => mp_vprintf(data, mp_plat_print(data), fmt, ap);
     public static int putchar(GlobalData* data, int c) { mp_hal_stdout_tx_strn(data, (byte*)&c, 1); return c; }
-    public static int puts(GlobalData* data, byte* s) { mp_hal_stdout_tx_str(data, s); mp_hal_stdout_tx_str(data, cstr("\n"u8)); return 1; }
+    public static int puts(GlobalData* data, byte* s) { mp_hal_stdout_tx_str(data, s); putchar(data, 10); return 1; }
     public static int vsnprintf(GlobalData* data, byte* str, long size, byte* fmt, __va_list_tag* ap)
     {
         var v = new vstr_t { alloc = Math.Max(size - 1, 0), buf = str, fixed_buf = 1 }; var p = vstr_printer(&v); int n = mp_vprintf(data, &p, fmt, ap);
-        if (size > 0) str[v.len] = 0;
-        return n;
+        if (size > 0) str[v.len] = 0; return n;
     }
     public static int snprintf(GlobalData* data, byte* str, long size, byte* fmt, params object[] arguments) => va_call(data, arguments, ap => vsnprintf(data, str, size, fmt, ap));
-    /// 4 (Ctrl-D) at the end of input.
     public static int mp_hal_stdin_rx_chr(GlobalData* data) { byte b; return e.read(0, &b, 1) == 0 ? 4 : b; }
     public static void mp_hal_stdout_tx_strn(GlobalData* data, byte* str, long len) => e.write(1, str, len);
     public static void mp_hal_stdout_tx_strn_cooked(GlobalData* data, byte* str, long len)
     {
-        long s = 0;
-        for (long i = 0; i < len; i++) if (str[i] == '\n') { mp_hal_stdout_tx_strn(data, str + s, i - s); mp_hal_stdout_tx_strn(data, &data->stdout_helpers._str, 1); s = i; }
+        long s = 0; for (long i = 0; i < len; i++) if (str[i] == '\n') { mp_hal_stdout_tx_strn(data, str + s, i - s); mp_hal_stdout_tx_strn(data, &data->stdout_helpers._str, 1); s = i; }
         mp_hal_stdout_tx_strn(data, str + s, len - s);
     }
     public static void mp_hal_stdout_tx_str(GlobalData* data, byte* str) => mp_hal_stdout_tx_strn(data, str, e.strlen(str));

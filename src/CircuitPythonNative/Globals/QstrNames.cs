@@ -1,59 +1,27 @@
+using System.Linq;
+
 namespace CircuitPythonNative
 {
     public static unsafe partial class Globals
     {
         /// <summary>
-        /// The static qstrs: entry k fills string field _str_k of qstr.ModuleData, so its index is its
-        /// id; null marks a field that holds no name. Each name fits the gap of its field.
+        /// The static qstrs (ids 0 to 274, each in its field of qstr.ModuleData; null where a field holds no name) and the
+        /// extras (275 on, interned by qstr_init in order). A name is the text of its MP_QSTR_ constant after the prefix,
+        /// where _lt_x_gt_ stands for &lt;x&gt; and _hyphen_ _star_ _slash_ _dot_ for - * / .
         /// </summary>
-        public static readonly string[] qstr_static_names =
-        {
-            "", "", "__new__", "__main__", "__build_class__", "builtins", "__enter__", "__contains__",
-            "micropython", "__class__", "__eq__", "binascii", "__init__", "__ne__", "collections",
-            "__getitem__", "__lt__", "__call__", "__repr__", "__lshift__", "__iter__", "__next__", "__exit__",
-            "__le__", "__str__", "__gt__", "__bool__", "__rshift__", "__hash__", "__len__", "__iadd__",
-            "__isub__", "__floordiv__", "__repl_print__", "__imul__", "__setitem__", "__add__", "__sub__",
-            "BaseException", null, null, null, "sys", "abs", "errno", null, null, "b2a_base64", "__dict__",
-            "__name__", "__invert__", "__module__", "__bases__", "__index__", "__file__", "__mul__", "print",
-            "ArithmeticError", "AssertionError", "AttributeError", "StopIteration", "__mod__", "bytes",
-            "__ge__", "__import__", "__or__", "__path__", "tuple", "__qualname__", "bound_method",
-            "__delete__", "divmod", "staticmethod", "__delitem__", "locals", "all", "sorted", "__pow__",
-            "object", "module", "rsplit", "<module>", "<lambda>", "<listcomp>", "range", "<genexpr>",
-            "<string>", "<setcomp>", "GeneratorExit", "__getattr__", "IndentationError", "<dictcomp>",
-            "callable", "KeyboardInterrupt", "__setattr__", "__delattr__", "function", "generator",
-            "property", "NotImplementedError", "__and__", "OverflowError", "ReloadException", "RuntimeError",
-            "TextIOWrapper", "NoneType", "__truediv__", "isinstance", "version_info", "dict_view",
-            "issubclass", "ZeroDivisionError", "any", "bin", "chr", "rindex", "json", "eval", "dir", "exec",
-            "heap_unlock", "ellipsis", "Ellipsis", "dict_keys", "slice", "iterator", "EOFError", "hex",
-            "a2b_base64", "classmethod", "super", "split", "__xor__", "dict_values", "__neg__", "rfind",
-            "hash", "index", "__pos__", "iter", "Exception", "len", "lstrip", "max", "next", "count", "min",
-            "KeyError", "open", "repr", "bool", "rstrip", "list", "strip", "format", "dict_items", "endswith",
-            "fromkeys", "NameError", "oct", "__abs__", "ImportError", "encode", "to_bytes", "__get__",
-            "lower", "__set__", "dict", "TypeError", "LookupError", "ord", "io", "implementation", "upper",
-            "decode", "pow", "__doc__", "__del__", "SystemExit", "__int__", "<stdin>", "IndexError",
-            "getattr", "clear", "type", "platform", "cell", "sum", "join", "int", "find", "append", "copy",
-            "items", "extend", "throw", "insert", "str", "close", "MemoryError", "remove", "globals",
-            "ValueError", "sort", "values", "pop", "keys", "byteorder", "get", "send", "opt_level", "args",
-            "readinto", "startswith", "key", "hasattr", "sep", "value", "print_exception", "readline", "file",
-            "flush", "argv", "encoding", "mem_free", "update", "setattr", "exit", "closure", "stdin",
-            "getter", "const", "setter", "stdout", "stderr", "path", "name", "read", "end", "OSError",
-            "setdefault", "little", "mode", "FileIO", "write", "match", "from_bytes", "pend_throw", "self",
-            "stop", "big", "group", "EIO", "dumps", "re", "loads", "isdigit", "EPERM", "step", "gc", "EBADF",
-            "search", "SyntaxError", "ENOENT", "utf-8", "replace", "id", "isspace", "EAGAIN", "start",
-            "ENOMEM", "isalpha", "namedtuple", null, null,
-        };
+        public static readonly string[] qstr_static_names = qstr_names_from_constants(0, 275), qstr_extra_names = qstr_names_from_constants(275, -1);
 
-        /// <summary>
-        /// Further names that the interpreter needs, interned by qstr_init in this order into the
-        /// second pool, so that their ids follow the static ones. New names are appended here.
-        /// </summary>
-        public static readonly string[] qstr_extra_names =
+        static string[] qstr_names_from_constants(long first, long count)
         {
-            "isupper", "islower", "reverse", "popitem", "deleter", "version", "modules", "maxsize",
-            "heap_lock", "readlines", "hexlify", "unhexlify", "compile", "errorcode", "collect", "mem_alloc",
-            "EACCES", "EEXIST", "ENODEV", "EISDIR", "EINVAL", "ENOSPC", "*", "fget", "fset", "fdel", "doc", "default",
-            "dotnet", "ports/dotnet/frozen/module/frozentest.py", "msg", "text",
-        };
+            var constants = typeof(Globals).GetFields().Where(f => f.IsLiteral && f.Name.StartsWith("MP_QSTR_")).ToDictionary(f => (long)f.GetValue(null), f => f.Name[8..]);
+            var names = new string[count < 0 ? constants.Keys.Max() + 1 - first : count];
+            for (var i = 0; i < names.Length; i++)
+            {
+                if (!constants.TryGetValue(first + i, out var n)) continue;
+                names[i] = (n.StartsWith("_lt_") ? "<" + n[4..^4] + ">" : n).Replace("_hyphen_", "-").Replace("_star_", "*").Replace("_slash_", "/").Replace("_dot_", ".");
+            }
+            return names;
+        }
 
         public const long MP_QSTRnull = 0, MP_QSTR_ = 1, MP_QSTR___new__ = 2, MP_QSTR___main__ = 3,
             MP_QSTR___build_class__ = 4, MP_QSTR_builtins = 5, MP_QSTR___enter__ = 6,

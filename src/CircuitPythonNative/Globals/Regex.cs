@@ -4,11 +4,7 @@ namespace CircuitPythonNative;
 public static unsafe partial class Globals
 {
     const byte RE_CHAR = 1, RE_ANY = 2, RE_CLASS = 3, RE_NCLASS = 4, RE_NAMED = 5, RE_BOL = 6, RE_EOL = 7, RE_MATCH = 8, RE_JMP = 9, RE_SPLIT = 10, RE_RSPLIT = 11, RE_SAVE = 12;
-    public static int re1_5_sizecode(GlobalData* data, byte* re)
-    {
-        ByteProg prog;
-        return re_compile(data, null, re, &prog);
-    }
+    public static int re1_5_sizecode(GlobalData* data, byte* re) { ByteProg prog; return re_compile(data, null, re, &prog); }
     public static int re1_5_compilecode(GlobalData* data, ByteProg* prog, byte* re) => (prog->bytelen = re_compile(data, &prog->insts, re, prog)) < 0 ? 1 : 0;
     static int re_compile(GlobalData* data, byte* code, byte* re, ByteProg* prog)
     {
@@ -82,8 +78,8 @@ public static unsafe partial class Globals
             byte low = *(*re)++;
             if (low == 0) return -1;
             if (low == '\\') low = *(*re)++;
-            if (code != null) { code[pc] = low; code[pc + 1] = (*re)[0] == '-' && (*re)[1] != ']' && (*re)[1] != 0 ? (*re += 2)[-1] : low; }
-            else if ((*re)[0] == '-' && (*re)[1] != ']' && (*re)[1] != 0) *re += 2;
+            var high = (*re)[0] == '-' && (*re)[1] != ']' && (*re)[1] != 0 ? (*re += 2)[-1] : low;
+            if (code != null) { code[pc] = low; code[pc + 1] = high; }
         }
         (*re)++;
         if (code != null) { code[start] = negated ? RE_NCLASS : RE_CLASS; code[start + 1] = (byte)pairs; }
@@ -148,8 +144,8 @@ public static unsafe partial class Globals
     /// d w s, negated when upper-case.
     public static int _re1_5_namedclassmatch(GlobalData* data, byte* pc, byte* sp)
     {
-        int c = *sp, l = pc[1] | 32;
-        bool digit = c >= '0' && c <= '9', found = l == 'd' ? digit : l == 'w' ? digit || c == '_' || ((c | 32) >= 'a' && (c | 32) <= 'z') : c == ' ' || (c >= '\t' && c <= '\r');
+        int l = pc[1] | 32;
+        var found = (l == 'd' ? unichar_isdigit(data, *sp) : l == 'w' ? unichar_isident(data, *sp) : unichar_isspace(data, *sp)) != 0;
         return found != (pc[1] < 'a') ? 1 : 0;
     }
     static byte* re_compile_fun(GlobalData* data, long n_args, byte** args)

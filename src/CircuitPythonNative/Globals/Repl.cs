@@ -21,7 +21,7 @@ public static unsafe partial class Globals
     public static long mp_repl_autocomplete(GlobalData* data, byte* str, long len, mp_print_t* print, byte** compl_str)
     {
         var start = str + len;
-        while (start > str && (start[-1] == '_' || char.IsAsciiLetterOrDigit((char)start[-1]))) start--;
+        while (start > str && unichar_isident(data, start[-1]) != 0) start--;
         *compl_str = cstr("    "u8);
         if (start == str + len) return start == str ? 4 : 0;
         long prefix = str + len - start, count = 0, n = 0, found = 0;

@@ -1,8 +1,8 @@
 using System;
 namespace CircuitPythonNative;
+/// NAME/GLOBAL namespaces, loaded modules (qstr keys), __main__, the pending exception, stack top and limit (bytes).
 public unsafe partial struct mp_state_ctx_t
 {
-    /// NAME/GLOBAL namespaces, loaded modules (qstr keys), __main__, the pending exception, stack top and limit (bytes).
     public mp_obj_dict_t* dict_locals, dict_globals;
     public mp_obj_dict_t mp_loaded_modules_dict;
     public _mp_obj_module_t module_main;
@@ -36,24 +36,21 @@ public static unsafe partial class Globals
     }
     public static void mp_deinit(GlobalData* data)
     {
-        mp_map_deinit(data, &data->mp_state_ctx.mp_loaded_modules_dict.map);
-        mp_map_deinit(data, &data->mp_state_ctx.dict_main.map);
-        data->mp_state_ctx.dict_locals = data->mp_state_ctx.dict_globals = null;
+        var s = &data->mp_state_ctx;
+        mp_map_deinit(data, &s->mp_loaded_modules_dict.map);
+        mp_map_deinit(data, &s->dict_main.map);
+        s->dict_locals = s->dict_globals = null;
     }
-    static byte* map_value(GlobalData* data, mp_map_t* map, long qst)
-    {
-        var e = mp_map_lookup(data, map, MP_OBJ_NEW_QSTR(qst), MP_MAP_LOOKUP);
-        return e == null ? null : e->value;
-    }
-    static byte* dict_lookup(GlobalData* data, mp_obj_dict_t* dict, long qst) => map_value(data, &dict->map, qst);
-    static byte* raise_msg(GlobalData* data, _mp_obj_type_t* type, ReadOnlySpan<byte> message, params object[] args)
-    {
-        mp_raise_msg_varg(data, type, translate(data, cstr(message)), args);
-        return null;
-    }
-    static byte* type_error(GlobalData* data, ReadOnlySpan<byte> message, params object[] args) => raise_msg(data, &data->objexcept.mp_type_TypeError, message, args);
+    static byte* map_value(GlobalData* data, mp_map_t* map, long q) { var e = mp_map_lookup(data, map, MP_OBJ_NEW_QSTR(q), MP_MAP_LOOKUP); return e == null ? null : e->value; }
+    static byte* dict_lookup(GlobalData* data, mp_obj_dict_t* d, long q) => map_value(data, &d->map, q);
+    static byte* raise_msg(GlobalData* data, _mp_obj_type_t* t, ReadOnlySpan<byte> msg, params object[] args) { mp_raise_msg_varg(data, t, translate(data, cstr(msg)), args); return null; }
+    static byte* type_error(GlobalData* data, ReadOnlySpan<byte> msg, params object[] args) => raise_msg(data, &data->objexcept.mp_type_TypeError, msg, args);
+    static byte* value_error(GlobalData* data, ReadOnlySpan<byte> msg, params object[] args) => raise_msg(data, &data->objexcept.mp_type_ValueError, msg, args);
     static IntPtr type_name(GlobalData* data, byte* o) => (IntPtr)mp_obj_get_type_str(data, o);
-    static byte* name_error(GlobalData* data, long qst) => raise_msg(data, &data->objexcept.mp_type_NameError, "name '%q' isn't defined"u8, qst);
+    static byte* name_error(GlobalData* data, long q) => raise_msg(data, &data->objexcept.mp_type_NameError, "name '%q' isn't defined"u8, q);
+    static byte* not_callable(GlobalData* data, byte* o) => type_error(data, "'%s' object isn't callable"u8, type_name(data, o));
+    static byte* not_iterator(GlobalData* data, byte* o) => type_error(data, "'%s' object isn't an iterator"u8, type_name(data, o));
+    static bool is_none(GlobalData* data, byte* o) => o == null || o == mp_const_none(data);
     public static byte* mp_load_name(GlobalData* data, long qst)
     {
         var s = &data->mp_state_ctx;
@@ -69,10 +66,7 @@ public static unsafe partial class Globals
     public static byte* mp_load_build_class(GlobalData* data) => (byte*)&data->modbuiltins.mp_builtin___build_class___obj;
     public static void mp_store_name(GlobalData* data, long qst, byte* obj) => mp_obj_dict_store(data, (byte*)data->mp_state_ctx.dict_locals, MP_OBJ_NEW_QSTR(qst), obj);
     public static void mp_store_global(GlobalData* data, long qst, byte* obj) => mp_obj_dict_store(data, (byte*)data->mp_state_ctx.dict_globals, MP_OBJ_NEW_QSTR(qst), obj);
-    static void delete_from(GlobalData* data, mp_obj_dict_t* dict, long qst)
-    {
-        if (mp_map_lookup(data, &dict->map, MP_OBJ_NEW_QSTR(qst), MP_MAP_LOOKUP_REMOVE_IF_FOUND) == null) name_error(data, qst);
-    }
+    static void delete_from(GlobalData* data, mp_obj_dict_t* d, long q) { if (mp_map_lookup(data, &d->map, MP_OBJ_NEW_QSTR(q), MP_MAP_LOOKUP_REMOVE_IF_FOUND) == null) name_error(data, q); }
     public static void mp_delete_name(GlobalData* data, long qst) => delete_from(data, data->mp_state_ctx.dict_locals, qst);
     public static void mp_delete_global(GlobalData* data, long qst) => delete_from(data, data->mp_state_ctx.dict_globals, qst);
     public static byte* mp_unary_op(GlobalData* data, int op, byte* arg)
@@ -80,32 +74,28 @@ public static unsafe partial class Globals
         if (op == MP_UNARY_OP_NOT || op == MP_UNARY_OP_BOOL) return mp_obj_new_bool(data, (mp_obj_is_true(data, arg) != 0) == (op == MP_UNARY_OP_BOOL));
         var t = mp_obj_get_type(data, arg);
         var r = t->unary_op != null ? t->unary_op(data, op, arg) : null;
-        if (r != null || op == MP_UNARY_OP_HASH) return r != null ? r : MP_OBJ_NEW_SMALL_INT((long)arg >> 3);
-        if (op == MP_UNARY_OP_LEN) type_error(data, "object of type '%s' has no len()"u8, type_name(data, arg));
-        return type_error(data, "unsupported type for %q: '%s'"u8, unary_op_method_name[op], type_name(data, arg));
+        return r != null ? r : op == MP_UNARY_OP_HASH ? MP_OBJ_NEW_SMALL_INT((long)arg >> 3) : op == MP_UNARY_OP_LEN ? type_error(data, "object of type '%s' has no len()"u8, type_name(data, arg))
+            : type_error(data, "unsupported type for %q: '%s'"u8, unary_op_method_name[op], type_name(data, arg));
     }
-    static bool mp_contains(GlobalData* data, byte* container, byte* value)
+    static bool mp_contains(GlobalData* data, byte* c, byte* v)
     {
-        var t = mp_obj_get_type(data, container);
-        var r = t->binary_op != null ? t->binary_op(data, MP_BINARY_OP_CONTAINS, container, value) : null;
+        var t = mp_obj_get_type(data, c);
+        var r = t->binary_op != null ? t->binary_op(data, MP_BINARY_OP_CONTAINS, c, v) : null;
         if (r != null) return mp_obj_is_true(data, r) != 0;
-        var iter = mp_getiter(data, container, null);
-        for (byte* item; (item = mp_iternext(data, iter)) != MP_OBJ_STOP_ITERATION;) if (mp_obj_equal(data, item, value) != 0) return true;
+        var it = mp_getiter(data, c, null);
+        for (byte* x; (x = mp_iternext(data, it)) != MP_OBJ_STOP_ITERATION;) if (mp_obj_equal(data, x, v) != 0) return true;
         return false;
     }
+    /// int * sequence repeats the sequence.
     public static byte* mp_binary_op(GlobalData* data, int op, byte* lhs, byte* rhs)
     {
-        switch (op)
-        {
-            case MP_BINARY_OP_IS: case MP_BINARY_OP_IS_NOT: return mp_obj_new_bool(data, (lhs == rhs) == (op == MP_BINARY_OP_IS));
-            case MP_BINARY_OP_EQUAL: case MP_BINARY_OP_NOT_EQUAL: return mp_obj_new_bool(data, (mp_obj_equal(data, lhs, rhs) != 0) == (op == MP_BINARY_OP_EQUAL));
-            case MP_BINARY_OP_EXCEPTION_MATCH: return mp_obj_new_bool(data, mp_obj_exception_match(data, lhs, rhs) != 0);
-            case MP_BINARY_OP_IN: case MP_BINARY_OP_NOT_IN: return mp_obj_new_bool(data, mp_contains(data, rhs, lhs) == (op == MP_BINARY_OP_IN));
-        }
+        if (op == MP_BINARY_OP_IS || op == MP_BINARY_OP_IS_NOT) return mp_obj_new_bool(data, (lhs == rhs) == (op == MP_BINARY_OP_IS));
+        if (op == MP_BINARY_OP_EQUAL || op == MP_BINARY_OP_NOT_EQUAL) return mp_obj_new_bool(data, (mp_obj_equal(data, lhs, rhs) != 0) == (op == MP_BINARY_OP_EQUAL));
+        if (op == MP_BINARY_OP_IN || op == MP_BINARY_OP_NOT_IN) return mp_obj_new_bool(data, mp_contains(data, rhs, lhs) == (op == MP_BINARY_OP_IN));
+        if (op == MP_BINARY_OP_EXCEPTION_MATCH) return mp_obj_new_bool(data, mp_obj_exception_match(data, lhs, rhs) != 0);
         _mp_obj_type_t* t = mp_obj_get_type(data, lhs), rt = mp_obj_get_type(data, rhs);
         var r = t->binary_op != null ? t->binary_op(data, op, lhs, rhs) : null;
         if (r == null && op >= MP_BINARY_OP_INPLACE_OR && op <= MP_BINARY_OP_INPLACE_POWER) return mp_binary_op(data, op + MP_BINARY_OP_INPLACE_OFFSET, lhs, rhs);
-        // int * sequence repeats the sequence
         if (r == null && op == MP_BINARY_OP_MULTIPLY && (mp_obj_is_small_int(lhs) || t == &data->objbool.mp_type_bool) && rt->binary_op != null) r = rt->binary_op(data, op, rhs, lhs);
         return r != null ? r : type_error(data, "unsupported types for %q: '%s', '%s'"u8, binary_op_method_name[op], type_name(data, lhs), type_name(data, rhs));
     }
@@ -117,43 +107,31 @@ public static unsafe partial class Globals
         return r != null ? r : type_error(data, "'%s' object isn't iterable"u8, type_name(data, o_in));
     }
     public static byte* mp_iternext(GlobalData* data, byte* o_in) => mp_iternext_allow_raise(data, o_in);
-    public static byte* mp_iternext_allow_raise(GlobalData* data, byte* o_in)
-    {
-        var t = mp_obj_get_type(data, o_in);
-        return t->iternext != null ? t->iternext(data, o_in) : type_error(data, "'%s' object isn't an iterator"u8, type_name(data, o_in));
-    }
+    public static byte* mp_iternext_allow_raise(GlobalData* data, byte* o_in) { var t = mp_obj_get_type(data, o_in); return t->iternext != null ? t->iternext(data, o_in) : not_iterator(data, o_in); }
     public static byte* mp_call_function_0(GlobalData* data, byte* fun) => mp_call_function_n_kw(data, fun, 0, 0, null);
     public static byte* mp_call_function_1(GlobalData* data, byte* fun, byte* arg) => mp_call_function_n_kw(data, fun, 1, 0, &arg);
-    public static byte* mp_call_function_2(GlobalData* data, byte* fun, byte* arg1, byte* arg2)
-    {
-        var args = stackalloc byte*[] { arg1, arg2 };
-        return mp_call_function_n_kw(data, fun, 2, 0, args);
-    }
+    public static byte* mp_call_function_2(GlobalData* data, byte* fun, byte* arg1, byte* arg2) { var a = stackalloc byte*[] { arg1, arg2 }; return mp_call_function_n_kw(data, fun, 2, 0, a); }
     public static byte* mp_call_function_n_kw(GlobalData* data, byte* fun_in, long n_args, long n_kw, byte** args)
     {
         var t = mp_obj_get_type(data, fun_in);
-        return t->call != null ? t->call(data, fun_in, n_args, n_kw, args) : type_error(data, "'%s' object isn't callable"u8, type_name(data, fun_in));
+        return t->call != null ? t->call(data, fun_in, n_args, n_kw, args) : not_callable(data, fun_in);
     }
-    public static byte* mp_call_method_n_kw(GlobalData* data, long n_args, long n_kw, byte** args)
-    {
-        long self = args[1] == null ? 0 : 1;
-        return mp_call_function_n_kw(data, args[0], n_args + self, n_kw, args + 2 - self);
-    }
+    public static byte* mp_call_method_n_kw(GlobalData* data, long n_args, long n_kw, byte** args) { long s = args[1] == null ? 0 : 1; return mp_call_function_n_kw(data, args[0], n_args + s, n_kw, args + 2 - s); }
     /// n_args_n_kw = n_args | n_kw &lt;&lt; 8; args: fun (or method, self/null), args, kw pairs, *args or null, **kwargs or null.
     public static byte* mp_call_method_n_kw_var(GlobalData* data, byte have_self, long n_args_n_kw, byte** args)
     {
-        long n_args = n_args_n_kw & 0xff, n_kw = n_args_n_kw >> 8, n_star = 0, k = 0, self = have_self != 0 && args[1] != null ? 1 : 0;
+        long n = n_args_n_kw & 0xff, n_kw = n_args_n_kw >> 8, n_star = 0, k = 0, s = have_self != 0 && args[1] != null ? 1 : 0;
         var fun = args[0];
         args += have_self;
-        byte* star = args[1 + n_args + 2 * n_kw], dstar = args[2 + n_args + 2 * n_kw];
-        byte** star_items = null;
-        if (star != null) get_items(data, star, &n_star, &star_items);
+        byte* star = args[1 + n + 2 * n_kw], dstar = args[2 + n + 2 * n_kw];
+        byte** si = null;
+        if (star != null) get_items(data, star, &n_star, &si);
         var map = dstar == null ? null : mp_obj_dict_get_map(data, dstar);
-        long n_dict = map == null ? 0 : map->used, n_pos = self + n_args + n_star;
+        long n_dict = map == null ? 0 : map->used, n_pos = s + n + n_star;
         var a = (byte**)m_malloc(data, (n_pos + 2 * (n_kw + n_dict) + 1) * 8, 0);
-        for (long i = 1 - self; i < 1 + n_args; i++) a[k++] = args[i];
-        for (long i = 0; i < n_star; i++) a[k++] = star_items[i];
-        for (long i = 0; i < 2 * n_kw; i++) a[k++] = args[1 + n_args + i];
+        for (long i = 1 - s; i < 1 + n; i++) a[k++] = args[i];
+        for (long i = 0; i < n_star; i++) a[k++] = si[i];
+        for (long i = 0; i < 2 * n_kw; i++) a[k++] = args[1 + n + i];
         for (long i = 0; i < n_dict; i++) { a[k++] = MP_OBJ_NEW_QSTR(mp_obj_str_get_qstr(data, map->table[i].key)); a[k++] = map->table[i].value; }
         return mp_call_function_n_kw(data, fun, n_pos, n_kw + n_dict, a);
     }
@@ -164,71 +142,59 @@ public static unsafe partial class Globals
     {
         byte** items;
         get_items(data, seq, len, &items);
-        if (*len < min) raise_msg(data, &data->objexcept.mp_type_ValueError, "need more than %d values to unpack"u8, *len);
-        if (*len > max) raise_msg(data, &data->objexcept.mp_type_ValueError, "too many values to unpack (expected %d)"u8, max);
+        if (*len < min) value_error(data, "need more than %d values to unpack"u8, *len);
+        if (*len > max) value_error(data, "too many values to unpack (expected %d)"u8, max);
         return items;
     }
     public static void mp_unpack_sequence(GlobalData* data, byte* seq_in, long num, byte** items)
     {
         long len;
-        var seq = unpack_items(data, seq_in, num, num, &len);
-        for (long i = 0; i < num; i++) items[num - 1 - i] = seq[i];
+        var q = unpack_items(data, seq_in, num, num, &len);
+        for (long i = 0; i < num; i++) items[num - 1 - i] = q[i];
     }
     public static void mp_unpack_ex(GlobalData* data, byte* seq_in, long num_in, byte** items)
     {
-        long left = num_in & 0xff, right = num_in >> 8, len;
-        var seq = unpack_items(data, seq_in, left + right, long.MaxValue, &len);
-        for (long i = 0; i < left; i++) items[left + right - i] = seq[i];
-        for (long i = 0; i < right; i++) items[right - 1 - i] = seq[len - right + i];
-        items[right] = mp_obj_new_list(data, len - left - right, seq + left);
+        long l = num_in & 0xff, r = num_in >> 8, len;
+        var q = unpack_items(data, seq_in, l + r, long.MaxValue, &len);
+        for (long i = 0; i < l; i++) items[l + r - i] = q[i];
+        for (long i = 0; i < r; i++) items[r - 1 - i] = q[len - r + i];
+        items[r] = mp_obj_new_list(data, len - l - r, q + l);
     }
-    public static byte* mp_load_attr(GlobalData* data, byte* @base, long attr)
-    {
-        var dest = stackalloc byte*[2];
-        mp_load_method(data, @base, attr, dest);
-        return dest[1] == null ? dest[0] : mp_obj_new_bound_meth(data, dest[0], dest[1]);
-    }
-    static void attribute_error(GlobalData* data, byte* @base, long attr) =>
-        raise_msg(data, &data->objexcept.mp_type_AttributeError, "'%s' object has no attribute '%q'"u8, type_name(data, @base), attr);
-    public static void mp_load_method(GlobalData* data, byte* @base, long attr, byte** dest)
-    {
-        mp_load_method_maybe(data, @base, attr, dest);
-        if (dest[0] == null) attribute_error(data, @base, attr);
-    }
-    public static void mp_convert_member_lookup(GlobalData* data, byte* self, _mp_obj_type_t* type, byte* member, byte** dest)
+    static byte* bind(GlobalData* data, byte** d) => d[1] == null ? d[0] : mp_obj_new_bound_meth(data, d[0], d[1]);
+    public static byte* mp_load_attr(GlobalData* data, byte* @base, long attr) { var d = stackalloc byte*[2]; mp_load_method(data, @base, attr, d); return bind(data, d); }
+    static void attribute_error(GlobalData* data, byte* o, long attr) => raise_msg(data, &data->objexcept.mp_type_AttributeError, "'%s' object has no attribute '%q'"u8, type_name(data, o), attr);
+    public static void mp_load_method(GlobalData* data, byte* @base, long attr, byte** d) { mp_load_method_maybe(data, @base, attr, d); if (d[0] == null) attribute_error(data, @base, attr); }
+    public static void mp_convert_member_lookup(GlobalData* data, byte* self, _mp_obj_type_t* type, byte* member, byte** d)
     {
         var t = mp_obj_is_obj(member) ? ((mp_obj_base_t*)member)->type : null;
-        var wrapped = t == &data->objtype.mp_type_staticmethod || t == &data->objtype.mp_type_classmethod;
-        dest[0] = wrapped ? ((mp_obj_static_class_method_t*)member)->fun : member;
-        dest[1] = t == &data->objtype.mp_type_classmethod ? (byte*)type : t >= &data->objfun.mp_type_fun_builtin_0 && t <= &data->objfun.mp_type_fun_bc
+        d[0] = t == &data->objtype.mp_type_staticmethod || t == &data->objtype.mp_type_classmethod ? ((mp_obj_static_class_method_t*)member)->fun : member;
+        d[1] = t == &data->objtype.mp_type_classmethod ? (byte*)type : t >= &data->objfun.mp_type_fun_builtin_0 && t <= &data->objfun.mp_type_fun_bc
             || t == &data->objclosure.closure_type || t == &data->objgenerator.mp_type_gen_wrap ? self : null;
     }
-    public static void mp_load_method_maybe(GlobalData* data, byte* obj, long attr, byte** dest)
+    public static void mp_load_method_maybe(GlobalData* data, byte* obj, long attr, byte** d)
     {
-        dest[0] = dest[1] = null;
+        d[0] = d[1] = null;
         var t = mp_obj_get_type(data, obj);
-        _mp_obj_type_t* found_in;
-        if (attr == MP_QSTR___class__) dest[0] = (byte*)t;
-        else if (t->attr != null) t->attr(data, obj, attr, dest);
-        var member = dest[0] != null || is_class(t) ? null : class_lookup(data, t, attr, &found_in);
-        if (member != null) mp_convert_member_lookup(data, obj, t, member, dest);
+        _mp_obj_type_t* fi;
+        if (attr == MP_QSTR___class__) d[0] = (byte*)t;
+        else if (t->attr != null) t->attr(data, obj, attr, d);
+        var m = d[0] != null || is_class(t) ? null : class_lookup(data, t, attr, &fi);
+        if (m != null) mp_convert_member_lookup(data, obj, t, m, d);
     }
-    public static void mp_load_method_protected(GlobalData* data, byte* obj, long attr, byte** dest, byte catch_all_exc)
+    public static void mp_load_method_protected(GlobalData* data, byte* obj, long attr, byte** d, byte catch_all_exc)
     {
         nlr_buf_t nlr = default;
-        try { nlr_push_tail(data, &nlr); mp_load_method(data, obj, attr, dest); nlr_pop(data); }
-        catch (LongjmpException)
-        {
-            if (catch_all_exc == 0 && mp_obj_exception_match(data, nlr.ret_val, (byte*)&data->objexcept.mp_type_AttributeError) == 0) nlr_jump(data, nlr.ret_val);
-            dest[0] = null;
-        }
+        try { nlr_push_tail(data, &nlr); mp_load_method(data, obj, attr, d); nlr_pop(data); }
+        catch (LongjmpException) { d[0] = catch_all_exc != 0 || is_exc(data, nlr.ret_val, &data->objexcept.mp_type_AttributeError) ? null : nlr_reraise(data, nlr.ret_val); }
     }
+    static bool is_exc(GlobalData* data, byte* e, _mp_obj_type_t* t) => mp_obj_exception_match(data, e, (byte*)t) != 0;
+    static byte* nlr_reraise(GlobalData* data, byte* e) { nlr_jump(data, e); return null; }
     public static void mp_store_attr(GlobalData* data, byte* @base, long attr, byte* value)
     {
         var t = mp_obj_get_type(data, @base);
-        var dest = stackalloc byte*[] { MP_OBJ_SENTINEL, value };
-        if (t->attr != null) t->attr(data, @base, attr, dest);
-        if (dest[0] != null) attribute_error(data, @base, attr);
+        var d = stackalloc byte*[] { MP_OBJ_SENTINEL, value };
+        if (t->attr != null) t->attr(data, @base, attr, d);
+        if (d[0] != null) attribute_error(data, @base, attr);
     }
     /// A non-generator iterator just gives its next item (YIELD) or None at its end (NORMAL); a throw raises.
     public static int mp_resume(GlobalData* data, byte* self_in, byte* send_value, byte* throw_value, byte** ret_val)
@@ -243,40 +209,35 @@ public static unsafe partial class Globals
         : mp_obj_is_exception_instance(data, o) != 0 ? o : type_error(data, "exceptions must derive from BaseException"u8);
     public static byte* mp_parse_compile_execute(GlobalData* data, mp_lexer_t* lex, int parse_input_kind, mp_obj_dict_t* globals, mp_obj_dict_t* locals) =>
         execute(data, lex, parse_input_kind, null, globals, locals);
-    static byte* execute(GlobalData* data, mp_lexer_t* lex, int parse_input_kind, mp_raw_code_t* rc, mp_obj_dict_t* globals, mp_obj_dict_t* locals)
+    /// Runs source, or the frozen code rc, in those namespaces.
+    static byte* execute(GlobalData* data, mp_lexer_t* lex, int kind, mp_raw_code_t* rc, mp_obj_dict_t* globals, mp_obj_dict_t* locals)
     {
         var s = &data->mp_state_ctx;
-        mp_obj_dict_t* old_globals = s->dict_globals, old_locals = s->dict_locals;
-        s->dict_globals = globals;
-        s->dict_locals = locals;
+        mp_obj_dict_t* g = s->dict_globals, l = s->dict_locals;
+        s->dict_globals = globals; s->dict_locals = locals;
         try
         {
             if (rc != null) return mp_call_function_0(data, mp_make_function_from_raw_code(data, rc, null, null));
-            var source_name = lex->source_name;
-            var parsed = mp_parse(data, lex, parse_input_kind);
-            var tree = new mp_parse_tree_t { root = parsed.Integer0, chunk = parsed.StructPointer1 };
-            return mp_call_function_0(data, mp_compile(data, &tree, source_name, 0, (byte)(parse_input_kind == MP_PARSE_SINGLE_INPUT ? 1 : 0)));
+            var p = mp_parse(data, lex, kind);
+            var tree = new mp_parse_tree_t { root = p.Integer0, chunk = p.StructPointer1 };
+            return mp_call_function_0(data, mp_compile(data, &tree, lex->source_name, 0, (byte)(kind == MP_PARSE_SINGLE_INPUT ? 1 : 0)));
         }
-        finally { s->dict_globals = old_globals; s->dict_locals = old_locals; }
+        finally { s->dict_globals = g; s->dict_locals = l; }
     }
-    /// Prints the exception and gives null.
-    static byte* call_protected(GlobalData* data, byte* fun, long n_args, byte** args)
-    {
-        nlr_buf_t nlr = default;
-        try { nlr_push_tail(data, &nlr); var r = mp_call_function_n_kw(data, fun, n_args, 0, args); nlr_pop(data); return r; }
-        catch (LongjmpException) { mp_obj_print_exception(data, mp_plat_print(data), nlr.ret_val); return null; }
-    }
-    public static byte* mp_call_function_1_protected(GlobalData* data, byte* fun, byte* arg) => call_protected(data, fun, 1, &arg);
+    /// Prints the exception and gives null; arg2 MP_OBJ_SENTINEL: one argument.
     public static byte* mp_call_function_2_protected(GlobalData* data, byte* fun, byte* arg1, byte* arg2)
     {
-        var args = stackalloc byte*[] { arg1, arg2 };
-        return call_protected(data, fun, 2, args);
+        nlr_buf_t nlr = default;
+        var a = stackalloc byte*[] { arg1, arg2 };
+        try { nlr_push_tail(data, &nlr); var r = mp_call_function_n_kw(data, fun, arg2 == MP_OBJ_SENTINEL ? 1 : 2, 0, a); nlr_pop(data); return r; }
+        catch (LongjmpException) { mp_obj_print_exception(data, mp_plat_print(data), nlr.ret_val); return null; }
     }
+    public static byte* mp_call_function_1_protected(GlobalData* data, byte* fun, byte* arg) => mp_call_function_2_protected(data, fun, arg, MP_OBJ_SENTINEL);
     public static void mp_handle_pending(GlobalData* data)
     {
-        var exc = data->mp_state_ctx.mp_pending_exception;
+        var e = data->mp_state_ctx.mp_pending_exception;
         data->mp_state_ctx.mp_pending_exception = null;
-        if (exc != null) nlr_jump(data, exc);
+        if (e != null) nlr_jump(data, e);
     }
     /// Limit: 1 MiB (.NET secondary threads have 1.5 MiB).
     public static void mp_stack_ctrl_init(GlobalData* data)
@@ -286,20 +247,9 @@ public static unsafe partial class Globals
         if (data->mp_state_ctx.stack_limit == 0) data->mp_state_ctx.stack_limit = 1 << 20;
     }
     public static void mp_stack_set_top(GlobalData* data, byte* top) => data->mp_state_ctx.stack_top = top;
-    public static long mp_stack_usage(GlobalData* data)
-    {
-        byte here;
-        return data->mp_state_ctx.stack_top - &here;
-    }
-    public static void mp_stack_check(GlobalData* data)
-    {
-        if (mp_stack_usage(data) >= data->mp_state_ctx.stack_limit) mp_raise_RuntimeError(data, MP_ERROR_TEXT(data, "maximum recursion depth exceeded"u8));
-    }
-    public static byte mp_small_int_mul_overflow(GlobalData* data, long x, long y)
-    {
-        long high = Math.BigMul(x, y, out long low);
-        return (byte)(high != low >> 63 || !MP_SMALL_INT_FITS(low) ? 1 : 0);
-    }
+    public static long mp_stack_usage(GlobalData* data) { byte here; return data->mp_state_ctx.stack_top - &here; }
+    public static void mp_stack_check(GlobalData* data) { if (mp_stack_usage(data) >= data->mp_state_ctx.stack_limit) mp_raise_RuntimeError(data, MP_ERROR_TEXT(data, "maximum recursion depth exceeded"u8)); }
+    public static byte mp_small_int_mul_overflow(GlobalData* data, long x, long y) { long h = Math.BigMul(x, y, out long l); return (byte)(h != l >> 63 || !MP_SMALL_INT_FITS(l) ? 1 : 0); }
     public static long mp_small_int_modulo(GlobalData* data, long dividend, long divisor) => (dividend % divisor + divisor) % divisor;
     public static long mp_small_int_floor_divide(GlobalData* data, long num, long denom) => num / denom - (num % denom != 0 && (num < 0) != (denom < 0) ? 1 : 0);
 }

@@ -69,9 +69,8 @@ public static unsafe partial class Globals
     }
     static byte* file_write(GlobalData* data, byte* self, byte* buf)
     {
-        mp_buffer_info_t b;
-        mp_get_buffer_raise(data, buf, &b, 1);
-        return mp_stream_write(data, self, b.buf, b.len, MP_STREAM_RW_WRITE);
+        long len;
+        return mp_stream_write(data, self, mp_obj_str_get_data(data, buf, &len), len, MP_STREAM_RW_WRITE);
     }
     static byte* file_exit(GlobalData* data, long n_args, byte** args) => mp_stream_close(data, args[0]);
     static FileStream file_stream(GlobalData* data, byte* self) => (FileStream)GCHandle.FromIntPtr(((mp_obj_vfs_posix_file_t*)self)->handle).Target;

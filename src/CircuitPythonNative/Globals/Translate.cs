@@ -2,12 +2,10 @@ using System;
 using System.Linq;
 using System.Text;
 namespace CircuitPythonNative;
-/// Pairs (_str, translate_v), (_str_1, translate_v_2), ... hold an original and its length plus its bits (high bit first) in a
-/// canonical prefix code with Shannon lengths: lengths[i] counts codes of i + 1 bits, values lists bytes in code order.
+/// Pairs: original, then length and bits of a canonical code (Shannon lengths); lengths[i]: codes of i + 1 bits.
 public static unsafe partial class Globals
 {
     static readonly int[] translate_field_offsets = field_offsets<Modules.translate.ModuleData>()[2..];
-    /// Each message, longest first, goes to the smallest free pair that holds it.
     static void init_translate(GlobalData* data)
     {
         var ms = translate_messages.Distinct().Select(Encoding.UTF8.GetBytes).OrderBy(m => -m.Length).ToArray(); var all = ms.SelectMany(m => m).ToArray();
@@ -16,8 +14,7 @@ public static unsafe partial class Globals
         for (int l = 1, k = 0; l < 64; l++, code <<= 1) for (int s = 0; s < 256; s++) if (bits[s] == l) { (&data->translate.lengths)[l - 1]++; (&data->translate.values)[k++] = (byte)s; codes[s] = code++; }
         foreach (var m in ms)
         {
-            var c = new byte[(m.Sum(b => bits[b]) + 7) / 8]; int p = 0;
-            foreach (var b in m) for (int i = bits[b]; i-- > 0; p++) c[p >> 3] |= (byte)((codes[b] >> i & 1) << 7 - (p & 7));
+            var c = new byte[(m.Sum(b => bits[b]) + 7) / 8]; int p = 0; foreach (var b in m) for (int i = bits[b]; i-- > 0; p++) c[p >> 3] |= (byte)((codes[b] >> i & 1) << 7 - (p & 7));
             int k = Enumerable.Range(0, 188).Select(j => 2 * j).Where(j => f[o[j]] == 0 && o[j + 1] - o[j] > m.Length && o[j + 2] - o[j + 1] - 2 >= c.Length).MinBy(j => o[j + 2] - o[j]);
             m.CopyTo(new Span<byte>(f + o[k], m.Length)); *(ushort*)(f + o[k + 1]) = (ushort)m.Length; c.CopyTo(new Span<byte>(f + o[k + 1] + 2, c.Length));
         }
@@ -25,8 +22,7 @@ public static unsafe partial class Globals
     public static void serial_write_compressed(GlobalData* data, compressed_string_t* compressed) { byte* t = stackalloc byte[compressed->length + 1]; mp_hal_stdout_tx_str(data, decompress(data, compressed, t)); }
     public static byte* decompress(GlobalData* data, compressed_string_t* compressed, byte* decompressed)
     {
-        long p = 0;
-        for (int i = 0; i < compressed->length; i++)
+        long p = 0; for (int i = 0; i < compressed->length; i++)
             for (long l = 0, code = 0, first = 0, index = 0, n; ; l++, index += n, first = first + n << 1, code <<= 1)
             {
                 code |= (&compressed->data)[p >> 3] >> (int)(7 - (p++ & 7)) & 1; n = (&data->translate.lengths)[l];

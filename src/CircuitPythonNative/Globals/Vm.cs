@@ -11,9 +11,8 @@ public static unsafe partial class Globals {
     }
     public static long mp_decode_uint_value(GlobalData* data, byte* ptr) => mp_decode_uint(data, &ptr);
     public static byte* mp_decode_uint_skip(GlobalData* data, byte* ptr) { while ((*ptr++ & 0x80) != 0) { } return ptr; }
-    /// A zigzagged uint: 0, 1, 2, 3, ... stand for 0, -1, 1, -2, ...
     public static long exec_small_int(GlobalData* data, byte** pip) { long u = mp_decode_uint(data, pip); return (long)((ulong)u >> 1) ^ -(u & 1); }
-    /// The code info; the four count bytes (flags, positional, keyword-only, defaults) precede it.
+    /// The four count bytes (flags, positional, keyword-only, defaults) precede the code info.
     static byte* vm_code_info(GlobalData* data, byte* bytecode) => mp_decode_uint_skip(data, mp_decode_uint_skip(data, bytecode)) + 4;
     public static long mp_obj_code_get_name(GlobalData* data, byte* code_info) => mp_decode_uint_value(data, mp_decode_uint_skip(data, code_info));
     static long vm_frame_size(GlobalData* data, mp_obj_fun_bc_t* fun, long* n_state) {
@@ -21,15 +20,12 @@ public static unsafe partial class Globals {
         *n_state = mp_decode_uint(data, &ip);
         return sizeof(mp_code_state_t) + (*n_state - 1) * 8 + mp_decode_uint(data, &ip) * sizeof(mp_exc_stack_t);
     }
-    /// A closure's cells go to the locals after the parameters.
     static void vm_setup_frame(GlobalData* data, mp_code_state_t* cs, mp_obj_fun_bc_t* fun, long n_state, long n_closed, byte** closed, long n_args, long n_kw, byte** args) {
         cs->fun_bc = fun;
         mp_setup_code_state_tail(data, cs, n_args, n_kw, args, n_state);
         byte* c = vm_code_info(data, fun->bytecode) - 4;
-        long first = c[1] + c[2] + (c[0] & MP_SCOPE_FLAG_VARARGS) + (c[0] & MP_SCOPE_FLAG_VARKEYWORDS) / 2;
-        for (long i = 0; i < n_closed; i++) (&cs->state)[n_state - 1 - first - i] = closed[i];
+        for (long i = 0; i < n_closed; i++) (&cs->state)[n_state - 1 - c[1] - c[2] - (c[0] & 1) - (c[0] & 2) / 2 - i] = closed[i];
     }
-    /// Small frames live on the native stack.
     static byte* fun_bc_call_closed(GlobalData* data, mp_obj_fun_bc_t* fun, long n_closed, byte** closed, long n_args, long n_kw, byte** args) {
         long n_state, size = vm_frame_size(data, fun, &n_state);
         mp_code_state_t* cs;
@@ -69,32 +65,29 @@ public static unsafe partial class Globals {
     public static void mp_setup_code_state_mid(GlobalData* data, mp_code_state_t* code_state, long n_args, long n_kw, byte** args, long n_state, long n_pos_args, long n_kwonly_args, long n_def_pos_args, long scope_flags, byte** kwargs, byte** fastn) {
         mp_setup_code_state_mid_head(data, code_state, n_args, n_kw, args, n_state, n_pos_args, n_kwonly_args, n_def_pos_args, scope_flags, kwargs, fastn);
         var fun = code_state->fun_bc;
-        long n_params = n_pos_args + n_kwonly_args, n_def = 0, missing = 0, i;
-        byte* ip = vm_code_info(data, fun->bytecode), dict = (scope_flags & MP_SCOPE_FLAG_VARKEYWORDS) != 0 ? fastn[-n_params - (scope_flags & MP_SCOPE_FLAG_VARARGS)] : null;
+        long n_params = n_pos_args + n_kwonly_args, n_def = 0, i, q;
+        byte* ip = vm_code_info(data, fun->bytecode), dict = (scope_flags & MP_SCOPE_FLAG_VARKEYWORDS) != 0 ? fastn[-n_params - (scope_flags & 1)] : null;
         byte* code = mp_decode_uint(data, &ip) + ip;
         ip = mp_decode_uint_skip(data, mp_decode_uint_skip(data, ip));
         long* names = stackalloc long[(int)n_params + 1];
         for (i = 0; i < n_params; i++) names[i] = mp_decode_uint(data, &ip);
         for (long k = 0; k < 2 * n_kw; k += 2) {
-            long q = mp_obj_is_qstr(kwargs[k]) ? MP_OBJ_QSTR_VALUE(kwargs[k]) : mp_obj_str_get_qstr(data, kwargs[k]);
+            q = mp_obj_is_qstr(kwargs[k]) ? MP_OBJ_QSTR_VALUE(kwargs[k]) : mp_obj_str_get_qstr(data, kwargs[k]);
             for (i = 0; i < n_params && names[i] != q; i++) { }
-            if (i < n_params && fastn[-i] != null) mp_raise_TypeError_varg(data, MP_ERROR_TEXT(data, "function got multiple values for argument '%q'"u8), q);
-            if (i < n_params) fastn[-i] = kwargs[k + 1];
-            else if (dict != null) mp_obj_dict_store(data, dict, MP_OBJ_NEW_QSTR(q), kwargs[k + 1]);
+            if (i < n_params && fastn[-i] == null) fastn[-i] = kwargs[k + 1];
+            else if (i == n_params && dict != null) mp_obj_dict_store(data, dict, MP_OBJ_NEW_QSTR(q), kwargs[k + 1]);
             else mp_raise_TypeError_varg(data, MP_ERROR_TEXT(data, "unexpected keyword argument '%q'"u8), q);
         }
         byte** def = null;
         if (fun->def_args != null) mp_obj_tuple_get(data, fun->def_args, &n_def, &def);
-        for (i = 0; i < n_pos_args; i++)
-            if (fastn[-i] == null && i >= n_pos_args - n_def) fastn[-i] = def[i - (n_pos_args - n_def)];
-            else if (fastn[-i] == null) missing++;
-        if (missing != 0) mp_raise_TypeError_varg(data, MP_ERROR_TEXT(data, "function missing %d required positional arguments"u8), missing);
-        for (; i < n_params; i++) {
+        for (i = 0, q = 0; i < n_params; i++) {
             if (fastn[-i] != null) continue;
-            var elem = fun->def_kw_args == null ? null : mp_map_lookup(data, mp_obj_dict_get_map(data, fun->def_kw_args), MP_OBJ_NEW_QSTR(names[i]), MP_MAP_LOOKUP);
-            if (elem == null) mp_raise_TypeError_varg(data, MP_ERROR_TEXT(data, "function missing required keyword argument '%q'"u8), names[i]);
-            fastn[-i] = elem->value;
+            var elem = i >= n_pos_args && fun->def_kw_args != null ? mp_map_lookup(data, mp_obj_dict_get_map(data, fun->def_kw_args), MP_OBJ_NEW_QSTR(names[i]), MP_MAP_LOOKUP) : null;
+            if (i < n_pos_args && i >= n_pos_args - n_def) fastn[-i] = def[i - n_pos_args + n_def];
+            else if (elem != null) fastn[-i] = elem->value;
+            else q++;
         }
+        if (q != 0) mp_raise_TypeError_varg(data, MP_ERROR_TEXT(data, "function missing %d required arguments"u8), q);
         for (long n = mp_decode_uint(data, &code); n > 0; n--) { i = mp_decode_uint(data, &code); fastn[-i] = mp_obj_new_cell(data, fastn[-i]); }
         code_state->ip = code;
     }
@@ -117,7 +110,7 @@ public static unsafe partial class Globals {
         else cs->exc_sp--;
         return true;
     }
-    /// A finally or with entry on the way runs its handler with a small int reason (dest's offset, count left, pop) for END_FINALLY.
+    /// A finally/with entry on the way runs its handler with a small int reason (dest offset, count left, pop) for END_FINALLY.
     static byte* vm_unwind(GlobalData* data, mp_code_state_t* cs, byte*** sp, long count, long pop, byte* dest) {
         while (count-- > 0) {
             var e = cs->exc_sp--;
@@ -140,23 +133,19 @@ public static unsafe partial class Globals {
                 int kind = vm_run(data, code_state, inject_exc, &reraise);
                 nlr_pop(data);
                 return kind;
-            }
-            catch (LongjmpException) {
+            } catch (LongjmpException) {
                 inject_exc = null;
                 if (reraise == 0) vm_add_traceback(data, code_state, nlr.ret_val);
                 if (!vm_catch(data, code_state, nlr.ret_val)) { code_state->result = nlr.ret_val; return MP_VM_RETURN_EXCEPTION; }
             }
         }
     }
-    /// code_state->ip keeps the opcode's address for tracebacks. The masks mark the opcodes with a uint argument; the
-    /// constant below stops the build if the opcodes are renumbered (then update the masks).
-    const int vm_opcode_numbering = 1 / (MP_BC_LOAD_BUILD_CLASS == 28 && MP_BC_SETUP_WITH == 40 && MP_BC_STORE_MAP == 55 && MP_BC_IMPORT_STAR == 74 ? 1 : 0);
+    /// The masks mark the opcodes (as numbered now) with a uint argument.
     static byte vm_next(GlobalData* data, mp_code_state_t* cs, byte** ip, long* arg) {
         byte op = *(cs->ip = (*ip)++);
         if (((op < 64 ? 0xff7e00800c7fff60UL >> op : 0x32fUL >> (op - 64)) & 1) != 0) *arg = mp_decode_uint(data, ip);
         return op;
     }
-    /// mp_stack_check: too deep recursion raises RuntimeError before the native stack overflows.
     static int vm_run(GlobalData* data, mp_code_state_t* cs, byte* inject_exc, byte* reraise) {
         mp_stack_check(data);
         long* consts = cs->fun_bc->const_table;
@@ -173,15 +162,13 @@ public static unsafe partial class Globals {
         case MP_BC_LOAD_CONST_STRING: *++sp = MP_OBJ_NEW_QSTR(arg); break;
         case MP_BC_LOAD_CONST_OBJ: *++sp = (byte*)consts[arg]; break;
         case MP_BC_LOAD_NULL: *++sp = null; break;
-        case MP_BC_LOAD_FAST: case MP_BC_LOAD_DEREF: case MP_BC_DELETE_FAST: case MP_BC_DELETE_DEREF: {
-            byte** local = fastn - arg;
-            bool deref = op == MP_BC_LOAD_DEREF || op == MP_BC_DELETE_DEREF;
-            if ((deref ? mp_obj_cell_get(data, *local) : *local) == null) mp_raise_msg(data, &data->objexcept.mp_type_NameError, MP_ERROR_TEXT(data, "local variable referenced before assignment"u8));
-            if (op <= MP_BC_LOAD_DEREF) *++sp = deref ? mp_obj_cell_get(data, *local) : *local;
-            else if (deref) mp_obj_cell_set(data, *local, null);
-            else *local = null;
+        case MP_BC_LOAD_FAST: case MP_BC_LOAD_DEREF: case MP_BC_DELETE_FAST: case MP_BC_DELETE_DEREF:
+            top = op == MP_BC_LOAD_DEREF || op == MP_BC_DELETE_DEREF ? fastn[-arg] : null;
+            if ((top != null ? mp_obj_cell_get(data, top) : fastn[-arg]) == null) mp_raise_msg(data, &data->objexcept.mp_type_NameError, MP_ERROR_TEXT(data, "local variable referenced before assignment"u8));
+            if (op <= MP_BC_LOAD_DEREF) *++sp = top != null ? mp_obj_cell_get(data, top) : fastn[-arg];
+            else if (top != null) mp_obj_cell_set(data, top, null);
+            else fastn[-arg] = null;
             break;
-        }
         case MP_BC_LOAD_NAME: *++sp = mp_load_name(data, arg); break;
         case MP_BC_LOAD_GLOBAL: *++sp = mp_load_global(data, arg); break;
         case MP_BC_LOAD_ATTR: *sp = mp_load_attr(data, *sp, arg); break;

@@ -1,6 +1,6 @@
 using System;
 namespace CircuitPythonNative;
-/// A fixed buffer never grows: what does not fit is dropped (add_len, extend, null_terminated_str give null).
+/// A fixed buffer never grows: what does not fit is dropped.
 public static unsafe partial class Globals
 {
     public static void vstr_init(GlobalData* data, vstr_t* vstr, long alloc) => *vstr = new vstr_t { alloc = alloc, buf = m_malloc(data, alloc, 0) };
@@ -20,8 +20,7 @@ public static unsafe partial class Globals
     public static int unichar_to_utf8(GlobalData* data, int c, byte* output)
     {
         int n = c < 128 ? 1 : c < 0x800 ? 2 : c < 0x10000 ? 3 : 4;
-        for (int i = n; --i > 0; c >>= 6) output[i] = (byte)(128 | c & 63);
-        output[0] = (byte)(n < 2 ? c : 0xf00 >> n | c); return n;
+        for (int i = n; --i > 0; c >>= 6) output[i] = (byte)(128 | c & 63); output[0] = (byte)(n < 2 ? c : 0xf00 >> n | c); return n;
     }
     public static void vstr_add_byte(GlobalData* data, vstr_t* vstr, byte b) => vstr_ins_bytes(data, vstr, vstr->len, &b, 1);
     public static void vstr_add_char(GlobalData* data, vstr_t* vstr, int c) => vstr_ins_utf8(data, vstr, vstr->len, c);
@@ -31,14 +30,12 @@ public static unsafe partial class Globals
     static void vstr_ins_bytes(GlobalData* data, vstr_t* vstr, long at, byte* str, long len)
     {
         if (!vstr_ensure_extra(data, vstr, len)) len = vstr->alloc - vstr->len;
-        Buffer.MemoryCopy(vstr->buf + at, vstr->buf + at + len, vstr->len - at, vstr->len - at); Buffer.MemoryCopy(str, vstr->buf + at, len, len);
-        vstr->len += len;
+        Buffer.MemoryCopy(vstr->buf + at, vstr->buf + at + len, vstr->len - at, vstr->len - at); Buffer.MemoryCopy(str, vstr->buf + at, len, len); vstr->len += len;
     }
     public static void vstr_ins_byte(GlobalData* data, vstr_t* vstr, long byte_pos, byte b) => vstr_ins_bytes(data, vstr, byte_pos, &b, 1);
     public static void vstr_ins_char(GlobalData* data, vstr_t* vstr, long char_pos, int chr)
     {
-        long at = 0;
-        while (char_pos-- > 0 && at < vstr->len) do at++; while (at < vstr->len && (vstr->buf[at] & 0xc0) == 0x80);
+        long at = 0; while (char_pos-- > 0 && at < vstr->len) do at++; while (at < vstr->len && (vstr->buf[at] & 0xc0) == 0x80);
         vstr_ins_utf8(data, vstr, at, chr);
     }
     public static void vstr_cut_head_bytes(GlobalData* data, vstr_t* vstr, long bytes_to_cut) => vstr_cut_out_bytes(data, vstr, 0, bytes_to_cut);
