@@ -10,11 +10,11 @@ namespace CircuitPythonNative.Modules
             [FieldOffset(0)] public _mp_obj_type_t mp_type_dict;
             [FieldOffset(120)] public _mp_obj_type_t mp_type_dict_view;
             [FieldOffset(240)] public _mp_obj_type_t mp_type_dict_view_it;
-            /// <summary>The methods of dict: a fixed dict, its 11 entries, 11 function objects of 24 bytes.</summary>
+            /// The methods of dict: a fixed dict, its 11 entries, 11 function objects of 24 bytes.
             [FieldOffset(360)] public mp_obj_dict_t dict_locals_dict;
             [FieldOffset(392)] public fixed long dict_locals_table[22];
             [FieldOffset(568)] public fixed long dict_methods[33];
-            /// <summary>The classmethod (type, function) that wraps fromkeys.</summary>
+            /// The classmethod (type, function) that wraps fromkeys.
             [FieldOffset(832)] public _mp_obj_fun_builtin_fixed_t dict_fromkeys_obj;
         }
     }

@@ -9,7 +9,7 @@ namespace CircuitPythonNative.Modules
         {
             [FieldOffset(0)] public _mp_obj_type_t mp_type_tuple;
             [FieldOffset(120)] public mp_obj_tuple_t mp_const_empty_tuple_obj;
-            /// <summary>The methods of tuple: a fixed dict over the first two entries of list's table (count, index).</summary>
+            /// The methods of tuple: a fixed dict over the first two entries of list's table (count, index).
             [FieldOffset(144)] public mp_obj_dict_t tuple_locals_dict;
         }
     }

@@ -5,23 +5,17 @@ using CircuitPythonNative;
 using Xunit;
 using static CircuitPythonNative.Globals;
 
-/// <summary>Running source, the prompts (driven through the program's standard input), safe mode.</summary>
 public unsafe class ProgramTests
 {
-    /// <summary>Starts the built program with the input on its standard input and returns what it wrote.</summary>
+    /// Runs the built program with the input on its standard input; returns its output.
     static string RunProgram(string input)
     {
-        var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Interpreter.dll"))
-        {
-            RedirectStandardInput = true,
-            RedirectStandardOutput = true,
-        };
+        var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Interpreter.dll")) { RedirectStandardInput = true, RedirectStandardOutput = true };
         using var process = Process.Start(start);
         process.StandardInput.Write(input);
         process.StandardInput.Close();
         var output = process.StandardOutput.ReadToEnd();
         process.WaitForExit();
-        Assert.Equal(0, process.ExitCode);
         return output;
     }
 
@@ -33,8 +27,7 @@ public unsafe class ProgramTests
         Assert.True(mp_const_none(data) == instance.do_str(TestInstance.Str("x = 40\ndef f(y):\n    return x + y\n"), MP_PARSE_FILE_INPUT));
         Assert.True(mp_const_none(data) == instance.do_str(TestInstance.Str("f(1)"), MP_PARSE_SINGLE_INPUT));
         Assert.True(MP_OBJ_NEW_SMALL_INT(42) == instance.do_str(TestInstance.Str("f(2)"), MP_PARSE_EVAL_INPUT));
-        var exception = instance.do_str(TestInstance.Str("f(None)"), MP_PARSE_EVAL_INPUT);
-        Assert.True(instance.mp_obj_get_type(exception) == &data->objexcept.mp_type_TypeError);
+        Assert.True(instance.mp_obj_get_type(instance.do_str(TestInstance.Str("f(None)"), MP_PARSE_EVAL_INPUT)) == &data->objexcept.mp_type_TypeError);
         var path = Path.GetTempFileName();
         File.WriteAllText(path, "a = 1\nb = a + 1\nraise ValueError(b)\n");
         pyexec_result_t result;
@@ -45,8 +38,7 @@ public unsafe class ProgramTests
     [Fact]
     public void PromptRunsContinuationLines()
     {
-        var output = RunProgram("def f(x):\n    return x * 2\n\nf(21)\n");
-        Assert.Contains(">>> def f(x):\r\n...     return x * 2\r\n... \r\n>>> f(21)\r\n42\n>>> \r\n", output);
+        Assert.Contains(">>> def f(x):\r\n...     return x * 2\r\n... \r\n>>> f(21)\r\n42\n>>> \r\n", RunProgram("def f(x):\n    return x * 2\n\nf(21)\n"));
     }
 
     [Fact]

@@ -20,7 +20,7 @@ public unsafe class RuntimeTests
         Assert.True(Run("a, *b = range(4)\ny = len([1, 2] * 2) + sum(b) + (3 in b) + divmod(-7, 2)[0]\nz = max(3, 9, key=lambda v: -v) + eval('2*3')\n" +
             "def f(*p, **k): return len(p) * 10 + len(k)\nw = f(*b, **{'q': 1})\n") == null);
         Assert.Equal((7, 9, 31), (Int("y"), Int("z"), Int("w")));
-        Assert.True(Run("def r(n): return r(n + 1)\nr(0)\n") == &rt.Data->objexcept.mp_type_RuntimeError);
+        Assert.True(Run("def r(): r()\nr()\n") == &rt.Data->objexcept.mp_type_RuntimeError);
         Assert.Equal((-4L, 1L, (byte)1), (rt.mp_small_int_floor_divide(-7, 2), rt.mp_small_int_modulo(-7, 2), rt.mp_small_int_mul_overflow(1L << 40, 1L << 30)));
     }
     [Fact]

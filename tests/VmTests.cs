@@ -10,11 +10,10 @@ public unsafe class VmTests : System.IDisposable {
         vm.Data->main.stack_top = (byte*)&nlr;
         try {
             vm.nlr_push_tail(&nlr);
-            var parsed = vm.mp_parse(vm.mp_lexer_new_from_str_len(MP_QSTR__lt_stdin_gt_, TestInstance.Str(s), s.Length, 0), MP_PARSE_FILE_INPUT);
-            var tree = new mp_parse_tree_t { root = parsed.Integer0, chunk = parsed.StructPointer1 };
-            vm.mp_call_function_0(vm.mp_compile(&tree, MP_QSTR__lt_stdin_gt_, 0, 0));
-            vm.nlr_pop();
-            return null;
+            var p = vm.mp_parse(vm.mp_lexer_new_from_str_len(1, TestInstance.Str(s), s.Length, 0), MP_PARSE_FILE_INPUT);
+            var tree = new mp_parse_tree_t { root = p.Integer0, chunk = p.StructPointer1 };
+            vm.mp_call_function_0(vm.mp_compile(&tree, 1, 0, 0));
+            vm.nlr_pop(); return null;
         } catch (LongjmpException) { return ((mp_obj_base_t*)nlr.ret_val)->type; }
     }
     long Int(string n) => MP_OBJ_SMALL_INT_VALUE(vm.mp_load_global(vm.qstr_from_str(TestInstance.Str(n))));
@@ -42,6 +41,4 @@ public unsafe class VmTests : System.IDisposable {
     [InlineData("def f(a): pass\nf(a=1, b=2)\n")]
     [InlineData("def g(): yield\ng().send(1)\n")]
     public void BadCallsRaiseTypeError(string s) => Assert.True(Run(s) == &vm.Data->objexcept.mp_type_TypeError);
-    [Fact]
-    public void DeepRecursionRaisesRuntimeError() => Assert.True(Run("def f(n): return f(n + 1)\nf(0)\n") == &vm.Data->objexcept.mp_type_RuntimeError);
 }

@@ -16,7 +16,7 @@ public static unsafe partial class Globals
             &builtin_chr, &builtin_hash, &builtin_hex, &builtin_id, &builtin_iter, &builtin_len, &builtin_oct, &builtin_ord, &builtin_repr, &builtin___repl_print__,
             &builtin_divmod, &builtin_hasattr, &builtin_isinstance, &builtin_issubclass, &builtin_globals, &builtin_locals, &builtin_setattr };
         var fk = stackalloc delegate*<GlobalData*, long, byte**, mp_map_t*, byte*>[] { &builtin_max, &builtin_min, &builtin_print, &builtin_sorted };
-        /// Min and max arguments; the last four take keywords.
+        // Min and max arguments; the last four take keywords.
         var n = "2x1501131323122312111111111111111111111111111111222222220000331x1x0x11";
         for (var i = 0; i < 35; i++) *t++ = entry(q[i], fun_var(data, (byte*)&b->mp_builtin___build_class___obj + 24 * i, n[2 * i] - '0', n[2 * i + 1] == 'x' ? 255 : n[2 * i + 1] - '0',
             i > 30 ? fk[i - 31] : f[i], (byte)(i > 30 ? 1 : 0)));
@@ -24,7 +24,7 @@ public static unsafe partial class Globals
             &data->objtuple.mp_type_tuple, &data->objlist.mp_type_list, &data->objdict.mp_type_dict, &data->objrange.mp_type_range, &data->objslice.mp_type_slice,
             &data->objtype.mp_type_type, &data->objtype.mp_type_object, &data->objproperty.mp_type_property, &data->objtype.mp_type_staticmethod,
             &data->objtype.mp_type_classmethod, &data->objtype.mp_type_super };
-        /// The types, then the exception types of objexcept before ReloadException.
+        // The types, then the exception types of objexcept before ReloadException.
         for (var i = 0; i < 40; i++) { var y = i < 15 ? (_mp_obj_type_t*)v[i] : &data->objexcept.mp_type_BaseException + i - 15; *t++ = entry(y->name, y); }
         *t++ = entry(MP_QSTR_open, &data->vfs_posix_file.mp_builtin_open_obj);
         *t = entry(MP_QSTR_Ellipsis, &data->objsingleton.mp_const_ellipsis_obj);
@@ -134,8 +134,8 @@ public static unsafe partial class Globals
     static byte* builtin_exec(GlobalData* data, long n, byte** a)
     {
         long len, k = Math.Abs(n);
-        var g = k > 1 && a[1] != mp_const_none(data) ? (mp_obj_dict_t*)a[1] : mp_globals_get(data);
-        var l = k > 2 && a[2] != mp_const_none(data) ? (mp_obj_dict_t*)a[2] : k > 1 ? g : mp_locals_get(data);
+        var g = k > 1 && !is_none(data, a[1]) ? (mp_obj_dict_t*)a[1] : mp_globals_get(data);
+        var l = k > 2 && !is_none(data, a[2]) ? (mp_obj_dict_t*)a[2] : k > 1 ? g : mp_locals_get(data);
         var s = mp_obj_str_get_data(data, a[0], &len);
         return mp_parse_compile_execute(data, mp_lexer_new_from_str_len(data, MP_QSTR__lt_string_gt_, s, len, 0), n < 0 ? MP_PARSE_EVAL_INPUT : MP_PARSE_FILE_INPUT, g, l);
     }
@@ -146,7 +146,7 @@ public static unsafe partial class Globals
         var it = mp_getiter(data, n == 1 ? a[0] : mp_obj_new_tuple(data, n, a), null);
         for (byte* x; (x = mp_iternext(data, it)) != MP_OBJ_STOP_ITERATION;)
         {
-            var k = key == null || key == mp_const_none(data) ? x : mp_call_function_1(data, key, x);
+            var k = is_none(data, key) ? x : mp_call_function_1(data, key, x);
             if (best == null || mp_obj_is_true(data, mp_binary_op(data, op, k, bk)) != 0) { best = x; bk = k; }
         }
         if (best == null) best = map_value(data, kw, MP_QSTR_default);
@@ -172,22 +172,17 @@ public static unsafe partial class Globals
     static byte* builtin_print(GlobalData* data, long n, byte** a, mp_map_t* kw)
     {
         byte* sep = map_value(data, kw, MP_QSTR_sep), end = map_value(data, kw, MP_QSTR_end), file = map_value(data, kw, MP_QSTR_file);
-        var p = file == null || file == mp_const_none(data) ? *mp_plat_print(data) : new mp_print_t { data = file, print_strn = &mp_stream_write_adaptor };
+        var p = is_none(data, file) ? *mp_plat_print(data) : new mp_print_t { data = file, print_strn = &mp_stream_write_adaptor };
         for (long i = 0; i <= n; i++)
         {
             var o = i == n ? end : i > 0 ? sep : null;
-            if (o == null || o == mp_const_none(data)) mp_print_str(data, &p, cstr(i == n ? "\n"u8 : i > 0 ? " "u8 : ""u8));
+            if (is_none(data, o)) mp_print_str(data, &p, cstr(i == n ? "\n"u8 : i > 0 ? " "u8 : ""u8));
             else mp_obj_print_helper(data, &p, o, PRINT_STR);
             if (i < n) mp_obj_print_helper(data, &p, a[i], PRINT_STR);
         }
         return mp_const_none(data);
     }
-    static byte* builtin_sorted(GlobalData* data, long n, byte** a, mp_map_t* kw)
-    {
-        var l = mp_call_function_1(data, (byte*)&data->objlist.mp_type_list, a[0]);
-        mp_obj_list_sort(data, 1, &l, kw);
-        return l;
-    }
+    static byte* builtin_sorted(GlobalData* data, long n, byte** a, mp_map_t* kw) { var l = mp_call_function_1(data, (byte*)&data->objlist.mp_type_list, a[0]); mp_obj_list_sort(data, 1, &l, kw); return l; }
     static byte* builtin_sum(GlobalData* data, long n, byte** a)
     {
         var r = n == 2 ? a[1] : MP_OBJ_NEW_SMALL_INT(0);

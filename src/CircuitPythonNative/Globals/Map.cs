@@ -3,7 +3,7 @@ namespace CircuitPythonNative;
 /// A view of a dict's items (kind 0), keys (1) or values (2); also its iterator.
 public unsafe struct mp_obj_dict_view_t { public _mp_obj_type_t* type; public mp_obj_dict_t* dict; public long kind, cur; }
 /// Maps keep entries [0, used) in insertion order (a removed one goes to position used, key MP_OBJ_SENTINEL);
-/// unordered maps have 2 * alloc ints after the entries: a hash ix of entry + 1 (0 = empty).
+/// unordered maps have 2 * alloc ints after the entries: a hash index of entry + 1 (0 = empty).
 public static unsafe partial class Globals
 {
     static ulong map_hash(GlobalData* data, byte* k) => (ulong)MP_OBJ_SMALL_INT_VALUE(mp_obj_is_small_int(k) ? k : mp_unary_op(data, MP_UNARY_OP_HASH, k));
@@ -57,7 +57,6 @@ public static unsafe partial class Globals
     public static byte* mp_obj_dict_store(GlobalData* data, byte* self, byte* key, byte* value) { mp_map_lookup(data, mp_obj_dict_get_map(data, self), key, MP_MAP_LOOKUP_ADD_IF_NOT_FOUND)->value = value; return self; }
     public static byte* mp_obj_dict_delete(GlobalData* data, byte* self, byte* key) { dict_get_helper(data, self, key, null, MP_MAP_LOOKUP_REMOVE_IF_FOUND); return self; }
     public static mp_map_t* mp_obj_dict_get_map(GlobalData* data, byte* self) => &((mp_obj_dict_t*)self)->map;
-    /// get, pop and setdefault: KeyError without a default.
     static byte* dict_get_helper(GlobalData* data, byte* self, byte* key, byte* deflt, int kind)
     {
         var e = mp_map_lookup(data, mp_obj_dict_get_map(data, self), key, kind);
@@ -120,7 +119,6 @@ public static unsafe partial class Globals
         return it->cur >= it->dict->map.used ? MP_OBJ_STOP_ITERATION : dict_entry(data, it->dict->map.table + it->cur++, it->kind);
     }
     static byte* dict_entry(GlobalData* data, mp_map_elem_t* e, long kind) => kind == 1 ? e->key : kind == 2 ? e->value : mp_obj_new_tuple(data, 2, (byte**)e);
-    /// Prints a dict (kind 3 here) or a view.
     static void dict_print(GlobalData* data, mp_print_t* pr, byte* self, int kind)
     {
         bool d = is_dict(data, self); var v = (mp_obj_dict_view_t*)self; var k = d ? 3 : v->kind; var m = d ? mp_obj_dict_get_map(data, self) : &v->dict->map;

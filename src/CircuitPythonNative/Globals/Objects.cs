@@ -64,7 +64,6 @@ public static unsafe partial class Globals
         var t = mp_obj_get_type(data, o);
         return t->call == null ? (byte)0 : t->make_new == (delegate*<GlobalData*, _mp_obj_type_t*, long, byte**, mp_map_t*, byte*>)&mp_obj_instance_make_new ? mp_obj_instance_is_callable(data, o) : (byte)1;
     }
-    /// Distinct small ints or qstrs differ; otherwise the equality operation of either side decides.
     public static byte mp_obj_equal(GlobalData* data, byte* o1, byte* o2)
     {
         if (o1 == o2) return 1;

@@ -37,7 +37,6 @@ public static unsafe partial class Globals
     static byte* list_remove(GlobalData* data, long n, byte** a) => mp_obj_list_remove(data, a[0], a[1]);
     static byte* list_copy(GlobalData* data, long n, byte** a) => mp_obj_new_list(data, ((mp_obj_list_t*)a[0])->len, ((mp_obj_list_t*)a[0])->items);
     static byte* list_reverse(GlobalData* data, long n, byte** a) { var l = (mp_obj_list_t*)a[0]; new Span<long>(l->items, (int)l->len).Reverse(); return mp_const_none(data); }
-    /// The items of the list as a list, or as a tuple unless as_list.
     static byte* seq_result(GlobalData* data, byte* list, bool as_list) => as_list ? list : mp_obj_new_tuple(data, ((mp_obj_list_t*)list)->len, ((mp_obj_list_t*)list)->items);
     static byte* tuple_make_new(GlobalData* data, _mp_obj_type_t* type, long na, byte** args, mp_map_t* kw)
     {
@@ -56,7 +55,6 @@ public static unsafe partial class Globals
         mp_print_str(data, pr, &s->_str_3);
     }
     public static byte* mp_obj_list_append(GlobalData* data, byte* self, byte* arg) { var l = (mp_obj_list_t*)self; list_replace(data, l, l->len, 0, &arg, 1); return mp_const_none(data); }
-    /// A stable insertion sort of (key, item) pairs.
     public static byte* mp_obj_list_sort(GlobalData* data, long na, byte** a, mp_map_t* kw)
     {
         var l = (mp_obj_list_t*)a[0]; long n = l->len; var p = (mp_map_elem_t*)m_malloc(data, 16 * n + 16, 0);
@@ -157,7 +155,6 @@ public static unsafe partial class Globals
         for (long i = 0; i < n; i++) h = h * 1000003 ^ map_hash(data, a[i]);
         return MP_OBJ_NEW_SMALL_INT((long)(h >> 2));
     }
-    /// +, +=, * (either side may be the count), comparisons and in; lists and tuples only mix for in and ==.
     public static byte* mp_obj_tuple_binary_op(GlobalData* data, int op, byte* lhs, byte* rhs)
     {
         long n1, n2, times = 0; var a1 = seq_items(data, lhs, &n1); bool list = is_list(data, lhs);
@@ -176,7 +173,7 @@ public static unsafe partial class Globals
         if (items != null) Buffer.MemoryCopy(items, &o->items, n * 8, n * 8);
         return (byte*)o;
     }
-    /// Load, store and delete of an ix or slice (store and delete for lists only, slices of step 1).
+    /// Store and delete: lists only, slices of step 1.
     public static byte* mp_obj_tuple_subscr(GlobalData* data, byte* self, byte* ix, byte* value)
     {
         long n; var a = seq_items(data, self, &n); var l = (mp_obj_list_t*)self; mp_bound_slice_t s; bool list = is_list(data, self);

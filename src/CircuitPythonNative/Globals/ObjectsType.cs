@@ -31,9 +31,8 @@ public static unsafe partial class Globals
         mp_init_type(data, &p->mp_type_property, MP_QSTR_property)->make_new = &property_make_new;
         var q = stackalloc long[] { MP_QSTR_fget, MP_QSTR_fset, MP_QSTR_fdel, MP_QSTR_doc, MP_QSTR_getter, MP_QSTR_setter, MP_QSTR_deleter };
         for (var i = 0; i < 4; i++) ((_mp_arg_t*)&p->property_make_new_allowed_args)[i] = new _mp_arg_t { qst = (ushort)q[i], flags = MP_ARG_OBJ, defval = mp_const_none(data) };
-        var f = &p->property_getter_obj;
-        f[0].Struct1.FunctionPointer0 = &property_getter; f[1].Struct1.FunctionPointer0 = &property_setter; f[2].Struct1.FunctionPointer0 = &property_deleter;
-        for (var i = 0; i < 3; i++) { f[i].Struct0.StructPointer0 = &data->objfun.mp_type_fun_builtin_2; (&p->property_locals_dict_table)[i] = entry(q[4 + i], &f[i]); }
+        var f = stackalloc delegate*<GlobalData*, byte*, byte*, byte*>[] { &property_getter, &property_setter, &property_deleter };
+        for (var i = 0; i < 3; i++) (&p->property_locals_dict_table)[i] = entry(q[4 + i], fun2(data, (_mp_obj_fun_builtin_fixed_t*)&p->property_getter_obj + i, f[i]));
         p->mp_type_property.locals_dict = mp_init_fixed_dict(data, &p->property_locals_dict, &p->property_locals_dict_table, 3);
     }
     static bool is_class(_mp_obj_type_t* t) => t->make_new == (delegate*<GlobalData*, _mp_obj_type_t*, long, byte**, mp_map_t*, byte*>)&mp_obj_instance_make_new;
@@ -67,21 +66,16 @@ public static unsafe partial class Globals
         if (nb != null) ((mp_obj_instance_t*)o)->subobj = nb->make_new(data, nb, n, args, kw);
         return nb;
     }
-    /// The built-in part is made from the arguments, then __init__ runs with them.
+    /// The built-in part is made from the arguments, then __init__ runs with them (type_call puts the kw pairs right after the args).
     public static byte* mp_obj_instance_make_new(GlobalData* data, _mp_obj_type_t* self, long n, byte** args, mp_map_t* kw)
     {
-        long k = kw == null ? 0 : kw->used;
         var o = m_new_obj<mp_obj_instance_t>(data);
         o->type = self;
         mp_map_init(data, &o->members, 0);
         var nb = make_native(data, (byte*)o, n, args, kw);
         var init = instance_lookup(data, (byte*)o, MP_QSTR___init__);
-        if (init == null || init == (byte*)&data->objtype.object___init___obj) { if (nb == null) mp_arg_check_num(data, n, kw, 0, 0, 0); return (byte*)o; }
-        var a = stackalloc byte*[(int)(n + 2 * k + 1)];
-        a[0] = (byte*)o;
-        Buffer.MemoryCopy(args, a + 1, n * 8, n * 8);
-        if (k != 0) Buffer.MemoryCopy(kw->table, a + 1 + n, k * 16, k * 16);
-        mp_call_function_n_kw(data, init, n + 1, k, a);
+        if (init != null && init != (byte*)&data->objtype.object___init___obj) mp_call_method_self_n_kw(data, init, (byte*)o, n, kw == null ? 0 : kw->used, args);
+        else if (nb == null) mp_arg_check_num(data, n, kw, 0, 0, 0);
         return (byte*)o;
     }
     static byte* object___init__(GlobalData* data, long n, byte** args, mp_map_t* kw) { if (is_instance(args[0])) make_native(data, args[0], n - 1, args + 1, kw); return mp_const_none(data); }
@@ -244,13 +238,7 @@ public static unsafe partial class Globals
         Buffer.MemoryCopy(v, &o->getter, 24, 24);
         return (byte*)o;
     }
-    static byte* property_with(GlobalData* data, byte* p, int i, byte* f)
-    {
-        var o = m_new_obj<mp_obj_property_t>(data);
-        *o = *(mp_obj_property_t*)p;
-        (&o->getter)[i] = f;
-        return (byte*)o;
-    }
+    static byte* property_with(GlobalData* data, byte* p, int i, byte* f) { var o = m_new_obj<mp_obj_property_t>(data); *o = *(mp_obj_property_t*)p; (&o->getter)[i] = f; return (byte*)o; }
     static byte* property_getter(GlobalData* data, byte* p, byte* f) => property_with(data, p, 0, f);
     static byte* property_setter(GlobalData* data, byte* p, byte* f) => property_with(data, p, 1, f);
     static byte* property_deleter(GlobalData* data, byte* p, byte* f) => property_with(data, p, 2, f);

@@ -12,13 +12,7 @@ public unsafe partial struct mp_state_ctx_t
 }
 public static unsafe partial class Globals
 {
-    public static void init_runtime(GlobalData* data)
-    {
-        init_type(data);
-        "argument num/types mismatch"u8.CopyTo(new Span<byte>(&data->argcheck._str, 28));
-        init_module_table(data);
-        init_builtins(data);
-    }
+    public static void init_runtime(GlobalData* data) { init_type(data); "argument num/types mismatch"u8.CopyTo(new Span<byte>(&data->argcheck._str, 28)); init_module_table(data); init_builtins(data); }
     public static mp_obj_dict_t* mp_globals_get(GlobalData* data) => data->mp_state_ctx.dict_globals;
     public static void mp_globals_set(GlobalData* data, mp_obj_dict_t* d) => data->mp_state_ctx.dict_globals = d;
     public static mp_obj_dict_t* mp_locals_get(GlobalData* data) => data->mp_state_ctx.dict_locals;
@@ -137,29 +131,21 @@ public static unsafe partial class Globals
     }
     static void get_items(GlobalData* data, byte* seq, long* len, byte*** items) =>
         mp_obj_get_array(data, is_tuple(data, seq) || mp_obj_is_type(seq, &data->objlist.mp_type_list) ? seq : mp_call_function_1(data, (byte*)&data->objlist.mp_type_list, seq), len, items);
-    /// Unpacking stores the items in reverse: item 0 on top of the VM's stack (mp_unpack_ex: num_in = left | right &lt;&lt; 8).
-    static byte** unpack_items(GlobalData* data, byte* seq, long min, long max, long* len)
-    {
-        byte** items;
-        get_items(data, seq, len, &items);
-        if (*len < min) value_error(data, "need more than %d values to unpack"u8, *len);
-        if (*len > max) value_error(data, "too many values to unpack (expected %d)"u8, max);
-        return items;
-    }
-    public static void mp_unpack_sequence(GlobalData* data, byte* seq_in, long num, byte** items)
+    /// Unpacking stores the items in reverse: item 0 on top of the VM's stack; with a star the list of the rest is at items[r].
+    static void unpack(GlobalData* data, byte* seq, long l, long r, int star, byte** items)
     {
         long len;
-        var q = unpack_items(data, seq_in, num, num, &len);
-        for (long i = 0; i < num; i++) items[num - 1 - i] = q[i];
-    }
-    public static void mp_unpack_ex(GlobalData* data, byte* seq_in, long num_in, byte** items)
-    {
-        long l = num_in & 0xff, r = num_in >> 8, len;
-        var q = unpack_items(data, seq_in, l + r, long.MaxValue, &len);
-        for (long i = 0; i < l; i++) items[l + r - i] = q[i];
+        byte** q;
+        get_items(data, seq, &len, &q);
+        if (len < l + r) value_error(data, "need more than %d values to unpack"u8, len);
+        if (star == 0 && len > l) value_error(data, "too many values to unpack (expected %d)"u8, l);
+        for (long i = 0; i < l; i++) items[l + r + star - 1 - i] = q[i];
         for (long i = 0; i < r; i++) items[r - 1 - i] = q[len - r + i];
-        items[r] = mp_obj_new_list(data, len - l - r, q + l);
+        if (star != 0) items[r] = mp_obj_new_list(data, len - l - r, q + l);
     }
+    public static void mp_unpack_sequence(GlobalData* data, byte* seq_in, long num, byte** items) => unpack(data, seq_in, num, 0, 0, items);
+    /// num_in = left | right &lt;&lt; 8.
+    public static void mp_unpack_ex(GlobalData* data, byte* seq_in, long num_in, byte** items) => unpack(data, seq_in, num_in & 0xff, num_in >> 8, 1, items);
     static byte* bind(GlobalData* data, byte** d) => d[1] == null ? d[0] : mp_obj_new_bound_meth(data, d[0], d[1]);
     public static byte* mp_load_attr(GlobalData* data, byte* @base, long attr) { var d = stackalloc byte*[2]; mp_load_method(data, @base, attr, d); return bind(data, d); }
     static void attribute_error(GlobalData* data, byte* o, long attr) => raise_msg(data, &data->objexcept.mp_type_AttributeError, "'%s' object has no attribute '%q'"u8, type_name(data, o), attr);
@@ -233,19 +219,9 @@ public static unsafe partial class Globals
         catch (LongjmpException) { mp_obj_print_exception(data, mp_plat_print(data), nlr.ret_val); return null; }
     }
     public static byte* mp_call_function_1_protected(GlobalData* data, byte* fun, byte* arg) => mp_call_function_2_protected(data, fun, arg, MP_OBJ_SENTINEL);
-    public static void mp_handle_pending(GlobalData* data)
-    {
-        var e = data->mp_state_ctx.mp_pending_exception;
-        data->mp_state_ctx.mp_pending_exception = null;
-        if (e != null) nlr_jump(data, e);
-    }
+    public static void mp_handle_pending(GlobalData* data) { var e = data->mp_state_ctx.mp_pending_exception; data->mp_state_ctx.mp_pending_exception = null; if (e != null) nlr_jump(data, e); }
     /// Limit: 1 MiB (.NET secondary threads have 1.5 MiB).
-    public static void mp_stack_ctrl_init(GlobalData* data)
-    {
-        byte here;
-        data->mp_state_ctx.stack_top = &here;
-        if (data->mp_state_ctx.stack_limit == 0) data->mp_state_ctx.stack_limit = 1 << 20;
-    }
+    public static void mp_stack_ctrl_init(GlobalData* data) { byte here; data->mp_state_ctx.stack_top = &here; if (data->mp_state_ctx.stack_limit == 0) data->mp_state_ctx.stack_limit = 1 << 20; }
     public static void mp_stack_set_top(GlobalData* data, byte* top) => data->mp_state_ctx.stack_top = top;
     public static long mp_stack_usage(GlobalData* data) { byte here; return data->mp_state_ctx.stack_top - &here; }
     public static void mp_stack_check(GlobalData* data) { if (mp_stack_usage(data) >= data->mp_state_ctx.stack_limit) mp_raise_RuntimeError(data, MP_ERROR_TEXT(data, "maximum recursion depth exceeded"u8)); }
