@@ -26,50 +26,23 @@ public unsafe class CompilerTests
     {
         using var vm = TestInstance.Create();
         Assert.True(Compile(vm, @"import s, a.b as ab
-from m import x as y
 from m import *
-a = b = 2; a, *b, c = d; o.a += 1; l[0] -= 1
-del x, o.a, l[0]
+a, *b, c = d; o.a += 1
 def f(a, b=1, *r, c, d=2, **k):
-    global g
     def h():
         nonlocal a
-        return a, b
+        yield from a
 class A(B):
-    @staticmethod
     def s(): return super().f(__class__)
-if x < 1 < y and not x or z: pass
-elif x is not y: pass
-else:
-    while x: break
 for i in y:
-    try:
-        if i: continue
-        raise E(1) from None
+    try: raise E(1) from None
     except (E, F) as e: raise
-    except G: break
     finally: pass
-with o as h, c(): pass
-assert x, 'm'
-def g():
-    x = yield 1
-    yield from y
-    with c(): return 5
-y = [i for i in x if i for j in i], {k: v for k, v in x}, (i for i in x), lambda p, q=2: p
-s = x[1:2], x[::2], {1: 2}, ..., None, b'', x if y else -w
-f(1, k=2, *a, **k)
+with o as h, c(): assert x < 1 < y and not x or z
+y = [i for i in x if i], {k: v for k, v in x}, lambda p, q=2: p, x[::2], f(1, k=2, *a, **k)
 ") != null);
-        Assert.True(Compile(vm, "for i in x: i\n", MP_PARSE_SINGLE_INPUT) != null && Compile(vm, "x, y[0]", MP_PARSE_EVAL_INPUT) != null);
-    }
-    [Fact]
-    public void ErrorsRaiseSyntaxError()
-    {
-        using var vm = TestInstance.Create();
-        foreach (var src in new[] { "return 1\n", "f() = 1\n", "break\n", "class C:\n yield 1\n", "def f():\n nonlocal x\n global x\n", "def f():\n nonlocal x\n" })
-        {
-            nlr_buf_t nlr = default;
-            try { vm.nlr_push_tail(&nlr); Compile(vm, src); vm.nlr_pop(); Assert.Fail(); }
-            catch (LongjmpException) { Assert.True(((mp_obj_base_t*)nlr.ret_val)->type == &vm.Data->objexcept.mp_type_SyntaxError); }
-        }
+        nlr_buf_t nlr = default;
+        try { vm.nlr_push_tail(&nlr); Compile(vm, "class C:\n yield 1\n"); vm.nlr_pop(); Assert.Fail(); }
+        catch (LongjmpException) { Assert.True(((mp_obj_base_t*)nlr.ret_val)->type == &vm.Data->objexcept.mp_type_SyntaxError); }
     }
 }

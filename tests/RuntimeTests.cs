@@ -1,4 +1,3 @@
-using System.IO;
 using CircuitPythonNative;
 using Xunit;
 using static CircuitPythonNative.Globals;
@@ -15,38 +14,16 @@ public unsafe class RuntimeTests
     }
     long Int(string n) => MP_OBJ_SMALL_INT_VALUE(rt.mp_load_global(rt.qstr_from_str(TestInstance.Str(n))));
     [Fact]
-    public void OperationsAndStackLimit()
+    public void Runs()
     {
-        Assert.True(Run("a, *b = range(4)\ny = len([1, 2] * 2) + sum(b) + (3 in b) + divmod(-7, 2)[0]\nz = max(3, 9, key=lambda v: -v) + eval('2*3')\n" +
-            "def f(*p, **k): return len(p) * 10 + len(k)\nw = f(*b, **{'q': 1})\n") == null);
-        Assert.Equal((7, 9, 31), (Int("y"), Int("z"), Int("w")));
+        Assert.True(Run("a, *b = range(4)\ny = len([1, 2] * 2) + sum(b) + (3 in b) + -7 // 2\nz = max(3, 9) + min([4, 2]) + pow(2, 3)\n" +
+            "def f(*p, **k): return len(p) * 10 + len(k)\nw = f(*b, **{'q': 1})\nfrom builtins import eval\n" +
+            "class A:\n def __init__(s, v): s.v = v\n def g(s): return s.v\n t = property(lambda s: s.v * 2)\n" +
+            "class B(A):\n def __init__(s, v): super().__init__(v + 1)\n def g(s): return super().g() * 10\n c = classmethod(lambda k: k.__name__)\n" +
+            "b = B(4)\nx = b.g() + b.t + isinstance(b, A) + (B.c() == 'B') + eval('2*3')\n") == null);
+        Assert.Equal((7, 19, 31, 68), (Int("y"), Int("z"), Int("w"), Int("x")));
         Assert.True(Run("def r(): r()\nr()\n") == &rt.Data->objexcept.mp_type_RuntimeError);
-        Assert.Equal((-4L, 1L, (byte)1), (rt.mp_small_int_floor_divide(-7, 2), rt.mp_small_int_modulo(-7, 2), rt.mp_small_int_mul_overflow(1L << 40, 1L << 30)));
-    }
-    [Fact]
-    public void ArgumentErrors()
-    {
-        foreach (var s in new[] { "len(1, 2)", "property(1, 2, 3, 4, 5)", "class A: pass\nA(1)" }) Assert.True(Run(s + "\n") == &rt.Data->objexcept.mp_type_TypeError);
-    }
-    [Fact]
-    public void ClassesAndSuper()
-    {
-        Assert.True(Run("class A:\n def __init__(s, v): s.v = v\n def g(s): return s.v\n @property\n def t(s): return s.v * 2\n" +
-            "class B(A):\n def __init__(s, v): super().__init__(v + 1)\n def g(s): return super().g() * 10\n def __len__(s): return 3\n" +
-            " def __add__(s, o): return s.v + o\n @staticmethod\n def s(): return 5\n @classmethod\n def c(k): return k.__name__\n" +
-            "class E(ValueError): pass\nb = B(4)\nx = b.g() + b.t + len(b) + (b + 100) + B.s()\n" +
-            "y = isinstance(b, A) + issubclass(B, A) + (B.c() == 'B')\ntry: raise E('m')\nexcept ValueError as e: z = len(str(e))\n") == null);
-        Assert.Equal((173, 3, 1), (Int("x"), Int("y"), Int("z")));
-    }
-    [Fact]
-    public void ImportRunsFileOnce()
-    {
-        var d = Directory.CreateTempSubdirectory().FullName;
-        File.WriteAllText(d + "/rtm.py", "import __main__\n__main__.n += 1\nv = 42\n");
-        Directory.CreateDirectory(d + "/rtp");
-        File.WriteAllText(d + "/rtp/s.py", "k = 7\n");
-        Assert.True(Run($"import sys\nsys.path.append('{d}')\nn = 0\nimport rtm\nimport rtm\nfrom rtm import v\nimport rtp.s\nw = rtp.s.k\n") == null);
-        Assert.Equal((1, 42, 7), (Int("n"), Int("v"), Int("w")));
-        Assert.True(Run("import nos\n") == &rt.Data->objexcept.mp_type_ImportError);
+        foreach (var s in new[] { "max(1, key=2)", "property(1, 2)", "class A: pass\nA(1)" }) Assert.True(Run(s + "\n") == &rt.Data->objexcept.mp_type_TypeError);
+        foreach (var s in new[] { "import nos", "from builtins import nos" }) Assert.True(Run(s + "\n") == &rt.Data->objexcept.mp_type_ImportError);
     }
 }

@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 using System.Text;
 using CircuitPythonNative;
 
-/// <summary>Creates instances with a heap (and a runtime) for the tests, and turns text into C strings.</summary>
 public static unsafe class TestInstance
 {
     public static Instance Create(bool runtime = true)
@@ -18,7 +17,6 @@ public static unsafe class TestInstance
         return instance;
     }
 
-    /// <summary>A NUL-terminated UTF-8 copy of the text in unmanaged memory (never freed: tests are short).</summary>
     public static byte* Str(string text)
     {
         var bytes = Encoding.UTF8.GetBytes(text + "\0");

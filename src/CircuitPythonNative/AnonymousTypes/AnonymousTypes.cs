@@ -447,10 +447,6 @@ namespace CircuitPythonNative.AnonymousTypes
         [FieldOffset(2)] public Byte ByteArray1;
     }
 
-    /// <summary>
-    /// A map header: eight bytes of flag bits and the used count, the allocated count, then the
-    /// table pointer; the same bytes as mp_map_t.
-    /// </summary>
     [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 24)]
     public struct Struct10_i8_i8_i8_i8_i8_i8_i8_i8_i64__mp_map_elem_tp
     {
@@ -466,9 +462,6 @@ namespace CircuitPythonNative.AnonymousTypes
         [FieldOffset(16)] public unsafe mp_map_elem_t* StructPointer9;
     }
 
-    /// <summary>
-    /// The base of every object: its type pointer.
-    /// </summary>
     [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 8)]
     public struct Struct1__mp_obj_type_tp
     {
@@ -487,10 +480,6 @@ namespace CircuitPythonNative.AnonymousTypes
         [FieldOffset(0)] public unsafe Byte* BytePointer0;
     }
 
-    /// <summary>
-    /// The function-pointer types below take the instance's state block first, then the arguments
-    /// their names give, and return an object.
-    /// </summary>
     [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 8)]
     public unsafe struct Struct1_f1i8pi8pp
     {

@@ -7,38 +7,29 @@ public static unsafe partial class Globals
         var b = &data->modbuiltins;
         var t = &b->mp_module_builtins_globals_table;
         *t++ = entry(MP_QSTR___name__, MP_OBJ_NEW_QSTR(MP_QSTR_builtins));
-        var q = stackalloc long[] { MP_QSTR___build_class__, MP_QSTR___import__, MP_QSTR_dir, MP_QSTR_eval, MP_QSTR_exec, MP_QSTR_getattr, MP_QSTR_next, MP_QSTR_pow,
-            MP_QSTR_sum, MP_QSTR_abs, MP_QSTR_all, MP_QSTR_any, MP_QSTR_bin, MP_QSTR_callable, MP_QSTR_chr, MP_QSTR_hash, MP_QSTR_hex, MP_QSTR_id, MP_QSTR_iter,
-            MP_QSTR_len, MP_QSTR_oct, MP_QSTR_ord, MP_QSTR_repr, MP_QSTR___repl_print__, MP_QSTR_divmod, MP_QSTR_hasattr, MP_QSTR_isinstance, MP_QSTR_issubclass,
-            MP_QSTR_globals, MP_QSTR_locals, MP_QSTR_setattr, MP_QSTR_max, MP_QSTR_min, MP_QSTR_print, MP_QSTR_sorted };
-        var f = stackalloc delegate*<GlobalData*, long, byte**, byte*>[] { &builtin___build_class__, &mp_builtin___import__, &builtin_dir, &builtin_eval,
-            &builtin_exec, &builtin_getattr, &builtin_next, &builtin_pow, &builtin_sum, &builtin_abs, &builtin_all, &builtin_any, &builtin_bin, &builtin_callable,
-            &builtin_chr, &builtin_hash, &builtin_hex, &builtin_id, &builtin_iter, &builtin_len, &builtin_oct, &builtin_ord, &builtin_repr, &builtin___repl_print__,
-            &builtin_divmod, &builtin_hasattr, &builtin_isinstance, &builtin_issubclass, &builtin_globals, &builtin_locals, &builtin_setattr };
-        var fk = stackalloc delegate*<GlobalData*, long, byte**, mp_map_t*, byte*>[] { &builtin_max, &builtin_min, &builtin_print, &builtin_sorted };
-        // Min and max arguments; the last four take keywords.
-        var n = "2x1501131323122312111111111111111111111111111111222222220000331x1x0x11";
-        for (var i = 0; i < 35; i++) *t++ = entry(q[i], fun_var(data, (byte*)&b->mp_builtin___build_class___obj + 24 * i, n[2 * i] - '0', n[2 * i + 1] == 'x' ? 255 : n[2 * i + 1] - '0',
-            i > 30 ? fk[i - 31] : f[i], (byte)(i > 30 ? 1 : 0)));
+        var q = stackalloc long[] { MP_QSTR___build_class__, MP_QSTR_eval, MP_QSTR_exec, MP_QSTR_getattr, MP_QSTR_next, MP_QSTR_pow, MP_QSTR_sum, MP_QSTR_abs,
+            MP_QSTR_all, MP_QSTR_any, MP_QSTR_chr, MP_QSTR_hex, MP_QSTR_iter, MP_QSTR_len, MP_QSTR_ord, MP_QSTR_repr, MP_QSTR___repl_print__, MP_QSTR_hasattr,
+            MP_QSTR_isinstance, MP_QSTR_globals, MP_QSTR_max, MP_QSTR_min, MP_QSTR_print, MP_QSTR_sorted };
+        var f = stackalloc delegate*<GlobalData*, long, byte**, byte*>[] { &builtin___build_class__, &builtin_eval, &builtin_exec, &builtin_getattr, &builtin_next,
+            &builtin_pow, &builtin_sum, &builtin_abs, &builtin_all, &builtin_any, &builtin_chr, &builtin_hex, &builtin_iter, &builtin_len, &builtin_ord, &builtin_repr,
+            &builtin___repl_print__, &builtin_hasattr, &builtin_isinstance, &builtin_globals, &builtin_max, &builtin_min };
+        var fk = stackalloc delegate*<GlobalData*, long, byte**, mp_map_t*, byte*>[] { &builtin_print, &builtin_sorted };
+        var n = "2x131323122212111111111111111111112222001x1x0x11";
+        for (var i = 0; i < 24; i++) *t++ = entry(q[i], fun_var(data, (byte*)&b->mp_builtin___build_class___obj + 24 * i, n[2 * i] - '0', n[2 * i + 1] == 'x' ? 255 : n[2 * i + 1] - '0',
+            i > 21 ? fk[i - 22] : f[i], (byte)(i > 21 ? 1 : 0)));
         var v = stackalloc void*[] { &data->objint.mp_type_int, &data->objbool.mp_type_bool, &data->objstr.mp_type_str, &data->objstr.mp_type_bytes,
             &data->objtuple.mp_type_tuple, &data->objlist.mp_type_list, &data->objdict.mp_type_dict, &data->objrange.mp_type_range, &data->objslice.mp_type_slice,
             &data->objtype.mp_type_type, &data->objtype.mp_type_object, &data->objproperty.mp_type_property, &data->objtype.mp_type_staticmethod,
             &data->objtype.mp_type_classmethod, &data->objtype.mp_type_super };
-        // The types, then the exception types of objexcept before ReloadException.
         for (var i = 0; i < 40; i++) { var y = i < 15 ? (_mp_obj_type_t*)v[i] : &data->objexcept.mp_type_BaseException + i - 15; *t++ = entry(y->name, y); }
-        *t++ = entry(MP_QSTR_open, &data->vfs_posix_file.mp_builtin_open_obj);
         *t = entry(MP_QSTR_Ellipsis, &data->objsingleton.mp_const_ellipsis_obj);
         b->mp_module_builtins.type = &data->objmodule.mp_type_module;
-        b->mp_module_builtins.globals = mp_init_fixed_dict(data, &b->mp_module_builtins_globals, &b->mp_module_builtins_globals_table, 78);
+        b->mp_module_builtins.globals = mp_init_fixed_dict(data, &b->mp_module_builtins_globals, &b->mp_module_builtins_globals_table, 66);
     }
     static byte* builtin_abs(GlobalData* data, long n, byte** a) => mp_unary_op(data, MP_UNARY_OP_ABS, a[0]);
-    static byte* builtin_hash(GlobalData* data, long n, byte** a) => mp_unary_op(data, MP_UNARY_OP_HASH, a[0]);
-    static byte* builtin_id(GlobalData* data, long n, byte** a) => mp_obj_id(data, a[0]);
     static byte* builtin_len(GlobalData* data, long n, byte** a) => mp_obj_len(data, a[0]);
     static byte* builtin_iter(GlobalData* data, long n, byte** a) => mp_getiter(data, a[0], null);
-    static byte* builtin_callable(GlobalData* data, long n, byte** a) => mp_obj_new_bool(data, mp_obj_is_callable(data, a[0]) != 0);
     static byte* builtin_globals(GlobalData* data, long n, byte** a) => (byte*)data->mp_state_ctx.dict_globals;
-    static byte* builtin_locals(GlobalData* data, long n, byte** a) => (byte*)data->mp_state_ctx.dict_locals;
     static byte* builtin_all(GlobalData* data, long n, byte** a) => all_any(data, a[0], true);
     static byte* builtin_any(GlobalData* data, long n, byte** a) => all_any(data, a[0], false);
     static byte* all_any(GlobalData* data, byte* o, bool all)
@@ -47,7 +38,6 @@ public static unsafe partial class Globals
         for (byte* x; (x = mp_iternext(data, it)) != MP_OBJ_STOP_ITERATION;) if ((mp_obj_is_true(data, x) != 0) != all) return mp_obj_new_bool(data, !all);
         return mp_obj_new_bool(data, all);
     }
-    /// kind -1: the character of that code; base != 0: the int with its prefix.
     static byte* print_to_str(GlobalData* data, byte* o, int kind, int @base = 0)
     {
         vstr_t s;
@@ -58,8 +48,6 @@ public static unsafe partial class Globals
         else mp_obj_print_helper(data, &p, o, kind);
         return mp_obj_new_str_from_vstr(data, &data->objstr.mp_type_str, &s);
     }
-    static byte* builtin_bin(GlobalData* data, long n, byte** a) => print_to_str(data, a[0], 0, 2);
-    static byte* builtin_oct(GlobalData* data, long n, byte** a) => print_to_str(data, a[0], 0, 8);
     static byte* builtin_hex(GlobalData* data, long n, byte** a) => print_to_str(data, a[0], 0, 16);
     static byte* builtin_repr(GlobalData* data, long n, byte** a) => print_to_str(data, a[0], PRINT_REPR);
     static byte* builtin_chr(GlobalData* data, long n, byte** a) => (ulong)mp_obj_get_int(data, a[0]) < 0x110000 ? print_to_str(data, a[0], -1) : value_error(data, "chr() arg not in range(0x110000)"u8);
@@ -76,12 +64,6 @@ public static unsafe partial class Globals
         if (a[0] != mp_const_none(data)) { mp_obj_print_helper(data, mp_plat_print(data), a[0], PRINT_REPR); mp_print_str(data, mp_plat_print(data), cstr("\n"u8)); }
         return mp_const_none(data);
     }
-    static byte* builtin_divmod(GlobalData* data, long n, byte** a)
-    {
-        var r = stackalloc byte*[] { mp_binary_op(data, MP_BINARY_OP_FLOOR_DIVIDE, a[0], a[1]), mp_binary_op(data, MP_BINARY_OP_MODULO, a[0], a[1]) };
-        return mp_obj_new_tuple(data, 2, r);
-    }
-    /// n == 0: hasattr.
     static byte* builtin_getattr(GlobalData* data, long n, byte** a)
     {
         var d = stackalloc byte*[2];
@@ -99,10 +81,6 @@ public static unsafe partial class Globals
         return false;
     }
     static byte* builtin_isinstance(GlobalData* data, long n, byte** a) => mp_obj_new_bool(data, is_subclass(data, (byte*)mp_obj_get_type(data, a[0]), a[1]));
-    static byte* builtin_issubclass(GlobalData* data, long n, byte** a) => mp_obj_is_type(a[0], &data->objtype.mp_type_type)
-        ? mp_obj_new_bool(data, is_subclass(data, a[0], a[1])) : type_error(data, "issubclass() arg 1 must be a class"u8);
-    static byte* builtin_setattr(GlobalData* data, long n, byte** a) { mp_store_attr(data, a[0], mp_obj_str_get_qstr(data, a[1]), a[2]); return mp_const_none(data); }
-    /// The class body a[0] returns its __class__ cell (or None).
     static byte* builtin___build_class__(GlobalData* data, long n, byte** a)
     {
         var l = (mp_obj_dict_t*)mp_obj_new_dict(data, 0);
@@ -115,22 +93,6 @@ public static unsafe partial class Globals
         if (mp_obj_is_type(cell, &data->objcell.mp_type_cell)) mp_obj_cell_set(data, cell, c);
         return c;
     }
-    static void dir_add(GlobalData* data, byte* d, mp_map_t* map) { for (var i = 0; map != null && i < map->used; i++) mp_obj_dict_store(data, d, map->table[i].key, mp_const_none(data)); }
-    static void dir_add_type(GlobalData* data, byte* d, _mp_obj_type_t* t)
-    {
-        dir_add(data, d, t->locals_dict == null ? null : &t->locals_dict->map);
-        for (long i = 0; i < n_bases(data, t); i++) dir_add_type(data, d, base_at(data, t, i));
-    }
-    static byte* builtin_dir(GlobalData* data, long n, byte** a)
-    {
-        var d = mp_obj_new_dict(data, 0);
-        var t = n == 0 ? null : mp_obj_get_type(data, a[0]);
-        dir_add(data, d, n == 0 ? &data->mp_state_ctx.dict_locals->map : is_class(t) ? &((mp_obj_instance_t*)a[0])->members
-            : t == &data->objmodule.mp_type_module ? &((_mp_obj_module_t*)a[0])->globals->map : null);
-        if (n != 0) dir_add_type(data, d, t == &data->objtype.mp_type_type ? (_mp_obj_type_t*)a[0] : t);
-        return builtin_sorted(data, 1, &d, null);
-    }
-    /// n &lt; 0: eval.
     static byte* builtin_exec(GlobalData* data, long n, byte** a)
     {
         long len, k = Math.Abs(n);
@@ -140,39 +102,27 @@ public static unsafe partial class Globals
         return mp_parse_compile_execute(data, mp_lexer_new_from_str_len(data, MP_QSTR__lt_string_gt_, s, len, 0), n < 0 ? MP_PARSE_EVAL_INPUT : MP_PARSE_FILE_INPUT, g, l);
     }
     static byte* builtin_eval(GlobalData* data, long n, byte** a) => builtin_exec(data, -n, a);
-    static byte* max_min(GlobalData* data, long n, byte** a, mp_map_t* kw, int op)
+    static byte* max_min(GlobalData* data, long n, byte** a, int op)
     {
-        byte* key = map_value(data, kw, MP_QSTR_key), best = null, bk = null;
+        byte* best = null;
         var it = mp_getiter(data, n == 1 ? a[0] : mp_obj_new_tuple(data, n, a), null);
         for (byte* x; (x = mp_iternext(data, it)) != MP_OBJ_STOP_ITERATION;)
-        {
-            var k = is_none(data, key) ? x : mp_call_function_1(data, key, x);
-            if (best == null || mp_obj_is_true(data, mp_binary_op(data, op, k, bk)) != 0) { best = x; bk = k; }
-        }
-        if (best == null) best = map_value(data, kw, MP_QSTR_default);
+            if (best == null || mp_obj_is_true(data, mp_binary_op(data, op, x, best)) != 0) best = x;
         return best != null ? best : value_error(data, "arg is an empty sequence"u8);
     }
-    static byte* builtin_max(GlobalData* data, long n, byte** a, mp_map_t* kw) => max_min(data, n, a, kw, MP_BINARY_OP_MORE);
-    static byte* builtin_min(GlobalData* data, long n, byte** a, mp_map_t* kw) => max_min(data, n, a, kw, MP_BINARY_OP_LESS);
+    static byte* builtin_max(GlobalData* data, long n, byte** a) => max_min(data, n, a, MP_BINARY_OP_MORE);
+    static byte* builtin_min(GlobalData* data, long n, byte** a) => max_min(data, n, a, MP_BINARY_OP_LESS);
     static byte* builtin_next(GlobalData* data, long n, byte** a)
     {
         var x = mp_iternext(data, a[0]);
         if (x == MP_OBJ_STOP_ITERATION && n == 1) nlr_jump(data, mp_obj_new_exception(data, &data->objexcept.mp_type_StopIteration));
         return x == MP_OBJ_STOP_ITERATION ? a[1] : x;
     }
-    static byte* builtin_pow(GlobalData* data, long n, byte** a)
-    {
-        if (n == 2) return mp_binary_op(data, MP_BINARY_OP_POWER, a[0], a[1]);
-        long y = mp_obj_get_int(data, a[1]), z = mp_obj_get_int(data, a[2]);
-        if (z == 0) value_error(data, "pow() 3rd argument cannot be 0"u8);
-        Int128 r = 1, s = mp_small_int_modulo(data, mp_obj_get_int(data, a[0]), z);
-        for (; y > 0; y >>= 1, s = s * s % z) if ((y & 1) != 0) r = r * s % z;
-        return MP_OBJ_NEW_SMALL_INT(mp_small_int_modulo(data, (long)r, z));
-    }
+    static byte* builtin_pow(GlobalData* data, long n, byte** a) => mp_binary_op(data, MP_BINARY_OP_POWER, a[0], a[1]);
     static byte* builtin_print(GlobalData* data, long n, byte** a, mp_map_t* kw)
     {
-        byte* sep = map_value(data, kw, MP_QSTR_sep), end = map_value(data, kw, MP_QSTR_end), file = map_value(data, kw, MP_QSTR_file);
-        var p = is_none(data, file) ? *mp_plat_print(data) : new mp_print_t { data = file, print_strn = &mp_stream_write_adaptor };
+        byte* sep = map_value(data, kw, MP_QSTR_sep), end = map_value(data, kw, MP_QSTR_end);
+        var p = *mp_plat_print(data);
         for (long i = 0; i <= n; i++)
         {
             var o = i == n ? end : i > 0 ? sep : null;

@@ -1,9 +1,7 @@
 using System;
 namespace CircuitPythonNative;
-/// The scope pass makes child scopes and ids; then free names are bound and locals numbered; then the size and emit passes.
 public static unsafe partial class Globals {
     public const int SCOPE_MODULE = 0, SCOPE_CLASS = 1, SCOPE_LAMBDA = 2, SCOPE_LIST_COMP = 3, SCOPE_DICT_COMP = 4, SCOPE_SET_COMP = 5, SCOPE_GEN_EXPR = 6, SCOPE_FUNCTION = 7;
-    /// In module and class scopes a LOCAL name lives in the locals dict. A parameter's flags >> 1 is its rank: positional, keyword-only, *, **.
     public const byte ID_INFO_KIND_GLOBAL_IMPLICIT = 0, ID_INFO_KIND_GLOBAL_EXPLICIT = 1, ID_INFO_KIND_LOCAL = 2, ID_INFO_KIND_CELL = 3, ID_INFO_KIND_FREE = 4,
         ID_FLAG_IS_PARAM = 1, ID_FLAG_IS_KWONLY = 2, ID_FLAG_IS_STAR_PARAM = 4, ID_FLAG_IS_DBL_STAR_PARAM = 6, ID_FLAG_VIA_NONLOCAL = 8;
     const int LOAD = 0, STORE = 1, DELETE = 2;
@@ -44,7 +42,6 @@ public static unsafe partial class Globals {
         if (id->kind >= ID_INFO_KIND_CELL || id->kind == ID_INFO_KIND_LOCAL && f) emit_method_table->local(data, emit, qst, id->local_num, id->kind == ID_INFO_KIND_LOCAL ? MP_EMIT_IDOP_LOCAL_FAST : MP_EMIT_IDOP_LOCAL_DEREF);
         else emit_method_table->global(data, emit, qst, id->kind == ID_INFO_KIND_GLOBAL_EXPLICIT || f ? MP_EMIT_IDOP_GLOBAL_GLOBAL : MP_EMIT_IDOP_GLOBAL_NAME);
     }
-    /// Locals are numbered by rank: parameters, free variables, the rest (-1: none).
     static int compile_local_rank(GlobalData* data, scope_t* s, id_info_t* id) => (id->flags & ID_FLAG_IS_PARAM) != 0 ? id->flags >> 1 : id->kind == ID_INFO_KIND_FREE ? 4
         : id->kind == ID_INFO_KIND_CELL || id->kind == ID_INFO_KIND_LOCAL && compile_is_function(data, s) ? 5 : -1;
     public static byte* mp_compile(GlobalData* data, mp_parse_tree_t* parse_tree, long source_file, int emit_opt, byte is_repl) {
@@ -113,7 +110,6 @@ public static unsafe partial class Globals {
         mp_emit_bc_return_value(data, e); mp_emit_bc_end_pass(data, e);
         if (e->next_label > e->max_num_labels) e->max_num_labels = e->next_label;
     }
-    /// Positional defaults go in a tuple, keyword-only ones in a dict; then the cells of the free variables.
     static void compile_make_function(GlobalData* data, emit_t* e, scope_t* sc, long ps) {
         long n_pos = 0, n_kw = 0, n_closed = 0; int c = compile_count(data, ps); bool star = false;
         for (int i = 0; i <= c; i++) {
@@ -196,19 +192,10 @@ public static unsafe partial class Globals {
             case RULE_while_stmt: case RULE_for_stmt: compile_loop(data, e, n, rule == RULE_for_stmt); break;
             case RULE_try_stmt: compile_try(data, e, n, count); break;
             case RULE_with_stmt: compile_with(data, e, pn, 0); break;
-            case RULE_funcdef: case RULE_classdef: case RULE_decorated:
-                int nd = rule == RULE_decorated ? count : 1;
-                for (int i = 0; i < nd; i++) {
-                    long d = nd > 1 ? n[i] : pn; long* dn = compile_nodes(data, d); int r = compile_kind(data, d);
-                    if (r == RULE_funcdef) compile_make_function(data, e, compile_child_scope(data, e, d, SCOPE_FUNCTION), dn[1]);
-                    else if (r != RULE_classdef) compile_node(data, e, d);
-                    else {
-                        mp_emit_bc_load_build_class(data, e); compile_make_function(data, e, compile_child_scope(data, e, d, SCOPE_CLASS), 0);
-                        mp_emit_bc_load_const_str(data, e, MP_PARSE_NODE_LEAF_ARG(dn[0])); compile_call_args(data, e, dn[1], 2, false);
-                    }
-                }
-                for (int i = 1; i < nd; i++) mp_emit_bc_call_function(data, e, 1, 0, 0);
-                compile_id(data, e, compile_name(data, nd > 1 ? n[last] : pn, 0), STORE); break;
+            case RULE_funcdef: compile_make_function(data, e, compile_child_scope(data, e, pn, SCOPE_FUNCTION), n[1]); compile_id(data, e, compile_name(data, pn, 0), STORE); break;
+            case RULE_classdef:
+                mp_emit_bc_load_build_class(data, e); compile_make_function(data, e, compile_child_scope(data, e, pn, SCOPE_CLASS), 0);
+                mp_emit_bc_load_const_str(data, e, MP_PARSE_NODE_LEAF_ARG(n[0])); compile_call_args(data, e, n[1], 2, false); compile_id(data, e, compile_name(data, pn, 0), STORE); break;
             case RULE_lambdef: compile_make_function(data, e, compile_child_scope(data, e, pn, SCOPE_LAMBDA), n[0]); break;
             case RULE_cond_expr:
                 compile_label(data, e, 2); compile_node(data, e, n[1]); mp_emit_bc_pop_jump_if(data, e, 0, l1); compile_node(data, e, n[0]); mp_emit_bc_jump(data, e, l2);
@@ -245,7 +232,6 @@ public static unsafe partial class Globals {
             default: compile_error(data, e, pn, "invalid syntax"u8); break;
         }
     }
-    /// op -STORE: augmented assignment, the attribute's object (and index) are already below the value.
     static void compile_assign(GlobalData* data, emit_t* e, long pn, int op) {
         int rule = compile_kind(data, pn), count = compile_count(data, pn), star = -1, k = op < 0 ? STORE : op; long* n = compile_nodes(data, pn);
         if (MP_PARSE_NODE_IS_LEAF(pn) && MP_PARSE_NODE_IS_ID(pn)) compile_id(data, e, MP_PARSE_NODE_LEAF_ARG(pn), k);
@@ -301,7 +287,6 @@ public static unsafe partial class Globals {
         if (is_for) mp_emit_bc_for_iter_end(data, e);
         compile_node(data, e, n[body + 1]); mp_emit_bc_label_assign(data, e, top + 2);
     }
-    /// Opens (+1) or closes (-1) a block that a break, continue or return must unwind.
     static void compile_block(GlobalData* data, emit_t* e, int d, long label, int kind) {
         if (d > 0) mp_emit_bc_setup_block(data, e, label, kind); else mp_emit_bc_pop_block(data, e);
         e->cur_except_level += d; e->finally_depth += kind == MP_EMIT_SETUP_BLOCK_EXCEPT ? 0 : d;
@@ -335,7 +320,6 @@ public static unsafe partial class Globals {
         if (item[1] != 0) compile_assign(data, e, item[1], STORE); else mp_emit_bc_pop_top(data, e);
         compile_with(data, e, pn, i + 1); compile_block(data, e, -1, 0, MP_EMIT_SETUP_BLOCK_WITH); mp_emit_bc_with_cleanup(data, e, cleanup); mp_emit_bc_end_finally(data, e);
     }
-    /// import a.b.c binds a; import a.b.c as d binds the submodule (a true fromlist makes the import return it).
     static void compile_import_name(GlobalData* data, emit_t* e, long pn) {
         long name = compile_name(data, pn, 0), alias = compile_nodes(data, pn)[1], len, i = 0; byte* t = qstr_data(data, name, &len); mp_emit_bc_load_const_small_int(data, e, 0);
         mp_emit_bc_load_const_tok(data, e, alias != 0 ? MP_TOKEN_KW_TRUE : MP_TOKEN_KW_NONE); mp_emit_bc_import(data, e, name, MP_EMIT_IMPORT_NAME);

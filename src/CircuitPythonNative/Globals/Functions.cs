@@ -8,19 +8,12 @@ public static unsafe partial class Globals {
     f->mp_type_fun_bc.call = c->call = g->mp_type_gen_wrap.call = &fun_bc_call;
     f->mp_type_fun_bc.print = c->print = g->mp_type_gen_wrap.print = &fun_bc_print;
     "can't send non-None value to a just-started generator"u8.CopyTo(new Span<byte>(&g->_str, 54));
-    "generator ignored GeneratorExit"u8.CopyTo(new Span<byte>(&g->_str_1, 34));
     "<generator object '%q' at %p>"u8.CopyTo(new Span<byte>(&g->_str_5, 32));
     c = mp_init_type(data, &g->mp_type_gen_instance, MP_QSTR_generator);
     c->print = &gen_instance_print; c->getiter = &mp_identity_getiter; c->iternext = &gen_instance_iternext;
-    c->locals_dict = mp_init_fixed_dict(data, &g->gen_instance_locals_dict, &g->gen_instance_locals_dict_table, 4);
-    var e = (byte**)&g->gen_instance_locals_dict_table;
-    vm_method(data, e, MP_QSTR_close, &g->gen_instance_close_obj, 1, (delegate*<GlobalData*, byte*, byte*>)&gen_instance_close);
-    vm_method(data, e + 2, MP_QSTR_send, &g->gen_instance_send_obj, 2, (delegate*<GlobalData*, byte*, byte*, byte*>)&gen_instance_send);
-    vm_method(data, e + 4, MP_QSTR_throw, &g->gen_instance_throw_obj, 4, (delegate*<GlobalData*, long, byte**, byte*>)&gen_instance_throw);
-    vm_method(data, e + 6, MP_QSTR_pend_throw, &g->gen_instance_pend_throw_obj, 2, (delegate*<GlobalData*, byte*, byte*, byte*>)&gen_instance_pend_throw);
-    g->gen_instance_throw_obj.Byte2 = 2; g->gen_instance_throw_obj.Byte3 = 4;
+    c->locals_dict = mp_init_fixed_dict(data, &g->gen_instance_locals_dict, &g->gen_instance_locals_dict_table, 1);
+    g->gen_instance_locals_dict_table = entry(MP_QSTR_send, fun2(data, &g->gen_instance_send_obj, &gen_instance_send));
   }
-  /// Var type: byte 8 takes keywords, 9/10 min/max args (255: any), routine at 16.
   static byte* fun_builtin_call(GlobalData* data, byte* self_in, long n_args, long n_kw, byte** args) {
     long n = ((mp_obj_base_t*)self_in)->type - &data->objfun.mp_type_fun_builtin_0; bool v = n == 4; mp_map_t kw;
     void* f = *(void**)(self_in + (v ? 16 : 8));
@@ -46,7 +39,6 @@ public static unsafe partial class Globals {
   }
   static void fun_bc_print(GlobalData* data, mp_print_t* print, byte* o, int kind) =>
     mp_printf(data, print, cstr("<%q %q at %p>"u8), (long)((mp_obj_base_t*)o)->type->name, mp_obj_fun_get_name(data, o), (long)o);
-  /// Also calls closures (cells after the parameters) and generator functions.
   static byte* fun_bc_call(GlobalData* data, byte* self_in, long n_args, long n_kw, byte** args) {
     var c = (mp_obj_closure_t*)self_in; long n_closed = 0;
     if (c->type == &data->objclosure.closure_type) { n_closed = c->n_closed; self_in = c->fun; }

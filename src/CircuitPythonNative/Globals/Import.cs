@@ -1,11 +1,7 @@
 using System;
-using System.IO;
-using System.Runtime.InteropServices;
 namespace CircuitPythonNative;
-/// Search: loaded, built-in, frozen (top level), then a package dir or .py file in the current dir or sys.path (submodules: __path__).
 public static unsafe partial class Globals
 {
-    public const int MP_IMPORT_STAT_NO_EXIST = 0, MP_IMPORT_STAT_DIR = 1, MP_IMPORT_STAT_FILE = 2;
     static void init_module_table(GlobalData* data)
     {
         var m = &data->objmodule;
@@ -16,13 +12,10 @@ public static unsafe partial class Globals
         var main = &data->mp_state_ctx.module_main;
         main->type = t;
         main->globals = &data->mp_state_ctx.dict_main;
-        var q = stackalloc long[] { MP_QSTR___main__, MP_QSTR_builtins, MP_QSTR_micropython, MP_QSTR_sys, MP_QSTR_io, MP_QSTR_collections, MP_QSTR_binascii, MP_QSTR_re, MP_QSTR_json, MP_QSTR_errno, MP_QSTR_gc };
-        var v = stackalloc _mp_obj_module_t*[] { main, &data->modbuiltins.mp_module_builtins, &data->modmicropython.mp_module_micropython, &data->modsys.mp_module_sys,
-            &data->modio.mp_module_io, &data->modcollections.mp_module_collections, &data->modbinascii.mp_module_binascii, &data->modre.mp_module_re,
-            &data->modjson.mp_module_json, &data->moderrno.mp_module_errno, &data->modgc.mp_module_gc };
-        for (var i = 0; i < 11; i++) (&m->mp_builtin_module_table)[i] = entry(q[i], v[i]);
+        (&m->mp_builtin_module_table)[0] = entry(MP_QSTR___main__, main);
+        (&m->mp_builtin_module_table)[1] = entry(MP_QSTR_builtins, &data->modbuiltins.mp_module_builtins);
         var d = stackalloc mp_obj_dict_t[1];
-        *(mp_map_t*)&m->mp_builtin_module_map = mp_init_fixed_dict(data, d, &m->mp_builtin_module_table, 11)->map;
+        *(mp_map_t*)&m->mp_builtin_module_map = mp_init_fixed_dict(data, d, &m->mp_builtin_module_table, 2)->map;
     }
     static void module_print(GlobalData* data, mp_print_t* print, byte* o, int kind)
     {
@@ -63,78 +56,19 @@ public static unsafe partial class Globals
         return m != null ? m : map_value(data, (mp_map_t*)&data->objmodule.mp_builtin_module_map, module_name);
     }
     public static void mp_module_register(GlobalData* data, long qst, byte* module) => mp_obj_dict_store(data, (byte*)&data->mp_state_ctx.mp_loaded_modules_dict, MP_OBJ_NEW_QSTR(qst), module);
-    static byte* module_path(GlobalData* data, byte* m) => dict_lookup(data, ((_mp_obj_module_t*)m)->globals, MP_QSTR___path__);
-    public static byte mp_obj_is_package(GlobalData* data, byte* module) => (byte)(module_path(data, module) != null ? 1 : 0);
-    /// level is not used (absolute imports only).
+    public static byte mp_obj_is_package(GlobalData* data, byte* module) => throw new NotImplementedException();
     public static byte* mp_import_name(GlobalData* data, long name, byte* fromlist, byte* level)
     {
-        byte* top = null, m = null, s = qstr_str(data, name);
-        for (long e = 0, b = 0, len = qstr_len(data, name); e <= len; e++)
-        {
-            if (e < len && s[e] != '.') continue;
-            var p = m;
-            var q = qstr_from_strn(data, s, e);
-            m = mp_module_get(data, q);
-            if (m == null) m = load_module(data, q, s + b, e - b, p);
-            if (p != null) mp_store_attr(data, p, qstr_from_strn(data, s + b, e - b), m);
-            if (top == null) top = m;
-            b = e + 1;
-        }
-        return fromlist == null || mp_obj_is_true(data, fromlist) == 0 ? top : m;
-    }
-    /// Fills path with dir/name (dir/name.py for a file).
-    static int stat_module(GlobalData* data, vstr_t* path, byte* dir, long dir_len, byte* c, long len)
-    {
-        path->len = 0;
-        vstr_add_strn(data, path, dir, dir_len);
-        if (dir_len > 0) vstr_add_byte(data, path, (byte)'/');
-        vstr_add_strn(data, path, c, len);
-        if (path_stat(data, path) == MP_IMPORT_STAT_DIR) return MP_IMPORT_STAT_DIR;
-        vstr_add_str(data, path, cstr(".py"u8));
-        return path_stat(data, path) == MP_IMPORT_STAT_FILE ? MP_IMPORT_STAT_FILE : 0;
-    }
-    static int path_stat(GlobalData* data, vstr_t* p) => mp_import_stat(data, vstr_null_terminated_str(data, p));
-    static byte* load_module(GlobalData* data, long q, byte* c, long len, byte* parent)
-    {
-        byte* code;
-        _mp_obj_module_t* m;
-        if (parent == null && mp_find_frozen_module(data, c, len, &code) == MP_FROZEN_MPY)
-        {
-            m = (_mp_obj_module_t*)mp_obj_new_module(data, q);
-            execute(data, null, MP_PARSE_FILE_INPUT, (mp_raw_code_t*)code, m->globals, m->globals);
-            return (byte*)m;
-        }
-        vstr_t p;
-        vstr_init(data, &p, 32);
-        var sp = &data->mp_state_ctx.mp_sys_path_obj;
-        var pp = parent == null ? null : module_path(data, parent);
-        int st = 0;
-        long dl = 0;
-        for (long i = -1; st == 0 && i < (parent == null ? sp->len : pp != null ? 0 : -1); i++)
-            st = stat_module(data, &p, parent != null ? mp_obj_str_get_data(data, pp, &dl) : i < 0 ? &data->objmodule._str : mp_obj_str_get_data(data, sp->items[i], &dl), dl, c, len);
-        if (st == 0) raise_msg(data, &data->objexcept.mp_type_ImportError, "no module named '%q'"u8, q);
-        m = (_mp_obj_module_t*)mp_obj_new_module(data, q);
-        if (st == MP_IMPORT_STAT_DIR)
-        {
-            module_store(data, (byte*)m, MP_QSTR___path__, MP_OBJ_NEW_QSTR(qstr_from_strn(data, p.buf, p.len)));
-            vstr_add_str(data, &p, cstr("/__init__.py"u8));
-            if (path_stat(data, &p) != MP_IMPORT_STAT_FILE) return (byte*)m;
-        }
-        module_store(data, (byte*)m, MP_QSTR___file__, MP_OBJ_NEW_QSTR(qstr_from_strn(data, p.buf, p.len)));
-        execute(data, mp_lexer_new_from_file(data, vstr_null_terminated_str(data, &p)), MP_PARSE_FILE_INPUT, null, m->globals, m->globals);
-        return (byte*)m;
+        var m = mp_module_get(data, name);
+        if (m == null) raise_msg(data, &data->objexcept.mp_type_ImportError, "no module named '%q'"u8, name);
+        return m;
     }
     public static byte* mp_import_from(GlobalData* data, byte* module, long name)
     {
         var d = stackalloc byte*[2];
         mp_load_method_maybe(data, module, name, d);
         if (d[0] != null) return bind(data, d);
-        if (!mp_obj_is_type(module, &data->objmodule.mp_type_module) || mp_obj_is_package(data, module) == 0) raise_msg(data, &data->objexcept.mp_type_ImportError, "cannot import name %q"u8, name);
-        vstr_t s;
-        mp_print_t p;
-        vstr_init_print(data, &s, 32, &p);
-        mp_printf(data, &p, cstr("%q.%q"u8), mp_obj_str_get_qstr(data, dict_lookup(data, ((_mp_obj_module_t*)module)->globals, MP_QSTR___name__)), name);
-        return mp_import_name(data, qstr_from_strn(data, s.buf, s.len), mp_const_true(data), null);
+        return raise_msg(data, &data->objexcept.mp_type_ImportError, "cannot import name %q"u8, name);
     }
     public static void mp_import_all(GlobalData* data, byte* module)
     {
@@ -143,9 +77,5 @@ public static unsafe partial class Globals
             if (mp_obj_is_qstr(map->table[i].key) && *qstr_str(data, MP_OBJ_QSTR_VALUE(map->table[i].key)) != '_') mp_store_name(data, MP_OBJ_QSTR_VALUE(map->table[i].key), map->table[i].value);
     }
     public static byte* mp_builtin___import__(GlobalData* data, long n_args, byte** args) => mp_import_name(data, mp_obj_str_get_qstr(data, args[0]), n_args > 3 ? args[3] : null, null);
-    public static int mp_import_stat(GlobalData* data, byte* path)
-    {
-        var s = Marshal.PtrToStringUTF8((IntPtr)path);
-        return Directory.Exists(s) ? MP_IMPORT_STAT_DIR : File.Exists(s) ? MP_IMPORT_STAT_FILE : MP_IMPORT_STAT_NO_EXIST;
-    }
+    public static int mp_import_stat(GlobalData* data, byte* path) => throw new NotImplementedException();
 }

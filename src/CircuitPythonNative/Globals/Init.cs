@@ -2,9 +2,6 @@ namespace CircuitPythonNative
 {
     public static unsafe partial class Globals
     {
-        /// <summary>
-        /// Fills all static data of a zeroed state block; each area contributes its own init_ routine.
-        /// </summary>
         public static void init_globals(GlobalData* data)
         {
             init_text(data);
@@ -14,7 +11,6 @@ namespace CircuitPythonNative
             init_compiler(data);
             init_vm(data);
             init_runtime(data);
-            init_modules(data);
         }
     }
 }

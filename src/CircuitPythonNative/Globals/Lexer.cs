@@ -1,5 +1,5 @@
-using System;
 using System.IO;
+using System;
 namespace CircuitPythonNative;
 public static unsafe partial class Globals
 {
@@ -153,7 +153,6 @@ public static unsafe partial class Globals
     }
     public static mp_lexer_t* mp_lexer_new_from_str_len(GlobalData* data, long src_name, byte* str, long len, long free_len) { mp_reader_t r; mp_reader_new_mem(data, &r, str, len, free_len); return mp_lexer_new(data, src_name, &r); }
     public static void mp_lexer_free(GlobalData* data, mp_lexer_t* lex) { lex->reader.close(data, lex->reader.data); m_free(data, (byte*)lex->indent_level); m_free(data, lex->tok_buf); m_free(data, (byte*)lex); }
-    /// Reads a host file into a heap buffer that the lexer frees; a missing file raises OSError(ENOENT).
     public static mp_lexer_t* mp_lexer_new_from_file(GlobalData* data, byte* filename)
     {
         var path = new string((sbyte*)filename);

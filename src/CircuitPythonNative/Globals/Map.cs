@@ -1,9 +1,5 @@
 using System;
 namespace CircuitPythonNative;
-/// A view of a dict's items (kind 0), keys (1) or values (2); also its iterator.
-public unsafe struct mp_obj_dict_view_t { public _mp_obj_type_t* type; public mp_obj_dict_t* dict; public long kind, cur; }
-/// Maps keep entries [0, used) in insertion order (a removed one goes to position used, key MP_OBJ_SENTINEL);
-/// unordered maps have 2 * alloc ints after the entries: a hash index of entry + 1 (0 = empty).
 public static unsafe partial class Globals
 {
     static ulong map_hash(GlobalData* data, byte* k) => (ulong)MP_OBJ_SMALL_INT_VALUE(mp_obj_is_small_int(k) ? k : mp_unary_op(data, MP_UNARY_OP_HASH, k));
@@ -68,11 +64,10 @@ public static unsafe partial class Globals
     static byte* dict_get(GlobalData* data, long n, byte** a) => dict_get_helper(data, a[0], a[1], n > 2 ? a[2] : mp_const_none(data), MP_MAP_LOOKUP);
     static byte* dict_pop(GlobalData* data, long n, byte** a) => dict_get_helper(data, a[0], a[1], n > 2 ? a[2] : null, MP_MAP_LOOKUP_REMOVE_IF_FOUND);
     static byte* dict_setdefault(GlobalData* data, long n, byte** a) => dict_get_helper(data, a[0], a[1], n > 2 ? a[2] : mp_const_none(data), MP_MAP_LOOKUP_ADD_IF_NOT_FOUND);
-    /// Stores the pairs of other (a dict or an iterable of pairs), or with value != null its items as keys.
     static void dict_fill(GlobalData* data, byte* self, byte* other, byte* value)
     {
         byte* x; byte** p = null;
-        var it = value == null && mp_obj_is_type(other, &data->objdict.mp_type_dict) ? dict_view(data, other, 0, 1, null) : mp_getiter(data, other, null);
+        var it = mp_getiter(data, value == null && is_dict(data, other) ? dict_list(data, other, 0) : other, null);
         while ((x = mp_iternext(data, it)) != MP_OBJ_STOP_ITERATION)
         {
             if (value == null) mp_obj_get_array_fixed_n(data, x, 2, &p);
@@ -101,47 +96,37 @@ public static unsafe partial class Globals
         mp_map_lookup(data, m, m->table[m->used - 1].key, MP_MAP_LOOKUP_REMOVE_IF_FOUND); return r;
     }
     static byte* dict_fromkeys(GlobalData* data, long n, byte** a) { var d = mp_obj_new_dict(data, 0); dict_fill(data, d, a[1], n > 2 ? a[2] : mp_const_none(data)); return d; }
-    /// A view (type 0) or iterator (type 1) of kind over a dict, or of the kind of a given view.
-    static byte* dict_view(GlobalData* data, byte* o, long kind, long type, mp_obj_iter_buf_t* ib)
+    static byte* dict_list(GlobalData* data, byte* o, long kind)
     {
-        var v = ib != null ? (mp_obj_dict_view_t*)ib : m_new_obj<mp_obj_dict_view_t>(data); var w = (mp_obj_dict_view_t*)o; bool d = is_dict(data, o);
-        *v = new mp_obj_dict_view_t { type = &data->objdict.mp_type_dict_view + type, dict = d ? (mp_obj_dict_t*)o : w->dict, kind = d ? kind : w->kind };
-        return (byte*)v;
+        var m = mp_obj_dict_get_map(data, o); var l = mp_obj_new_list(data, 0, null);
+        for (long i = 0; i < m->used; i++) mp_obj_list_append(data, l, kind == 1 ? m->table[i].key : kind == 2 ? m->table[i].value : mp_obj_new_tuple(data, 2, (byte**)(m->table + i)));
+        return l;
     }
     static bool is_dict(GlobalData* data, byte* o) => mp_obj_is_type(o, &data->objdict.mp_type_dict);
-    static byte* dict_items(GlobalData* data, long n, byte** a) => dict_view(data, a[0], 0, 0, null);
-    static byte* dict_keys(GlobalData* data, long n, byte** a) => dict_view(data, a[0], 1, 0, null);
-    static byte* dict_values(GlobalData* data, long n, byte** a) => dict_view(data, a[0], 2, 0, null);
-    static byte* dict_getiter(GlobalData* data, byte* self, mp_obj_iter_buf_t* ib) => dict_view(data, self, 1, 1, ib);
-    static byte* dict_view_iternext(GlobalData* data, byte* self)
-    {
-        var it = (mp_obj_dict_view_t*)self;
-        return it->cur >= it->dict->map.used ? MP_OBJ_STOP_ITERATION : dict_entry(data, it->dict->map.table + it->cur++, it->kind);
-    }
-    static byte* dict_entry(GlobalData* data, mp_map_elem_t* e, long kind) => kind == 1 ? e->key : kind == 2 ? e->value : mp_obj_new_tuple(data, 2, (byte**)e);
+    static byte* dict_items(GlobalData* data, long n, byte** a) => dict_list(data, a[0], 0);
+    static byte* dict_keys(GlobalData* data, long n, byte** a) => dict_list(data, a[0], 1);
+    static byte* dict_values(GlobalData* data, long n, byte** a) => dict_list(data, a[0], 2);
+    static byte* dict_getiter(GlobalData* data, byte* self, mp_obj_iter_buf_t* ib) => mp_getiter(data, dict_list(data, self, 1), ib);
     static void dict_print(GlobalData* data, mp_print_t* pr, byte* self, int kind)
     {
-        bool d = is_dict(data, self); var v = (mp_obj_dict_view_t*)self; var k = d ? 3 : v->kind; var m = d ? mp_obj_dict_get_map(data, self) : &v->dict->map;
+        var m = mp_obj_dict_get_map(data, self);
         if (kind != PRINT_JSON) kind = PRINT_REPR;
-        mp_printf(data, pr, cstr(d ? "{"u8 : "%q(["u8), k == 0 ? MP_QSTR_dict_items : k == 1 ? MP_QSTR_dict_keys : MP_QSTR_dict_values);
+        mp_print_str(data, pr, cstr("{"u8));
         for (long i = 0; i < m->used; i++)
         {
             if (i > 0) mp_print_str(data, pr, cstr(", "u8));
-            if (d) { mp_obj_print_helper(data, pr, m->table[i].key, kind); mp_print_str(data, pr, cstr(": "u8)); }
-            mp_obj_print_helper(data, pr, dict_entry(data, m->table + i, d ? 2 : k), kind);
+            mp_obj_print_helper(data, pr, m->table[i].key, kind); mp_print_str(data, pr, cstr(": "u8)); mp_obj_print_helper(data, pr, m->table[i].value, kind);
         }
-        mp_print_str(data, pr, cstr(d ? "}"u8 : "])"u8));
+        mp_print_str(data, pr, cstr("}"u8));
     }
     static byte* dict_unary_op(GlobalData* data, int op, byte* self)
     {
-        var n = (is_dict(data, self) ? (mp_obj_dict_t*)self : ((mp_obj_dict_view_t*)self)->dict)->map.used;
+        var n = mp_obj_dict_len(data, self);
         if (op == MP_UNARY_OP_HASH) raise_for_type(data, "unhashable type: '%s'"u8, self);
         return op == MP_UNARY_OP_BOOL ? mp_obj_new_bool(data, n != 0) : op == MP_UNARY_OP_LEN ? MP_OBJ_NEW_SMALL_INT(n) : null;
     }
     static byte* dict_binary_op(GlobalData* data, int op, byte* lhs, byte* rhs)
     {
-        var v = (mp_obj_dict_view_t*)lhs;
-        if (!is_dict(data, lhs)) return op == MP_BINARY_OP_CONTAINS && v->kind == 1 ? dict_binary_op(data, op, (byte*)v->dict, rhs) : null;
         var m = mp_obj_dict_get_map(data, lhs);
         if (op == MP_BINARY_OP_CONTAINS) return mp_obj_new_bool(data, mp_map_lookup(data, m, rhs, MP_MAP_LOOKUP) != null);
         if (op != MP_BINARY_OP_EQUAL) return null;
@@ -165,15 +150,10 @@ public static unsafe partial class Globals
     static void init_dict(GlobalData* data)
     {
         var d = &data->objdict;
-        for (int i = 0; i < 2; i++)
-        {
-            var t = mp_init_type(data, &d->mp_type_dict + i, i == 0 ? MP_QSTR_dict : MP_QSTR_dict_view);
-            t->print = &dict_print; t->unary_op = &dict_unary_op; t->binary_op = &dict_binary_op; t->getiter = &dict_getiter;
-        }
-        d->mp_type_dict.make_new = &dict_make_new; d->mp_type_dict.subscr = &dict_subscr;
+        var t = mp_init_type(data, &d->mp_type_dict, MP_QSTR_dict);
+        t->print = &dict_print; t->unary_op = &dict_unary_op; t->binary_op = &dict_binary_op; t->getiter = &dict_getiter; t->make_new = &dict_make_new; t->subscr = &dict_subscr;
         init_locals(data, &d->mp_type_dict, &d->dict_locals_dict, d->dict_locals_table, d->dict_methods, "clear copy get items keys values pop popitem setdefault update fromkeys", dict_method_arities, dict_method_funs);
         d->dict_fromkeys_obj = new _mp_obj_fun_builtin_fixed_t { type = &data->objtype.mp_type_classmethod, fun = (byte*)(d->dict_methods + 30) };
         d->dict_locals_table[21] = (long)&d->dict_fromkeys_obj;
-        var it = mp_init_type(data, &d->mp_type_dict_view_it, MP_QSTR_iterator); it->getiter = &mp_identity_getiter; it->iternext = &dict_view_iternext;
     }
 }

@@ -1,6 +1,5 @@
 using System;
 namespace CircuitPythonNative;
-/// Heap bookkeeping: the root scan skips it.
 public unsafe struct mp_state_mem_t
 {
     public byte* gc_alloc_table_start; public long gc_num_blocks; public byte* gc_pool_start, gc_pool_end; public long gc_lock_depth, gc_first_free;
@@ -8,7 +7,6 @@ public unsafe struct mp_state_mem_t
     public fixed long gc_mark_stack[64];
 }
 public unsafe partial struct mp_state_ctx_t { public mp_state_mem_t mem; }
-/// A byte per 16-byte block (kind, mark, finaliser), then the blocks; long-lived ones from the high end.
 public static unsafe partial class Globals
 {
     const byte AT_FREE = 0, AT_HEAD = 1, AT_TAIL = 2, AT_KIND = 3, AT_MARK = 4, AT_FINALISER = 8;
@@ -42,7 +40,6 @@ public static unsafe partial class Globals
     }
     static void gc_scan_words(GlobalData* data, byte** words, long count) { for (long i = 0; i < count; i++) gc_mark(data, words[i]); }
     static void gc_scan_block(GlobalData* data, long block) => gc_scan_words(data, (byte**)gc_block_pointer(data, block), gc_block_count(data, block) * 2);
-    /// After a mark stack overflow, the marked blocks are scanned again.
     static void gc_drain(GlobalData* data)
     {
         for (var m = gc_state(data); ; )
@@ -115,7 +112,6 @@ public static unsafe partial class Globals
     }
     public static long gc_nbytes(GlobalData* data, byte* ptr) { var b = gc_exact_block(data, ptr); return b < 0 ? 0 : gc_block_count(data, b) * 16; }
     public static byte gc_has_finaliser(GlobalData* data, byte* ptr) { var b = gc_head_block(data, ptr); return (byte)(b >= 0 && (gc_state(data)->gc_alloc_table_start[b] & AT_FINALISER) != 0 ? 1 : 0); }
-    /// Never moves an allocation down.
     public static byte* gc_make_long_lived(GlobalData* data, byte* old_ptr)
     {
         var n = gc_nbytes(data, old_ptr); var p = n == 0 ? null : gc_alloc(data, n, gc_has_finaliser(data, old_ptr), 1);

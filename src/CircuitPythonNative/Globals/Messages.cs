@@ -2,21 +2,16 @@ namespace CircuitPythonNative
 {
     public static unsafe partial class Globals
     {
-        /// <summary>
-        /// The original text of every message that the code passes to translate (MP_ERROR_TEXT). init_text
-        /// stores each in a pair of translate.ModuleData fields (188 pairs; keep each under ~70 bytes).
-        /// Append yours; reuse an existing text where one fits.
-        /// </summary>
         public static readonly string[] translate_messages =
         {
             "can't convert %s to int",
             "memory allocation failed, heap is locked",
             "memory allocation failed, allocating %u bytes",
-            "small int overflow", "int too big to convert", "division by zero", "negative shift count",
+            "small int overflow", "division by zero", "negative shift count",
             "negative power with no float support", "zero step", "%q index out of range", "substring not found",
             "bad format string", "can't convert '%s' object to str implicitly", "empty separator",
             "not enough arguments for format string", "not all arguments converted during string formatting",
-            "bad typecode", "negative count",
+            "negative count",
             "int() arg 2 must be >= 2 and <= 36", "invalid syntax for integer", "decimal numbers not supported",
             "unexpected indent", "unindent doesn't match any outer indent level", "expected an indented block", "unterminated string literal",
             "invalid syntax", "'return' outside function", "'yield' outside function", "can't assign to expression", "identifier redefined as global", "no binding for nonlocal found",
@@ -24,16 +19,12 @@ namespace CircuitPythonNative
             "unexpected keyword argument '%q'", "function missing %d required arguments",
             "local variable referenced before assignment",
             "no active exception to reraise", "maximum recursion depth exceeded",
-            "can't send non-None value to a just-started generator", "generator ignored GeneratorExit",
-            "syntax error in JSON", "stream operation not supported", "odd-length string", "non-hex digit found",
-            "incorrect padding", "error in regex", "no such group", "\nYou are in safe mode because:\n",
-            "You requested starting safe mode.", "The power dipped.", "The heap or the stack was corrupted.",
-            "The interpreter ended with a fatal error.",
+            "can't send non-None value to a just-started generator",
             "popitem(): dictionary is empty", "object '%s' isn't a tuple or list", "requested length %d but object has length %d",
             "%q indices must be integers, not %s", "object of type '%s' has no len()", "'%s' object isn't subscriptable",
-            "'%s' object doesn't support item assignment", "object with buffer protocol required",
+            "'%s' object doesn't support item assignment",
             "object not in sequence", "unhashable type: '%s'",
-            "'%q' argument required", "'%s' object has no attribute '%q'", "'%s' object isn't an iterator", "'%s' object isn't callable", "'%s' object isn't iterable", "__init__() should return None", "arg is an empty sequence", "call super().__init__() first", "can't set attribute", "cannot create '%q' instances", "cannot import name %q", "chr() arg not in range(0x110000)", "exceptions must derive from BaseException", "extra keyword arguments given", "extra positional arguments given", "function doesn't take keyword arguments", "function expected at most %d arguments, got %d", "issubclass() arg 1 must be a class", "multiple bases have instance lay-out conflict", "name '%q' isn't defined", "need more than %d values to unpack", "no module named '%q'", "ord() expected a character, but string of length %d found", "pow() 3rd argument cannot be 0", "too many values to unpack (expected %d)", "type '%s' isn't an acceptable base type", "unsupported type for %q: '%s'", "unsupported types for %q: '%s', '%s'", "argument num/types mismatch",
+            "'%s' object has no attribute '%q'", "'%s' object isn't an iterator", "'%s' object isn't callable", "'%s' object isn't iterable", "arg is an empty sequence", "call super().__init__() first", "can't set attribute", "cannot create '%q' instances", "cannot import name %q", "chr() arg not in range(0x110000)", "exceptions must derive from BaseException", "function doesn't take keyword arguments", "function expected at most %d arguments, got %d", "name '%q' isn't defined", "need more than %d values to unpack", "no module named '%q'", "ord() expected a character, but string of length %d found", "too many values to unpack (expected %d)", "type '%s' isn't an acceptable base type", "unsupported type for %q: '%s'", "unsupported types for %q: '%s', '%s'", "argument num/types mismatch",
         };
     }
 }

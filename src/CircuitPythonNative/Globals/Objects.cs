@@ -1,6 +1,5 @@
 using System;
 namespace CircuitPythonNative;
-/// Calls a __getitem__ method (fun, self) with 0, 1, ... until IndexError; without fun, subscripts self up to its len.
 public unsafe struct mp_obj_getitem_iter_t { public _mp_obj_type_t* type; public byte* fun, self; public long index; }
 public static unsafe partial class Globals
 {
@@ -10,7 +9,6 @@ public static unsafe partial class Globals
         var t = mp_init_type(data, &data->objpolyiter.mp_type_polymorph_iter, MP_QSTR_iterator); t->getiter = &mp_identity_getiter; t->iternext = &polymorph_iternext;
         t = mp_init_type(data, &data->objgetitemiter.it_type, MP_QSTR_iterator); t->getiter = &mp_identity_getiter; t->iternext = &getitem_iternext;
     }
-    /// Static var-argument methods (24-byte objects); arities[i] = min | max &lt;&lt; 4 (| 0x100: keywords).
     static void init_locals(GlobalData* data, _mp_obj_type_t* type, mp_obj_dict_t* dict, long* table, long* o, string names, int[] arities, delegate*<GlobalData*, long, byte**, byte*>[] funs)
     {
         var n = names.Split(' '); type->locals_dict = mp_init_fixed_dict(data, dict, (_mp_rom_map_elem_t*)table, n.Length);
@@ -21,7 +19,6 @@ public static unsafe partial class Globals
             table[2 * i] = (long)MP_OBJ_NEW_QSTR(q < 0 ? qstr_static_names.Length + Array.IndexOf(qstr_extra_names, n[i]) : q); table[2 * i + 1] = (long)o;
         }
     }
-    /// A polymorphic iterator keeps its iternext routine after its type.
     static byte* polymorph_iternext(GlobalData* data, byte* self) => ((delegate*<GlobalData*, byte*, byte*>*)self)[1](data, self);
     static byte* getitem_iternext(GlobalData* data, byte* self)
     {
@@ -84,7 +81,6 @@ public static unsafe partial class Globals
         else return 0;
         return 1;
     }
-    /// Lists, tuples and named tuples share the tuple's subscr.
     public static void mp_obj_get_array(GlobalData* data, byte* o, long* len, byte*** items)
     {
         if (mp_obj_get_type(data, o)->subscr != data->objtuple.mp_type_tuple.subscr) raise_for_type(data, "object '%s' isn't a tuple or list"u8, o);
@@ -121,15 +117,8 @@ public static unsafe partial class Globals
     public static byte* mp_identity(GlobalData* data, byte* self) => self;
     public static byte* mp_identity_getiter(GlobalData* data, byte* self, mp_obj_iter_buf_t* ib) => self;
     public static byte* mp_obj_new_generic_iterator(GlobalData* data, byte* obj, mp_obj_iter_buf_t* ib) { var a = stackalloc byte*[] { null, obj }; return mp_obj_new_getitem_iter(data, a, ib); }
-    public static byte mp_get_buffer(GlobalData* data, byte* obj, mp_buffer_info_t* bi, long flags)
-    {
-        var t = mp_obj_get_type(data, obj);
-        return (byte)(t->buffer_p != null && t->buffer_p(data, obj, bi, flags) == 0 ? 1 : 0);
-    }
-    public static void mp_get_buffer_raise(GlobalData* data, byte* obj, mp_buffer_info_t* bi, long flags)
-    {
-        if (mp_get_buffer(data, obj, bi, flags) == 0) mp_raise_TypeError(data, MP_ERROR_TEXT(data, "object with buffer protocol required"u8));
-    }
+    public static byte mp_get_buffer(GlobalData* data, byte* obj, mp_buffer_info_t* bi, long flags) => throw new NotImplementedException();
+    public static void mp_get_buffer_raise(GlobalData* data, byte* obj, mp_buffer_info_t* bi, long flags) => throw new NotImplementedException();
     public static byte* mp_generic_unary_op(GlobalData* data, int op, byte* o) => op == MP_UNARY_OP_HASH ? mp_obj_id(data, o) : null;
     static byte is_of(GlobalData* data, byte* o, _mp_obj_type_t* type) => (byte)(mp_obj_get_type(data, o) == type ? 1 : 0);
     public static byte dotnet_obj_is_none(GlobalData* data, byte* o) => (byte)(o == mp_const_none(data) ? 1 : 0);

@@ -1,8 +1,6 @@
 using System;
 namespace CircuitPythonNative;
-/// An exception: its type, the traceback as (file qstr, line, block qstr) triples (alloc and len count values), the args tuple.
 public unsafe struct mp_obj_exception_t { public _mp_obj_type_t* type; public long traceback_alloc, traceback_len; public long* traceback_data; public mp_obj_tuple_t* args; }
-/// Given out when the heap is full; kept here so that its traceback is a root.
 public unsafe partial struct mp_state_ctx_t { public mp_obj_exception_t mp_emergency_exception; }
 public static unsafe partial class Globals
 {
@@ -19,7 +17,6 @@ public static unsafe partial class Globals
     }
     static mp_obj_exception_t* native_exception(GlobalData* data, byte* o) =>
         (mp_obj_exception_t*)(mp_obj_is_native_exception_instance(data, o) != 0 ? o : mp_instance_cast_to_native_base(data, o, (byte*)&data->objexcept.mp_type_BaseException));
-    /// Native exception types are walked here, other classes through mp_obj_is_subclass_fast.
     static bool exception_subclass(GlobalData* data, _mp_obj_type_t* t, void* a)
     {
         while (t != null && t != a && t->make_new == data->objexcept.mp_type_BaseException.make_new) t = (_mp_obj_type_t*)t->parent;
@@ -33,7 +30,6 @@ public static unsafe partial class Globals
         for (long i = n - 3; i >= 0; i -= 3) mp_printf(data, pr, cstr("  File \"%q\", line %d, in %q\n"u8), v[i], v[i + 1], v[i + 2]);
         mp_obj_print_helper(data, pr, exc, PRINT_EXC); mp_print_str(data, pr, cstr("\n"u8));
     }
-    /// repr: Name(args); str: the lone argument (repr for KeyError) or the args tuple; PRINT_EXC: "Name: " and the str form.
     public static void mp_obj_exception_print(GlobalData* data, mp_print_t* pr, byte* o_in, int kind)
     {
         var o = (mp_obj_exception_t*)o_in; var n = o->args->len; bool r = kind == PRINT_REPR;
@@ -69,7 +65,6 @@ public static unsafe partial class Globals
     {
         byte* o = null; va_call(data, a, ap => { o = mp_obj_new_exception_msg_vlist(data, t, fmt, ap); return 0; }); return o;
     }
-    /// The exception is made first: without heap it is the emergency one, given without its message.
     public static byte* mp_obj_new_exception_msg_vlist(GlobalData* data, _mp_obj_type_t* t, compressed_string_t* fmt, __va_list_tag* ap)
     {
         var o = mp_obj_new_exception(data, t);

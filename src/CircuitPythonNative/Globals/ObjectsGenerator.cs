@@ -1,8 +1,5 @@
 namespace CircuitPythonNative;
 public static unsafe partial class Globals {
-  static void vm_method(GlobalData* data, byte** e, long name, void* o, int kind, void* fun) {
-    ((void**)o)[0] = &data->objfun.mp_type_fun_builtin_0 + kind; ((void**)o)[kind / 4 + 1] = fun; e[0] = MP_OBJ_NEW_QSTR(name); e[1] = (byte*)o;
-  }
   public static byte* mp_obj_new_gen_wrap(GlobalData* data, byte* fun) {
     var o = m_new_obj<mp_obj_gen_wrap_t>(data); o->type = &data->objgenerator.mp_type_gen_wrap; o->fun = fun; return (byte*)o;
   }
@@ -10,32 +7,21 @@ public static unsafe partial class Globals {
     var g = (mp_obj_gen_instance_t*)self_in; var cs = &g->code_state;
     *ret_val = mp_const_none(data);
     if (cs->ip == null) return MP_VM_RETURN_NORMAL;
-    if (throw_value == null) { throw_value = g->pend_exc; g->pend_exc = null; }
     if (cs->sp != &cs->state - 1) *cs->sp = send_value;
-    else if (throw_value == null && send_value != *ret_val) mp_raise_TypeError(data, translate(data, &data->objgenerator._str));
-    int kind = mp_execute_bytecode(data, cs, throw_value);
+    else if (send_value != *ret_val) mp_raise_TypeError(data, translate(data, &data->objgenerator._str));
+    int kind = mp_execute_bytecode(data, cs, null);
     *ret_val = cs->result; if (kind != MP_VM_RETURN_YIELD) cs->ip = null; return kind;
   }
-  static byte* gen_resume_and_raise(GlobalData* data, byte* self_in, byte* send_value, byte* throw_value, int how) {
-    byte* ret; var e = &data->objexcept;
-    int kind = mp_obj_gen_resume(data, self_in, send_value, throw_value, &ret);
-    if (how == 2 && kind == MP_VM_RETURN_YIELD) mp_raise_RuntimeError(data, translate(data, &data->objgenerator._str_1));
-    if (how == 2 && (kind == MP_VM_RETURN_NORMAL || mp_obj_exception_match(data, ret, (byte*)&e->mp_type_GeneratorExit) != 0)) return mp_const_none(data);
+  static byte* gen_resume_and_raise(GlobalData* data, byte* self_in, byte* send_value, bool iter) {
+    byte* ret;
+    int kind = mp_obj_gen_resume(data, self_in, send_value, null, &ret);
     if (kind == MP_VM_RETURN_YIELD) return ret;
-    if (kind == MP_VM_RETURN_NORMAL && how == 0) return MP_OBJ_STOP_ITERATION;
-    nlr_jump(data, kind != MP_VM_RETURN_NORMAL ? ret : mp_obj_new_exception_args(data, &e->mp_type_StopIteration, ret == mp_const_none(data) ? 0 : 1, &ret));
+    if (kind == MP_VM_RETURN_NORMAL && iter) return MP_OBJ_STOP_ITERATION;
+    nlr_jump(data, kind != MP_VM_RETURN_NORMAL ? ret : mp_obj_new_exception_args(data, &data->objexcept.mp_type_StopIteration, ret == mp_const_none(data) ? 0 : 1, &ret));
     return null;
   }
-  static byte* gen_instance_iternext(GlobalData* data, byte* self_in) => gen_resume_and_raise(data, self_in, mp_const_none(data), null, 0);
-  static byte* gen_instance_send(GlobalData* data, byte* self_in, byte* send_value) => gen_resume_and_raise(data, self_in, send_value, null, 1);
-  static byte* gen_instance_throw(GlobalData* data, long n_args, byte** args) =>
-    gen_resume_and_raise(data, args[0], mp_const_none(data), mp_make_raise_obj(data, args[n_args > 2 && mp_obj_is_exception_instance(data, args[2]) != 0 ? 2 : 1]), 1);
-  static byte* gen_instance_close(GlobalData* data, byte* self_in) =>
-    gen_resume_and_raise(data, self_in, mp_const_none(data), mp_obj_new_exception(data, &data->objexcept.mp_type_GeneratorExit), 2);
-  static byte* gen_instance_pend_throw(GlobalData* data, byte* self_in, byte* exc_in) {
-    var g = (mp_obj_gen_instance_t*)self_in; byte* prev = g->pend_exc, none = mp_const_none(data);
-    g->pend_exc = exc_in == none ? null : exc_in; return prev == null ? none : prev;
-  }
+  static byte* gen_instance_iternext(GlobalData* data, byte* self_in) => gen_resume_and_raise(data, self_in, mp_const_none(data), true);
+  static byte* gen_instance_send(GlobalData* data, byte* self_in, byte* send_value) => gen_resume_and_raise(data, self_in, send_value, false);
   static void gen_instance_print(GlobalData* data, mp_print_t* print, byte* self_in, int kind) =>
     mp_printf(data, print, &data->objgenerator._str_5, mp_obj_fun_get_name(data, (byte*)((mp_obj_gen_instance_t*)self_in)->code_state.fun_bc), (long)self_in);
 }

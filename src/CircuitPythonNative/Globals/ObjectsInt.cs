@@ -3,16 +3,13 @@ using System.Numerics;
 using CircuitPythonNative.AnonymousTypes;
 namespace CircuitPythonNative;
 public unsafe struct mp_obj_slice_t { public _mp_obj_type_t* type; public byte* start, stop, step; }
-/// A range; as its iterator (range_it), start is the next value.
 public unsafe struct mp_obj_range_t { public _mp_obj_type_t* type; public long start, stop, step; }
 public static unsafe partial class Globals
 {
     public static void init_objects_b(GlobalData* data)
     {
-        var i = &data->objint; var t = mp_init_type(data, &i->mp_type_int, MP_QSTR_int); var m = &i->int_locals_dict_table;
+        var i = &data->objint; var t = mp_init_type(data, &i->mp_type_int, MP_QSTR_int);
         t->print = &mp_obj_int_print; t->make_new = &int_make_new; t->unary_op = &mp_obj_int_unary_op; t->binary_op = &mp_obj_int_binary_op;
-        t->locals_dict = mp_init_fixed_dict(data, &i->int_locals_dict, m, 2);
-        init_method(data, m, &i->int_to_bytes_obj, MP_QSTR_to_bytes, &int_to_bytes, 0x13); init_method(data, m + 1, &i->int_from_bytes_obj, MP_QSTR_from_bytes, &int_from_bytes, 0x13);
         var b = &data->objbool; var bt = &b->mp_type_bool; *bt = *t; mp_init_type(data, bt, MP_QSTR_bool)->print = &const_print;
         bt->make_new = &bool_make_new; bt->parent = t; b->mp_const_false_obj.type = b->mp_const_true_obj.type = bt; b->mp_const_true_obj.value = 1;
         var n = &data->objnone; mp_init_type(data, &n->mp_type_NoneType, MP_QSTR_NoneType)->print = &const_print; n->mp_const_none_obj.type = &n->mp_type_NoneType;
@@ -24,7 +21,6 @@ public static unsafe partial class Globals
         t = mp_init_type(data, &r->mp_type_range_it, MP_QSTR_iterator); t->getiter = &mp_identity_getiter; t->iternext = &range_it_iternext;
         init_objects_str(data);
     }
-    /// A var-args builtin method; counts: min * 16 + max arguments, self included.
     static void init_method(GlobalData* data, _mp_rom_map_elem_t* m, Struct6_s_mp_obj_type_tp_i8_i8_i8_i8_sf2i8pi64i8ppp* f, long name, delegate*<GlobalData*, long, byte**, byte*> fun, int counts)
     {
         m->key = MP_OBJ_NEW_QSTR(name); m->value = (byte*)f;
@@ -54,11 +50,7 @@ public static unsafe partial class Globals
         long digits = num_bits / BitOperations.Log2((uint)@base) + 1;
         return digits + (comma != 0 ? digits / 3 : 0) + (prefix == null ? 0 : e.strlen(prefix)) + 2;
     }
-    public static void mp_small_int_buffer_overflow_check(GlobalData* data, long val, long nbytes, byte is_signed)
-    {
-        var lim = BigInteger.One << (int)(nbytes * 8 - is_signed);
-        if (val >= lim || val < (is_signed != 0 ? -lim : 0)) mp_raise_OverflowError_varg(data, MP_ERROR_TEXT(data, "int too big to convert"u8));
-    }
+    public static void mp_small_int_buffer_overflow_check(GlobalData* data, long val, long nbytes, byte is_signed) => throw new NotImplementedException();
     public static int mp_obj_int_sign(GlobalData* data, byte* self_in) => Math.Sign(int_value(self_in));
     public static byte* mp_obj_int_unary_op(GlobalData* data, int op, byte* o_in)
     {
@@ -106,21 +98,6 @@ public static unsafe partial class Globals
         if (n_args == 0 || n_args == 1 && !mp_obj_is_str_or_bytes(data, args[0])) return MP_OBJ_NEW_SMALL_INT(n_args == 0 ? 0 : mp_obj_get_int(data, args[0]));
         return mp_parse_num_integer(data, mp_obj_str_get_data(data, args[0], &len), len, n_args == 2 ? (int)mp_obj_get_int(data, args[1]) : 10, null);
     }
-    static bool is_big(GlobalData* data, long n_args, byte** args, int i) => n_args <= i || mp_obj_str_get_qstr(data, args[i]) != MP_QSTR_little;
-    static byte* int_to_bytes(GlobalData* data, long n_args, byte** args)
-    {
-        long v = mp_obj_get_int(data, args[0]), len = n_args > 1 ? mp_obj_get_int(data, args[1]) : 1; mp_small_int_buffer_overflow_check(data, v, len, 0);
-        byte* buf, result = str_alloc(data, &data->objstr.mp_type_bytes, len, &buf); mp_binary_set_int(data, len, (byte)(is_big(data, n_args, args, 2) ? 1 : 0), buf, v);
-        return result;
-    }
-    /// Unsigned; a plain function, so the class argument is optional.
-    static byte* int_from_bytes(GlobalData* data, long n_args, byte** args)
-    {
-        if (mp_obj_is_type(args[0], &data->objtype.mp_type_type)) { args++; n_args--; }
-        mp_buffer_info_t info; mp_get_buffer_raise(data, args[0], &info, 1); bool big = is_big(data, n_args, args, 1); BigInteger v = 0;
-        for (long i = 0; i < info.len; i++) v = v << 8 | info.buf[big ? i : info.len - 1 - i];
-        return new_int_wide(data, v);
-    }
     static void const_print(GlobalData* data, mp_print_t* print, byte* self_in, int kind)
     {
         var b = (_mp_obj_bool_t*)self_in; bool json = kind == PRINT_JSON;
@@ -129,7 +106,6 @@ public static unsafe partial class Globals
     }
     static byte* bool_make_new(GlobalData* data, _mp_obj_type_t* type, long n_args, byte** args, mp_map_t* kw_args) { mp_arg_check_num(data, n_args, kw_args, 0, 1, 0); return mp_obj_new_bool(data, n_args == 1 && mp_obj_is_true(data, args[0]) != 0); }
     public static byte* mp_obj_new_slice(GlobalData* data, byte* start, byte* stop, byte* step) { var s = m_new_obj<mp_obj_slice_t>(data); *s = new mp_obj_slice_t { type = &data->objslice.mp_type_slice, start = start, stop = stop, step = step }; return (byte*)s; }
-    /// As Python's slice.indices (stop -1: before the front); true when step is 1.
     public static bool mp_obj_slice_indices(GlobalData* data, byte* self_in, long len, mp_bound_slice_t* result)
     {
         var s = (mp_obj_slice_t*)self_in; byte* none = mp_const_none(data);

@@ -1,8 +1,6 @@
 using System;
-using CircuitPythonNative.AnonymousTypes;
 namespace CircuitPythonNative;
 public unsafe struct mp_obj_str_it_t { public _mp_obj_type_t* type; public byte* str; public long cur; }
-/// str and bytes: a heap mp_obj_str_t (text NUL-terminated) or, for str, a qstr.
 public static unsafe partial class Globals
 {
     static void init_objects_str(GlobalData* data)
@@ -12,19 +10,15 @@ public static unsafe partial class Globals
         {
             var t = mp_init_type(data, &s->mp_type_str + i, i == 0 ? MP_QSTR_str : MP_QSTR_bytes);
             t->print = &str_print; t->make_new = &mp_obj_str_make_new; t->unary_op = &str_unary_op; t->binary_op = &mp_obj_str_binary_op;
-            t->subscr = &str_subscr; t->getiter = &str_getiter; t->buffer_p = &mp_obj_str_get_buffer;
-            t->locals_dict = mp_init_fixed_dict(data, &s->str_locals_dict + i, m + 1 - i, 23 - i);
+            t->subscr = &str_subscr; t->getiter = &str_getiter;
+            t->locals_dict = mp_init_fixed_dict(data, &s->str_locals_dict, m, 16);
         }
         var it = mp_init_type(data, &s->mp_type_str_it, MP_QSTR_iterator); it->getiter = &mp_identity_getiter; it->iternext = &str_it_iternext;
-        long* q = stackalloc long[] { MP_QSTR_decode, MP_QSTR_split, MP_QSTR_rsplit, MP_QSTR_join, MP_QSTR_find, MP_QSTR_rfind, MP_QSTR_index, MP_QSTR_rindex,
-            MP_QSTR_count, MP_QSTR_replace, MP_QSTR_startswith, MP_QSTR_endswith, MP_QSTR_strip, MP_QSTR_lstrip, MP_QSTR_rstrip, MP_QSTR_lower, MP_QSTR_upper,
-            MP_QSTR_isspace, MP_QSTR_isalpha, MP_QSTR_isdigit, MP_QSTR_isupper, MP_QSTR_islower, MP_QSTR_format, MP_QSTR_encode };
-        var f = stackalloc delegate*<GlobalData*, long, byte**, byte*>[] { &str_encode, &mp_obj_str_split, &str_rsplit, &str_join, &str_find, &str_rfind,
-            &str_index, &str_rindex, &str_count, &str_replace, &str_startswith, &str_endswith, &str_strip, &str_lstrip, &str_rstrip, &str_lower, &str_upper,
-            &str_isspace, &str_isalpha, &str_isdigit, &str_isupper, &str_islower, null, &str_encode };
-        for (int i = 0; i < 24; i++) init_method(data, m + i, &s->str_method_objs + i, q[i], f[i], "\x13\x13\x13\x22\x24\x24\x24\x24\x24\x34\x24\x24\x12\x12\x12\x11\x11\x11\x11\x11\x11\x11\x1f\x13"u8[i]);
-        var format = (Struct6_s_mp_obj_type_tp_i8_i8_i8_i8_sf3i8pi64i8pp_mp_map_tpp*)(&s->str_method_objs + 22);
-        format->Byte1 = 1; format->Byte3 = 255; format->Struct5.FunctionPointer0 = &mp_obj_str_format;
+        long* q = stackalloc long[] { MP_QSTR_split, MP_QSTR_join, MP_QSTR_find, MP_QSTR_index, MP_QSTR_count, MP_QSTR_replace, MP_QSTR_startswith, MP_QSTR_endswith,
+            MP_QSTR_strip, MP_QSTR_lstrip, MP_QSTR_rstrip, MP_QSTR_lower, MP_QSTR_upper, MP_QSTR_isspace, MP_QSTR_isalpha, MP_QSTR_isdigit };
+        var f = stackalloc delegate*<GlobalData*, long, byte**, byte*>[] { &mp_obj_str_split, &str_join, &str_find, &str_index, &str_count, &str_replace,
+            &str_startswith, &str_endswith, &str_strip, &str_lstrip, &str_rstrip, &str_lower, &str_upper, &str_isspace, &str_isalpha, &str_isdigit };
+        for (int i = 0; i < 16; i++) init_method(data, m + i, &s->str_method_objs + i, q[i], f[i], "\x13\x22\x24\x24\x24\x34\x24\x24\x12\x12\x12\x11\x11\x11\x11\x11"u8[i]);
     }
     public static bool mp_obj_is_str_or_bytes(GlobalData* data, byte* o) { var t = mp_obj_get_type(data, o); return t == &data->objstr.mp_type_str || t == &data->objstr.mp_type_bytes; }
     static bool is_bytes(GlobalData* data, byte* o) => mp_obj_get_type(data, o) == &data->objstr.mp_type_bytes;
@@ -76,7 +70,6 @@ public static unsafe partial class Globals
         if (b || kind is PRINT_REPR or PRINT_JSON) mp_str_print_quoted(data, print, s, len, (byte)(b ? 1 : kind == PRINT_JSON ? 2 : 0));
         else print->print_strn(data, print->data, s, len);
     }
-    /// is_bytes 2: JSON.
     public static void mp_str_print_quoted(GlobalData* data, mp_print_t* print, byte* str_data, long str_len, byte is_bytes)
     {
         var text = new ReadOnlySpan<byte>(str_data, (int)str_len); byte q = (byte)(is_bytes < 2 && text.IndexOf((byte)'\'') >= 0 && text.IndexOf((byte)'"') < 0 || is_bytes == 2 ? '"' : '\'');
@@ -103,7 +96,7 @@ public static unsafe partial class Globals
         return mp_obj_new_str_from_vstr(data, type, &v);
     }
     static byte* object_to_str(GlobalData* data, byte* o, int kind) { vstr_t v; mp_print_t print; vstr_init_print(data, &v, 16, &print); mp_obj_print_helper(data, &print, o, kind); return mp_obj_new_str_from_vstr(data, &data->objstr.mp_type_str, &v); }
-    public static long mp_obj_str_get_buffer(GlobalData* data, byte* self_in, mp_buffer_info_t* bufinfo, long flags) { bufinfo->buf = mp_obj_str_get_data(data, self_in, &bufinfo->len); bufinfo->typecode = 'B'; return flags & 2; }
+    public static long mp_obj_str_get_buffer(GlobalData* data, byte* self_in, mp_buffer_info_t* bufinfo, long flags) => throw new NotImplementedException();
     static byte* str_unary_op(GlobalData* data, int op, byte* self_in)
     {
         long len; byte* s = mp_obj_str_get_data(data, self_in, &len); var o = (mp_obj_str_t*)self_in;
@@ -144,52 +137,45 @@ public static unsafe partial class Globals
         return str_char_at(data, type, p);
     }
     static bool is_space(GlobalData* data, byte c) => unichar_isspace(data, c) != 0;
-    /// split (d 1) or rsplit (d -1).
-    static byte* str_split_direction(GlobalData* data, long n_args, byte** args, int d)
+    public static byte* mp_obj_str_split(GlobalData* data, long n_args, byte** args)
     {
         var type = mp_obj_get_type(data, args[0]); long len, sl = 0, max = n_args > 2 ? mp_obj_get_int(data, args[2]) : -1;
         byte* lo = mp_obj_str_get_data(data, args[0], &len), hi = lo + len, sep = null, a = null, list = mp_obj_new_list(data, 0, null);
         if (n_args > 1 && args[1] != mp_const_none(data) && (sep = str_arg(data, args[1], type, &sl)) != null && sl == 0) mp_raise_ValueError(data, MP_ERROR_TEXT(data, "empty separator"u8));
         for (long n = 0; ; n++)
         {
-            while (sep == null && lo < hi && is_space(data, d > 0 ? *lo : hi[-1])) if (d > 0) lo++; else hi--;
+            while (sep == null && lo < hi && is_space(data, *lo)) lo++;
             if (sep == null && lo == hi) break;
-            if (n == max || sep != null && (a = find_subbytes(data, lo, hi - lo, sep, sl, d)) == null) { mp_obj_list_append(data, list, mp_obj_new_str_of_type(data, type, lo, hi - lo)); break; }
-            if (sep == null) for (a = d > 0 ? lo : hi; d > 0 ? a < hi && !is_space(data, *a) : a > lo && !is_space(data, a[-1]); a += d) { }
-            mp_obj_list_append(data, list, d > 0 ? mp_obj_new_str_of_type(data, type, lo, a - lo) : mp_obj_new_str_of_type(data, type, a + sl, hi - a - sl));
-            if (d > 0) lo = a + sl; else hi = a;
+            if (n == max || sep != null && (a = find_subbytes(data, lo, hi - lo, sep, sl, 1)) == null) { mp_obj_list_append(data, list, mp_obj_new_str_of_type(data, type, lo, hi - lo)); break; }
+            if (sep == null) for (a = lo; a < hi && !is_space(data, *a); a++) { }
+            mp_obj_list_append(data, list, mp_obj_new_str_of_type(data, type, lo, a - lo));
+            lo = a + sl;
         }
-        if (d < 0) new Span<nint>(((mp_obj_list_t*)list)->items, (int)((mp_obj_list_t*)list)->len).Reverse();
         return list;
     }
-    public static byte* mp_obj_str_split(GlobalData* data, long n_args, byte** args) => str_split_direction(data, n_args, args, 1);
-    static byte* str_rsplit(GlobalData* data, long n, byte** a) => str_split_direction(data, n, a, -1);
     static byte* str_join(GlobalData* data, long n_args, byte** args)
     {
         var type = mp_obj_get_type(data, args[0]); long sl, len; byte* sep = mp_obj_str_get_data(data, args[0], &sl), iter = mp_getiter(data, args[1], null), item, s; vstr_t v; vstr_init(data, &v, 16);
         for (long n = 0; (item = mp_iternext(data, iter)) != MP_OBJ_STOP_ITERATION; n++) { s = str_arg(data, item, type, &len); vstr_add_strn(data, &v, sep, n > 0 ? sl : 0); vstr_add_strn(data, &v, s, len); }
         return mp_obj_new_str_from_vstr(data, type, &v);
     }
-    /// kind: 0 find, 1 rfind, 2 index, 3 rindex, 4 count, 5 startswith, 6 endswith.
     static byte* str_finder(GlobalData* data, long n_args, byte** args, int kind)
     {
         var type = mp_obj_get_type(data, args[0]); long len, nl, n = 0; byte* s = mp_obj_str_get_data(data, args[0], &len), needle = str_arg(data, args[1], type, &nl), p, none = mp_const_none(data);
         byte* lo = n_args > 2 && args[2] != none ? str_index_to_ptr(data, type, s, len, args[2], 1) : s, hi = n_args > 3 && args[3] != none ? str_index_to_ptr(data, type, s, len, args[3], 1) : s + len;
-        if (kind > 4) return mp_obj_new_bool(data, hi - lo >= nl && e.memcmp(kind == 6 ? hi - nl : lo, needle, nl) == 0);
-        if (kind == 4 && nl == 0) return MP_OBJ_NEW_SMALL_INT(hi < lo ? 0 : str_offset_to_index(data, type, lo, hi - lo, hi - lo) + 1);
-        for (; kind == 4 && (p = find_subbytes(data, lo, hi - lo, needle, nl, 1)) != null; lo = p + nl) n++;
-        if (kind == 4) return MP_OBJ_NEW_SMALL_INT(n);
-        p = find_subbytes(data, lo, hi - lo, needle, nl, 1 - (kind & 1) * 2);
-        if (p == null && kind > 1) mp_raise_ValueError(data, MP_ERROR_TEXT(data, "substring not found"u8));
+        if (kind > 2) return mp_obj_new_bool(data, hi - lo >= nl && e.memcmp(kind == 4 ? hi - nl : lo, needle, nl) == 0);
+        if (kind == 2 && nl == 0) return MP_OBJ_NEW_SMALL_INT(hi < lo ? 0 : str_offset_to_index(data, type, lo, hi - lo, hi - lo) + 1);
+        for (; kind == 2 && (p = find_subbytes(data, lo, hi - lo, needle, nl, 1)) != null; lo = p + nl) n++;
+        if (kind == 2) return MP_OBJ_NEW_SMALL_INT(n);
+        p = find_subbytes(data, lo, hi - lo, needle, nl, 1);
+        if (p == null && kind > 0) mp_raise_ValueError(data, MP_ERROR_TEXT(data, "substring not found"u8));
         return MP_OBJ_NEW_SMALL_INT(p == null ? -1 : str_offset_to_index(data, type, s, len, p - s));
     }
     static byte* str_find(GlobalData* data, long n, byte** a) => str_finder(data, n, a, 0);
-    static byte* str_rfind(GlobalData* data, long n, byte** a) => str_finder(data, n, a, 1);
-    static byte* str_index(GlobalData* data, long n, byte** a) => str_finder(data, n, a, 2);
-    static byte* str_rindex(GlobalData* data, long n, byte** a) => str_finder(data, n, a, 3);
-    static byte* str_count(GlobalData* data, long n, byte** a) => str_finder(data, n, a, 4);
-    static byte* str_startswith(GlobalData* data, long n, byte** a) => str_finder(data, n, a, 5);
-    static byte* str_endswith(GlobalData* data, long n, byte** a) => str_finder(data, n, a, 6);
+    static byte* str_index(GlobalData* data, long n, byte** a) => str_finder(data, n, a, 1);
+    static byte* str_count(GlobalData* data, long n, byte** a) => str_finder(data, n, a, 2);
+    static byte* str_startswith(GlobalData* data, long n, byte** a) => str_finder(data, n, a, 3);
+    static byte* str_endswith(GlobalData* data, long n, byte** a) => str_finder(data, n, a, 4);
     static byte* str_replace(GlobalData* data, long n_args, byte** args)
     {
         var type = mp_obj_get_type(data, args[0]); long len, ol, nl, max = n_args > 3 ? mp_obj_get_int(data, args[3]) : -1; vstr_t v;
@@ -203,7 +189,6 @@ public static unsafe partial class Globals
         vstr_add_strn(data, &v, lo, top - lo);
         return mp_obj_new_str_from_vstr(data, type, &v);
     }
-    /// sides: 1 left, 2 right, 3 both.
     static byte* str_strip_sides(GlobalData* data, long n_args, byte** args, int sides)
     {
         var type = mp_obj_get_type(data, args[0]); long len, cl = 0;
@@ -216,24 +201,20 @@ public static unsafe partial class Globals
     static byte* str_strip(GlobalData* data, long n, byte** a) => str_strip_sides(data, n, a, 3);
     static byte* str_lstrip(GlobalData* data, long n, byte** a) => str_strip_sides(data, n, a, 1);
     static byte* str_rstrip(GlobalData* data, long n, byte** a) => str_strip_sides(data, n, a, 2);
-    /// kind: isspace, isalpha, isdigit, isupper, islower, lower, upper.
     static byte* str_chars(GlobalData* data, byte* self_in, int kind)
     {
-        long len; byte* s = mp_obj_str_get_data(data, self_in, &len), buf = null, r = kind > 4 ? str_alloc(data, mp_obj_get_type(data, self_in), len, &buf) : null; bool all = len > 0, cased = false;
+        long len; byte* s = mp_obj_str_get_data(data, self_in, &len), buf = null, r = kind > 2 ? str_alloc(data, mp_obj_get_type(data, self_in), len, &buf) : null; bool all = len > 0;
         for (long i = 0; i < len; i++)
         {
-            int c = s[i]; cased |= unichar_isalpha(data, c) != 0;
-            if (kind > 4) buf[i] = (byte)(kind == 5 ? unichar_tolower(data, c) : unichar_toupper(data, c));
-            else all &= (kind switch { 0 => unichar_isspace(data, c), 1 => unichar_isalpha(data, c), 2 => unichar_isdigit(data, c), 3 => unichar_islower(data, c) ^ 1, _ => unichar_isupper(data, c) ^ 1 }) != 0;
+            int c = s[i];
+            if (kind > 2) buf[i] = (byte)(kind == 3 ? unichar_tolower(data, c) : unichar_toupper(data, c));
+            else all &= (kind switch { 0 => unichar_isspace(data, c), 1 => unichar_isalpha(data, c), _ => unichar_isdigit(data, c) }) != 0;
         }
-        return r != null ? r : mp_obj_new_bool(data, all && (kind < 3 || cased));
+        return r != null ? r : mp_obj_new_bool(data, all);
     }
     static byte* str_isspace(GlobalData* data, long n, byte** a) => str_chars(data, a[0], 0);
     static byte* str_isalpha(GlobalData* data, long n, byte** a) => str_chars(data, a[0], 1);
     static byte* str_isdigit(GlobalData* data, long n, byte** a) => str_chars(data, a[0], 2);
-    static byte* str_isupper(GlobalData* data, long n, byte** a) => str_chars(data, a[0], 3);
-    static byte* str_islower(GlobalData* data, long n, byte** a) => str_chars(data, a[0], 4);
-    static byte* str_lower(GlobalData* data, long n, byte** a) => str_chars(data, a[0], 5);
-    static byte* str_upper(GlobalData* data, long n, byte** a) => str_chars(data, a[0], 6);
-    static byte* str_encode(GlobalData* data, long n, byte** a) { long len; byte* s = mp_obj_str_get_data(data, a[0], &len); return mp_obj_new_str_of_type(data, is_bytes(data, a[0]) ? &data->objstr.mp_type_str : &data->objstr.mp_type_bytes, s, len); }
+    static byte* str_lower(GlobalData* data, long n, byte** a) => str_chars(data, a[0], 3);
+    static byte* str_upper(GlobalData* data, long n, byte** a) => str_chars(data, a[0], 4);
 }

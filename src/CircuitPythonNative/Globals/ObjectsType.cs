@@ -1,11 +1,8 @@
 using System;
 namespace CircuitPythonNative;
-/// subobj: the object of the built-in base, or null.
 public unsafe struct mp_obj_instance_t { public _mp_obj_type_t* type; public mp_map_t members; public byte* subobj; }
 public unsafe struct mp_obj_bound_meth_t { public _mp_obj_type_t* type; public byte* meth, self; }
-/// staticmethod/classmethod: fun; super: fun = the class, obj.
 public unsafe struct mp_obj_static_class_method_t { public _mp_obj_type_t* type; public byte* fun, obj; }
-/// A class: make_new == mp_obj_instance_make_new, parent: a base or a tuple of bases. Attr slots: load d[0] null; store {SENTINEL, value}, delete {SENTINEL, null}: success sets d[0] null.
 public static unsafe partial class Globals
 {
     static readonly long[] unary_op_method_name = { MP_QSTR___pos__, MP_QSTR___neg__, MP_QSTR___invert__, 0, MP_QSTR___bool__, MP_QSTR___len__, MP_QSTR___hash__,
@@ -29,18 +26,14 @@ public static unsafe partial class Globals
         mp_init_type(data, &t->mp_type_bound_meth, MP_QSTR_bound_method)->call = &bound_meth_call;
         var p = &data->objproperty;
         mp_init_type(data, &p->mp_type_property, MP_QSTR_property)->make_new = &property_make_new;
-        var q = stackalloc long[] { MP_QSTR_fget, MP_QSTR_fset, MP_QSTR_fdel, MP_QSTR_doc, MP_QSTR_getter, MP_QSTR_setter, MP_QSTR_deleter };
-        for (var i = 0; i < 4; i++) ((_mp_arg_t*)&p->property_make_new_allowed_args)[i] = new _mp_arg_t { qst = (ushort)q[i], flags = MP_ARG_OBJ, defval = mp_const_none(data) };
-        var f = stackalloc delegate*<GlobalData*, byte*, byte*, byte*>[] { &property_getter, &property_setter, &property_deleter };
-        for (var i = 0; i < 3; i++) (&p->property_locals_dict_table)[i] = entry(q[4 + i], fun2(data, (_mp_obj_fun_builtin_fixed_t*)&p->property_getter_obj + i, f[i]));
-        p->mp_type_property.locals_dict = mp_init_fixed_dict(data, &p->property_locals_dict, &p->property_locals_dict_table, 3);
+        p->property_locals_dict_table = entry(MP_QSTR_getter, fun2(data, &p->property_getter_obj, &property_getter));
+        p->mp_type_property.locals_dict = mp_init_fixed_dict(data, &p->property_locals_dict, &p->property_locals_dict_table, 1);
     }
     static bool is_class(_mp_obj_type_t* t) => t->make_new == (delegate*<GlobalData*, _mp_obj_type_t*, long, byte**, mp_map_t*, byte*>)&mp_obj_instance_make_new;
     static bool is_instance(byte* o) => mp_obj_is_obj(o) && is_class(((mp_obj_base_t*)o)->type);
     static bool is_tuple(GlobalData* data, void* o) => mp_obj_is_type((byte*)o, &data->objtuple.mp_type_tuple);
     static long n_bases(GlobalData* data, _mp_obj_type_t* t) => is_tuple(data, t->parent) ? ((mp_obj_tuple_t*)t->parent)->len : t->parent == null ? 0 : 1;
     static _mp_obj_type_t* base_at(GlobalData* data, _mp_obj_type_t* t, long i) => (_mp_obj_type_t*)(is_tuple(data, t->parent) ? (&((mp_obj_tuple_t*)t->parent)->items)[i] : t->parent);
-    /// Depth first from the left; skip = 1 leaves out the class itself (super).
     static byte* class_lookup(GlobalData* data, _mp_obj_type_t* t, long attr, _mp_obj_type_t** fi, int skip = 0)
     {
         var e = skip > 0 || t->locals_dict == null ? null : mp_map_lookup(data, &t->locals_dict->map, MP_OBJ_NEW_QSTR(attr), MP_MAP_LOOKUP);
@@ -58,7 +51,6 @@ public static unsafe partial class Globals
         return f;
     }
     static byte* subobj(byte* o) => ((mp_obj_instance_t*)o)->subobj;
-    /// A built-in type's member binds to the built-in part of an instance.
     static byte* self_for(GlobalData* data, byte* o, _mp_obj_type_t* fi) => !is_class(fi) && fi != &data->objtype.mp_type_object && is_instance(o) ? subobj(o) : o;
     static _mp_obj_type_t* make_native(GlobalData* data, byte* o, long n, byte** args, mp_map_t* kw)
     {
@@ -66,7 +58,6 @@ public static unsafe partial class Globals
         if (nb != null) ((mp_obj_instance_t*)o)->subobj = nb->make_new(data, nb, n, args, kw);
         return nb;
     }
-    /// The built-in part is made from the arguments, then __init__ runs with them (type_call puts the kw pairs right after the args).
     public static byte* mp_obj_instance_make_new(GlobalData* data, _mp_obj_type_t* self, long n, byte** args, mp_map_t* kw)
     {
         var o = m_new_obj<mp_obj_instance_t>(data);
@@ -119,11 +110,9 @@ public static unsafe partial class Globals
         var m = class_lookup(data, s->type, attr, &fi);
         if (m != null && mp_obj_is_type(m, &data->objproperty.mp_type_property))
         {
-            var f = mp_obj_property_get(data, m)[d[0] == null ? 0 : d[1] == null ? 2 : 1];
-            if (f == mp_const_none(data)) mp_raise_AttributeError(data, MP_ERROR_TEXT(data, "can't set attribute"u8));
-            var a = stackalloc byte*[] { o, d[1] };
-            var r = mp_call_function_n_kw(data, f, d[1] == null ? 1 : 2, 0, a);
-            d[0] = d[0] == null ? r : null;
+            var f = *mp_obj_property_get(data, m);
+            if (d[0] != null || f == mp_const_none(data)) mp_raise_AttributeError(data, MP_ERROR_TEXT(data, "can't set attribute"u8));
+            d[0] = mp_call_function_1(data, f, o);
         }
         else if (d[0] != null) map_attr_store(data, &s->members, attr, d);
         else if ((d[0] = map_value(data, &s->members, attr)) != null) { }
@@ -210,7 +199,6 @@ public static unsafe partial class Globals
         if (d[0] == null && m == null && attr == MP_QSTR___init__) m = (byte*)&data->objtype.object___init___obj;
         if (m != null) mp_convert_member_lookup(data, self_for(data, s->obj, fi), mp_obj_is_type(s->obj, &data->objtype.mp_type_type) ? (_mp_obj_type_t*)s->obj : mp_obj_get_type(data, s->obj), m, d);
     }
-    /// In: d[0] the class, d[1] self (the VM's stack slots); out: method and self.
     public static void mp_load_super_method(GlobalData* data, long attr, byte** dest)
     {
         var s = new mp_obj_static_class_method_t { type = &data->objtype.mp_type_super, fun = dest[0], obj = dest[1] };
@@ -231,17 +219,12 @@ public static unsafe partial class Globals
     public static void mp_obj_assert_native_inited(GlobalData* data, byte* native_object) { if (native_object == null) mp_raise_AttributeError(data, MP_ERROR_TEXT(data, "call super().__init__() first"u8)); }
     static byte* property_make_new(GlobalData* data, _mp_obj_type_t* t, long n, byte** args, mp_map_t* kw)
     {
+        mp_arg_check_num(data, n, kw, 0, 1, 0);
         var o = m_new_obj<mp_obj_property_t>(data);
-        var v = stackalloc byte*[4];
-        mp_arg_parse_all(data, n, args, kw, 4, (_mp_arg_t*)&data->objproperty.property_make_new_allowed_args, (mp_arg_val_t*)v);
-        o->type = t;
-        Buffer.MemoryCopy(v, &o->getter, 24, 24);
+        o->type = t; o->getter = n > 0 ? args[0] : mp_const_none(data);
         return (byte*)o;
     }
-    static byte* property_with(GlobalData* data, byte* p, int i, byte* f) { var o = m_new_obj<mp_obj_property_t>(data); *o = *(mp_obj_property_t*)p; (&o->getter)[i] = f; return (byte*)o; }
-    static byte* property_getter(GlobalData* data, byte* p, byte* f) => property_with(data, p, 0, f);
-    static byte* property_setter(GlobalData* data, byte* p, byte* f) => property_with(data, p, 1, f);
-    static byte* property_deleter(GlobalData* data, byte* p, byte* f) => property_with(data, p, 2, f);
+    static byte* property_getter(GlobalData* data, byte* p, byte* f) { var o = m_new_obj<mp_obj_property_t>(data); *o = *(mp_obj_property_t*)p; o->getter = f; return (byte*)o; }
     public static byte** mp_obj_property_get(GlobalData* data, byte* self_in) => &((mp_obj_property_t*)self_in)->getter;
     public static byte* mp_obj_new_bound_meth(GlobalData* data, byte* meth, byte* self)
     {

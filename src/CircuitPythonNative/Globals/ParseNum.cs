@@ -8,13 +8,11 @@ public static unsafe partial class Globals
         "invalid syntax for integer"u8.CopyTo(new Span<byte>(&data->parsenum._str_1, 27));
         "decimal numbers not supported"u8.CopyTo(new Span<byte>(&data->parsenum._str_2, 30));
     }
-    /// ValueError, or SyntaxError at the lexer's line for a literal of the source.
     static void parse_num_error(GlobalData* data, mp_lexer_t* lex, byte* message)
     {
         if (lex == null) mp_raise_ValueError(data, translate(data, message));
         mp_lexer_raise(data, lex, &data->objexcept.mp_type_SyntaxError, translate(data, message));
     }
-    /// Skips a 0x, 0o or 0b prefix agreeing with *base (0: any, then 10 without one); returns its length.
     public static long mp_parse_num_base(GlobalData* data, byte* str, long len, int* @base)
     {
         int c = len >= 2 && str[0] == '0' ? str[1] | 0x20 : 0, prefix = c == 'x' ? 16 : c == 'o' ? 8 : c == 'b' ? 2 : 0;
@@ -42,6 +40,5 @@ public static unsafe partial class Globals
         if (overflow || !negative && value > MP_SMALL_INT_MAX) mp_raise_msg(data, &data->objexcept.mp_type_OverflowError, MP_ERROR_TEXT(data, "small int overflow"u8));
         return MP_OBJ_NEW_SMALL_INT(negative ? -value : value);
     }
-    /// No float type: raises the error that says so.
     public static byte* mp_parse_num_decimal(GlobalData* data, byte* str, long len, byte allow_imag, byte force_complex, mp_lexer_t* lex) { parse_num_error(data, lex, &data->parsenum._str_2); return null; }
 }

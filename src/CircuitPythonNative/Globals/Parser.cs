@@ -6,8 +6,8 @@ namespace CircuitPythonNative;
 /// MP_PARSE_QSTR_MAX_LEN bytes: const_object [object]. Lists: one node of N children. Children (?: may be null, ...: any count):
 /// assign [target..., value], augassign [target, op, value], import_as [dotted id, id?], import_from [level, id?, import_as... or
 /// OP_STAR token], if_stmt [cond, suite, ..., else?], for_stmt [target, iter, suite, else?], try_stmt [body, else?, finally?,
-/// except_clause [type?, id?, suite]...], with_stmt [with_item [expr, target?]..., suite], funcdef [id, params, annotation?, suite],
-/// classdef [id, arglist?, suite], decorated [decorator..., def], param/param_star/param_dstar [id?, annotation?, default?],
+/// except_clause [type?, id?, suite]...], with_stmt [with_item [expr, target?]..., suite], funcdef [id, params, null, suite],
+/// classdef [id, arglist?, suite], param/param_star/param_dstar [id?, null, default?],
 /// lambdef [params, expr], cond_expr [value, cond, else value], comparison [expr, op, expr...], binary_op [lhs, op, rhs], unary_op
 /// [op, expr], list_comp/generator [item, comp_for], dict_comp [dict_item, comp_for], comp_for [target, iter, comp_for/comp_if?],
 /// comp_if [cond, comp_for/comp_if?], call [callee, arglist], attr [expr, id], subscript [expr, index], slice [start?, stop?, step?].
@@ -50,10 +50,10 @@ public static unsafe partial class Globals
     /// Raises type(message) with a traceback naming the lexer's file and the line of its token.
     static void mp_lexer_raise(GlobalData* data, mp_lexer_t* lex, _mp_obj_type_t* type, compressed_string_t* message)
     { var exc = mp_obj_new_exception_msg(data, type, message); mp_obj_exception_add_traceback(data, exc, lex->source_name, lex->tok_line, MP_QSTR__lt_module_gt_); nlr_jump(data, exc); }
-    internal enum parse_item { expression, target, subscript, argument, parameter, lambda_parameter, name, import, dotted_import, with_item, dict_item }
+    internal enum parse_item { expression, target, subscript, argument, parameter, name, import, dotted_import, with_item, dict_item }
     /// Levels of MP_TOKEN_OP_PIPE .. MP_TOKEN_OP_PERCENT; rules (+ 64) of MP_TOKEN_KW_ASSERT .. MP_TOKEN_KW_WITH.
     static ReadOnlySpan<byte> parse_binary_levels => "012334455555"u8;
-    static int parse_statement_rule(long t) => t == MP_TOKEN_OP_AT ? RULE_decorated : t >= MP_TOKEN_KW_ASSERT && t <= MP_TOKEN_KW_WITH ? "PI\\J[K@@@@VSNTQ@@@O@@HMLWUY"u8[(int)(t - MP_TOKEN_KW_ASSERT)] - 64 : 0;
+    static int parse_statement_rule(long t) => t >= MP_TOKEN_KW_ASSERT && t <= MP_TOKEN_KW_WITH ? "PI\\J[K@@@@VSNTQ@@@O@@HMLWUY"u8[(int)(t - MP_TOKEN_KW_ASSERT)] - 64 : 0;
     static bool parse_starts_expression(long t) => t is >= MP_TOKEN_NAME and <= MP_TOKEN_KW_TRUE or MP_TOKEN_KW_NOT or MP_TOKEN_KW_LAMBDA or MP_TOKEN_OP_PLUS
         or MP_TOKEN_OP_MINUS or MP_TOKEN_OP_TILDE or MP_TOKEN_OP_STAR or MP_TOKEN_DEL_PAREN_OPEN or MP_TOKEN_DEL_BRACKET_OPEN or MP_TOKEN_DEL_BRACE_OPEN;
     static bool parse_starts_item(long t, parse_item kind) => kind >= name ? t == MP_TOKEN_NAME || kind >= with_item && parse_starts_expression(t)
@@ -107,10 +107,10 @@ public static unsafe partial class Globals
                     x = kind == import ? item(name) : kind == with_item ? test() : dotted_name();
                     return node(kind == with_item ? RULE_with_item : RULE_import_as, l, x, !accept(MP_TOKEN_KW_AS) ? 0 : kind == with_item ? binary(0) : item(name));
                 case dict_item: x = test(); expect(MP_TOKEN_DEL_COLON); return node(RULE_dict_item, l, x, test());
-                case parameter or lambda_parameter:
+                case parameter:
                     rule = accept(MP_TOKEN_OP_STAR) ? RULE_param_star : accept(MP_TOKEN_OP_DBL_STAR) ? RULE_param_dstar : rule;
-                    x = rule == RULE_param_star && peek() != MP_TOKEN_NAME ? 0 : item(name); y = test_if(kind == parameter && accept(MP_TOKEN_DEL_COLON));
-                    return node(rule, l, x, y, test_if(rule == RULE_param && accept(MP_TOKEN_DEL_EQUAL)));
+                    x = rule == RULE_param_star && peek() != MP_TOKEN_NAME ? 0 : item(name);
+                    return node(rule, l, x, 0, test_if(rule == RULE_param && accept(MP_TOKEN_DEL_EQUAL)));
                 case argument:
                     rule = accept(MP_TOKEN_OP_STAR) ? RULE_arg_star : accept(MP_TOKEN_OP_DBL_STAR) ? RULE_arg_dstar : rule; x = test();
                     return rule != RULE_param ? node(rule, l, x) : MP_PARSE_NODE_IS_ID(x) && accept(MP_TOKEN_DEL_EQUAL) ? node(RULE_arg_keyword, l, x, test()) : x;
@@ -133,7 +133,7 @@ public static unsafe partial class Globals
         long test()
         {
             long l = line(), x, y;
-            if (accept(MP_TOKEN_KW_LAMBDA)) { x = make(RULE_params, items(lambda_parameter, out _), l); expect(MP_TOKEN_DEL_COLON); return node(RULE_lambdef, l, x, test()); }
+            if (accept(MP_TOKEN_KW_LAMBDA)) { x = make(RULE_params, items(parameter, out _), l); expect(MP_TOKEN_DEL_COLON); return node(RULE_lambdef, l, x, test()); }
             x = logic(MP_TOKEN_KW_OR);
             if (!accept(MP_TOKEN_KW_IF)) return x;
             y = logic(MP_TOKEN_KW_OR); expect(MP_TOKEN_KW_ELSE); return node(RULE_cond_expr, l, x, y, test());
@@ -260,13 +260,9 @@ public static unsafe partial class Globals
             long l = line(), s0 = p->stack_len;
             int rule = parse_statement_rule(peek());
             if (rule < RULE_if_stmt) return simple_statements();
-            if (rule != RULE_decorated) consume();
+            consume();
             switch (rule)
             {
-                case RULE_decorated:
-                    while (accept(MP_TOKEN_OP_AT)) { push(test()); expect(MP_TOKEN_NEWLINE); }
-                    if (parse_statement_rule(peek()) is not (RULE_funcdef or RULE_classdef)) error();
-                    statement(); break;
                 case RULE_if_stmt:
                     do { push(test()); push(suite()); } while (accept(MP_TOKEN_KW_ELIF));
                     if (peek() == MP_TOKEN_KW_ELSE) push(else_suite()); break;
@@ -286,7 +282,7 @@ public static unsafe partial class Globals
                 case RULE_with_stmt: items(with_item, out _); push(suite()); break;
                 case RULE_funcdef:
                     push(item(name)); expect(MP_TOKEN_DEL_PAREN_OPEN); push(make(RULE_params, items(parameter, out _), l));
-                    expect(MP_TOKEN_DEL_PAREN_CLOSE); push(test_if(accept(MP_TOKEN_DEL_MINUS_MORE))); push(suite()); break;
+                    expect(MP_TOKEN_DEL_PAREN_CLOSE); push(0); push(suite()); break;
                 default: push(item(name)); push(accept(MP_TOKEN_DEL_PAREN_OPEN) ? display(MP_TOKEN_DEL_PAREN_CLOSE, RULE_arglist) : 0); push(suite()); break;
             }
             push(make(rule, p->stack_len - s0, l)); return 1;

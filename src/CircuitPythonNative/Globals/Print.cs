@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 namespace CircuitPythonNative;
-/// %d %i %u %x %X %p %s %q %c %% with flags -+ #,0, width, precision (or *).
 public static unsafe partial class Globals
 {
     public const int PF_FLAG_LEFT_ADJUST = 1, PF_FLAG_SHOW_SIGN = 2, PF_FLAG_SPACE_SIGN = 4, PF_FLAG_NO_TRAILZ = 8, PF_FLAG_SHOW_PREFIX = 16, PF_FLAG_SHOW_COMMA = 32, PF_FLAG_PAD_AFTER_SIGN = 64, PF_FLAG_CENTER_ADJUST = 128;
@@ -16,7 +15,6 @@ public static unsafe partial class Globals
     public static void vstr_printf(GlobalData* data, vstr_t* vstr, byte* fmt, params object[] arguments) { var p = vstr_printer(vstr); mp_printf(data, &p, fmt, arguments); }
     public static void vstr_vprintf(GlobalData* data, vstr_t* vstr, byte* fmt, __va_list_tag* ap) { var p = vstr_printer(vstr); mp_vprintf(data, &p, fmt, ap); }
     public static int mp_print_str(GlobalData* data, mp_print_t* print, byte* str) => mp_print_strn(data, print, str, e.strlen(str), 0, 0, 0);
-    /// Width counts UTF-8 characters.
     public static int mp_print_strn(GlobalData* data, mp_print_t* print, byte* str, long len, int flags, byte fill, int width)
     {
         long pad = width, at; for (long i = 0; i < len; i++) if ((str[i] & 0xc0) != 0x80) pad--;
@@ -53,7 +51,6 @@ public static unsafe partial class Globals
         {
             byte* s = fmt; long len = 0, v; while (*fmt != 0 && *fmt != '%') fmt++;
             if (fmt > s) { r += mp_print_strn(data, print, s, fmt - s, 0, 0, 0); continue; }
-            // a flag character's index is its PF_FLAG bit
             for (flags = 0; (f = "-+ \uffff#,0".IndexOf((char)*++fmt)) >= 0;) flags |= 1 << f;
             width = mp_printf_number(data, ref fmt, args); prec = -1;
             if (*fmt == '.') { fmt++; prec = mp_printf_number(data, ref fmt, args); }

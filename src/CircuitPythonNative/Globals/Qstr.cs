@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 using System.Text;
 namespace CircuitPythonNative;
 public unsafe partial struct mp_state_ctx_t { public qstr_pool_t* qstr_last_pool; public mp_print_t plat_print; }
-/// A qstr: hash, length, bytes, NUL; hash 0 (unnamed field) never matches.
 public static unsafe partial class Globals
 {
     public static void init_text(GlobalData* data)

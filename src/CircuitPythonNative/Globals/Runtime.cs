@@ -1,6 +1,5 @@
 using System;
 namespace CircuitPythonNative;
-/// NAME/GLOBAL namespaces, loaded modules (qstr keys), __main__, the pending exception, stack top and limit (bytes).
 public unsafe partial struct mp_state_ctx_t
 {
     public mp_obj_dict_t* dict_locals, dict_globals;
@@ -80,7 +79,6 @@ public static unsafe partial class Globals
         for (byte* x; (x = mp_iternext(data, it)) != MP_OBJ_STOP_ITERATION;) if (mp_obj_equal(data, x, v) != 0) return true;
         return false;
     }
-    /// int * sequence repeats the sequence.
     public static byte* mp_binary_op(GlobalData* data, int op, byte* lhs, byte* rhs)
     {
         if (op == MP_BINARY_OP_IS || op == MP_BINARY_OP_IS_NOT) return mp_obj_new_bool(data, (lhs == rhs) == (op == MP_BINARY_OP_IS));
@@ -93,7 +91,6 @@ public static unsafe partial class Globals
         if (r == null && op == MP_BINARY_OP_MULTIPLY && (mp_obj_is_small_int(lhs) || t == &data->objbool.mp_type_bool) && rt->binary_op != null) r = rt->binary_op(data, op, rhs, lhs);
         return r != null ? r : type_error(data, "unsupported types for %q: '%s', '%s'"u8, binary_op_method_name[op], type_name(data, lhs), type_name(data, rhs));
     }
-    /// iter_buf may be null.
     public static byte* mp_getiter(GlobalData* data, byte* o_in, mp_obj_iter_buf_t* iter_buf)
     {
         var t = mp_obj_get_type(data, o_in);
@@ -111,7 +108,6 @@ public static unsafe partial class Globals
         return t->call != null ? t->call(data, fun_in, n_args, n_kw, args) : not_callable(data, fun_in);
     }
     public static byte* mp_call_method_n_kw(GlobalData* data, long n_args, long n_kw, byte** args) { long s = args[1] == null ? 0 : 1; return mp_call_function_n_kw(data, args[0], n_args + s, n_kw, args + 2 - s); }
-    /// n_args_n_kw = n_args | n_kw &lt;&lt; 8; args: fun (or method, self/null), args, kw pairs, *args or null, **kwargs or null.
     public static byte* mp_call_method_n_kw_var(GlobalData* data, byte have_self, long n_args_n_kw, byte** args)
     {
         long n = n_args_n_kw & 0xff, n_kw = n_args_n_kw >> 8, n_star = 0, k = 0, s = have_self != 0 && args[1] != null ? 1 : 0;
@@ -131,7 +127,6 @@ public static unsafe partial class Globals
     }
     static void get_items(GlobalData* data, byte* seq, long* len, byte*** items) =>
         mp_obj_get_array(data, is_tuple(data, seq) || mp_obj_is_type(seq, &data->objlist.mp_type_list) ? seq : mp_call_function_1(data, (byte*)&data->objlist.mp_type_list, seq), len, items);
-    /// Unpacking stores the items in reverse: item 0 on top of the VM's stack; with a star the list of the rest is at items[r].
     static void unpack(GlobalData* data, byte* seq, long l, long r, int star, byte** items)
     {
         long len;
@@ -144,7 +139,6 @@ public static unsafe partial class Globals
         if (star != 0) items[r] = mp_obj_new_list(data, len - l - r, q + l);
     }
     public static void mp_unpack_sequence(GlobalData* data, byte* seq_in, long num, byte** items) => unpack(data, seq_in, num, 0, 0, items);
-    /// num_in = left | right &lt;&lt; 8.
     public static void mp_unpack_ex(GlobalData* data, byte* seq_in, long num_in, byte** items) => unpack(data, seq_in, num_in & 0xff, num_in >> 8, 1, items);
     static byte* bind(GlobalData* data, byte** d) => d[1] == null ? d[0] : mp_obj_new_bound_meth(data, d[0], d[1]);
     public static byte* mp_load_attr(GlobalData* data, byte* @base, long attr) { var d = stackalloc byte*[2]; mp_load_method(data, @base, attr, d); return bind(data, d); }
@@ -182,11 +176,9 @@ public static unsafe partial class Globals
         if (t->attr != null) t->attr(data, @base, attr, d);
         if (d[0] != null) attribute_error(data, @base, attr);
     }
-    /// A non-generator iterator just gives its next item (YIELD) or None at its end (NORMAL); a throw raises.
     public static int mp_resume(GlobalData* data, byte* self_in, byte* send_value, byte* throw_value, byte** ret_val)
     {
         if (mp_obj_is_type(self_in, &data->objgenerator.mp_type_gen_instance)) return mp_obj_gen_resume(data, self_in, send_value, throw_value, ret_val);
-        if (throw_value != null) nlr_jump(data, throw_value);
         var r = mp_iternext(data, self_in);
         *ret_val = r == MP_OBJ_STOP_ITERATION ? mp_const_none(data) : r;
         return r == MP_OBJ_STOP_ITERATION ? MP_VM_RETURN_NORMAL : MP_VM_RETURN_YIELD;
@@ -195,7 +187,6 @@ public static unsafe partial class Globals
         : mp_obj_is_exception_instance(data, o) != 0 ? o : type_error(data, "exceptions must derive from BaseException"u8);
     public static byte* mp_parse_compile_execute(GlobalData* data, mp_lexer_t* lex, int parse_input_kind, mp_obj_dict_t* globals, mp_obj_dict_t* locals) =>
         execute(data, lex, parse_input_kind, null, globals, locals);
-    /// Runs source, or the frozen code rc, in those namespaces.
     static byte* execute(GlobalData* data, mp_lexer_t* lex, int kind, mp_raw_code_t* rc, mp_obj_dict_t* globals, mp_obj_dict_t* locals)
     {
         var s = &data->mp_state_ctx;
@@ -210,7 +201,6 @@ public static unsafe partial class Globals
         }
         finally { s->dict_globals = g; s->dict_locals = l; }
     }
-    /// Prints the exception and gives null; arg2 MP_OBJ_SENTINEL: one argument.
     public static byte* mp_call_function_2_protected(GlobalData* data, byte* fun, byte* arg1, byte* arg2)
     {
         nlr_buf_t nlr = default;
@@ -220,7 +210,6 @@ public static unsafe partial class Globals
     }
     public static byte* mp_call_function_1_protected(GlobalData* data, byte* fun, byte* arg) => mp_call_function_2_protected(data, fun, arg, MP_OBJ_SENTINEL);
     public static void mp_handle_pending(GlobalData* data) { var e = data->mp_state_ctx.mp_pending_exception; data->mp_state_ctx.mp_pending_exception = null; if (e != null) nlr_jump(data, e); }
-    /// Limit: 1 MiB (.NET secondary threads have 1.5 MiB).
     public static void mp_stack_ctrl_init(GlobalData* data) { byte here; data->mp_state_ctx.stack_top = &here; if (data->mp_state_ctx.stack_limit == 0) data->mp_state_ctx.stack_limit = 1 << 20; }
     public static void mp_stack_set_top(GlobalData* data, byte* top) => data->mp_state_ctx.stack_top = top;
     public static long mp_stack_usage(GlobalData* data) { byte here; return data->mp_state_ctx.stack_top - &here; }

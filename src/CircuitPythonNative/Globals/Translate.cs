@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Text;
 namespace CircuitPythonNative;
-/// Pairs: original, then length and bits of a canonical code (Shannon lengths); lengths[i]: codes of i + 1 bits.
 public static unsafe partial class Globals
 {
     static readonly int[] translate_field_offsets = field_offsets<Modules.translate.ModuleData>()[2..];

@@ -1,5 +1,4 @@
 namespace CircuitPythonNative;
-/// attr[c] (c < 128): space 1, digit 2, upper 4, lower 8, hex digit 16.
 public static unsafe partial class Globals
 {
     static void init_unicode(GlobalData* data)

@@ -1,7 +1,6 @@
 using System;
 namespace CircuitPythonNative;
 public static unsafe partial class Globals {
-  /// The value or exception is in code_state->result.
   public const int MP_VM_RETURN_NORMAL = 0, MP_VM_RETURN_YIELD = 1, MP_VM_RETURN_EXCEPTION = 2;
   public static long mp_decode_uint(GlobalData* data, byte** ptr) { long v = 0; for (byte b = 0x80; (b & 0x80) != 0; v = v << 7 | (long)(b & 0x7f)) b = *(*ptr)++; return v; }
   public static long mp_decode_uint_value(GlobalData* data, byte* ptr) => mp_decode_uint(data, &ptr);
@@ -58,7 +57,6 @@ public static unsafe partial class Globals {
     for (long l; ip < end && (at += mp_decode_uint(data, &ip)) <= cs->ip - code; line = l) l = mp_decode_uint(data, &ip);
     mp_obj_exception_add_traceback(data, exc, file, line, block);
   }
-  /// A finally handler on the way gets a reason (dest, count left, pop).
   static byte* vm_unwind(GlobalData* data, mp_code_state_t* cs, byte*** sp, long count, long pop, byte* dest) {
     while (count-- > 0) {
       var e = cs->exc_sp--; *sp = e->val_sp;
@@ -69,30 +67,27 @@ public static unsafe partial class Globals {
     *sp -= pop; return dest;
   }
   static byte* vm_target(byte* ip) => ip + 2 + (short)(ip[0] | ip[1] << 8);
-  /// inject_exc is raised at the paused instruction.
   public static int mp_execute_bytecode(GlobalData* data, mp_code_state_t* cs, byte* inject_exc) {
     var old = mp_globals_get(data); int kind = -1;
     for (mp_globals_set(data, cs->fun_bc->globals); kind < 0; ) {
       nlr_buf_t nlr = default; byte reraise = 0;
-      try { nlr_push_tail(data, &nlr); kind = vm_run(data, cs, inject_exc, &reraise); nlr_pop(data); }
+      try { nlr_push_tail(data, &nlr); kind = vm_run(data, cs, &reraise); nlr_pop(data); }
       catch (LongjmpException) {
-        byte* x = nlr.ret_val; var e = cs->exc_sp; inject_exc = null;
+        byte* x = nlr.ret_val; var e = cs->exc_sp;
         if (reraise == 0) vm_add_traceback(data, cs, x);
         while (e >= cs->exc_stack && e->exc != null) e--;
         if ((cs->exc_sp = e) < cs->exc_stack) { cs->result = x; kind = MP_VM_RETURN_EXCEPTION; continue; }
-        // except: becomes active; finally/with: popped
         *(cs->sp = e->val_sp + 1) = x; cs->ip = e->handler;
         if (e->kind == MP_BC_SETUP_EXCEPT) e->exc = x; else cs->exc_sp--;
       }
     }
     mp_globals_set(data, old); return kind;
   }
-  static int vm_run(GlobalData* data, mp_code_state_t* cs, byte* inject_exc, byte* reraise) {
+  static int vm_run(GlobalData* data, mp_code_state_t* cs, byte* reraise) {
     mp_stack_check(data);
     long arg = 0, n, m;
     byte** fastn = &cs->state + cs->n_state - 1, t = stackalloc byte*[5], sp = cs->sp, slot;
     byte* ip = cs->ip, none = mp_const_none(data), top = null;
-    if (inject_exc != null && *ip != MP_BC_YIELD_FROM) nlr_jump(data, inject_exc);
     for (byte op; ; ) { // masks: ops with a uint argument
       if ((((op = *(cs->ip = ip++)) < 64 ? 0xff7e00800c7fff60UL >> op : 0x32fUL >> (op - 64)) & 1) != 0) arg = mp_decode_uint(data, &ip);
       switch (op) {
@@ -170,7 +165,7 @@ public static unsafe partial class Globals {
         *reraise = 1; nlr_jump(data, e->exc); break;
       case MP_BC_YIELD_VALUE: cs->ip = ip; cs->sp = sp; cs->result = *sp; return MP_VM_RETURN_YIELD;
       case MP_BC_YIELD_FROM:
-        n = mp_resume(data, sp[-1], inject_exc == null ? *sp : none, inject_exc, &top); inject_exc = null;
+        n = mp_resume(data, sp[-1], *sp, null, &top);
         if (n == MP_VM_RETURN_YIELD) { cs->sp = sp; cs->result = top; return MP_VM_RETURN_YIELD; }
         if (n == MP_VM_RETURN_EXCEPTION) nlr_jump(data, top);
         *--sp = top; break;

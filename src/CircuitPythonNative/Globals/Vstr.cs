@@ -1,6 +1,5 @@
 using System;
 namespace CircuitPythonNative;
-/// A fixed buffer never grows: what does not fit is dropped.
 public static unsafe partial class Globals
 {
     public static void vstr_init(GlobalData* data, vstr_t* vstr, long alloc) => *vstr = new vstr_t { alloc = alloc, buf = m_malloc(data, alloc, 0) };

@@ -12,7 +12,6 @@ public unsafe struct scope_t
     public long scope_flags, emit_options, num_pos_args, num_kwonly_args, num_def_pos_args, num_locals, id_info_alloc, id_info_len;
     public id_info_t* id_info;
 }
-/// Emitter state (the size pass records what the emit pass allocates), then the state of the compile that drives it.
 [StructLayout(LayoutKind.Sequential)]
 public unsafe struct emit_t
 {

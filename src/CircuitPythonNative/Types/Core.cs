@@ -4,9 +4,6 @@ using CircuitPythonNative.AnonymousTypes;
 
 namespace CircuitPythonNative;
 
-/// <summary>
-/// A non-local return point: the previous buffer in the chain and the value that was raised.
-/// </summary>
 [StructLayout(LayoutKind.Sequential)]
 public unsafe struct nlr_buf_t
 {
@@ -14,10 +11,6 @@ public unsafe struct nlr_buf_t
     public byte* ret_val;
 }
 
-/// <summary>
-/// A type object, 120 bytes: the base, flags and name (a qstr) as two 16-bit values, then 13
-/// pointer-sized slots. Routine slots take the state block first.
-/// </summary>
 [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 120)]
 public unsafe struct _mp_obj_type_t
 {
@@ -66,10 +59,6 @@ public unsafe struct _mp_rom_map_elem_t
     public byte* value;
 }
 
-/// <summary>
-/// The same 24 bytes as the anonymous map header: flag bytes and the used count in the first
-/// eight, then the allocated count and the table.
-/// </summary>
 [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 24)]
 public unsafe struct mp_map_t
 {
@@ -97,7 +86,6 @@ public unsafe struct mp_obj_str_t
     [FieldOffset(24)] public byte* data;
 }
 
-/// <summary>A tuple: a 16-byte header, then its items inline.</summary>
 [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 24)]
 public unsafe struct mp_obj_tuple_t
 {
@@ -135,7 +123,6 @@ public unsafe struct _mp_obj_singleton_t
     [FieldOffset(8)] public long name;
 }
 
-/// <summary>A built-in function of fixed arity: the routine is cast by the type (0 to 3 arguments).</summary>
 [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 16)]
 public unsafe struct _mp_obj_fun_builtin_fixed_t
 {
@@ -159,10 +146,6 @@ public unsafe struct mp_print_t
     public delegate*<GlobalData*, byte*, byte*, long, void> print_strn;
 }
 
-/// <summary>
-/// The arguments of a C-style variadic routine: a GCHandle to its object[] and the index of
-/// the next argument.
-/// </summary>
 [StructLayout(LayoutKind.Sequential)]
 public struct __va_list_tag
 {
@@ -170,7 +153,6 @@ public struct __va_list_tag
     public long index;
 }
 
-/// <summary>A compressed message: a 16-bit value, then the bytes of its code.</summary>
 [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 3)]
 public struct compressed_string_t
 {
@@ -178,7 +160,6 @@ public struct compressed_string_t
     [FieldOffset(2)] public byte data;
 }
 
-/// <summary>A qstr pool: a 32-byte header, then the pointers to its strings.</summary>
 [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 40)]
 public unsafe struct qstr_pool_t
 {
@@ -209,7 +190,6 @@ public unsafe struct mp_buffer_info_t
     public long typecode;
 }
 
-/// <summary>Room for a small iterator object on the caller's stack.</summary>
 [StructLayout(LayoutKind.Sequential)]
 public unsafe struct mp_obj_iter_buf_t
 {
@@ -227,7 +207,6 @@ public struct mp_bound_slice_t
     public long step;
 }
 
-/// <summary>An allowed argument: its name, its flags and its default (16 bytes).</summary>
 [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 16)]
 public unsafe struct _mp_arg_t
 {
@@ -253,7 +232,6 @@ public unsafe struct mp_obj_property_t
     public byte* deleter;
 }
 
-/// <summary>A named tuple type: the type object, then the field count and the field names.</summary>
 [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 136)]
 public unsafe struct _mp_obj_namedtuple_type_t
 {
@@ -262,18 +240,11 @@ public unsafe struct _mp_obj_namedtuple_type_t
     [FieldOffset(128)] public long fields;
 }
 
-/// <summary>
-/// The mutable interpreter state. Each area declares its own fields in its own part; a
-/// collection scans the whole struct for roots, so fields are pointer-aligned words.
-/// </summary>
 public unsafe partial struct mp_state_ctx_t
 {
     public nlr_buf_t* nlr_top;
 }
 
-/// <summary>
-/// The state block of one instance: the static data of every module and the mutable state.
-/// </summary>
 [StructLayout(LayoutKind.Sequential, Pack = 8)]
 public struct GlobalData
 {
@@ -318,13 +289,6 @@ public struct GlobalData
     public Modules.objrange.ModuleData objrange;
     public Modules.objexcept.ModuleData objexcept;
     public Modules.modbuiltins.ModuleData modbuiltins;
-    public Modules.modbinascii.ModuleData modbinascii;
-    public Modules.modre.ModuleData modre;
-    public Modules.modjson.ModuleData modjson;
-    public Modules.moderrno.ModuleData moderrno;
-    public Modules.modgc.ModuleData modgc;
-    public Modules.vfs_posix_file.ModuleData vfs_posix_file;
-    public Modules.virtualpin.ModuleData virtualpin;
     public mp_state_ctx_t mp_state_ctx;
     public Modules.main.ModuleData main;
 }

@@ -1,11 +1,9 @@
 using System.Runtime.InteropServices;
 namespace CircuitPythonNative;
-/// readbyte: the next byte or -1 at the end.
 [StructLayout(LayoutKind.Sequential)]
 public unsafe struct mp_reader_t { public byte* data; public delegate*<GlobalData*, byte*, int> readbyte; public delegate*<GlobalData*, byte*, void> close; }
 [StructLayout(LayoutKind.Sequential)]
 public unsafe struct mp_reader_mem_t { public byte* beg, cur, end; public long free_len; }
-/// The current token: kind (MP_TOKEN_*), start, text (names, numbers, decoded strings) in tok_buf.
 [StructLayout(LayoutKind.Sequential)]
 public unsafe struct mp_lexer_t
 {
@@ -13,16 +11,12 @@ public unsafe struct mp_lexer_t
     public long line, column, emit_dent, nested_bracket_level, num_indent_level, alloc_indent_level;
     public long* indent_level; public long tok_line, tok_column, tok_kind, tok_len, tok_alloc; public byte* tok_buf;
 }
-/// `used` bytes of `alloc` of struct nodes follow the header.
 [StructLayout(LayoutKind.Sequential)]
 public unsafe struct mp_parse_chunk_t { public mp_parse_chunk_t* next; public long alloc, used; }
 [StructLayout(LayoutKind.Sequential)]
 public unsafe struct mp_parse_tree_t { public long root; public mp_parse_chunk_t* chunk; }
-/// Rule id in the low 8 bits of kind_num_nodes, child count above; `nodes` is the first child (`&pns->nodes` the array).
 [StructLayout(LayoutKind.Sequential)]
 public unsafe struct mp_parse_node_struct_t { public int source_line, kind_num_nodes; public long nodes; }
-/// stack: finished nodes not yet in a parent.
 [StructLayout(LayoutKind.Sequential)]
 public unsafe struct parser_t { public mp_lexer_t* lex; public long* stack; public long stack_len, stack_alloc; public mp_parse_chunk_t* chunk; }
-/// parser_state: the running parser (a root for the collector).
 public unsafe partial struct mp_state_ctx_t { public parser_t* parser_state; }

@@ -2,7 +2,6 @@ using System.Runtime.InteropServices;
 
 namespace CircuitPythonNative
 {
-    /// <summary>A raw code record (32 bytes): kind, scope flags, positional argument count, then the code and its constant table.</summary>
     [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 32)]
     public unsafe struct mp_raw_code_t
     {
@@ -14,11 +13,8 @@ namespace CircuitPythonNative
         [FieldOffset(24)] public long fun_data_len;
     }
 
-    /// def_args: a tuple or null; def_kw_args: a dict or null.
     public unsafe struct mp_obj_fun_bc_t { public _mp_obj_type_t* type; public mp_obj_dict_t* globals; public byte* bytecode; public long* const_table; public byte* def_args, def_kw_args; }
-    /// kind: the MP_BC_SETUP_* opcode; exc: the exception while an except handler runs.
     public unsafe struct mp_exc_stack_t { public byte* handler; public byte** val_sp; public long kind; public byte* exc; }
-    /// state (inline): local i at state[n_state - 1 - i], the value stack up from state[0]; then the exception stack.
     public unsafe struct mp_code_state_t { public mp_obj_fun_bc_t* fun_bc; public byte* ip; public byte** sp; public long n_state; public mp_exc_stack_t* exc_stack, exc_sp; public byte* result, state; }
     public unsafe struct mp_obj_closure_t { public _mp_obj_type_t* type; public byte* fun; public long n_closed; public byte* closed; }
     public unsafe struct mp_obj_gen_wrap_t { public _mp_obj_type_t* type; public byte* fun; }
