@@ -28,6 +28,8 @@ public unsafe class InstanceTests
         try { instance.nlr_push_tail(&inner); instance.nlr_jump((byte*)0x1234); }
         catch (LongjmpException) { Equal((IntPtr)0x1234, (IntPtr)inner.ret_val); }
         True(instance.Data->mp_state_ctx.nlr_top == &outer);
+        instance.nlr_pop();
+        Throws<Exception>(() => instance.nlr_jump(null));
     }
 
     [Fact]

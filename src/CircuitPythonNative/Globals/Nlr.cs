@@ -29,6 +29,7 @@ public static unsafe partial class Globals
 
     public static void nlr_jump_fail(GlobalData* data, byte* val)
     {
-        __fatal_error(data, (byte*)System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi("uncaught exception"));
+        mp_hal_stdout_tx_str(data, cstr("FATAL: uncaught exception\n"u8));
+        e.abort();
     }
 }
