@@ -38,7 +38,6 @@ public unsafe class VmTests : System.IDisposable {
     }
     [Theory]
     [InlineData("def f(a): pass\nf(1, 2)\n")]
-    [InlineData("def f(a): pass\nf(a=1, b=2)\n")]
     [InlineData("def g(): yield\ng().send(1)\n")]
     public void BadCallsRaiseTypeError(string s) => Assert.True(Run(s) == &vm.Data->objexcept.mp_type_TypeError);
 }

@@ -8,15 +8,15 @@ public static unsafe partial class Globals
         var t = &b->mp_module_builtins_globals_table;
         *t++ = entry(MP_QSTR___name__, MP_OBJ_NEW_QSTR(MP_QSTR_builtins));
         var q = stackalloc long[] { MP_QSTR___build_class__, MP_QSTR_eval, MP_QSTR_exec, MP_QSTR_getattr, MP_QSTR_next, MP_QSTR_pow, MP_QSTR_sum, MP_QSTR_abs,
-            MP_QSTR_all, MP_QSTR_any, MP_QSTR_chr, MP_QSTR_hex, MP_QSTR_iter, MP_QSTR_len, MP_QSTR_ord, MP_QSTR_repr, MP_QSTR___repl_print__, MP_QSTR_hasattr,
+            MP_QSTR_all, MP_QSTR_any, MP_QSTR_chr, MP_QSTR_iter, MP_QSTR_len, MP_QSTR_ord, MP_QSTR_repr, MP_QSTR___repl_print__, MP_QSTR_hasattr,
             MP_QSTR_isinstance, MP_QSTR_globals, MP_QSTR_max, MP_QSTR_min, MP_QSTR_print, MP_QSTR_sorted };
         var f = stackalloc delegate*<GlobalData*, long, byte**, byte*>[] { &builtin___build_class__, &builtin_eval, &builtin_exec, &builtin_getattr, &builtin_next,
-            &builtin_pow, &builtin_sum, &builtin_abs, &builtin_all, &builtin_any, &builtin_chr, &builtin_hex, &builtin_iter, &builtin_len, &builtin_ord, &builtin_repr,
+            &builtin_pow, &builtin_sum, &builtin_abs, &builtin_all, &builtin_any, &builtin_chr, &builtin_iter, &builtin_len, &builtin_ord, &builtin_repr,
             &builtin___repl_print__, &builtin_hasattr, &builtin_isinstance, &builtin_globals, &builtin_max, &builtin_min };
         var fk = stackalloc delegate*<GlobalData*, long, byte**, mp_map_t*, byte*>[] { &builtin_print, &builtin_sorted };
-        var n = "2x131323122212111111111111111111112222001x1x0x11";
-        for (var i = 0; i < 24; i++) *t++ = entry(q[i], fun_var(data, (byte*)&b->mp_builtin___build_class___obj + 24 * i, n[2 * i] - '0', n[2 * i + 1] == 'x' ? 255 : n[2 * i + 1] - '0',
-            i > 21 ? fk[i - 22] : f[i], (byte)(i > 21 ? 1 : 0)));
+        var n = "2x1313231222121111111111111111112222001x1x0x11";
+        for (var i = 0; i < 23; i++) *t++ = entry(q[i], fun_var(data, (byte*)&b->mp_builtin___build_class___obj + 24 * i, n[2 * i] - '0', n[2 * i + 1] == 'x' ? 255 : n[2 * i + 1] - '0',
+            i > 20 ? fk[i - 21] : f[i], (byte)(i > 20 ? 1 : 0)));
         var v = stackalloc void*[] { &data->objint.mp_type_int, &data->objbool.mp_type_bool, &data->objstr.mp_type_str, &data->objstr.mp_type_bytes,
             &data->objtuple.mp_type_tuple, &data->objlist.mp_type_list, &data->objdict.mp_type_dict, &data->objrange.mp_type_range, &data->objslice.mp_type_slice,
             &data->objtype.mp_type_type, &data->objtype.mp_type_object, &data->objproperty.mp_type_property, &data->objtype.mp_type_staticmethod,
@@ -24,7 +24,7 @@ public static unsafe partial class Globals
         for (var i = 0; i < 40; i++) { var y = i < 15 ? (_mp_obj_type_t*)v[i] : &data->objexcept.mp_type_BaseException + i - 15; *t++ = entry(y->name, y); }
         *t = entry(MP_QSTR_Ellipsis, &data->objsingleton.mp_const_ellipsis_obj);
         b->mp_module_builtins.type = &data->objmodule.mp_type_module;
-        b->mp_module_builtins.globals = mp_init_fixed_dict(data, &b->mp_module_builtins_globals, &b->mp_module_builtins_globals_table, 66);
+        b->mp_module_builtins.globals = mp_init_fixed_dict(data, &b->mp_module_builtins_globals, &b->mp_module_builtins_globals_table, 65);
     }
     static byte* builtin_abs(GlobalData* data, long n, byte** a) => mp_unary_op(data, MP_UNARY_OP_ABS, a[0]);
     static byte* builtin_len(GlobalData* data, long n, byte** a) => mp_obj_len(data, a[0]);
@@ -48,7 +48,6 @@ public static unsafe partial class Globals
         else mp_obj_print_helper(data, &p, o, kind);
         return mp_obj_new_str_from_vstr(data, &data->objstr.mp_type_str, &s);
     }
-    static byte* builtin_hex(GlobalData* data, long n, byte** a) => print_to_str(data, a[0], 0, 16);
     static byte* builtin_repr(GlobalData* data, long n, byte** a) => print_to_str(data, a[0], PRINT_REPR);
     static byte* builtin_chr(GlobalData* data, long n, byte** a) => (ulong)mp_obj_get_int(data, a[0]) < 0x110000 ? print_to_str(data, a[0], -1) : value_error(data, "chr() arg not in range(0x110000)"u8);
     static byte* builtin_ord(GlobalData* data, long n, byte** a)

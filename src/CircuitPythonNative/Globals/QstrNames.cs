@@ -45,7 +45,7 @@ namespace CircuitPythonNative
             MP_QSTR_ZeroDivisionError = 111, MP_QSTR_any = 112, MP_QSTR_chr = 114, MP_QSTR_json = 116,
             MP_QSTR_eval = 117, MP_QSTR_exec = 119, MP_QSTR_heap_unlock = 120, MP_QSTR_ellipsis = 121,
             MP_QSTR_Ellipsis = 122, MP_QSTR_dict_keys = 123, MP_QSTR_slice = 124, MP_QSTR_iterator = 125,
-            MP_QSTR_EOFError = 126, MP_QSTR_hex = 127, MP_QSTR_a2b_base64 = 128, MP_QSTR_classmethod = 129,
+            MP_QSTR_EOFError = 126, MP_QSTR_a2b_base64 = 128, MP_QSTR_classmethod = 129,
             MP_QSTR_super = 130, MP_QSTR_split = 131, MP_QSTR___xor__ = 132, MP_QSTR_dict_values = 133,
             MP_QSTR___neg__ = 134, MP_QSTR_hash = 136, MP_QSTR_index = 137, MP_QSTR___pos__ = 138, MP_QSTR_iter = 139,
             MP_QSTR_Exception = 140, MP_QSTR_len = 141, MP_QSTR_lstrip = 142, MP_QSTR_max = 143, MP_QSTR_next = 144,
