@@ -28,6 +28,8 @@ public unsafe class FrontTests
         Equal((RULE_funcdef, RULE_assign), (Kind(r.Integer0), Kind(r.Integer0, 1)));
         var t = new mp_parse_tree_t { chunk = r.StructPointer1 }; i.mp_parse_tree_clear(&t);
         Equal(-31, MP_OBJ_SMALL_INT_VALUE(i.mp_parse_num_integer(S(" -0x_1F "), 8, 0, null)));
+        True(Raises(i, () => i.mp_parse_num_integer(S("0x1G"), 4, 16, null), &e->mp_type_ValueError));
+        Equal((RULE_while_stmt, MP_PARSE_NODE_LEAF_KIND(MP_PARSE_NODE_STRUCT(Parse(i, "x", MP_PARSE_EVAL_INPUT))->nodes)), (Kind(Parse(i, "while x:\n  pass\n", MP_PARSE_SINGLE_INPUT)), MP_PARSE_NODE_ID));
         True(Raises(i, () => Parse(i, "if x:\n    y\n  z\n"), &e->mp_type_IndentationError, 3));
         foreach (var s in new[] { "y = 'abc\n", "@d\ndef f(): pass\n", "def f(a: int): pass\n", "def f() -> int: pass\n" }) True(Raises(i, () => Parse(i, s), &e->mp_type_SyntaxError));
     }

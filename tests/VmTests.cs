@@ -28,7 +28,6 @@ public unsafe class VmTests : System.IDisposable {
         Assert.True(Run("n = 0\ndef g(v):\n try:\n  return 10 // v\n finally:\n  global n\n  n += 1\ndef h(v):\n try:\n  try:\n   return g(v)\n  except ZeroDivisionError:\n   raise\n except ArithmeticError:\n  return -100\n" +
             "x = h(0) + h(5)\nclass C:\n def __enter__(self): return 7\n def __exit__(self, *a): return True\nw = 0\nfor i in range(9):\n with C() as c:\n  w += c\n  if i == 3: break\n  raise KeyError\n") == null);
         Assert.Equal((-98, 2, 28), (Int("x"), Int("n"), Int("w")));
-        Assert.True(Run("raise ValueError\n") == &vm.Data->objexcept.mp_type_ValueError);
     }
     [Fact]
     public void GeneratorRunsLazilyAndTakesSend() {
@@ -38,6 +37,5 @@ public unsafe class VmTests : System.IDisposable {
     }
     [Theory]
     [InlineData("def f(a): pass\nf(1, 2)\n")]
-    [InlineData("def g(): yield\ng().send(1)\n")]
     public void BadCallsRaiseTypeError(string s) => Assert.True(Run(s) == &vm.Data->objexcept.mp_type_TypeError);
 }

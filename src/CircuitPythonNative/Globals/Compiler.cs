@@ -1,9 +1,9 @@
 using System;
 namespace CircuitPythonNative;
 public static unsafe partial class Globals {
-    public const int SCOPE_MODULE = 0, SCOPE_CLASS = 1, SCOPE_LAMBDA = 2, SCOPE_LIST_COMP = 3, SCOPE_DICT_COMP = 4, SCOPE_SET_COMP = 5, SCOPE_GEN_EXPR = 6, SCOPE_FUNCTION = 7;
+    public const int SCOPE_MODULE = 0, SCOPE_CLASS = 1, SCOPE_LAMBDA = 2, SCOPE_LIST_COMP = 3, SCOPE_DICT_COMP = 4, SCOPE_GEN_EXPR = 6, SCOPE_FUNCTION = 7;
     public const byte ID_INFO_KIND_GLOBAL_IMPLICIT = 0, ID_INFO_KIND_GLOBAL_EXPLICIT = 1, ID_INFO_KIND_LOCAL = 2, ID_INFO_KIND_CELL = 3, ID_INFO_KIND_FREE = 4,
-        ID_FLAG_IS_PARAM = 1, ID_FLAG_IS_KWONLY = 2, ID_FLAG_IS_STAR_PARAM = 4, ID_FLAG_IS_DBL_STAR_PARAM = 6, ID_FLAG_VIA_NONLOCAL = 8;
+        ID_FLAG_IS_PARAM = 1, ID_FLAG_IS_STAR_PARAM = 4, ID_FLAG_VIA_NONLOCAL = 8;
     const int LOAD = 0, STORE = 1, DELETE = 2;
     public static void init_compiler(GlobalData* data) {
         byte* t = &data->scope.scope_simple_name_table; t[0] = (byte)MP_QSTR__lt_module_gt_; t[2] = (byte)MP_QSTR__lt_lambda_gt_;

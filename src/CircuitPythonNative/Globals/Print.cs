@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace CircuitPythonNative;
 public static unsafe partial class Globals
 {
-    public const int PF_FLAG_LEFT_ADJUST = 1, PF_FLAG_SHOW_SIGN = 2, PF_FLAG_SPACE_SIGN = 4, PF_FLAG_NO_TRAILZ = 8, PF_FLAG_SHOW_PREFIX = 16, PF_FLAG_SHOW_COMMA = 32, PF_FLAG_PAD_AFTER_SIGN = 64, PF_FLAG_CENTER_ADJUST = 128;
+    public const int PF_FLAG_LEFT_ADJUST = 1, PF_FLAG_SHOW_SIGN = 2, PF_FLAG_SHOW_PREFIX = 16, PF_FLAG_SHOW_COMMA = 32, PF_FLAG_PAD_AFTER_SIGN = 64, PF_FLAG_CENTER_ADJUST = 128;
     public delegate int va_body(__va_list_tag* ap);
     public static mp_print_t* mp_plat_print(GlobalData* data) { var p = &data->mp_state_ctx.plat_print; p->print_strn = &plat_print_strn; return p; }
     static void plat_print_strn(GlobalData* data, byte* self, byte* str, long len) => mp_hal_stdout_tx_strn(data, str, len);
