@@ -5,6 +5,7 @@ namespace CircuitPythonNative
         public static void init_globals(GlobalData* data)
         {
             init_text(data);
+            init_memory(data);
             init_front(data);
             init_objects_a(data);
             init_objects_b(data);
