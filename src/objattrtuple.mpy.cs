@@ -13,6 +13,10 @@ namespace CircuitPythonNative.Modules
         [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 11)]
         public struct ModuleData
         {
+            [FieldOffset(0)] public Byte _str;
+            [FieldOffset(2)] public Byte _str_1;
+            [FieldOffset(5)] public Byte _str_2;
+            [FieldOffset(9)] public Byte _str_3;
         }
     }
 }

@@ -4,11 +4,10 @@ using Xunit;
 using static CircuitPythonNative.Globals;
 public unsafe class ObjectsATests
 {
-    static void Add(GlobalData* _, byte* s, byte* t, long n) { Buffer.MemoryCopy(t, s + 8 + *(long*)s, n, n); *(long*)s += n; }
     static string Show(GlobalData* d, byte* o, int k = 2)
     {
-        var b = stackalloc byte[400]; var p = new mp_print_t { data = b, print_strn = &Add };
-        if (k < 0) mp_obj_print_exception(d, &p, o); else mp_obj_print_helper(d, &p, o, k); return TestInstance.Text(b + 8, *(long*)b);
+        vstr_t v; mp_print_t p; vstr_init_print(d, &v, 16, &p);
+        if (k < 0) mp_obj_print_exception(d, &p, o); else mp_obj_print_helper(d, &p, o, k); return TestInstance.Text(v.buf, v.len);
     }
     static string Err(GlobalData* d, Action a) { nlr_buf_t n = default; try { nlr_push_tail(d, &n); a(); return null; } catch (LongjmpException) { return Show(d, n.ret_val); } }
     static byte* I(long v) => MP_OBJ_NEW_SMALL_INT(v);
