@@ -1,17 +1,18 @@
 using CircuitPythonNative;
 using Xunit;
 using static CircuitPythonNative.Globals;
+using static TestInstance;
 public unsafe class CompilerTests
 {
-    static byte* Compile(Instance vm, string src, int kind = MP_PARSE_FILE_INPUT)
+    static byte* Compile(Instance vm, string src)
     {
-        vm.Data->main.stack_top = (byte*)&kind; var p = vm.mp_parse(vm.mp_lexer_new_from_str_len(MP_QSTR__lt_stdin_gt_, TestInstance.Str(src), src.Length, 0), kind);
+        var p = vm.mp_parse(Lex(vm, src), MP_PARSE_FILE_INPUT);
         var tree = new mp_parse_tree_t { root = p.Integer0, chunk = p.StructPointer1 }; return vm.mp_compile(&tree, MP_QSTR__lt_stdin_gt_, 0, 0);
     }
     [Fact]
     public void EmitterWrites()
     {
-        using var vm = TestInstance.Create(runtime: false);
+        using var vm = Create(false);
         var scope = vm.scope_new(SCOPE_MODULE, 0, MP_QSTR__lt_stdin_gt_, 0); var e = vm.emit_bc_new(); vm.emit_bc_set_max_num_labels(e, 1);
         for (int pass = MP_PASS_SIZE; pass <= MP_PASS_EMIT; pass++)
         {
@@ -24,7 +25,7 @@ public unsafe class CompilerTests
     [Fact]
     public void CompilesAll()
     {
-        using var vm = TestInstance.Create();
+        using var vm = Create();
         Assert.True(Compile(vm, @"import s, a.b as ab
 from m import *
 a, *b, c = d; o.a += 1
@@ -41,8 +42,6 @@ for i in y:
 with o as h, c(): assert x < 1 < y and not x or z
 y = [i for i in x if i], {k: v for k, v in x}, lambda p, q=2: p, x[::2], f(1, k=2, *a, **k)
 ") != null);
-        nlr_buf_t nlr = default;
-        try { vm.nlr_push_tail(&nlr); Compile(vm, "class C:\n yield 1\n"); vm.nlr_pop(); Assert.Fail(); }
-        catch (LongjmpException) { Assert.True(((mp_obj_base_t*)nlr.ret_val)->type == &vm.Data->objexcept.mp_type_SyntaxError); }
+        Assert.Equal("SyntaxError", Raises(vm, () => Compile(vm, "class C:\n yield 1\n")));
     }
 }

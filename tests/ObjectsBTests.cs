@@ -1,30 +1,43 @@
-using System;
 using CircuitPythonNative;
 using Xunit;
+using static Xunit.Assert;
 using static CircuitPythonNative.Globals;
+using static TestInstance;
 public unsafe class ObjectsBTests
 {
-    static Instance Create() { var i = TestInstance.Create(runtime: false); i.qstr_init(); return i; }
-    static byte* Str(Instance i, string s) => i.mp_obj_new_str(TestInstance.Str(s), System.Text.Encoding.UTF8.GetByteCount(s));
-    static byte* Int(long v) => MP_OBJ_NEW_SMALL_INT(v);
-    static bool Raises(Instance i, Action a) { nlr_buf_t n = default; try { i.nlr_push_tail(&n); a(); i.nlr_pop(); return false; } catch (LongjmpException) { return true; } }
+    static byte* S(Instance i, string s) => i.mp_obj_new_str(Str(s), System.Text.Encoding.UTF8.GetByteCount(s));
     [Fact]
     public void Ints()
     {
-        using var i = Create();
-        byte* buf = stackalloc byte[8]; long size = 8, len; var s = TestInstance.Str("7fz");
-        Assert.True(i.mp_obj_int_binary_op(MP_BINARY_OP_POWER, Int(2), Int(10)) == Int(1024) && i.mp_obj_new_int_from_str_len(&s, 3, 1, 16) == Int(-127));
-        Assert.Equal("-1,234,567", TestInstance.Text(i.mp_obj_int_formatted(&buf, &size, &len, Int(-1234567), 10, null, (byte)'a', (byte)','), len));
-        Assert.True(Raises(i, () => i.mp_obj_int_binary_op(MP_BINARY_OP_MULTIPLY, Int(1L << 40), Int(1L << 40))));
+        using var i = Create(false); byte* buf = stackalloc byte[8]; long size = 8, len; var s = Str("7fz");
+        True(i.mp_obj_int_binary_op(MP_BINARY_OP_POWER, Int(2), Int(10)) == Int(1024) && i.mp_obj_new_int_from_str_len(&s, 3, 1, 16) == Int(-127));
+        Equal("-1,234,567", Text(i.mp_obj_int_formatted(&buf, &size, &len, Int(-1234567), 10, null, (byte)'a', (byte)','), len));
+        Equal("OverflowError", Raises(i, () => i.mp_obj_int_binary_op(MP_BINARY_OP_MULTIPLY, Int(1L << 40), Int(1L << 40))));
     }
     [Fact]
     public void Strings()
     {
-        using var i = Create();
-        long n; var p = i.mp_obj_str_get_data(Str(i, "héllo"), &n);
-        Assert.True(i.mp_obj_str_equal(Str(i, "print"), MP_OBJ_NEW_QSTR(MP_QSTR_print)) == 1 && i.str_index_to_ptr(&i.Data->objstr.mp_type_str, p, n, Int(2), 0) - p == 3);
-        p = i.mp_obj_str_get_data(i.mp_obj_str_binary_op(MP_BINARY_OP_MODULO, Str(i, "%05d%%"), Int(42)), &n);
-        Assert.Equal("00042%", TestInstance.Text(p, n));
-        Assert.True(Raises(i, () => i.mp_obj_str_binary_op(MP_BINARY_OP_MODULO, Str(i, "%d %d"), Int(1))));
+        using var i = Create(false); long n; var p = i.mp_obj_str_get_data(S(i, "héllo"), &n);
+        True(i.mp_obj_str_equal(S(i, "print"), MP_OBJ_NEW_QSTR(MP_QSTR_print)) == 1 && i.str_index_to_ptr(&i.Data->objstr.mp_type_str, p, n, Int(2), 0) - p == 3);
+        Equal("00042%", Show(i, i.mp_obj_str_binary_op(MP_BINARY_OP_MODULO, S(i, "%05d%%"), Int(42)), PRINT_STR));
+        Equal("TypeError", Raises(i, () => i.mp_obj_str_binary_op(MP_BINARY_OP_MODULO, S(i, "%d %d"), Int(1))));
+    }
+    [Fact]
+    public void Methods()
+    {
+        using var i = Create(); var f = stackalloc byte*[] { S(i, "{:q}") };
+        Equal("dict_keys(['a'])  y|00ff[('a', 1)]a,b[3, 2]b'\\x02\\x01'258True", Run(i, "d = {'a': 1}\nl = [3, 1]\nl.insert(0, 2); l.remove(1); l.reverse()\n" +
+            "r = '{0}{x:>3}|{1:04x}'.format(d.keys(), 255, x='y') + str(list(d.items())) + 'a,b,c'.rsplit(',', 1)[0] + str(l.copy()) + " +
+            "str((258).to_bytes(2, 'little')) + str(int.from_bytes(b'\\x01\\x02', 'big')) + str('AB'.isupper())\n"));
+        Equal("IndexError", Raises(i, () => i.mp_obj_str_format(1, f, null)));
+    }
+    [Fact]
+    public void BinaryAndErrno()
+    {
+        using var i = Create(false); byte* b = stackalloc byte[8], p = b; long* a = stackalloc long[1];
+        i.mp_binary_set_val((byte)'>', (byte)'h', Int(-2), &p); p = b;
+        True(b[0] == 0xff && b[1] == 0xfe && i.mp_binary_get_val((byte)'<', (byte)'H', &p) == Int(0xfeff) && p == b + 2 && i.mp_binary_get_size((byte)'@', (byte)'q', a) == 8);
+        Equal("ValueError", Raises(i, () => i.mp_binary_get_size((byte)'@', (byte)'z', a)));
+        Equal("ENOENT", Text(i.mp_common_errno_to_str(Int(2), null, 0), 6));
     }
 }

@@ -5,7 +5,7 @@ public unsafe class TextTests
 {
     [Fact] public void J4_Qstr()
     {
-        using var i = Create(false); i.qstr_init(); string[] x = [.. Globals.qstr_static_names, .. Globals.qstr_extra_names];
+        using var i = Create(false); string[] x = [.. Globals.qstr_static_names, .. Globals.qstr_extra_names];
         for (int k = 2; k < x.Length; k++) if (x[k] is string n) Assert.Equal((k, n), (i.qstr_find_strn(Str(n), n.Length), Text(i.qstr_str(k), i.qstr_len(k))));
         long q = i.qstr_from_str(Str("spam")), L, P, N, B, A;
         Assert.Equal((q, "spam", 202L, 0L), (i.qstr_from_strn(Str("spam!"), 4), Text(i.qstr_data(q, &L), L), i.qstr_hash(q), i.qstr_find_strn(Str("nope"), 4)));

@@ -16,7 +16,7 @@ public static unsafe partial class Globals {
     }
     public static void scope_free(GlobalData* data, scope_t* scope) { m_free(data, (byte*)scope->id_info); m_free(data, (byte*)scope); }
     public static id_info_t* scope_find_or_add_id(GlobalData* data, scope_t* s, long qst, byte* added) {
-        var id = scope_find(data, s, qst); *added = (byte)(id == null ? 1 : 0); if (id != null) return id;
+        var id = scope_find(data, s, qst); if ((*added = (byte)(id == null ? 1 : 0)) == 0) return id;
         if (s->id_info_len == s->id_info_alloc) s->id_info = (id_info_t*)m_realloc(data, (byte*)s->id_info, (s->id_info_alloc *= 2) * sizeof(id_info_t));
         id = &s->id_info[s->id_info_len++]; *id = default; id->qst = qst; return id;
     }
@@ -51,12 +51,14 @@ public static unsafe partial class Globals {
         for (var s = e->scope_head; s != null; s = s->next)
             for (long i = 0; i < s->id_info_len; i++) {
                 var id = &s->id_info[i]; e->scope = s;
-                if (id->kind == ID_INFO_KIND_GLOBAL_IMPLICIT && s->kind != SCOPE_MODULE) scope_find_local_and_close_over(data, s, id, id->qst);
+                if (id->kind == ID_INFO_KIND_GLOBAL_IMPLICIT) scope_find_local_and_close_over(data, s, id, id->qst);
                 if (id->kind == ID_INFO_KIND_GLOBAL_IMPLICIT && (id->flags & ID_FLAG_VIA_NONLOCAL) != 0) compile_error(data, e, s->pn, "no binding for nonlocal found"u8);
             }
-        for (var s = e->scope_head; s != null; s = s->next) for (int r = 0; r < 6; r++) for (long i = 0; i < s->id_info_len; i++) if (compile_local_rank(data, s, &s->id_info[i]) == r) s->id_info[i].local_num = (ushort)s->num_locals++;
         emit_bc_set_max_num_labels(data, e, e->max_num_labels);
-        for (var s = e->scope_head; s != null; s = s->next) { compile_scope(data, e, s, MP_PASS_SIZE); compile_scope(data, e, s, MP_PASS_EMIT); }
+        for (var s = e->scope_head; s != null; s = s->next) {
+            for (int r = 0; r < 6; r++) for (long i = 0; i < s->id_info_len; i++) if (compile_local_rank(data, s, &s->id_info[i]) == r) s->id_info[i].local_num = (ushort)s->num_locals++;
+            compile_scope(data, e, s, MP_PASS_SIZE); compile_scope(data, e, s, MP_PASS_EMIT);
+        }
         var rc = e->scope_head->raw_code; for (scope_t* s = e->scope_head, next; s != null; s = next) { next = s->next; scope_free(data, s); }
         emit_bc_free(data, e); mp_parse_tree_clear(data, parse_tree); return mp_make_function_from_raw_code(data, rc, null, null);
     }
@@ -80,53 +82,49 @@ public static unsafe partial class Globals {
         t.global = op == LOAD ? &mp_emit_bc_load_global : op == STORE ? &mp_emit_bc_store_global : &mp_emit_bc_delete_global; mp_emit_common_id_op(data, e, &t, e->scope, qst);
     }
     static id_info_t* compile_declare(GlobalData* data, scope_t* s, long qst, byte kind, byte flags) { byte added; var id = scope_find_or_add_id(data, s, qst, &added); id->kind = kind; id->flags |= flags; return id; }
-    static scope_t* compile_child_scope(GlobalData* data, emit_t* e, long pn, int kind) {
-        var s = e->scope_head; if (e->pass != MP_PASS_SCOPE) { while (s->pn != pn) s = s->next; return s; }
-        s = scope_new(data, kind, pn, e->source_file, s->emit_options); s->parent = e->scope; return e->scope_tail = e->scope_tail->next = s;
-    }
     static void compile_scope(GlobalData* data, emit_t* e, scope_t* s, int pass) {
-        long pn = s->pn; long* n = compile_nodes(data, pn); int k = s->kind; mp_emit_bc_start_pass(data, e, pass, s);
+        long pn = s->pn; long* n = compile_nodes(data, pn); int k = s->kind; bool f = k == SCOPE_FUNCTION, none = f || k == SCOPE_GEN_EXPR; mp_emit_bc_start_pass(data, e, pass, s);
         e->next_label = e->cur_except_level = e->finally_depth = e->first_param = 0; e->loop.break_label = -1;
-        if (k == SCOPE_MODULE) { bool eval = compile_kind(data, pn) == RULE_eval_input; compile_node(data, e, eval ? n[0] : pn); if (!eval) compile_none(data, e); }
+        if (k == SCOPE_MODULE) { none = compile_kind(data, pn) != RULE_eval_input; compile_node(data, e, none ? pn : n[0]); }
         else if (k == SCOPE_CLASS) {
             if (pass == MP_PASS_SCOPE) compile_declare(data, s, MP_QSTR___class__, ID_INFO_KIND_CELL, 0);
             compile_id(data, e, MP_QSTR___name__, LOAD); compile_id(data, e, MP_QSTR___module__, STORE); mp_emit_bc_load_const_str(data, e, s->simple_name);
             compile_id(data, e, MP_QSTR___qualname__, STORE); compile_node(data, e, n[2]);
             mp_emit_bc_load_local(data, e, MP_QSTR___class__, scope_find(data, s, MP_QSTR___class__)->local_num, MP_EMIT_IDOP_LOCAL_FAST);
         }
-        else if (k == SCOPE_FUNCTION || k == SCOPE_LAMBDA) {
-            long ps = n[k == SCOPE_FUNCTION ? 1 : 0], first = compile_count(data, ps) > 0 ? compile_nodes(data, ps)[0] : 0; e->return_label = compile_label(data, e, 1);
-            if (compile_kind(data, first) == RULE_param) e->first_param = compile_name(data, first, 0);
-            compile_node(data, e, n[k == SCOPE_FUNCTION ? 3 : 1]);
-            if (k == SCOPE_FUNCTION) compile_none(data, e);
-            if (scope_find(data, s, MP_QSTR__lt_module_gt_) != null) { mp_emit_bc_return_value(data, e); mp_emit_bc_label_assign(data, e, e->return_label); compile_id(data, e, MP_QSTR__lt_module_gt_, LOAD); }
+        else if (f || k == SCOPE_LAMBDA) {
+            long ps = n[f ? 1 : 0], first = compile_count(data, ps) > 0 ? compile_nodes(data, ps)[0] : 0; e->return_label = compile_label(data, e, 1);
+            if (f && compile_kind(data, first) == RULE_param) e->first_param = compile_name(data, first, 0);
+            compile_node(data, e, n[f ? 3 : 1]);
         }
         else {
             if (pass == MP_PASS_SCOPE) { compile_declare(data, s, s->simple_name, ID_INFO_KIND_LOCAL, ID_FLAG_IS_PARAM); s->num_pos_args = 1; }
-            if (k == SCOPE_GEN_EXPR) s->scope_flags |= MP_SCOPE_FLAG_GENERATOR; else mp_emit_bc_build(data, e, 0, k == SCOPE_DICT_COMP ? MP_EMIT_BUILD_MAP : MP_EMIT_BUILD_LIST);
+            if (none) s->scope_flags |= MP_SCOPE_FLAG_GENERATOR; else mp_emit_bc_build(data, e, 0, k == SCOPE_DICT_COMP ? MP_EMIT_BUILD_MAP : MP_EMIT_BUILD_LIST);
             compile_comp_for(data, e, n[1], n[0], 1);
-            if (k == SCOPE_GEN_EXPR) compile_none(data, e);
         }
+        if (none) compile_none(data, e);
+        if (scope_find(data, s, MP_QSTR__lt_module_gt_) != null) { mp_emit_bc_return_value(data, e); mp_emit_bc_label_assign(data, e, e->return_label); compile_id(data, e, MP_QSTR__lt_module_gt_, LOAD); }
         mp_emit_bc_return_value(data, e); mp_emit_bc_end_pass(data, e);
         if (e->next_label > e->max_num_labels) e->max_num_labels = e->next_label;
     }
-    static void compile_make_function(GlobalData* data, emit_t* e, scope_t* sc, long ps) {
-        long n_pos = 0, n_kw = 0, n_closed = 0; int c = compile_count(data, ps); bool star = false;
-        for (int i = 0; i <= c; i++) {
-            long p = i < c ? compile_nodes(data, ps)[i] : 0, v = i < c ? compile_nodes(data, p)[2] : 0; int k = compile_kind(data, p), rank = k == RULE_param_star ? 2 : k == RULE_param_dstar ? 3 : star ? 1 : 0;
-            if (!star && k != RULE_param) { star = true; if (n_pos > 0) mp_emit_bc_build(data, e, n_pos, MP_EMIT_BUILD_TUPLE); }
-            if (i == c) break;
-            if (e->pass == MP_PASS_SCOPE && compile_nodes(data, p)[0] != 0) {
-                compile_declare(data, sc, compile_name(data, p, 0), ID_INFO_KIND_LOCAL, (byte)(rank << 1 | ID_FLAG_IS_PARAM));
+    static void compile_make_function(GlobalData* data, emit_t* e, long pn, int kind, long ps) {
+        var sc = e->scope_head; long n_pos = 0, n_kw = 0, n_closed = 0; bool star = false;
+        if (e->pass != MP_PASS_SCOPE) while (sc->pn != pn) sc = sc->next;
+        else { sc = scope_new(data, kind, pn, e->source_file, sc->emit_options); sc->parent = e->scope; e->scope_tail = e->scope_tail->next = sc; }
+        for (int i = 0; i < compile_count(data, ps); i++) {
+            long p = compile_nodes(data, ps)[i], name = compile_name(data, p, 0), v = compile_nodes(data, p)[2]; int k = compile_kind(data, p), rank = k == RULE_param_star ? 2 : k == RULE_param_dstar ? 3 : star ? 1 : 0;
+            star |= k != RULE_param;
+            if (e->pass == MP_PASS_SCOPE && name != 0) {
+                compile_declare(data, sc, name, ID_INFO_KIND_LOCAL, (byte)(rank << 1 | ID_FLAG_IS_PARAM));
                 sc->scope_flags |= rank == 2 ? MP_SCOPE_FLAG_VARARGS : rank == 3 ? MP_SCOPE_FLAG_VARKEYWORDS : 0;
                 if (rank == 1) sc->num_kwonly_args++; else if (rank == 0) { sc->num_pos_args++; sc->num_def_pos_args += v != 0 ? 1 : 0; }
             }
             if (k != RULE_param || v == 0) continue;
             if (!star) { compile_node(data, e, v); n_pos++; continue; }
-            if (n_kw++ == 0) { if (n_pos == 0) mp_emit_bc_load_null(data, e); mp_emit_bc_build(data, e, 0, MP_EMIT_BUILD_MAP); }
-            mp_emit_bc_load_const_str(data, e, compile_name(data, p, 0)); compile_node(data, e, v); mp_emit_bc_store_map(data, e);
+            if (n_kw++ == 0) { if (n_pos > 0) mp_emit_bc_build(data, e, n_pos, MP_EMIT_BUILD_TUPLE); else mp_emit_bc_load_null(data, e); mp_emit_bc_build(data, e, 0, MP_EMIT_BUILD_MAP); }
+            mp_emit_bc_load_const_str(data, e, name); compile_node(data, e, v); mp_emit_bc_store_map(data, e);
         }
-        if (n_pos > 0 && n_kw == 0) mp_emit_bc_load_null(data, e);
+        if (n_pos > 0 && n_kw == 0) { mp_emit_bc_build(data, e, n_pos, MP_EMIT_BUILD_TUPLE); mp_emit_bc_load_null(data, e); }
         for (long i = 0; i < sc->id_info_len && e->pass != MP_PASS_SCOPE; i++)
             if (sc->id_info[i].kind == ID_INFO_KIND_FREE) { var o = scope_find(data, e->scope, sc->id_info[i].qst); mp_emit_bc_load_local(data, e, o->qst, o->local_num, MP_EMIT_IDOP_LOCAL_FAST); n_closed++; }
         mp_emit_bc_make_closure(data, e, sc, n_closed, n_pos, n_kw);
@@ -134,7 +132,7 @@ public static unsafe partial class Globals {
     static void compile_node(GlobalData* data, emit_t* e, long pn) {
         var s = e->scope; long arg = MP_PARSE_NODE_LEAF_ARG(pn), lk = MP_PARSE_NODE_LEAF_KIND(pn), len, l1 = e->next_label, l2 = l1 + 1;
         if (pn == 0) return;
-        if (MP_PARSE_NODE_IS_SMALL_INT(pn)) mp_emit_bc_load_const_small_int(data, e, MP_PARSE_NODE_LEAF_SMALL_INT(pn));
+        if (lk == MP_PARSE_NODE_SMALL_INT) mp_emit_bc_load_const_small_int(data, e, MP_PARSE_NODE_LEAF_SMALL_INT(pn));
         else if (lk == MP_PARSE_NODE_ID) compile_id(data, e, arg, LOAD);
         else if (lk == MP_PARSE_NODE_STRING) mp_emit_bc_load_const_str(data, e, arg);
         else if (lk == MP_PARSE_NODE_BYTES) { var b = qstr_data(data, arg, &len); mp_emit_bc_load_const_obj(data, e, e->pass == MP_PASS_EMIT ? mp_obj_new_bytes(data, b, len) : null); }
@@ -143,23 +141,21 @@ public static unsafe partial class Globals {
         mp_emit_bc_set_source_line(data, e, e->line = MP_PARSE_NODE_STRUCT(pn)->source_line);
         long* n = compile_nodes(data, pn); int count = compile_count(data, pn), rule = compile_kind(data, pn), last = count - 1;
         switch (rule) {
-            case RULE_suite: case RULE_file_input: case RULE_single_input: for (int i = 0; i < count; i++) compile_node(data, e, n[i]); break;
+            case RULE_suite: case RULE_file_input: case RULE_single_input: case RULE_tuple: case RULE_list:
+                for (int i = 0; i < count; i++) compile_node(data, e, n[i]);
+                if (rule >= RULE_tuple) mp_emit_bc_build(data, e, count, rule == RULE_tuple ? MP_EMIT_BUILD_TUPLE : MP_EMIT_BUILD_LIST);
+                break;
             case RULE_expr_stmt:
                 bool print = e->is_repl != 0 && s->kind == SCOPE_MODULE; if (print) compile_id(data, e, MP_QSTR___repl_print__, LOAD);
                 compile_node(data, e, n[0]); if (print) mp_emit_bc_call_function(data, e, 1, 0, 0);
                 mp_emit_bc_pop_top(data, e); break;
             case RULE_assign: compile_node(data, e, n[last]); for (int i = 0; i < last; i++) { if (i < last - 1) mp_emit_bc_dup_top(data, e); compile_assign(data, e, n[i], STORE); } break;
             case RULE_augassign:
-                int tk = compile_kind(data, n[0]); long* t = compile_nodes(data, n[0]);
-                if (tk == RULE_attr) { compile_node(data, e, t[0]); mp_emit_bc_dup_top(data, e); mp_emit_bc_attr(data, e, MP_PARSE_NODE_LEAF_ARG(t[1]), LOAD); }
-                else if (tk == RULE_subscript) { compile_two(data, e, t[0], t[1]); mp_emit_bc_dup_top_two(data, e); mp_emit_bc_subscr(data, e, LOAD); } else compile_node(data, e, n[0]);
-                compile_node(data, e, n[2]); mp_emit_bc_binary_op(data, e, (int)MP_PARSE_NODE_LEAF_SMALL_INT(n[1]));
-                if (tk == RULE_attr) mp_emit_bc_rot_two(data, e); else if (tk == RULE_subscript) mp_emit_bc_rot_three(data, e);
-                compile_assign(data, e, n[0], -STORE); break;
+                compile_assign(data, e, n[0], LOAD, true); compile_node(data, e, n[2]); mp_emit_bc_binary_op(data, e, (int)MP_PARSE_NODE_LEAF_SMALL_INT(n[1])); compile_assign(data, e, n[0], STORE, true); break;
             case RULE_pass: break;
             case RULE_break: case RULE_continue:
-                if (e->loop.break_label < 0) compile_error(data, e, pn, "invalid syntax"u8);
-                mp_emit_bc_unwind_jump(data, e, rule == RULE_break ? e->loop.break_label : e->loop.continue_label, e->cur_except_level - e->loop.except_level | (rule == RULE_break ? e->loop.from_for : 0)); break;
+                var loop = e->loop; bool b = rule == RULE_break; if (loop.break_label < 0) goto default;
+                mp_emit_bc_unwind_jump(data, e, b ? loop.break_label : loop.continue_label, e->cur_except_level - loop.except_level | (b ? loop.from_for : 0)); break;
             case RULE_del_stmt: for (int i = 0; i < count; i++) compile_assign(data, e, n[i], DELETE); break;
             case RULE_return_stmt:
                 if (s->kind != SCOPE_FUNCTION) compile_error(data, e, pn, "'return' outside function"u8);
@@ -169,9 +165,8 @@ public static unsafe partial class Globals {
             case RULE_global_stmt: case RULE_nonlocal_stmt:
                 bool g = rule == RULE_global_stmt;
                 for (int i = 0; i < count && e->pass == MP_PASS_SCOPE; i++) {
-                    var id = compile_declare(data, s, MP_PARSE_NODE_LEAF_ARG(n[i]), 0, 0);
-                    if ((id->flags & ID_FLAG_IS_PARAM) != 0 || (g ? (id->flags & ID_FLAG_VIA_NONLOCAL) != 0 : id->kind == ID_INFO_KIND_GLOBAL_EXPLICIT || s->kind == SCOPE_MODULE)) compile_error(data, e, pn, "identifier redefined as global"u8);
-                    id->kind = g ? ID_INFO_KIND_GLOBAL_EXPLICIT : ID_INFO_KIND_GLOBAL_IMPLICIT; id->flags |= g ? (byte)0 : ID_FLAG_VIA_NONLOCAL;
+                    var id = compile_declare(data, s, MP_PARSE_NODE_LEAF_ARG(n[i]), g ? ID_INFO_KIND_GLOBAL_EXPLICIT : ID_INFO_KIND_GLOBAL_IMPLICIT, g ? (byte)0 : ID_FLAG_VIA_NONLOCAL);
+                    if ((id->flags & ID_FLAG_IS_PARAM) != 0 || (g ? (id->flags & ID_FLAG_VIA_NONLOCAL) != 0 : s->kind == SCOPE_MODULE)) compile_error(data, e, pn, "identifier redefined as global"u8);
                 }
                 break;
             case RULE_assert_stmt:
@@ -191,12 +186,12 @@ public static unsafe partial class Globals {
                 mp_emit_bc_label_assign(data, e, l1); break;
             case RULE_while_stmt: case RULE_for_stmt: compile_loop(data, e, n, rule == RULE_for_stmt); break;
             case RULE_try_stmt: compile_try(data, e, n, count); break;
-            case RULE_with_stmt: compile_with(data, e, pn, 0); break;
-            case RULE_funcdef: compile_make_function(data, e, compile_child_scope(data, e, pn, SCOPE_FUNCTION), n[1]); compile_id(data, e, compile_name(data, pn, 0), STORE); break;
+            case RULE_with_stmt: compile_with(data, e, n, count); break;
+            case RULE_funcdef: compile_make_function(data, e, pn, SCOPE_FUNCTION, n[1]); compile_id(data, e, compile_name(data, pn, 0), STORE); break;
             case RULE_classdef:
-                mp_emit_bc_load_build_class(data, e); compile_make_function(data, e, compile_child_scope(data, e, pn, SCOPE_CLASS), 0);
+                mp_emit_bc_load_build_class(data, e); compile_make_function(data, e, pn, SCOPE_CLASS, 0);
                 mp_emit_bc_load_const_str(data, e, MP_PARSE_NODE_LEAF_ARG(n[0])); compile_call_args(data, e, n[1], 2, false); compile_id(data, e, compile_name(data, pn, 0), STORE); break;
-            case RULE_lambdef: compile_make_function(data, e, compile_child_scope(data, e, pn, SCOPE_LAMBDA), n[0]); break;
+            case RULE_lambdef: compile_make_function(data, e, pn, SCOPE_LAMBDA, n[0]); break;
             case RULE_cond_expr:
                 compile_label(data, e, 2); compile_node(data, e, n[1]); mp_emit_bc_pop_jump_if(data, e, 0, l1); compile_node(data, e, n[0]); mp_emit_bc_jump(data, e, l2);
                 mp_emit_bc_label_assign(data, e, l1); mp_emit_bc_adjust_stack_size(data, e, -1); compile_node(data, e, n[2]); mp_emit_bc_label_assign(data, e, l2); break;
@@ -219,25 +214,33 @@ public static unsafe partial class Globals {
                 s->scope_flags |= MP_SCOPE_FLAG_GENERATOR; compile_or_none(data, e, n[0]);
                 if (rule == RULE_yield_from) { mp_emit_bc_get_iter(data, e, 0); compile_none(data, e); }
                 mp_emit_bc_yield(data, e, rule == RULE_yield_from ? MP_EMIT_YIELD_FROM : MP_EMIT_YIELD_VALUE); break;
-            case RULE_tuple: case RULE_list: for (int i = 0; i < count; i++) compile_node(data, e, n[i]); mp_emit_bc_build(data, e, count, rule == RULE_tuple ? MP_EMIT_BUILD_TUPLE : MP_EMIT_BUILD_LIST); break;
             case RULE_dict: mp_emit_bc_build(data, e, count, MP_EMIT_BUILD_MAP); for (int i = 0; i < count; i++) { compile_pair(data, e, n[i]); mp_emit_bc_store_map(data, e); } break;
             case RULE_list_comp: case RULE_generator: case RULE_dict_comp:
-                compile_make_function(data, e, compile_child_scope(data, e, pn, rule == RULE_list_comp ? SCOPE_LIST_COMP : rule == RULE_dict_comp ? SCOPE_DICT_COMP : SCOPE_GEN_EXPR), 0);
+                compile_make_function(data, e, pn, rule == RULE_list_comp ? SCOPE_LIST_COMP : rule == RULE_dict_comp ? SCOPE_DICT_COMP : SCOPE_GEN_EXPR, 0);
                 compile_node(data, e, compile_nodes(data, n[1])[1]); mp_emit_bc_get_iter(data, e, 0); mp_emit_bc_call_function(data, e, 1, 0, 0); break;
             case RULE_call: compile_call(data, e, n[0], n[1]); break;
-            case RULE_attr: compile_node(data, e, n[0]); mp_emit_bc_attr(data, e, MP_PARSE_NODE_LEAF_ARG(n[1]), LOAD); break;
-            case RULE_subscript: compile_two(data, e, n[0], n[1]); mp_emit_bc_subscr(data, e, LOAD); break;
+            case RULE_attr: case RULE_subscript: compile_assign(data, e, pn, LOAD); break;
             case RULE_slice: compile_or_none(data, e, n[0]); compile_or_none(data, e, n[1]); compile_node(data, e, n[2]); mp_emit_bc_build(data, e, n[2] != 0 ? 3 : 2, MP_EMIT_BUILD_SLICE); break;
             case RULE_const_object: mp_emit_bc_load_const_obj(data, e, (byte*)n[0]); break;
             default: compile_error(data, e, pn, "invalid syntax"u8); break;
         }
     }
-    static void compile_assign(GlobalData* data, emit_t* e, long pn, int op) {
-        int rule = compile_kind(data, pn), count = compile_count(data, pn), star = -1, k = op < 0 ? STORE : op; long* n = compile_nodes(data, pn);
-        if (MP_PARSE_NODE_IS_LEAF(pn) && MP_PARSE_NODE_IS_ID(pn)) compile_id(data, e, MP_PARSE_NODE_LEAF_ARG(pn), k);
-        else if (rule == RULE_attr) { if (op > 0) compile_node(data, e, n[0]); mp_emit_bc_attr(data, e, MP_PARSE_NODE_LEAF_ARG(n[1]), k); }
-        else if (rule == RULE_subscript) { if (op > 0) compile_two(data, e, n[0], n[1]); mp_emit_bc_subscr(data, e, k); }
-        else if ((rule == RULE_tuple || rule == RULE_list) && op > 0) {
+    /// Compiles a target for op; aug: the halves of an augmented assignment, which keep the target's object (and index) on the stack.
+    static void compile_assign(GlobalData* data, emit_t* e, long pn, int op, bool aug = false) {
+        int rule = compile_kind(data, pn), count = compile_count(data, pn), star = -1; long* n = compile_nodes(data, pn); bool eval = !aug || op == LOAD;
+        if (MP_PARSE_NODE_IS_ID(pn)) compile_id(data, e, MP_PARSE_NODE_LEAF_ARG(pn), op);
+        else if (rule == RULE_attr) {
+            if (eval) compile_node(data, e, n[0]);
+            if (aug) { if (op == LOAD) mp_emit_bc_dup_top(data, e); else mp_emit_bc_rot_two(data, e); }
+            mp_emit_bc_attr(data, e, MP_PARSE_NODE_LEAF_ARG(n[1]), op);
+        }
+        else if (rule == RULE_subscript) {
+            if (eval) compile_two(data, e, n[0], n[1]);
+            if (aug) { if (op == LOAD) mp_emit_bc_dup_top_two(data, e); else mp_emit_bc_rot_three(data, e); }
+            mp_emit_bc_subscr(data, e, op);
+        }
+        else if (op == LOAD) compile_node(data, e, pn);
+        else if ((rule == RULE_tuple || rule == RULE_list) && !aug) {
             for (int i = 0; i < count && op == STORE; i++) if (compile_kind(data, n[i]) == RULE_star_expr) star = i;
             if (star >= 0) mp_emit_bc_unpack_ex(data, e, star, count - star - 1); else if (op == STORE) mp_emit_bc_unpack_sequence(data, e, count);
             for (int i = 0; i < count; i++) compile_assign(data, e, i == star ? compile_nodes(data, n[i])[0] : n[i], op);
@@ -245,9 +248,8 @@ public static unsafe partial class Globals {
         else compile_error(data, e, pn, "can't assign to expression"u8);
     }
     static void compile_call(GlobalData* data, emit_t* e, long callee, long args) {
-        bool method = compile_kind(data, callee) == RULE_attr; long target = method ? compile_nodes(data, callee)[0] : callee;
-        bool super = e->scope->kind == SCOPE_FUNCTION && e->first_param != 0 && compile_kind(data, target) == RULE_call && compile_nodes(data, target)[0] == mp_parse_node_new_leaf(MP_PARSE_NODE_ID, MP_QSTR_super)
-            && compile_count(data, compile_nodes(data, target)[1]) == 0;
+        bool method = compile_kind(data, callee) == RULE_attr; long target = method ? compile_nodes(data, callee)[0] : callee; long* t = compile_nodes(data, target);
+        bool super = e->first_param != 0 && compile_kind(data, target) == RULE_call && t[0] == mp_parse_node_new_leaf(MP_PARSE_NODE_ID, MP_QSTR_super) && compile_count(data, t[1]) == 0;
         if (super) { compile_id(data, e, MP_QSTR___class__, LOAD); compile_id(data, e, e->first_param, LOAD); } else compile_node(data, e, target);
         if (method) mp_emit_bc_load_method(data, e, compile_name(data, callee, 1), (byte)(super ? 1 : 0));
         compile_call_args(data, e, args, 0, method);
@@ -265,15 +267,14 @@ public static unsafe partial class Globals {
         if (method) mp_emit_bc_call_method(data, e, n_pos, n_kw, star | dstar); else mp_emit_bc_call_function(data, e, n_pos, n_kw, star | dstar);
     }
     static void compile_comp_for(GlobalData* data, emit_t* e, long pn, long element, long depth) {
-        long* n = compile_nodes(data, pn); long top = compile_label(data, e, 2), next = n[2]; bool dict = e->scope->kind == SCOPE_DICT_COMP;
+        long* n = compile_nodes(data, pn); long top = compile_label(data, e, 2), next = n[2]; int k = e->scope->kind;
         if (depth == 1) compile_id(data, e, e->scope->simple_name, LOAD); else { compile_node(data, e, n[1]); mp_emit_bc_get_iter(data, e, 0); }
         mp_emit_bc_label_assign(data, e, top); mp_emit_bc_for_iter(data, e, top + 1); compile_assign(data, e, n[0], STORE);
         for (; compile_kind(data, next) == RULE_comp_if; next = compile_nodes(data, next)[1]) { compile_node(data, e, compile_nodes(data, next)[0]); mp_emit_bc_pop_jump_if(data, e, 0, top); }
         if (next != 0) compile_comp_for(data, e, next, element, depth + 1);
-        else if (e->scope->kind == SCOPE_GEN_EXPR) { compile_node(data, e, element); mp_emit_bc_yield(data, e, MP_EMIT_YIELD_VALUE); mp_emit_bc_pop_top(data, e); }
         else {
-            if (dict) compile_pair(data, e, element); else compile_node(data, e, element);
-            mp_emit_bc_store_comp(data, e, dict ? MP_EMIT_BUILD_MAP : MP_EMIT_BUILD_LIST, depth);
+            if (k == SCOPE_DICT_COMP) compile_pair(data, e, element); else compile_node(data, e, element);
+            if (k == SCOPE_GEN_EXPR) { mp_emit_bc_yield(data, e, MP_EMIT_YIELD_VALUE); mp_emit_bc_pop_top(data, e); } else mp_emit_bc_store_comp(data, e, k == SCOPE_DICT_COMP ? MP_EMIT_BUILD_MAP : MP_EMIT_BUILD_LIST, depth);
         }
         mp_emit_bc_jump(data, e, top); mp_emit_bc_label_assign(data, e, top + 1); mp_emit_bc_for_iter_end(data, e);
     }
@@ -292,33 +293,32 @@ public static unsafe partial class Globals {
         e->cur_except_level += d; e->finally_depth += kind == MP_EMIT_SETUP_BLOCK_EXCEPT ? 0 : d;
     }
     static void compile_try(GlobalData* data, emit_t* e, long* n, int count) {
-        long fin = compile_label(data, e, 4), handler = fin + 1, end = fin + 3, type = 0;
+        long fin = compile_label(data, e, 4), type = 0;
         if (n[2] != 0) compile_block(data, e, 1, fin, MP_EMIT_SETUP_BLOCK_FINALLY);
-        if (count > 3) compile_block(data, e, 1, handler, MP_EMIT_SETUP_BLOCK_EXCEPT);
+        if (count > 3) compile_block(data, e, 1, fin + 1, MP_EMIT_SETUP_BLOCK_EXCEPT);
         compile_node(data, e, n[0]);
         if (count > 3) {
-            mp_emit_bc_pop_block(data, e); mp_emit_bc_jump(data, e, fin + 2); mp_emit_bc_label_assign(data, e, handler); mp_emit_bc_start_except_handler(data, e);
+            mp_emit_bc_pop_block(data, e); mp_emit_bc_jump(data, e, fin + 2); mp_emit_bc_label_assign(data, e, fin + 1); mp_emit_bc_start_except_handler(data, e);
             for (int i = 3; i < count; i++) {
                 long* c = compile_nodes(data, n[i]); long next = compile_label(data, e, 1), name = MP_PARSE_NODE_LEAF_ARG(c[1]); type = c[0];
                 if (type != 0) { mp_emit_bc_dup_top(data, e); compile_node(data, e, type); mp_emit_bc_binary_op(data, e, MP_BINARY_OP_EXCEPTION_MATCH); mp_emit_bc_pop_jump_if(data, e, 0, next); }
                 if (name != 0) compile_id(data, e, name, STORE); else mp_emit_bc_pop_top(data, e);
                 compile_node(data, e, c[2]);
                 if (name != 0) { compile_none(data, e); compile_id(data, e, name, STORE); compile_id(data, e, name, DELETE); }
-                mp_emit_bc_pop_except(data, e); mp_emit_bc_jump(data, e, end); mp_emit_bc_label_assign(data, e, next);
+                mp_emit_bc_pop_except(data, e); mp_emit_bc_jump(data, e, fin + 3); mp_emit_bc_label_assign(data, e, next);
                 if (type != 0) mp_emit_bc_adjust_stack_size(data, e, 1);
             }
             if (type != 0) { mp_emit_bc_pop_except(data, e); mp_emit_bc_end_finally(data, e); }
-            e->cur_except_level--; mp_emit_bc_end_except_handler(data, e); mp_emit_bc_label_assign(data, e, fin + 2); compile_node(data, e, n[1]); mp_emit_bc_label_assign(data, e, end);
+            e->cur_except_level--; mp_emit_bc_end_except_handler(data, e); mp_emit_bc_label_assign(data, e, fin + 2); compile_node(data, e, n[1]); mp_emit_bc_label_assign(data, e, fin + 3);
         }
         if (n[2] == 0) return;
         compile_block(data, e, -1, 0, MP_EMIT_SETUP_BLOCK_FINALLY); compile_none(data, e); mp_emit_bc_label_assign(data, e, fin); compile_node(data, e, n[2]); mp_emit_bc_end_finally(data, e);
     }
-    static void compile_with(GlobalData* data, emit_t* e, long pn, int i) {
-        long* n = compile_nodes(data, pn);
-        if (i == compile_count(data, pn) - 1) { compile_node(data, e, n[i]); return; }
-        long* item = compile_nodes(data, n[i]); long cleanup = compile_label(data, e, 1); compile_node(data, e, item[0]); compile_block(data, e, 1, cleanup, MP_EMIT_SETUP_BLOCK_WITH);
+    static void compile_with(GlobalData* data, emit_t* e, long* n, int count) {
+        if (count == 1) { compile_node(data, e, n[0]); return; }
+        long* item = compile_nodes(data, n[0]); long cleanup = compile_label(data, e, 1); compile_node(data, e, item[0]); compile_block(data, e, 1, cleanup, MP_EMIT_SETUP_BLOCK_WITH);
         if (item[1] != 0) compile_assign(data, e, item[1], STORE); else mp_emit_bc_pop_top(data, e);
-        compile_with(data, e, pn, i + 1); compile_block(data, e, -1, 0, MP_EMIT_SETUP_BLOCK_WITH); mp_emit_bc_with_cleanup(data, e, cleanup); mp_emit_bc_end_finally(data, e);
+        compile_with(data, e, n + 1, count - 1); compile_block(data, e, -1, 0, MP_EMIT_SETUP_BLOCK_WITH); mp_emit_bc_with_cleanup(data, e, cleanup); mp_emit_bc_end_finally(data, e);
     }
     static void compile_import_name(GlobalData* data, emit_t* e, long pn) {
         long name = compile_name(data, pn, 0), alias = compile_nodes(data, pn)[1], len, i = 0; byte* t = qstr_data(data, name, &len); mp_emit_bc_load_const_small_int(data, e, 0);

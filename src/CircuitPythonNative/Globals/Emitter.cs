@@ -1,20 +1,19 @@
 namespace CircuitPythonNative;
-/// Bytecode format. uint: 7-bit groups, high first, 0x80 on all but the last; sint: zigzag uint; q: uint qstr; c: uint const
-/// index; off: int16 LE from the instruction's end. Record: uint n_state (local i is state[n_state-1-i], stack from state[0]
-/// up), uint n_exc_stack, bytes scope_flags n_pos_args n_kwonly_args n_def_pos_args; code info: uint size of the rest, uint
-/// simple_name, uint source_file, uint arg names, (uint offset delta, uint line) pairs; uint n_cells, uint cell locals;
-/// bytecode. Locals: parameters (positional, keyword-only, *, **), free cells, others. Opcode(args) stack: LOAD_CONST_*,
-/// LOAD_NULL, LOAD_FAST/DEREF/NAME/GLOBAL ->v; LOAD_ATTR o->v; LOAD_METHOD o->m self; LOAD_SUPER_METHOD class self->m self;
-/// *_SUBSCR o i; STORE_* v, STORE_ATTR v o, STORE_SUBSCR v o i; DELETE_ATTR o; JUMP_IF_*_OR_POP v->v if jumping;
-/// UNWIND_JUMP(uint u, off): unwind u>>1 entries, pop one if u&1; SETUP_WITH ctx->exit self r; SETUP_*: entry (handler, sp):
-/// an exception resets sp and pushes itself; an except entry lives until POP_EXCEPT; a finally/with handler gets a reason
-/// (None, exception, or the VM's small int for an unwind); WITH_CLEANUP exit self reason->reason'; END_FINALLY reason->;
-/// FOR_ITER it->it v, or pop and jump; BUILD_MAP(hint) ->d; STORE_MAP d k v->d; STORE_COMP_LIST/MAP(k) v (k v): collection
-/// at sp[-k] after the pop; UNPACK_* item 0 on top, UNPACK_EX(l+256r); MAKE_FUNCTION_DEFARGS tuple|NULL dict|NULL;
-/// MAKE_CLOSURE(c, n) cells; CALL_FUNCTION(p, k) f args (qstr, v) pairs, _VAR_KW then iterable|NULL mapping|NULL,
-/// CALL_METHOD m self|NULL; RAISE_VARARGS(n): 0 reraises the innermost active except entry's exception; YIELD_FROM it v->r;
-/// IMPORT_NAME(q) level fromlist->m; IMPORT_FROM(q) m->m v. A return never crosses a finally; class bodies return their
-/// __class__ cell; single input calls __repl_print__(v).
+/// Bytecode format. uint: 7-bit groups, high first, 0x80 on all but the last; small ints zigzag; off: int16 LE from the
+/// instruction's end. Record: uint n_state (local i is state[n_state-1-i], stack from state[0] up), uint n_exc_stack, bytes
+/// scope_flags n_pos_args n_kwonly_args n_def_pos_args; code info: uint size of the rest, uint simple_name, uint source_file,
+/// uint arg names, (uint offset delta, uint line) pairs; uint n_cells, uint cell locals; bytecode. Locals: parameters
+/// (positional, keyword-only, *, **), free cells, others. Opcode(args) stack: LOAD_CONST_*, LOAD_NULL, LOAD_FAST/DEREF/NAME/
+/// GLOBAL ->v; LOAD_ATTR o->v; LOAD_METHOD o->m self; LOAD_SUPER_METHOD class self->m self; *_SUBSCR o i; STORE_* v,
+/// STORE_ATTR v o, STORE_SUBSCR v o i; DELETE_ATTR o; JUMP_IF_*_OR_POP v->v if jumping; UNWIND_JUMP(u, off): unwind u>>1
+/// entries, pop one if u&1; SETUP_WITH ctx->exit self r; SETUP_*: entry (handler, sp): an exception resets sp and pushes
+/// itself; an except entry lives until POP_EXCEPT; a finally/with handler gets a reason (None, exception, or the VM's small
+/// int for an unwind); WITH_CLEANUP exit self reason->reason'; END_FINALLY reason->; FOR_ITER it->it v, or pop and jump;
+/// BUILD_MAP(hint) ->d; STORE_MAP d k v->d; STORE_COMP_LIST/MAP(k) v (k v): collection at sp[-k] after the pop; UNPACK_*
+/// item 0 on top, UNPACK_EX(l+256r); MAKE_FUNCTION_DEFARGS tuple|NULL dict|NULL; MAKE_CLOSURE(c, n) cells; CALL_FUNCTION(p,
+/// k) f args (qstr, v) pairs, _VAR_KW then iterable|NULL mapping|NULL, CALL_METHOD m self|NULL; RAISE_VARARGS(0) reraises
+/// the innermost active except entry's exception; YIELD_FROM it v->r; IMPORT_NAME(q) level fromlist->m; IMPORT_FROM(q)
+/// m->m v. A return never crosses a finally; class bodies return their __class__ cell; single input calls __repl_print__(v).
 public static unsafe partial class Globals {
     public const byte MP_BC_LOAD_CONST_FALSE = 0, MP_BC_LOAD_CONST_NONE = 1, MP_BC_LOAD_CONST_TRUE = 2, MP_BC_LOAD_CONST_ELLIPSIS = 3, MP_BC_LOAD_CONST_SMALL_INT = 4, MP_BC_LOAD_CONST_STRING = 5,
         MP_BC_LOAD_CONST_OBJ = 6, MP_BC_LOAD_NULL = 7, MP_BC_LOAD_FAST = 8, MP_BC_LOAD_DEREF = 9, MP_BC_STORE_FAST = 10, MP_BC_STORE_DEREF = 11, MP_BC_DELETE_FAST = 12, MP_BC_DELETE_DEREF = 13,
@@ -34,20 +33,20 @@ public static unsafe partial class Globals {
         MP_EMIT_BUILD_TUPLE = 0, MP_EMIT_BUILD_LIST = 1, MP_EMIT_BUILD_MAP = 2, MP_EMIT_BUILD_SLICE = 3, MP_EMIT_SETUP_BLOCK_WITH = 0,
         MP_EMIT_SETUP_BLOCK_EXCEPT = 1, MP_EMIT_SETUP_BLOCK_FINALLY = 2, MP_EMIT_YIELD_VALUE = 0, MP_EMIT_YIELD_FROM = 1;
     public const long MP_EMIT_BREAK_FROM_FOR = 0x8000;
-    static void emit_put_uint(GlobalData* data, byte* b, long* p, long v) {
-        int n = 1; while (n < 10 && (ulong)v >> 7 * n != 0) n++;
-        while (n-- > 0) { if (b != null) b[*p] = (byte)((ulong)v >> 7 * n & 0x7f | (n > 0 ? 0x80u : 0)); ++*p; }
+    static void emit_put_uint(GlobalData* data, byte* b, long* p, long v, int more = 0) {
+        if (v > 127) emit_put_uint(data, b, p, v >> 7, 0x80);
+        if (b != null) b[*p] = (byte)(v & 0x7f | more); ++*p;
     }
-    static void emit_byte(GlobalData* data, emit_t* e, long v) { if (e->pass == MP_PASS_EMIT) e->code_base[e->bytecode_offset] = (byte)v; e->bytecode_offset++; }
     static void emit_op(GlobalData* data, emit_t* e, long delta, int op, long arg = -1) {
-        mp_emit_bc_adjust_stack_size(data, e, delta); e->last_emit_was_return_value = 0; emit_byte(data, e, op);
+        mp_emit_bc_adjust_stack_size(data, e, delta); e->last_emit_was_return_value = 0; emit_uint(data, e, op);
         if (arg >= 0) emit_uint(data, e, arg);
     }
     static void emit_uint(GlobalData* data, emit_t* e, long v) => emit_put_uint(data, e->pass == MP_PASS_EMIT ? e->code_base : null, &e->bytecode_offset, v);
     static long emit_const(GlobalData* data, emit_t* e, byte* v) { if (e->pass == MP_PASS_EMIT) e->const_table[e->const_table_len] = (long)v; return e->const_table_len++; }
     static void emit_jump(GlobalData* data, emit_t* e, long delta, int op, long label, long arg = -1) {
-        emit_op(data, e, delta, op, arg); long off = e->pass == MP_PASS_EMIT ? e->label_offsets[label] - e->bytecode_offset - 2 : 0;
-        emit_byte(data, e, off); emit_byte(data, e, off >> 8);
+        emit_op(data, e, delta, op, arg);
+        if (e->pass == MP_PASS_EMIT) *(short*)(e->code_base + e->bytecode_offset) = (short)(e->label_offsets[label] - e->bytecode_offset - 2);
+        e->bytecode_offset += 2;
     }
     static void emit_names(GlobalData* data, scope_t* s, byte* b, long* p) {
         emit_put_uint(data, b, p, s->simple_name); emit_put_uint(data, b, p, s->source_file);
@@ -63,7 +62,7 @@ public static unsafe partial class Globals {
         for (long i = 0; i < s->id_info_len; i++) if (s->id_info[i].kind == ID_INFO_KIND_CELL) emit_put_uint(data, b, &p, s->id_info[i].local_num);
         return p;
     }
-    static void emit_block_depth(GlobalData* data, emit_t* e, long d) { if ((e->exc_depth += d) > e->max_exc_depth) e->max_exc_depth = e->exc_depth; }
+    static void emit_block_depth(GlobalData* data, emit_t* e) { if (++e->exc_depth > e->max_exc_depth) e->max_exc_depth = e->exc_depth; }
     public static emit_t* emit_bc_new(GlobalData* data) => m_new_obj<emit_t>(data);
     public static void emit_bc_set_max_num_labels(GlobalData* data, emit_t* e, long max_num_labels) => e->label_offsets = m_new<long>(data, max_num_labels + 1);
     public static void emit_bc_free(GlobalData* data, emit_t* e) { m_free(data, (byte*)e->label_offsets); m_free(data, (byte*)e); }
@@ -75,20 +74,21 @@ public static unsafe partial class Globals {
         e->code_base = e->fun_data + n; e->const_table = m_new<long>(data, e->const_table_size + 1);
     }
     public static void mp_emit_bc_end_pass(GlobalData* data, emit_t* e) {
-        if (e->pass == MP_PASS_SIZE) { e->bytecode_size = e->bytecode_offset; e->line_info_size = e->line_info_offset; e->const_table_size = e->const_table_len; }
+        e->bytecode_size = e->bytecode_offset; e->line_info_size = e->line_info_offset; e->const_table_size = e->const_table_len;
         if (e->pass != MP_PASS_EMIT) return;
-        var rc = e->scope->raw_code; mp_emit_glue_assign_bytecode(data, rc, e->fun_data, e->const_table, e->scope->scope_flags); rc->fun_data_len = e->code_base - e->fun_data + e->bytecode_size;
+        var rc = e->scope->raw_code; mp_emit_glue_assign_bytecode(data, rc, e->fun_data, e->const_table, e->scope->scope_flags); rc->fun_data_len = e->code_base + e->bytecode_size - e->fun_data;
     }
     public static byte mp_emit_bc_last_emit_was_return_value(GlobalData* data, emit_t* e) => (byte)e->last_emit_was_return_value;
     public static void mp_emit_bc_adjust_stack_size(GlobalData* data, emit_t* e, long delta) { if ((e->stack_size += delta) > e->max_stack_size) e->max_stack_size = e->stack_size; }
     public static void mp_emit_bc_set_source_line(GlobalData* data, emit_t* e, long source_line) {
-        if (e->pass < MP_PASS_SIZE || source_line == e->last_source_line) return;
+        if (source_line == e->last_source_line) return;
         byte* b = e->pass == MP_PASS_EMIT ? e->line_info : null; emit_put_uint(data, b, &e->line_info_offset, e->bytecode_offset - e->last_source_line_offset);
         emit_put_uint(data, b, &e->line_info_offset, e->last_source_line = source_line); e->last_source_line_offset = e->bytecode_offset;
     }
     public static void mp_emit_bc_label_assign(GlobalData* data, emit_t* e, long l) { e->last_emit_was_return_value = 0; if (e->pass == MP_PASS_SIZE) e->label_offsets[l] = e->bytecode_offset; }
     public static void mp_emit_bc_import(GlobalData* data, emit_t* e, long qst, int kind) => emit_op(data, e, kind == MP_EMIT_IMPORT_FROM ? 1 : -1, MP_BC_IMPORT_NAME + kind, kind == MP_EMIT_IMPORT_STAR ? -1 : qst);
-    public static void mp_emit_bc_load_const_tok(GlobalData* data, emit_t* e, int tok) => emit_op(data, e, 1, tok >= MP_TOKEN_KW_FALSE && tok <= MP_TOKEN_KW_TRUE ? tok - MP_TOKEN_KW_FALSE : MP_BC_LOAD_CONST_ELLIPSIS);
+    /// The tokens ..., False, None, True are consecutive; & 3 maps them onto LOAD_CONST_ELLIPSIS, _FALSE, _NONE, _TRUE.
+    public static void mp_emit_bc_load_const_tok(GlobalData* data, emit_t* e, int tok) => emit_op(data, e, 1, tok - MP_TOKEN_KW_FALSE & 3);
     public static void mp_emit_bc_load_const_small_int(GlobalData* data, emit_t* e, long arg) => emit_op(data, e, 1, MP_BC_LOAD_CONST_SMALL_INT, arg << 1 ^ arg >> 63);
     public static void mp_emit_bc_load_const_str(GlobalData* data, emit_t* e, long qst) => emit_op(data, e, 1, MP_BC_LOAD_CONST_STRING, qst);
     public static void mp_emit_bc_load_const_obj(GlobalData* data, emit_t* e, byte* obj) => emit_op(data, e, 1, MP_BC_LOAD_CONST_OBJ, emit_const(data, e, obj));
@@ -112,12 +112,11 @@ public static unsafe partial class Globals {
     public static void mp_emit_bc_pop_jump_if(GlobalData* data, emit_t* e, byte cond, long label) => emit_jump(data, e, -1, MP_BC_POP_JUMP_IF_FALSE + cond, label);
     public static void mp_emit_bc_jump_if_or_pop(GlobalData* data, emit_t* e, byte cond, long label) => emit_jump(data, e, -1, MP_BC_JUMP_IF_FALSE_OR_POP + cond, label);
     public static void mp_emit_bc_unwind_jump(GlobalData* data, emit_t* e, long label, long depth) {
-        long pop = (depth & MP_EMIT_BREAK_FROM_FOR) != 0 ? 1 : 0, n = depth & ~MP_EMIT_BREAK_FROM_FOR;
-        if (n > 0) { emit_jump(data, e, 0, MP_BC_UNWIND_JUMP, label, n * 2 + pop); return; }
-        if (pop != 0) emit_op(data, e, 0, MP_BC_POP_TOP);
-        mp_emit_bc_jump(data, e, label);
+        long u = (depth & ~MP_EMIT_BREAK_FROM_FOR) * 2 + depth / MP_EMIT_BREAK_FROM_FOR;
+        if (u > 1) emit_jump(data, e, 0, MP_BC_UNWIND_JUMP, label, u);
+        else { if (u != 0) emit_op(data, e, 0, MP_BC_POP_TOP); mp_emit_bc_jump(data, e, label); }
     }
-    public static void mp_emit_bc_setup_block(GlobalData* data, emit_t* e, long label, int kind) { emit_jump(data, e, kind == MP_EMIT_SETUP_BLOCK_WITH ? 2 : 0, MP_BC_SETUP_WITH + kind, label); emit_block_depth(data, e, 1); }
+    public static void mp_emit_bc_setup_block(GlobalData* data, emit_t* e, long label, int kind) { emit_jump(data, e, kind == MP_EMIT_SETUP_BLOCK_WITH ? 2 : 0, MP_BC_SETUP_WITH + kind, label); emit_block_depth(data, e); }
     public static void mp_emit_bc_with_cleanup(GlobalData* data, emit_t* e, long label) { emit_op(data, e, 1, MP_BC_LOAD_CONST_NONE); mp_emit_bc_label_assign(data, e, label); emit_op(data, e, -2, MP_BC_WITH_CLEANUP); }
     public static void mp_emit_bc_pop_block(GlobalData* data, emit_t* e) { emit_op(data, e, 0, MP_BC_POP_BLOCK); e->exc_depth--; }
     public static void mp_emit_bc_end_finally(GlobalData* data, emit_t* e) => emit_op(data, e, -1, MP_BC_END_FINALLY);
@@ -129,7 +128,7 @@ public static unsafe partial class Globals {
     public static void mp_emit_bc_binary_op(GlobalData* data, emit_t* e, int op) => emit_op(data, e, -1, MP_BC_BINARY_OP, op);
     public static void mp_emit_bc_build(GlobalData* data, emit_t* e, long n_args, int kind) => emit_op(data, e, kind == MP_EMIT_BUILD_MAP ? 1 : 1 - n_args, MP_BC_BUILD_TUPLE + kind, n_args);
     public static void mp_emit_bc_store_map(GlobalData* data, emit_t* e) => emit_op(data, e, -2, MP_BC_STORE_MAP);
-    public static void mp_emit_bc_store_comp(GlobalData* data, emit_t* e, int kind, long index) => emit_op(data, e, kind == MP_EMIT_BUILD_MAP ? -2 : -1, kind == MP_EMIT_BUILD_MAP ? MP_BC_STORE_COMP_MAP : MP_BC_STORE_COMP_LIST, index);
+    public static void mp_emit_bc_store_comp(GlobalData* data, emit_t* e, int kind, long index) => emit_op(data, e, -kind, MP_BC_STORE_COMP_LIST - MP_EMIT_BUILD_LIST + kind, index);
     public static void mp_emit_bc_unpack_sequence(GlobalData* data, emit_t* e, long n_args) => emit_op(data, e, n_args - 1, MP_BC_UNPACK_SEQUENCE, n_args);
     public static void mp_emit_bc_unpack_ex(GlobalData* data, emit_t* e, long n_left, long n_right) => emit_op(data, e, n_left + n_right, MP_BC_UNPACK_EX, n_left + 256 * n_right);
     public static void mp_emit_bc_make_function(GlobalData* data, emit_t* e, scope_t* scope, long n_pos, long n_kw) => mp_emit_bc_make_closure(data, e, scope, 0, n_pos, n_kw);
@@ -147,10 +146,10 @@ public static unsafe partial class Globals {
     public static void mp_emit_bc_return_value(GlobalData* data, emit_t* e) { emit_op(data, e, -1, MP_BC_RETURN_VALUE); e->last_emit_was_return_value = 1; }
     public static void mp_emit_bc_raise_varargs(GlobalData* data, emit_t* e, long n_args) => emit_op(data, e, -n_args, MP_BC_RAISE_VARARGS, n_args);
     public static void mp_emit_bc_yield(GlobalData* data, emit_t* e, int kind) => emit_op(data, e, -kind, MP_BC_YIELD_VALUE + kind);
-    public static void mp_emit_bc_start_except_handler(GlobalData* data, emit_t* e) { mp_emit_bc_adjust_stack_size(data, e, 1); emit_block_depth(data, e, 1); }
+    public static void mp_emit_bc_start_except_handler(GlobalData* data, emit_t* e) { mp_emit_bc_adjust_stack_size(data, e, 1); emit_block_depth(data, e); }
     public static void mp_emit_bc_end_except_handler(GlobalData* data, emit_t* e) => e->exc_depth--;
     public static mp_raw_code_t* mp_emit_glue_new_raw_code(GlobalData* data) { var rc = m_new_obj<mp_raw_code_t>(data); rc->kind = MP_CODE_RESERVED; return rc; }
     public static void mp_emit_glue_assign_bytecode(GlobalData* data, mp_raw_code_t* rc, byte* code, long* const_table, long scope_flags) {
-        rc->kind = MP_CODE_BYTECODE; rc->scope_flags = (byte)scope_flags; rc->n_pos_args = mp_decode_uint_skip(data, mp_decode_uint_skip(data, code))[1]; rc->fun_data = code; rc->const_table = const_table;
+        rc->kind = MP_CODE_BYTECODE; rc->scope_flags = (byte)scope_flags; rc->n_pos_args = vm_code_info(data, code)[-3]; rc->fun_data = code; rc->const_table = const_table;
     }
 }

@@ -1,4 +1,3 @@
-using System;
 namespace CircuitPythonNative;
 public static unsafe partial class Globals {
   public static void init_vm(GlobalData* data) {
@@ -7,12 +6,15 @@ public static unsafe partial class Globals {
     mp_init_type(data, c, MP_QSTR_closure); mp_init_type(data, &g->mp_type_gen_wrap, MP_QSTR_function); mp_init_type(data, &data->objcell.mp_type_cell, MP_QSTR_cell);
     f->mp_type_fun_bc.call = c->call = g->mp_type_gen_wrap.call = &fun_bc_call;
     f->mp_type_fun_bc.print = c->print = g->mp_type_gen_wrap.print = &fun_bc_print;
-    "can't send non-None value to a just-started generator"u8.CopyTo(new Span<byte>(&g->_str, 54));
-    "<generator object '%q' at %p>"u8.CopyTo(new Span<byte>(&g->_str_5, 32));
+    store_static_str(&g->_str, "can't send non-None value to a just-started generator"u8);
+    store_static_str(&g->_str_5, "<generator object '%q' at %p>"u8); store_static_str(&g->_str_1, "generator ignored GeneratorExit"u8);
     c = mp_init_type(data, &g->mp_type_gen_instance, MP_QSTR_generator);
     c->print = &gen_instance_print; c->getiter = &mp_identity_getiter; c->iternext = &gen_instance_iternext;
-    c->locals_dict = mp_init_fixed_dict(data, &g->gen_instance_locals_dict, &g->gen_instance_locals_dict_table, 1);
-    g->gen_instance_locals_dict_table = entry(MP_QSTR_send, fun2(data, &g->gen_instance_send_obj, &gen_instance_send));
+    c->locals_dict = mp_init_fixed_dict(data, &g->gen_instance_locals_dict, &g->gen_instance_locals_dict_table, 4); var e = &g->gen_instance_locals_dict_table;
+    e[0] = entry(MP_QSTR_close, fun_fixed(data, &g->gen_instance_close_obj, 1, (delegate*<GlobalData*, byte*, byte*>)&gen_instance_close));
+    e[1] = entry(MP_QSTR_send, fun2(data, &g->gen_instance_send_obj, &gen_instance_send));
+    e[2] = entry(MP_QSTR_throw, fun_var(data, &g->gen_instance_throw_obj, 2, 4, (delegate*<GlobalData*, long, byte**, byte*>)&gen_instance_throw));
+    e[3] = entry(MP_QSTR_pend_throw, fun2(data, &g->gen_instance_pend_throw_obj, &gen_instance_pend_throw));
   }
   static byte* fun_builtin_call(GlobalData* data, byte* self_in, long n_args, long n_kw, byte** args) {
     long n = ((mp_obj_base_t*)self_in)->type - &data->objfun.mp_type_fun_builtin_0; bool v = n == 4; mp_map_t kw;

@@ -12,11 +12,10 @@ public static unsafe partial class Globals
         MP_TOKEN_KW_FINALLY = 27, MP_TOKEN_KW_FOR = 28, MP_TOKEN_KW_FROM = 29, MP_TOKEN_KW_IF = 31, MP_TOKEN_KW_IMPORT = 32, MP_TOKEN_KW_IN = 33,
         MP_TOKEN_KW_IS = 34, MP_TOKEN_KW_LAMBDA = 35, MP_TOKEN_KW_NOT = 37, MP_TOKEN_KW_OR = 38, MP_TOKEN_KW_WITH = 44, MP_TOKEN_KW_YIELD = 45,
         MP_TOKEN_OP_TILDE = 46, MP_TOKEN_OP_LESS = 47, MP_TOKEN_OP_NOT_EQUAL = 52, MP_TOKEN_OP_PIPE = 53, MP_TOKEN_OP_PLUS = 58,
-        MP_TOKEN_OP_MINUS = 59, MP_TOKEN_OP_STAR = 60, MP_TOKEN_OP_AT = 61, MP_TOKEN_OP_PERCENT = 64, MP_TOKEN_OP_DBL_STAR = 65,
+        MP_TOKEN_OP_MINUS = 59, MP_TOKEN_OP_STAR = 60, MP_TOKEN_OP_PERCENT = 64, MP_TOKEN_OP_DBL_STAR = 65,
         MP_TOKEN_DEL_PIPE_EQUAL = 66, MP_TOKEN_DEL_DBL_STAR_EQUAL = 78, MP_TOKEN_DEL_PAREN_OPEN = 79, MP_TOKEN_DEL_PAREN_CLOSE = 80,
         MP_TOKEN_DEL_BRACKET_OPEN = 81, MP_TOKEN_DEL_BRACKET_CLOSE = 82, MP_TOKEN_DEL_BRACE_OPEN = 83, MP_TOKEN_DEL_BRACE_CLOSE = 84,
-        MP_TOKEN_DEL_COMMA = 85, MP_TOKEN_DEL_COLON = 86, MP_TOKEN_DEL_PERIOD = 87, MP_TOKEN_DEL_SEMICOLON = 88, MP_TOKEN_DEL_EQUAL = 89,
-        MP_TOKEN_DEL_MINUS_MORE = 90;
+        MP_TOKEN_DEL_COMMA = 85, MP_TOKEN_DEL_COLON = 86, MP_TOKEN_DEL_PERIOD = 87, MP_TOKEN_DEL_SEMICOLON = 88, MP_TOKEN_DEL_EQUAL = 89;
     static ReadOnlySpan<byte> lexer_keywords => "False None True and as assert break class continue def del elif else except finally for from global if import in is lambda nonlocal not or pass raise return try while with yield"u8;
     static ReadOnlySpan<byte> lexer_operators => "~ < > == <= >= != | ^ & << >> + - * @ // / % ** |= ^= &= <<= >>= += -= *= @= //= /= %= **= ( ) [ ] { } , : . ; = ->"u8;
     static ReadOnlySpan<byte> lexer_escapes => "\n\\'\"abfnrtv"u8;
@@ -29,7 +28,7 @@ public static unsafe partial class Globals
         return -1;
     }
     static int reader_mem_readbyte(GlobalData* data, byte* reader) { var m = (mp_reader_mem_t*)reader; return m->cur < m->end ? *m->cur++ : -1; }
-    static void reader_mem_close(GlobalData* data, byte* reader) { if (((mp_reader_mem_t*)reader)->free_len > 0) m_free(data, ((mp_reader_mem_t*)reader)->beg); m_free(data, reader); }
+    static void reader_mem_close(GlobalData* data, byte* reader) { var m = (mp_reader_mem_t*)reader; if (m->free_len > 0) m_free(data, m->beg); m_free(data, reader); }
     public static void mp_reader_new_mem(GlobalData* data, mp_reader_t* reader, byte* buf, long len, long free_len)
     {
         var m = m_new_obj<mp_reader_mem_t>(data);
@@ -86,10 +85,10 @@ public static unsafe partial class Globals
                     advance();
                     if (c != '\\') { add(c); continue; }
                     c = lex->chr0; advance();
-                    int e = raw || c < 0 ? -1 : lexer_escapes.IndexOf((byte)c), b = c is >= '0' and <= '7' ? 8 : 16, d = b == 8 || c == 'x' ? 2 : bytes ? 0 : c == 'u' ? 4 : c == 'U' ? 8 : 0, v = b == 8 ? c - '0' : 0;
+                    int e = raw ? -1 : lexer_escapes.IndexOf((byte)c), b = c is >= '0' and <= '7' ? 8 : 16, d = b == 8 || c == 'x' ? 2 : bytes ? 0 : c == 'u' ? 4 : c == 'U' ? 8 : 0, v = b == 8 ? c - '0' : 0;
                     if (e > 0) add(lexer_escape_values[e]);
                     if (e >= 0) continue;
-                    if (raw || d == 0) { add('\\'); if (c != -1) add(c); continue; }
+                    if (raw || d == 0) { add('\\'); add(c); continue; }
                     for (; d > 0 && digit_value(lex->chr0) < b; d--, advance()) v = v * b + digit_value(lex->chr0);
                     if (d > 0 && b == 16) return MP_TOKEN_INVALID;
                     byte* u = stackalloc byte[4];
@@ -106,7 +105,7 @@ public static unsafe partial class Globals
         if (lex->emit_dent < 0) { lex->tok_kind = MP_TOKEN_DEDENT; lex->emit_dent++; return; }
         bool line_start = previous is MP_TOKEN_NEWLINE or MP_TOKEN_INDENT or MP_TOKEN_DEDENT, at_indent = line_start && nest == 0;
         skip_space(line_start || nest > 0);
-        lex->tok_line = lex->line; lex->tok_column = lex->column;
+        lex->tok_line = lex->line;
         int c = lex->chr0;
         long indent = c == -1 ? 0 : lex->column - 1, top = levels[depth - 1];
         if (at_indent && indent > top)

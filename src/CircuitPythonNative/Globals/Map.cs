@@ -1,5 +1,7 @@
 using System;
 namespace CircuitPythonNative;
+/// A view of a dict's keys (kind 0), values (1) or items (2); as its iterator, cur is the next entry.
+public unsafe struct mp_obj_dict_view_t { public _mp_obj_type_t* type; public mp_obj_dict_t* dict; public long kind, cur; }
 public static unsafe partial class Globals
 {
     static ulong map_hash(GlobalData* data, byte* k) => (ulong)MP_OBJ_SMALL_INT_VALUE(mp_obj_is_small_int(k) ? k : mp_unary_op(data, MP_UNARY_OP_HASH, k));
@@ -12,13 +14,8 @@ public static unsafe partial class Globals
     }
     static void map_resize(GlobalData* data, mp_map_t* m, long n)
     {
-        var old = m->table;
-        if (n != m->alloc)
-        {
-            m->table = n == 0 ? null : (mp_map_elem_t*)m_malloc0(data, n * 24, 0); m->alloc = n;
-            if (old != null) { Buffer.MemoryCopy(old, m->table, n * 16, m->used * 16L); m_free(data, (byte*)old); }
-        }
-        if (m->is_ordered != 0 || n == 0) return;
+        if (n != m->alloc) { m->table = (mp_map_elem_t*)m_realloc(data, (byte*)m->table, n * 24); m->alloc = n; }
+        if (m->is_ordered != 0) return;
         new Span<int>(map_index(m), (int)(2 * n)).Clear();
         for (int i = 0; i < m->used; i++) map_index(m)[map_probe(data, m, m->table[i].key, false)] = i + 1;
     }
@@ -29,9 +26,9 @@ public static unsafe partial class Globals
     public static void mp_map_clear(GlobalData* data, mp_map_t* m) { mp_map_deinit(data, m); m->all_keys_are_qstrs = 1; m->is_fixed = 0; }
     public static mp_map_elem_t* mp_map_lookup(GlobalData* data, mp_map_t* m, byte* ix, int lk)
     {
-        long i = -1; bool ordered = m->is_ordered != 0; var t = m->table;
-        if (ordered) { for (long k = 0; k < m->used && i < 0; k++) if (mp_obj_equal(data, t[k].key, ix) != 0) i = k; }
-        else if (m->alloc != 0) i = map_index(m)[map_probe(data, m, ix, true)] - 1;
+        long i = m->used; var t = m->table;
+        if (m->is_ordered != 0) while (--i >= 0 && mp_obj_equal(data, t[i].key, ix) == 0) { }
+        else i = m->alloc == 0 ? -1 : map_index(m)[map_probe(data, m, ix, true)] - 1;
         if (i >= 0 && (lk != MP_MAP_LOOKUP_REMOVE_IF_FOUND || m->is_fixed != 0)) return t + i;
         if (i >= 0)
         {
@@ -42,7 +39,7 @@ public static unsafe partial class Globals
         }
         if (lk != MP_MAP_LOOKUP_ADD_IF_NOT_FOUND || m->is_fixed != 0) return null;
         if (m->used == m->alloc) map_resize(data, m, m->alloc * 2 + 4);
-        if (!ordered) map_index(m)[map_probe(data, m, ix, false)] = m->used + 1;
+        if (m->is_ordered == 0) map_index(m)[map_probe(data, m, ix, false)] = m->used + 1;
         if (!mp_obj_is_qstr(ix)) m->all_keys_are_qstrs = 0;
         var e = m->table + m->used++; *e = new mp_map_elem_t { key = ix }; return e;
     }
@@ -50,12 +47,12 @@ public static unsafe partial class Globals
     public static void mp_obj_dict_init(GlobalData* data, mp_obj_dict_t* dict, long na) { dict->type = &data->objdict.mp_type_dict; mp_map_init(data, &dict->map, na); }
     public static byte* mp_obj_new_dict(GlobalData* data, long na) { var d = m_new_obj<mp_obj_dict_t>(data); mp_obj_dict_init(data, d, na); return (byte*)d; }
     public static long mp_obj_dict_len(GlobalData* data, byte* self) => ((mp_obj_dict_t*)self)->map.used;
-    public static byte* mp_obj_dict_store(GlobalData* data, byte* self, byte* key, byte* value) { mp_map_lookup(data, mp_obj_dict_get_map(data, self), key, MP_MAP_LOOKUP_ADD_IF_NOT_FOUND)->value = value; return self; }
+    public static byte* mp_obj_dict_store(GlobalData* data, byte* self, byte* key, byte* value) { mp_map_lookup(data, &((mp_obj_dict_t*)self)->map, key, MP_MAP_LOOKUP_ADD_IF_NOT_FOUND)->value = value; return self; }
     public static byte* mp_obj_dict_delete(GlobalData* data, byte* self, byte* key) { dict_get_helper(data, self, key, null, MP_MAP_LOOKUP_REMOVE_IF_FOUND); return self; }
     public static mp_map_t* mp_obj_dict_get_map(GlobalData* data, byte* self) => &((mp_obj_dict_t*)self)->map;
     static byte* dict_get_helper(GlobalData* data, byte* self, byte* key, byte* deflt, int kind)
     {
-        var e = mp_map_lookup(data, mp_obj_dict_get_map(data, self), key, kind);
+        var e = mp_map_lookup(data, &((mp_obj_dict_t*)self)->map, key, kind);
         if (e != null && e->value != null) return e->value;
         if (deflt == null) nlr_jump(data, mp_obj_new_exception_arg1(data, &data->objexcept.mp_type_KeyError, key));
         if (e != null) e->value = deflt;
@@ -67,7 +64,7 @@ public static unsafe partial class Globals
     static void dict_fill(GlobalData* data, byte* self, byte* other, byte* value)
     {
         byte* x; byte** p = null;
-        var it = mp_getiter(data, value == null && is_dict(data, other) ? dict_list(data, other, 0) : other, null);
+        var it = value == null && dotnet_obj_is_dict(data, other) != 0 ? dict_view(data, other, 2, &data->objdict.mp_type_dict_view_it, null) : mp_getiter(data, other, null);
         while ((x = mp_iternext(data, it)) != MP_OBJ_STOP_ITERATION)
         {
             if (value == null) mp_obj_get_array_fixed_n(data, x, 2, &p);
@@ -86,55 +83,61 @@ public static unsafe partial class Globals
         var a = stackalloc byte*[] { mp_obj_new_dict(data, 0), na > 0 ? args[0] : null };
         dict_update(data, na + 1, a, kw); return a[0];
     }
-    static byte* dict_copy(GlobalData* data, long n, byte** a) { var c = mp_obj_new_dict(data, mp_obj_dict_len(data, a[0])); dict_fill(data, c, a[0], null); return c; }
-    static byte* dict_clear(GlobalData* data, long n, byte** a) { mp_map_clear(data, mp_obj_dict_get_map(data, a[0])); return mp_const_none(data); }
+    static byte* dict_copy(GlobalData* data, long n, byte** a) => dict_make_new(data, null, 1, a, null);
+    static byte* dict_clear(GlobalData* data, long n, byte** a) { mp_map_clear(data, &((mp_obj_dict_t*)a[0])->map); return mp_const_none(data); }
     static byte* dict_popitem(GlobalData* data, long n, byte** a)
     {
-        var m = mp_obj_dict_get_map(data, a[0]);
-        if (m->used == 0) mp_raise_msg(data, &data->objexcept.mp_type_KeyError, MP_ERROR_TEXT(data, "popitem(): dictionary is empty"u8));
-        var r = mp_obj_new_tuple(data, 2, (byte**)(m->table + m->used - 1));
-        mp_map_lookup(data, m, m->table[m->used - 1].key, MP_MAP_LOOKUP_REMOVE_IF_FOUND); return r;
+        var m = &((mp_obj_dict_t*)a[0])->map;
+        if (m->used == 0) raise_msg(data, &data->objexcept.mp_type_KeyError, "popitem(): dictionary is empty"u8);
+        var e = m->table + m->used - 1; var r = mp_obj_new_tuple(data, 2, (byte**)e);
+        mp_map_lookup(data, m, e->key, MP_MAP_LOOKUP_REMOVE_IF_FOUND); return r;
     }
     static byte* dict_fromkeys(GlobalData* data, long n, byte** a) { var d = mp_obj_new_dict(data, 0); dict_fill(data, d, a[1], n > 2 ? a[2] : mp_const_none(data)); return d; }
-    static byte* dict_list(GlobalData* data, byte* o, long kind)
+    /// A view (or, of type dict_view_it, an iterator) of kind over a dict, or of the kind of the view o.
+    static byte* dict_view(GlobalData* data, byte* o, long kind, _mp_obj_type_t* type, mp_obj_iter_buf_t* ib)
     {
-        var m = mp_obj_dict_get_map(data, o); var l = mp_obj_new_list(data, 0, null);
-        for (long i = 0; i < m->used; i++) mp_obj_list_append(data, l, kind == 1 ? m->table[i].key : kind == 2 ? m->table[i].value : mp_obj_new_tuple(data, 2, (byte**)(m->table + i)));
-        return l;
+        var v = ib != null ? (mp_obj_dict_view_t*)ib : m_new_obj<mp_obj_dict_view_t>(data); var w = (mp_obj_dict_view_t*)o; bool d = dotnet_obj_is_dict(data, o) != 0;
+        *v = new mp_obj_dict_view_t { type = type, dict = d ? (mp_obj_dict_t*)o : w->dict, kind = d ? kind : w->kind }; return (byte*)v;
     }
-    static bool is_dict(GlobalData* data, byte* o) => mp_obj_is_type(o, &data->objdict.mp_type_dict);
-    static byte* dict_items(GlobalData* data, long n, byte** a) => dict_list(data, a[0], 0);
-    static byte* dict_keys(GlobalData* data, long n, byte** a) => dict_list(data, a[0], 1);
-    static byte* dict_values(GlobalData* data, long n, byte** a) => dict_list(data, a[0], 2);
-    static byte* dict_getiter(GlobalData* data, byte* self, mp_obj_iter_buf_t* ib) => mp_getiter(data, dict_list(data, self, 1), ib);
+    static byte* dict_items(GlobalData* data, long n, byte** a) => dict_view(data, a[0], 2, &data->objdict.mp_type_dict_view, null);
+    static byte* dict_keys(GlobalData* data, long n, byte** a) => dict_view(data, a[0], 0, &data->objdict.mp_type_dict_view, null);
+    static byte* dict_values(GlobalData* data, long n, byte** a) => dict_view(data, a[0], 1, &data->objdict.mp_type_dict_view, null);
+    static byte* dict_getiter(GlobalData* data, byte* self, mp_obj_iter_buf_t* ib) => dict_view(data, self, 0, &data->objdict.mp_type_dict_view_it, ib);
+    static byte* dict_view_iternext(GlobalData* data, byte* self)
+    {
+        var v = (mp_obj_dict_view_t*)self; var e = (byte**)(v->dict->map.table + v->cur++);
+        return v->cur > v->dict->map.used ? MP_OBJ_STOP_ITERATION : v->kind < 2 ? e[v->kind] : mp_obj_new_tuple(data, 2, e);
+    }
+    static void dict_view_print(GlobalData* data, mp_print_t* pr, byte* self, int kind)
+    {
+        var k = ((mp_obj_dict_view_t*)self)->kind; var a = stackalloc byte*[] { mp_obj_new_list(data, 0, null), self }; list_extend(data, 2, a);
+        mp_printf(data, pr, cstr("%q("u8), k == 0 ? MP_QSTR_dict_keys : k == 1 ? MP_QSTR_dict_values : MP_QSTR_dict_items); mp_obj_print_helper(data, pr, a[0], PRINT_REPR); mp_print_str(data, pr, cstr(")"u8));
+    }
+    static byte* dict_view_unary_op(GlobalData* data, int op, byte* self) => dict_unary_op(data, op, (byte*)((mp_obj_dict_view_t*)self)->dict);
     static void dict_print(GlobalData* data, mp_print_t* pr, byte* self, int kind)
     {
-        var m = mp_obj_dict_get_map(data, self);
+        var m = &((mp_obj_dict_t*)self)->map;
         if (kind != PRINT_JSON) kind = PRINT_REPR;
-        mp_print_str(data, pr, cstr("{"u8));
-        for (long i = 0; i < m->used; i++)
+        for (var e = m->table; e < m->table + m->used; e++)
         {
-            if (i > 0) mp_print_str(data, pr, cstr(", "u8));
-            mp_obj_print_helper(data, pr, m->table[i].key, kind); mp_print_str(data, pr, cstr(": "u8)); mp_obj_print_helper(data, pr, m->table[i].value, kind);
+            mp_print_str(data, pr, cstr(e > m->table ? ", "u8 : "{"u8));
+            mp_obj_print_helper(data, pr, e->key, kind); mp_print_str(data, pr, cstr(": "u8)); mp_obj_print_helper(data, pr, e->value, kind);
         }
-        mp_print_str(data, pr, cstr("}"u8));
+        mp_print_str(data, pr, cstr(m->used == 0 ? "{}"u8 : "}"u8));
     }
-    static byte* dict_unary_op(GlobalData* data, int op, byte* self)
-    {
-        var n = mp_obj_dict_len(data, self);
-        if (op == MP_UNARY_OP_HASH) raise_for_type(data, "unhashable type: '%s'"u8, self);
-        return op == MP_UNARY_OP_BOOL ? mp_obj_new_bool(data, n != 0) : op == MP_UNARY_OP_LEN ? MP_OBJ_NEW_SMALL_INT(n) : null;
-    }
+    /// Truth falls back to the length.
+    static byte* dict_unary_op(GlobalData* data, int op, byte* self) =>
+        op == MP_UNARY_OP_LEN ? MP_OBJ_NEW_SMALL_INT(mp_obj_dict_len(data, self)) : op == MP_UNARY_OP_HASH ? raise_for_type(data, "unhashable type: '%s'"u8, self) : null;
     static byte* dict_binary_op(GlobalData* data, int op, byte* lhs, byte* rhs)
     {
-        var m = mp_obj_dict_get_map(data, lhs);
+        var m = &((mp_obj_dict_t*)lhs)->map;
         if (op == MP_BINARY_OP_CONTAINS) return mp_obj_new_bool(data, mp_map_lookup(data, m, rhs, MP_MAP_LOOKUP) != null);
         if (op != MP_BINARY_OP_EQUAL) return null;
-        bool eq = is_dict(data, rhs) && mp_obj_dict_len(data, rhs) == m->used;
-        for (long i = 0; eq && i < m->used; i++)
+        bool eq = dotnet_obj_is_dict(data, rhs) != 0 && mp_obj_dict_len(data, rhs) == m->used;
+        for (var e = m->table; eq && e < m->table + m->used; e++)
         {
-            var e = mp_map_lookup(data, mp_obj_dict_get_map(data, rhs), m->table[i].key, MP_MAP_LOOKUP);
-            eq = e != null && mp_obj_equal(data, e->value, m->table[i].value) != 0;
+            var f = mp_map_lookup(data, &((mp_obj_dict_t*)rhs)->map, e->key, MP_MAP_LOOKUP);
+            eq = f != null && mp_obj_equal(data, f->value, e->value) != 0;
         }
         return mp_obj_new_bool(data, eq);
     }
@@ -144,16 +147,23 @@ public static unsafe partial class Globals
         if (value == null) mp_obj_dict_delete(data, self, ix); else mp_obj_dict_store(data, self, ix, value);
         return mp_const_none(data);
     }
-    static readonly int[] dict_method_arities = { 0x11, 0x11, 0x32, 0x11, 0x11, 0x11, 0x32, 0x11, 0x32, 0x121, 0x32 };
-    static readonly delegate*<GlobalData*, long, byte**, byte*>[] dict_method_funs =
-        { &dict_clear, &dict_copy, &dict_get, &dict_items, &dict_keys, &dict_values, &dict_pop, &dict_popitem, &dict_setdefault, (delegate*<GlobalData*, long, byte**, byte*>)(delegate*<GlobalData*, long, byte**, mp_map_t*, byte*>)&dict_update, &dict_fromkeys };
+    static byte* op_getitem(GlobalData* data, byte* self, byte* key) => mp_obj_subscr(data, self, key, MP_OBJ_SENTINEL);
+    static byte* op_setitem(GlobalData* data, byte* self, byte* key, byte* value) { mp_obj_subscr(data, self, key, value); return mp_const_none(data); }
+    static byte* op_delitem(GlobalData* data, byte* self, byte* key) => op_setitem(data, self, key, null);
+    static byte* op_contains(GlobalData* data, byte* self, byte* key) => mp_binary_op(data, MP_BINARY_OP_CONTAINS, self, key);
     static void init_dict(GlobalData* data)
     {
-        var d = &data->objdict;
-        var t = mp_init_type(data, &d->mp_type_dict, MP_QSTR_dict);
+        var d = &data->objdict; var t = mp_init_type(data, &d->mp_type_dict, MP_QSTR_dict);
         t->print = &dict_print; t->unary_op = &dict_unary_op; t->binary_op = &dict_binary_op; t->getiter = &dict_getiter; t->make_new = &dict_make_new; t->subscr = &dict_subscr;
-        init_locals(data, &d->mp_type_dict, &d->dict_locals_dict, d->dict_locals_table, d->dict_methods, "clear copy get items keys values pop popitem setdefault update fromkeys", dict_method_arities, dict_method_funs);
+        init_locals(data, t, &d->dict_locals_dict, d->dict_locals_table, d->dict_methods, "clear copy get items keys values pop popitem setdefault update fromkeys",
+            [0x11, 0x11, 0x32, 0x11, 0x11, 0x11, 0x32, 0x11, 0x32, 0x121, 0x32], [&dict_clear, &dict_copy, &dict_get, &dict_items, &dict_keys, &dict_values, &dict_pop, &dict_popitem,
+            &dict_setdefault, (delegate*<GlobalData*, long, byte**, byte*>)(delegate*<GlobalData*, long, byte**, mp_map_t*, byte*>)&dict_update, &dict_fromkeys]);
         d->dict_fromkeys_obj = new _mp_obj_fun_builtin_fixed_t { type = &data->objtype.mp_type_classmethod, fun = (byte*)(d->dict_methods + 30) };
-        d->dict_locals_table[21] = (long)&d->dict_fromkeys_obj;
+        d->dict_locals_table[21] = (long)&d->dict_fromkeys_obj; var op = &data->opmethods; var e = (_mp_rom_map_elem_t*)d->dict_locals_table + 11;
+        e[0] = entry(MP_QSTR___getitem__, fun2(data, &op->mp_op_getitem_obj, &op_getitem)); e[2] = entry(MP_QSTR___delitem__, fun2(data, &op->mp_op_delitem_obj, &op_delitem));
+        e[1] = entry(MP_QSTR___setitem__, fun_fixed(data, &op->mp_op_setitem_obj, 3, (delegate*<GlobalData*, byte*, byte*, byte*, byte*>)&op_setitem));
+        e[3] = entry(MP_QSTR___contains__, fun2(data, &op->mp_op_contains_obj, &op_contains)); d->dict_locals_dict.map.used = 15; d->dict_locals_dict.map.alloc = 15;
+        t = mp_init_type(data, &d->mp_type_dict_view, MP_QSTR_dict_view); t->print = &dict_view_print; t->unary_op = &dict_view_unary_op; t->getiter = &dict_getiter;
+        t = mp_init_type(data, &d->mp_type_dict_view_it, MP_QSTR_iterator); t->getiter = &mp_identity_getiter; t->iternext = &dict_view_iternext;
     }
 }

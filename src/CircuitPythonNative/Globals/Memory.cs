@@ -1,10 +1,10 @@
 using System;
+using System.Collections.Generic;
 namespace CircuitPythonNative;
+/// No field points into the pool (it ends at gc_pool_end) but gc_never_free: the whole state is a root.
 public unsafe struct mp_state_mem_t
 {
-    public byte* gc_alloc_table_start; public long gc_num_blocks; public byte* gc_pool_start, gc_pool_end; public long gc_lock_depth, gc_first_free;
-    public byte** gc_roots; public long gc_num_roots; public byte** gc_never_free; public long gc_never_free_len, gc_mark_stack_len, gc_mark_stack_overflow;
-    public fixed long gc_mark_stack[64];
+    public byte* gc_alloc_table_start, gc_pool_end; public long gc_num_blocks, gc_lock_depth, gc_first_free; public byte** gc_roots, gc_never_free; public long gc_num_roots, gc_never_free_len;
 }
 public unsafe partial struct mp_state_ctx_t { public mp_state_mem_t mem; }
 public static unsafe partial class Globals
@@ -14,66 +14,50 @@ public static unsafe partial class Globals
     static void init_memory(GlobalData* data) => "GC: total: %u, used: %u, free: %u\n\0 No. of 1-blocks: %u, 2-blocks: %u, max blk sz: %u, max free sz: %u\n\0GC memory layout; from %p:\0\n       (%u lines all free)\0\n%05x: \0%c\0\n"u8.CopyTo(new Span<byte>(&data->gc._str, 172));
     public static void gc_init(GlobalData* data, byte* start, byte* end)
     {
-        var m = gc_state(data); *m = default; m->gc_alloc_table_start = start = (byte*)((long)start + 15 & ~15L); m->gc_pool_start = (byte*)((long)(start + (end - start) / 17) + 15 & ~15L);
-        m->gc_pool_end = m->gc_pool_start + (m->gc_num_blocks = (end - m->gc_pool_start) / 16) * 16; new Span<byte>(start, (int)m->gc_num_blocks).Clear();
+        var m = gc_state(data); *m = default; m->gc_alloc_table_start = start = (byte*)((long)start + 15 & ~15L); var pool = (byte*)((long)(start + (end - start) / 17) + 15 & ~15L);
+        m->gc_pool_end = pool + (m->gc_num_blocks = (end - pool) / 16) * 16; new Span<byte>(start, (int)m->gc_num_blocks).Clear();
     }
     public static void gc_deinit(GlobalData* data) { gc_sweep_all(data); *gc_state(data) = default; }
     public static void gc_lock(GlobalData* data) => gc_state(data)->gc_lock_depth++;
     public static void gc_unlock(GlobalData* data) => gc_state(data)->gc_lock_depth--;
     public static byte gc_is_locked(GlobalData* data) => (byte)(gc_state(data)->gc_lock_depth != 0 ? 1 : 0);
+    static byte* gc_block_pointer(GlobalData* data, long block) => gc_state(data)->gc_pool_end + (block - gc_state(data)->gc_num_blocks) * 16;
     static long gc_head_block(GlobalData* data, byte* p)
     {
-        var m = gc_state(data); var t = m->gc_alloc_table_start;
-        if (p < m->gc_pool_start || p >= m->gc_pool_end) return -1;
-        var b = (p - m->gc_pool_start) / 16; while ((t[b] & AT_KIND) == AT_TAIL) b--;
-        return (t[b] & AT_KIND) == AT_HEAD ? b : -1;
+        var t = gc_state(data)->gc_alloc_table_start; var s = gc_block_pointer(data, 0); if (p < s || p >= gc_state(data)->gc_pool_end) return -1;
+        var b = (p - s) / 16; while (t[b] == AT_TAIL) b--; return t[b] == AT_FREE ? -1 : b;
     }
+    static long gc_exact_block(GlobalData* data, byte* p) { var b = gc_head_block(data, p); return gc_block_pointer(data, b) == p ? b : -1; }
     static long gc_block_count(GlobalData* data, long block)
     {
-        var m = gc_state(data); long n = 1; while (block + n < m->gc_num_blocks && (m->gc_alloc_table_start[block + n] & AT_KIND) == AT_TAIL) n++; return n;
+        var m = gc_state(data); long n = 1; while (block + n < m->gc_num_blocks && m->gc_alloc_table_start[block + n] == AT_TAIL) n++; return n;
     }
-    static byte* gc_block_pointer(GlobalData* data, long block) => gc_state(data)->gc_pool_start + block * 16;
-    static long gc_exact_block(GlobalData* data, byte* ptr) { var b = gc_head_block(data, ptr); return b >= 0 && gc_block_pointer(data, b) == ptr ? b : -1; }
-    static void gc_mark(GlobalData* data, byte* p)
+    static void gc_scan_words(GlobalData* data, byte** words, long count)
     {
-        var m = gc_state(data); var t = m->gc_alloc_table_start; var b = gc_head_block(data, p); if (b < 0 || (t[b] & AT_MARK) != 0) return;
-        t[b] |= AT_MARK; if (m->gc_mark_stack_len < 64) m->gc_mark_stack[m->gc_mark_stack_len++] = b; else m->gc_mark_stack_overflow = 1;
-    }
-    static void gc_scan_words(GlobalData* data, byte** words, long count) { for (long i = 0; i < count; i++) gc_mark(data, words[i]); }
-    static void gc_scan_block(GlobalData* data, long block) => gc_scan_words(data, (byte**)gc_block_pointer(data, block), gc_block_count(data, block) * 2);
-    static void gc_drain(GlobalData* data)
-    {
-        for (var m = gc_state(data); ; )
+        var t = gc_state(data)->gc_alloc_table_start; var pending = new Stack<long>();
+        for (long b; ; words = (byte**)gc_block_pointer(data, b), count = gc_block_count(data, b) * 2)
         {
-            while (m->gc_mark_stack_len > 0) gc_scan_block(data, m->gc_mark_stack[--m->gc_mark_stack_len]);
-            if (m->gc_mark_stack_overflow == 0) return;
-            m->gc_mark_stack_overflow = 0;
-            for (long b = 0; b < m->gc_num_blocks; b++)
-                if ((m->gc_alloc_table_start[b] & (AT_KIND | AT_MARK)) == (AT_HEAD | AT_MARK))
-                    for (gc_scan_block(data, b); m->gc_mark_stack_len > 0;) gc_scan_block(data, m->gc_mark_stack[--m->gc_mark_stack_len]);
+            for (long i = 0; i < count; i++) if ((b = gc_head_block(data, words[i])) >= 0 && (t[b] & AT_MARK) == 0) { t[b] |= AT_MARK; pending.Push(b); }
+            if (!pending.TryPop(out b)) return;
         }
     }
     public static void gc_collect_start(GlobalData* data)
     {
-        var m = gc_state(data); m->gc_lock_depth++; m->gc_mark_stack_len = m->gc_mark_stack_overflow = 0;
-        byte* s = (byte*)&data->mp_state_ctx, x = (byte*)(m + 1);
-        gc_scan_words(data, (byte**)s, ((byte*)m - s) / 8); gc_scan_words(data, (byte**)x, (s + sizeof(mp_state_ctx_t) - x) / 8);
-        gc_scan_words(data, m->gc_roots, m->gc_num_roots); gc_mark(data, (byte*)m->gc_never_free); gc_scan_words(data, m->gc_never_free, m->gc_never_free_len);
-        gc_drain(data);
+        var m = gc_state(data); m->gc_lock_depth++; gc_scan_words(data, (byte**)&data->mp_state_ctx, sizeof(mp_state_ctx_t) / 8); gc_scan_words(data, m->gc_roots, m->gc_num_roots);
     }
-    public static void gc_collect_root(GlobalData* data, byte** ptrs, long len) { gc_scan_words(data, ptrs, len); gc_drain(data); }
-    public static void gc_collect_ptr(GlobalData* data, byte* ptr) { gc_mark(data, ptr); gc_drain(data); }
-    static void gc_sweep(GlobalData* data)
+    public static void gc_collect_root(GlobalData* data, byte** ptrs, long len) => gc_scan_words(data, ptrs, len);
+    public static void gc_collect_ptr(GlobalData* data, byte* ptr) => gc_scan_words(data, &ptr, 1);
+    public static void gc_collect_end(GlobalData* data)
     {
         var m = gc_state(data); var t = m->gc_alloc_table_start; var freeing = false;
         for (long b = 0; b < m->gc_num_blocks; b++)
-        {
-            var k = t[b] & AT_KIND; if (k == AT_TAIL && freeing) t[b] = AT_FREE;
-            if (k != AT_HEAD) continue;
-            if (!(freeing = (t[b] & AT_MARK) == 0)) { t[b] ^= AT_MARK; continue; }
-            if ((t[b] & AT_FINALISER) != 0) gc_run_finaliser(data, gc_block_pointer(data, b));
-            t[b] = AT_FREE; m->gc_first_free = Math.Min(m->gc_first_free, b);
-        }
+            if ((t[b] & AT_KIND) == AT_HEAD && !(freeing = (t[b] & AT_MARK) == 0)) t[b] ^= AT_MARK;
+            else if (freeing && t[b] != AT_FREE)
+            {
+                if ((t[b] & AT_FINALISER) != 0) gc_run_finaliser(data, gc_block_pointer(data, b));
+                t[b] = AT_FREE; m->gc_first_free = Math.Min(m->gc_first_free, b);
+            }
+        m->gc_lock_depth--;
     }
     static void gc_run_finaliser(GlobalData* data, byte* obj)
     {
@@ -81,7 +65,6 @@ public static unsafe partial class Globals
         try { nlr_push_tail(data, &nlr); mp_load_method_maybe(data, obj, MP_QSTR___del__, dest); if (dest[0] != null) mp_call_method_n_kw(data, 0, 0, dest); nlr_pop(data); }
         catch (LongjmpException) { }
     }
-    public static void gc_collect_end(GlobalData* data) { gc_sweep(data); gc_state(data)->gc_lock_depth--; }
     public static void gc_sweep_all(GlobalData* data) { gc_state(data)->gc_lock_depth++; gc_collect_end(data); }
     public static void gc_collect(GlobalData* data)
     {
@@ -99,7 +82,7 @@ public static unsafe partial class Globals
     public static byte* gc_alloc(GlobalData* data, long n_bytes, byte has_finaliser, byte long_lived)
     {
         var m = gc_state(data); var t = m->gc_alloc_table_start;
-        if (m->gc_lock_depth != 0 || m->gc_pool_start == null) return null; long n = Math.Max(1, (n_bytes + 15) / 16), b = gc_find_free(data, n, long_lived != 0);
+        if (m->gc_lock_depth != 0) return null; long n = Math.Max(1, (n_bytes + 15) / 16), b = gc_find_free(data, n, long_lived != 0);
         if (b < 0 && data->main.stack_top != null) { gc_collect(data); b = gc_find_free(data, n, long_lived != 0); }
         if (b < 0) return null;
         t[b] = (byte)(AT_HEAD | (has_finaliser != 0 ? AT_FINALISER : 0)); for (long i = 1; i < n; i++) t[b + i] = AT_TAIL;
@@ -123,13 +106,12 @@ public static unsafe partial class Globals
     {
         if (ptr_in == null || n_bytes == 0) { gc_free(data, ptr_in); return ptr_in == null ? gc_alloc(data, n_bytes, 0, 0) : null; }
         var m = gc_state(data); var t = m->gc_alloc_table_start; var b = gc_exact_block(data, ptr_in); if (m->gc_lock_depth != 0 || b < 0) return null;
-        long have = gc_block_count(data, b), need = (n_bytes + 15) / 16, f = 0;
-        if (need <= have) { new Span<byte>(t + b + need, (int)(have - need)).Clear(); m->gc_first_free = Math.Min(m->gc_first_free, b + need); return ptr_in; }
-        while (b + have + f < m->gc_num_blocks && f < need - have && t[b + have + f] == AT_FREE) f++;
-        if (f == need - have)
+        long have = gc_block_count(data, b), need = (n_bytes + 15) / 16, f = have;
+        while (f < need && b + f < m->gc_num_blocks && t[b + f] == AT_FREE) f++;
+        if (f >= need)
         {
-            for (var i = have; i < need; i++) t[b + i] = AT_TAIL; new Span<byte>(ptr_in + have * 16, (int)(f * 16)).Clear();
-            if (m->gc_first_free >= b + have && m->gc_first_free < b + need) m->gc_first_free = b + need;
+            for (var i = have; i < need; i++) { t[b + i] = AT_TAIL; new Span<byte>(ptr_in + i * 16, 16).Clear(); if (m->gc_first_free == b + i) m->gc_first_free++; }
+            for (var i = need; i < have; i++) { t[b + i] = AT_FREE; m->gc_first_free = Math.Min(m->gc_first_free, b + i); }
             return ptr_in;
         }
         var p = allow_move == 0 ? null : gc_alloc(data, n_bytes, gc_has_finaliser(data, ptr_in), 0);
@@ -143,14 +125,13 @@ public static unsafe partial class Globals
     }
     public static void gc_info(GlobalData* data, gc_info_t* info)
     {
-        var m = gc_state(data); long run = 0, len = 0, n = m->gc_num_blocks; *info = default; info->total = n * 16;
-        for (long b = 0; b <= n; b++)
+        var t = gc_state(data)->gc_alloc_table_start; *info = default; info->total = gc_state(data)->gc_num_blocks * 16;
+        for (long b = 0, n, run = 0; b < info->total / 16; b += n)
         {
-            var k = b < n ? m->gc_alloc_table_start[b] & AT_KIND : AT_FREE; if (k == AT_TAIL) { len++; continue; }
-            info->num_1block += len == 1 ? 1 : 0; info->num_2block += len == 2 ? 1 : 0; info->max_block = Math.Max(info->max_block, len); info->used += len;
-            len = k == AT_HEAD ? 1 : 0; run = k == AT_FREE && b < n ? run + 1 : 0; info->max_free = Math.Max(info->max_free, run); info->free += run > 0 ? 1 : 0;
+            if (t[b] == AT_FREE) { n = 1; info->max_free = Math.Max(info->max_free, ++run); continue; }
+            n = gc_block_count(data, b); run = 0; info->used += n * 16; info->max_block = Math.Max(info->max_block, n); info->num_1block += n == 1 ? 1 : 0; info->num_2block += n == 2 ? 1 : 0;
         }
-        info->used *= 16; info->free *= 16;
+        info->free = info->total - info->used;
     }
     public static void gc_dump_info(GlobalData* data)
     {
@@ -159,7 +140,7 @@ public static unsafe partial class Globals
     }
     public static void gc_dump_alloc_table(GlobalData* data)
     {
-        var m = gc_state(data); var p = mp_plat_print(data); var t = m->gc_alloc_table_start; mp_printf(data, p, &data->gc._str_2, (IntPtr)m->gc_pool_start);
+        var m = gc_state(data); var p = mp_plat_print(data); var t = m->gc_alloc_table_start; mp_printf(data, p, &data->gc._str_2, (IntPtr)gc_block_pointer(data, 0));
         for (long b = 0; b < m->gc_num_blocks; b++)
         {
             if (b % 64 == 0)
@@ -168,7 +149,7 @@ public static unsafe partial class Globals
                 if (f > 1) { mp_printf(data, p, &data->gc._str_3, f); b += f * 64 - 1; continue; }
                 mp_printf(data, p, &data->gc._str_4, b * 16);
             }
-            var k = t[b] & AT_KIND; mp_printf(data, p, &data->gc._str_5, k == AT_FREE ? '.' : k == AT_HEAD ? 'h' : '=');
+            mp_printf(data, p, &data->gc._str_5, ".h="[t[b] & AT_KIND]);
         }
         mp_printf(data, p, &data->gc._str_6);
     }
@@ -191,7 +172,7 @@ public static unsafe partial class Globals
         if (t == &data->objdict.mp_type_dict) return (byte*)make_dict_long_lived(data, (mp_obj_dict_t*)obj, max_depth);
         if (t == &data->objproperty.mp_type_property) return (byte*)make_property_long_lived(data, (mp_obj_property_t*)obj, max_depth);
         if (t == &data->objstr.mp_type_str || t == &data->objstr.mp_type_bytes) return (byte*)make_str_long_lived(data, (mp_obj_str_t*)obj);
-        if (t == &data->objtype.mp_type_type && y->locals_dict != null) y->locals_dict = make_dict_long_lived(data, y->locals_dict, max_depth);
+        if (t == &data->objtype.mp_type_type) y->locals_dict = make_dict_long_lived(data, y->locals_dict, max_depth);
         return gc_make_long_lived(data, obj);
     }
     public static mp_obj_fun_bc_t* make_fun_bc_long_lived(GlobalData* data, mp_obj_fun_bc_t* fun_bc, byte max_depth)
@@ -201,14 +182,14 @@ public static unsafe partial class Globals
     public static mp_obj_dict_t* make_dict_long_lived(GlobalData* data, mp_obj_dict_t* dict, byte max_depth)
     {
         if (max_depth == 0 || dict == null || dict->map.is_fixed != 0) return dict;
-        for (long i = 0; i < dict->map.alloc; i++) { var el = &dict->map.table[i]; if (el->key != null && el->key != MP_OBJ_SENTINEL) el->value = make_obj_long_lived(data, el->value, (byte)(max_depth - 1)); }
+        for (long i = 0; i < dict->map.used; i++) dict->map.table[i].value = make_obj_long_lived(data, dict->map.table[i].value, (byte)(max_depth - 1));
         dict->map.table = (mp_map_elem_t*)gc_make_long_lived(data, (byte*)dict->map.table); return (mp_obj_dict_t*)gc_make_long_lived(data, (byte*)dict);
     }
     public static mp_obj_property_t* make_property_long_lived(GlobalData* data, mp_obj_property_t* prop, byte max_depth)
     {
         if (max_depth-- == 0) return prop;
-        prop->getter = make_obj_long_lived(data, prop->getter, max_depth); prop->setter = make_obj_long_lived(data, prop->setter, max_depth);
-        prop->deleter = make_obj_long_lived(data, prop->deleter, max_depth); return (mp_obj_property_t*)gc_make_long_lived(data, (byte*)prop);
+        for (var f = &prop->getter; f <= &prop->deleter; f++) *f = make_obj_long_lived(data, *f, max_depth);
+        return (mp_obj_property_t*)gc_make_long_lived(data, (byte*)prop);
     }
     public static mp_obj_str_t* make_str_long_lived(GlobalData* data, mp_obj_str_t* str) { str->data = gc_make_long_lived(data, str->data); return (mp_obj_str_t*)gc_make_long_lived(data, (byte*)str); }
 }

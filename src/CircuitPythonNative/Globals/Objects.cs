@@ -7,38 +7,28 @@ public static unsafe partial class Globals
     {
         init_dict(data); init_exceptions(data); init_sequences(data);
         var t = mp_init_type(data, &data->objpolyiter.mp_type_polymorph_iter, MP_QSTR_iterator); t->getiter = &mp_identity_getiter; t->iternext = &polymorph_iternext;
-        t = mp_init_type(data, &data->objgetitemiter.it_type, MP_QSTR_iterator); t->getiter = &mp_identity_getiter; t->iternext = &getitem_iternext;
+        data->objgetitemiter.it_type = *t; data->objgetitemiter.it_type.iternext = &getitem_iternext;
     }
     static void init_locals(GlobalData* data, _mp_obj_type_t* type, mp_obj_dict_t* dict, long* table, long* o, string names, int[] arities, delegate*<GlobalData*, long, byte**, byte*>[] funs)
     {
         var n = names.Split(' '); type->locals_dict = mp_init_fixed_dict(data, dict, (_mp_rom_map_elem_t*)table, n.Length);
-        for (int i = 0; i < n.Length; i++, o += 3)
-        {
-            var q = Array.IndexOf(qstr_static_names, n[i]); int a = arities[i];
-            o[0] = (long)&data->objfun.mp_type_fun_builtin_var; o[1] = a >> 8 | (a & 15) << 8 | (a >> 4 & 15) << 16; o[2] = (long)funs[i];
-            table[2 * i] = (long)MP_OBJ_NEW_QSTR(q < 0 ? qstr_static_names.Length + Array.IndexOf(qstr_extra_names, n[i]) : q); table[2 * i + 1] = (long)o;
-        }
+        for (int i = 0, a; i < n.Length; i++, o += 3)
+            ((_mp_rom_map_elem_t*)table)[i] = entry(Array.IndexOf([.. qstr_static_names, .. qstr_extra_names], n[i]), fun_var(data, o, (a = arities[i]) & 15, a >> 4 & 15, funs[i], (byte)(a >> 8)));
     }
     static byte* polymorph_iternext(GlobalData* data, byte* self) => ((delegate*<GlobalData*, byte*, byte*>*)self)[1](data, self);
     static byte* getitem_iternext(GlobalData* data, byte* self)
     {
-        var s = (mp_obj_getitem_iter_t*)self; var i = MP_OBJ_NEW_SMALL_INT(s->index++); nlr_buf_t nlr = default; var e = &data->objexcept;
+        var s = (mp_obj_getitem_iter_t*)self; var i = MP_OBJ_NEW_SMALL_INT(s->index++); nlr_buf_t nlr = default;
         if (s->fun == null) return s->index > MP_OBJ_SMALL_INT_VALUE(mp_obj_len(data, s->self)) ? MP_OBJ_STOP_ITERATION : mp_obj_subscr(data, s->self, i, MP_OBJ_SENTINEL);
         var a = stackalloc byte*[] { s->fun, s->self, i };
         try { nlr_push_tail(data, &nlr); var v = mp_call_method_n_kw(data, 1, 0, a); nlr_pop(data); return v; }
-        catch (LongjmpException)
-        {
-            if (mp_obj_exception_match(data, nlr.ret_val, (byte*)&e->mp_type_IndexError) == 0 && mp_obj_exception_match(data, nlr.ret_val, (byte*)&e->mp_type_StopIteration) == 0) nlr_jump(data, nlr.ret_val);
-            return MP_OBJ_STOP_ITERATION;
-        }
+        catch (LongjmpException) { var e = nlr.ret_val; return is_exc(data, e, &data->objexcept.mp_type_IndexError) || is_exc(data, e, &data->objexcept.mp_type_StopIteration) ? MP_OBJ_STOP_ITERATION : nlr_reraise(data, e); }
     }
     public static byte* mp_obj_new_getitem_iter(GlobalData* data, byte** args, mp_obj_iter_buf_t* ib)
     {
-        var o = ib != null ? (mp_obj_getitem_iter_t*)ib : m_new_obj<mp_obj_getitem_iter_t>(data);
-        *o = new mp_obj_getitem_iter_t { type = &data->objgetitemiter.it_type, fun = args[0], self = args[1] }; return (byte*)o;
+        *(mp_obj_getitem_iter_t*)ib = new mp_obj_getitem_iter_t { type = &data->objgetitemiter.it_type, fun = args[0], self = args[1] }; return (byte*)ib;
     }
-    public static _mp_obj_type_t* mp_obj_get_type(GlobalData* data, byte* o) =>
-        mp_obj_is_small_int(o) ? &data->objint.mp_type_int : mp_obj_is_qstr(o) ? &data->objstr.mp_type_str : ((mp_obj_base_t*)o)->type;
+    public static _mp_obj_type_t* mp_obj_get_type(GlobalData* data, byte* o) => mp_obj_is_small_int(o) ? &data->objint.mp_type_int : mp_obj_is_qstr(o) ? &data->objstr.mp_type_str : ((mp_obj_base_t*)o)->type;
     public static byte* mp_obj_get_type_str(GlobalData* data, byte* o) => qstr_str(data, mp_obj_get_type(data, o)->name);
     public static void mp_obj_print_helper(GlobalData* data, mp_print_t* pr, byte* o, int kind)
     {
@@ -48,39 +38,25 @@ public static unsafe partial class Globals
     public static void mp_obj_print(GlobalData* data, byte* o, int kind) => mp_obj_print_helper(data, mp_plat_print(data), o, kind);
     public static byte mp_obj_is_true(GlobalData* data, byte* arg)
     {
-        if (arg == mp_const_false(data) || arg == mp_const_none(data) || arg == MP_OBJ_NEW_SMALL_INT(0)) return 0;
-        if (arg == mp_const_true(data) || mp_obj_is_small_int(arg)) return 1;
+        if (arg == mp_const_none(data)) return 0;
         var r = unary_maybe(data, MP_UNARY_OP_BOOL, arg);
         if (r == null) r = mp_obj_len_maybe(data, arg);
         return (byte)(r != mp_const_false(data) && r != MP_OBJ_NEW_SMALL_INT(0) ? 1 : 0);
     }
     static byte* unary_maybe(GlobalData* data, int op, byte* o) { var t = mp_obj_get_type(data, o); return t->unary_op != null ? t->unary_op(data, op, o) : null; }
     public static byte* mp_obj_len_maybe(GlobalData* data, byte* o) => unary_maybe(data, MP_UNARY_OP_LEN, o);
-    public static byte mp_obj_is_callable(GlobalData* data, byte* o)
-    {
-        var t = mp_obj_get_type(data, o);
-        return t->call == null ? (byte)0 : t->make_new == (delegate*<GlobalData*, _mp_obj_type_t*, long, byte**, mp_map_t*, byte*>)&mp_obj_instance_make_new ? mp_obj_instance_is_callable(data, o) : (byte)1;
-    }
+    public static byte mp_obj_is_callable(GlobalData* data, byte* o) => mp_obj_get_type(data, o)->call == null ? (byte)0 : is_instance(o) ? mp_obj_instance_is_callable(data, o) : (byte)1;
     public static byte mp_obj_equal(GlobalData* data, byte* o1, byte* o2)
     {
         if (o1 == o2) return 1;
-        if (mp_obj_is_small_int(o1) && mp_obj_is_small_int(o2) || mp_obj_is_qstr(o1) && mp_obj_is_qstr(o2)) return 0;
-        for (int i = 0; i < 2; i++)
-        {
-            var a = i == 0 ? o1 : o2; var t = mp_obj_get_type(data, a); var r = t->binary_op != null ? t->binary_op(data, MP_BINARY_OP_EQUAL, a, i == 0 ? o2 : o1) : null;
-            if (r != null) return mp_obj_is_true(data, r);
-        }
-        return 0;
+        if (!mp_obj_is_obj(o1) && !mp_obj_is_obj(o2)) return 0;
+        var r = equal_maybe(data, o1, o2); if (r == null) r = equal_maybe(data, o2, o1);
+        return r == null ? (byte)0 : mp_obj_is_true(data, r);
     }
+    static byte* equal_maybe(GlobalData* data, byte* a, byte* b) { var t = mp_obj_get_type(data, a); return t->binary_op != null ? t->binary_op(data, MP_BINARY_OP_EQUAL, a, b) : null; }
     public static long mp_obj_get_int(GlobalData* data, byte* arg) { long v; if (mp_obj_get_int_maybe(data, arg, &v) == 0) raise_for_type(data, "can't convert %s to int"u8, arg); return v; }
     public static long mp_obj_get_int_truncated(GlobalData* data, byte* arg) => mp_obj_get_int(data, arg);
-    public static byte mp_obj_get_int_maybe(GlobalData* data, byte* arg, long* value)
-    {
-        if (mp_obj_is_small_int(arg)) *value = MP_OBJ_SMALL_INT_VALUE(arg);
-        else if (mp_obj_is_type(arg, &data->objbool.mp_type_bool)) *value = ((_mp_obj_bool_t*)arg)->value;
-        else return 0;
-        return 1;
-    }
+    public static byte mp_obj_get_int_maybe(GlobalData* data, byte* arg, long* value) { if (!is_int(data, arg)) return 0; *value = int_value(arg); return 1; }
     public static void mp_obj_get_array(GlobalData* data, byte* o, long* len, byte*** items)
     {
         if (mp_obj_get_type(data, o)->subscr != data->objtuple.mp_type_tuple.subscr) raise_for_type(data, "object '%s' isn't a tuple or list"u8, o);
@@ -89,36 +65,30 @@ public static unsafe partial class Globals
     public static void mp_obj_get_array_fixed_n(GlobalData* data, byte* o, long len, byte*** items)
     {
         long n; mp_obj_get_array(data, o, &n, items);
-        if (n != len) mp_raise_ValueError_varg(data, MP_ERROR_TEXT(data, "requested length %d but object has length %d"u8), len, n);
+        if (n != len) value_error(data, "requested length %d but object has length %d"u8, len, n);
     }
     public static long mp_get_index(GlobalData* data, _mp_obj_type_t* type, long len, byte* ix, byte is_slice)
     {
         long i;
-        if (mp_obj_get_int_maybe(data, ix, &i) == 0) mp_raise_TypeError_varg(data, MP_ERROR_TEXT(data, "%q indices must be integers, not %s"u8), (long)type->name, (IntPtr)mp_obj_get_type_str(data, ix));
+        if (mp_obj_get_int_maybe(data, ix, &i) == 0) type_error(data, "%q indices must be integers, not %s"u8, (long)type->name, type_name(data, ix));
         if (i < 0) i += len;
         if (is_slice != 0) return Math.Clamp(i, 0, len);
-        if (i < 0 || i >= len) mp_raise_msg_varg(data, &data->objexcept.mp_type_IndexError, MP_ERROR_TEXT(data, "%q index out of range"u8), (long)type->name);
+        if ((ulong)i >= (ulong)len) raise_msg(data, &data->objexcept.mp_type_IndexError, "%q index out of range"u8, (long)type->name);
         return i;
     }
     public static byte* mp_obj_id(GlobalData* data, byte* o) => mp_obj_is_small_int(o) ? o : MP_OBJ_NEW_SMALL_INT((long)o);
-    public static byte* mp_obj_len(GlobalData* data, byte* o)
-    {
-        var n = mp_obj_len_maybe(data, o);
-        if (n == null) raise_for_type(data, "object of type '%s' has no len()"u8, o);
-        return n;
-    }
+    public static byte* mp_obj_len(GlobalData* data, byte* o) => mp_unary_op(data, MP_UNARY_OP_LEN, o);
     public static byte* mp_obj_subscr(GlobalData* data, byte* @base, byte* ix, byte* value)
     {
         var t = mp_obj_get_type(data, @base); var r = t->subscr != null ? t->subscr(data, @base, ix, value) : null;
-        if (r == null) raise_for_type(data, value == MP_OBJ_SENTINEL ? "'%s' object isn't subscriptable"u8 : "'%s' object doesn't support item assignment"u8, @base);
-        return r;
+        return r != null ? r : raise_for_type(data, value == MP_OBJ_SENTINEL ? "'%s' object isn't subscriptable"u8 : "'%s' object doesn't support item assignment"u8, @base);
     }
-    static void raise_for_type(GlobalData* data, ReadOnlySpan<byte> message, byte* o) => mp_raise_TypeError_varg(data, MP_ERROR_TEXT(data, message), (IntPtr)mp_obj_get_type_str(data, o));
+    static byte* raise_for_type(GlobalData* data, ReadOnlySpan<byte> message, byte* o) => type_error(data, message, type_name(data, o));
     public static byte* mp_identity(GlobalData* data, byte* self) => self;
     public static byte* mp_identity_getiter(GlobalData* data, byte* self, mp_obj_iter_buf_t* ib) => self;
     public static byte* mp_obj_new_generic_iterator(GlobalData* data, byte* obj, mp_obj_iter_buf_t* ib) { var a = stackalloc byte*[] { null, obj }; return mp_obj_new_getitem_iter(data, a, ib); }
-    public static byte mp_get_buffer(GlobalData* data, byte* obj, mp_buffer_info_t* bi, long flags) => throw new NotImplementedException();
-    public static void mp_get_buffer_raise(GlobalData* data, byte* obj, mp_buffer_info_t* bi, long flags) => throw new NotImplementedException();
+    public static byte mp_get_buffer(GlobalData* data, byte* obj, mp_buffer_info_t* bi, long flags) { var t = mp_obj_get_type(data, obj); return (byte)(t->buffer_p != null && t->buffer_p(data, obj, bi, flags) == 0 ? 1 : 0); }
+    public static void mp_get_buffer_raise(GlobalData* data, byte* obj, mp_buffer_info_t* bi, long flags) { if (mp_get_buffer(data, obj, bi, flags) == 0) raise_for_type(data, "object with buffer protocol required"u8, obj); }
     public static byte* mp_generic_unary_op(GlobalData* data, int op, byte* o) => op == MP_UNARY_OP_HASH ? mp_obj_id(data, o) : null;
     static byte is_of(GlobalData* data, byte* o, _mp_obj_type_t* type) => (byte)(mp_obj_get_type(data, o) == type ? 1 : 0);
     public static byte dotnet_obj_is_none(GlobalData* data, byte* o) => (byte)(o == mp_const_none(data) ? 1 : 0);

@@ -3,35 +3,30 @@ namespace CircuitPythonNative;
 public static unsafe partial class Globals
 {
     static void store_static_str(byte* field, ReadOnlySpan<byte> text) => text.CopyTo(new Span<byte>(field, text.Length));
-    static readonly int[] list_method_arities = { 0x22, 0x42, 0x22, 0x11, 0x22, 0x21, 0x111 };
-    static readonly delegate*<GlobalData*, long, byte**, byte*>[] list_method_funs =
-        { &seq_count, &seq_index, &list_append, &list_clear, &list_extend, &list_pop, (delegate*<GlobalData*, long, byte**, byte*>)(delegate*<GlobalData*, long, byte**, mp_map_t*, byte*>)&mp_obj_list_sort };
     static void init_sequences(GlobalData* data)
     {
         store_static_str(&data->sequence._str, "small int overflow\0object not in sequence"u8);
+        store_static_str(&data->objattrtuple._str, "(\0, \0%q=\0)"u8); store_static_str(&data->binary._str, "bad typecode"u8);
         var t = &data->objtuple; var l = &data->objlist; t->mp_const_empty_tuple_obj.type = &t->mp_type_tuple;
         for (int i = 0; i < 2; i++)
         {
             var y = mp_init_type(data, i == 0 ? &t->mp_type_tuple : &l->mp_type_list, i == 0 ? MP_QSTR_tuple : MP_QSTR_list);
             y->print = &mp_obj_tuple_print; y->make_new = &tuple_make_new; y->unary_op = &mp_obj_tuple_unary_op; y->binary_op = &mp_obj_tuple_binary_op; y->subscr = &mp_obj_tuple_subscr; y->getiter = &mp_obj_tuple_getiter;
         }
-        init_locals(data, &l->mp_type_list, &l->list_locals_dict, l->list_locals_table, l->list_methods, "count index append clear extend pop sort", list_method_arities, list_method_funs);
+        init_locals(data, &l->mp_type_list, &l->list_locals_dict, l->list_locals_table, l->list_methods, "count index append clear copy extend insert pop remove reverse sort",
+            [0x22, 0x42, 0x22, 0x11, 0x11, 0x22, 0x33, 0x21, 0x22, 0x11, 0x111], [&seq_count, &seq_index, &list_append, &list_clear, &list_copy, &list_extend, &list_insert, &list_pop,
+            &list_remove, &list_reverse, (delegate*<GlobalData*, long, byte**, byte*>)(delegate*<GlobalData*, long, byte**, mp_map_t*, byte*>)&mp_obj_list_sort]);
         t->mp_type_tuple.locals_dict = mp_init_fixed_dict(data, &t->tuple_locals_dict, (_mp_rom_map_elem_t*)l->list_locals_table, 2);
-        var op = &data->opmethods; var f2 = &data->objfun.mp_type_fun_builtin_2;
-        op->mp_op_getitem_obj.Struct0.StructPointer0 = op->mp_op_delitem_obj.Struct0.StructPointer0 = op->mp_op_contains_obj.Struct0.StructPointer0 = f2; op->mp_op_setitem_obj.Struct0.StructPointer0 = f2 + 1;
-        op->mp_op_getitem_obj.Struct1.FunctionPointer0 = &op_getitem; op->mp_op_setitem_obj.Struct1.FunctionPointer0 = &op_setitem;
-        op->mp_op_delitem_obj.Struct1.FunctionPointer0 = &op_delitem; op->mp_op_contains_obj.Struct1.FunctionPointer0 = &op_contains;
     }
-    static byte* op_getitem(GlobalData* data, byte* self, byte* key) => mp_obj_subscr(data, self, key, MP_OBJ_SENTINEL);
-    static byte* op_setitem(GlobalData* data, byte* self, byte* key, byte* value) { mp_obj_subscr(data, self, key, value); return mp_const_none(data); }
-    static byte* op_delitem(GlobalData* data, byte* self, byte* key) => op_setitem(data, self, key, null);
-    static byte* op_contains(GlobalData* data, byte* self, byte* key) => mp_binary_op(data, MP_BINARY_OP_CONTAINS, self, key);
     static bool is_list(GlobalData* data, byte* o) => mp_obj_is_type(o, &data->objlist.mp_type_list);
     static byte** seq_items(GlobalData* data, byte* o, long* len) { byte** items; mp_obj_get_array(data, o, len, &items); return items; }
     static byte* seq_count(GlobalData* data, long n, byte** a) { long len; return mp_seq_count_obj(data, seq_items(data, a[0], &len), len, a[1]); }
     static byte* seq_index(GlobalData* data, long n, byte** a) { long len; return mp_seq_index_obj(data, seq_items(data, a[0], &len), len, n, a); }
     static byte* list_append(GlobalData* data, long n, byte** a) => mp_obj_list_append(data, a[0], a[1]);
     static byte* list_clear(GlobalData* data, long n, byte** a) => mp_obj_list_clear(data, a[0]);
+    static byte* list_remove(GlobalData* data, long n, byte** a) => mp_obj_list_remove(data, a[0], a[1]);
+    static byte* list_copy(GlobalData* data, long n, byte** a) { var l = (mp_obj_list_t*)a[0]; return mp_obj_new_list(data, l->len, l->items); }
+    static byte* list_reverse(GlobalData* data, long n, byte** a) { var l = (mp_obj_list_t*)a[0]; new Span<long>(l->items, (int)l->len).Reverse(); return mp_const_none(data); }
     static byte* seq_result(GlobalData* data, byte* list, bool as_list) => as_list ? list : mp_obj_new_tuple(data, ((mp_obj_list_t*)list)->len, ((mp_obj_list_t*)list)->items);
     static byte* tuple_make_new(GlobalData* data, _mp_obj_type_t* type, long na, byte** args, mp_map_t* kw)
     {
@@ -39,17 +34,26 @@ public static unsafe partial class Globals
         var a = stackalloc byte*[] { mp_obj_new_list(data, 0, null), na > 0 ? args[0] : mp_const_empty_tuple(data) };
         list_extend(data, 2, a); return seq_result(data, a[0], type == &data->objlist.mp_type_list);
     }
-    public static void mp_obj_attrtuple_print_helper(GlobalData* data, mp_print_t* pr, long* fields, mp_obj_tuple_t* o) => throw new NotImplementedException();
+    public static void mp_obj_attrtuple_print_helper(GlobalData* data, mp_print_t* pr, long* fields, mp_obj_tuple_t* o)
+    {
+        var s = &data->objattrtuple; mp_print_str(data, pr, &s->_str);
+        for (long i = 0; i < o->len; i++)
+        {
+            if (i > 0) mp_print_str(data, pr, &s->_str_1);
+            mp_printf(data, pr, &s->_str_2, fields[i]); mp_obj_print_helper(data, pr, (&o->items)[i], PRINT_REPR);
+        }
+        mp_print_str(data, pr, &s->_str_3);
+    }
     public static byte* mp_obj_list_append(GlobalData* data, byte* self, byte* arg) { var l = (mp_obj_list_t*)self; list_replace(data, l, l->len, 0, &arg, 1); return mp_const_none(data); }
     public static byte* mp_obj_list_sort(GlobalData* data, long na, byte** a, mp_map_t* kw)
     {
-        var l = (mp_obj_list_t*)a[0]; long n = l->len; var p = (mp_map_elem_t*)m_malloc(data, 16 * n + 16, 0);
-        var key = kw == null ? null : mp_map_lookup(data, kw, MP_OBJ_NEW_QSTR(MP_QSTR_key), MP_MAP_LOOKUP);
-        var rev = kw == null ? null : mp_map_lookup(data, kw, MP_OBJ_NEW_QSTR(MP_QSTR_reverse), MP_MAP_LOOKUP);
-        int op = rev != null && mp_obj_is_true(data, rev->value) != 0 ? MP_BINARY_OP_MORE : MP_BINARY_OP_LESS;
+        var l = (mp_obj_list_t*)a[0]; long n = l->len; var p = (mp_map_elem_t*)m_malloc(data, 16 * n + 16, 0); mp_map_t none = default;
+        if (kw == null) kw = &none;
+        byte* key = map_value(data, kw, MP_QSTR_key), rev = map_value(data, kw, MP_QSTR_reverse);
+        int op = rev != null && mp_obj_is_true(data, rev) != 0 ? MP_BINARY_OP_MORE : MP_BINARY_OP_LESS;
         for (long i = 0, j; i < n; i++)
         {
-            var x = l->items[i]; var e = new mp_map_elem_t { key = key == null || key->value == mp_const_none(data) ? x : mp_call_function_1(data, key->value, x), value = x };
+            var x = l->items[i]; var e = new mp_map_elem_t { key = key == null || key == mp_const_none(data) ? x : mp_call_function_1(data, key, x), value = x };
             for (j = i; j > 0 && mp_obj_is_true(data, mp_binary_op(data, op, e.key, p[j - 1].key)) != 0; j--) p[j] = p[j - 1];
             p[j] = e;
         }
@@ -62,6 +66,7 @@ public static unsafe partial class Globals
         var a = stackalloc byte*[] { self, value };
         list_replace(data, (mp_obj_list_t*)self, MP_OBJ_SMALL_INT_VALUE(seq_index(data, 2, a)), 1, null, 0); return mp_const_none(data);
     }
+    /// Replaces count items from start by n items.
     static void list_replace(GlobalData* data, mp_obj_list_t* l, long start, long count, byte** items, long n)
     {
         var len = l->len + n - count;
@@ -89,16 +94,37 @@ public static unsafe partial class Globals
         else for (var it = mp_getiter(data, a[1], null); (x = mp_iternext(data, it)) != MP_OBJ_STOP_ITERATION;) mp_obj_list_append(data, a[0], x);
         return mp_const_none(data);
     }
+    static byte* list_insert(GlobalData* data, long n, byte** a) { var l = (mp_obj_list_t*)a[0]; list_replace(data, l, mp_get_index(data, l->type, l->len, a[1], 1), 0, a + 2, 1); return mp_const_none(data); }
     static byte* list_pop(GlobalData* data, long n, byte** a)
     {
         var l = (mp_obj_list_t*)a[0]; var i = mp_get_index(data, l->type, l->len, n > 1 ? a[1] : MP_OBJ_NEW_SMALL_INT(-1), 0); var v = l->items[i];
         list_replace(data, l, i, 1, null, 0); return v;
     }
-    public static long mp_obj_namedtuple_find_field(GlobalData* data, _mp_obj_namedtuple_type_t* type, long name) => throw new NotImplementedException();
-    public static void namedtuple_print(GlobalData* data, mp_print_t* pr, byte* o, int kind) => throw new NotImplementedException();
-    public static void namedtuple_attr(GlobalData* data, byte* self, long attr, byte** dest) => throw new NotImplementedException();
-    public static byte* namedtuple_make_new(GlobalData* data, _mp_obj_type_t* t, long na, byte** args, mp_map_t* kw) => throw new NotImplementedException();
-    public static _mp_obj_namedtuple_type_t* mp_obj_new_namedtuple_base(GlobalData* data, long n_fields, byte** fields) => throw new NotImplementedException();
+    public static long mp_obj_namedtuple_find_field(GlobalData* data, _mp_obj_namedtuple_type_t* type, long name) => new ReadOnlySpan<long>(&type->fields, (int)type->n_fields).IndexOf(name);
+    public static void namedtuple_print(GlobalData* data, mp_print_t* pr, byte* o, int kind)
+    {
+        var t = (_mp_obj_namedtuple_type_t*)((mp_obj_base_t*)o)->type;
+        mp_printf(data, pr, cstr("%q"u8), (long)t->@base.name); mp_obj_attrtuple_print_helper(data, pr, &t->fields, (mp_obj_tuple_t*)o);
+    }
+    public static void namedtuple_attr(GlobalData* data, byte* self, long attr, byte** dest)
+    {
+        var i = mp_obj_namedtuple_find_field(data, (_mp_obj_namedtuple_type_t*)((mp_obj_base_t*)self)->type, attr);
+        if (dest[0] == null && i >= 0) dest[0] = (&((mp_obj_tuple_t*)self)->items)[i];
+    }
+    public static byte* namedtuple_make_new(GlobalData* data, _mp_obj_type_t* t, long na, byte** args, mp_map_t* kw)
+    {
+        var n = ((_mp_obj_namedtuple_type_t*)t)->n_fields; mp_arg_check_num(data, na, kw, n, n, 0);
+        var o = (mp_obj_tuple_t*)mp_obj_new_tuple(data, na, args); o->type = t; return (byte*)o;
+    }
+    /// The caller names the type.
+    public static _mp_obj_namedtuple_type_t* mp_obj_new_namedtuple_base(GlobalData* data, long n_fields, byte** fields)
+    {
+        var o = (_mp_obj_namedtuple_type_t*)m_malloc0(data, sizeof(_mp_obj_namedtuple_type_t) + 8 * n_fields, 0);
+        o->@base = data->objtuple.mp_type_tuple; o->@base.parent = &data->objtuple.mp_type_tuple;
+        o->@base.print = &namedtuple_print; o->@base.make_new = &namedtuple_make_new; o->@base.attr = &namedtuple_attr; o->n_fields = n_fields;
+        for (long i = 0; i < n_fields; i++) (&o->fields)[i] = mp_obj_str_get_qstr(data, fields[i]);
+        return o;
+    }
     public static void mp_obj_tuple_print(GlobalData* data, mp_print_t* pr, byte* o, int kind)
     {
         long n; var a = seq_items(data, o, &n); bool b = is_list(data, o) || kind == PRINT_JSON;
@@ -133,13 +159,14 @@ public static unsafe partial class Globals
         if (items != null) Buffer.MemoryCopy(items, &o->items, n * 8, n * 8);
         return (byte*)o;
     }
+    /// Store and delete: lists only, slices of step 1.
     public static byte* mp_obj_tuple_subscr(GlobalData* data, byte* self, byte* ix, byte* value)
     {
         long n; var a = seq_items(data, self, &n); var l = (mp_obj_list_t*)self; mp_bound_slice_t s; bool list = is_list(data, self);
         if (value != MP_OBJ_SENTINEL && !list) return null;
         if (!mp_obj_is_type(ix, &data->objslice.mp_type_slice))
         {
-            var i = mp_get_index(data, mp_obj_get_type(data, self), n, ix, 0);
+            var i = mp_get_index(data, l->type, n, ix, 0);
             if (value == MP_OBJ_SENTINEL) return a[i];
             if (value == null) list_replace(data, l, i, 1, null, 0); else a[i] = value;
             return mp_const_none(data);
@@ -147,7 +174,7 @@ public static unsafe partial class Globals
         bool step1 = mp_obj_slice_indices(data, ix, n, &s);
         if (value == MP_OBJ_SENTINEL) return seq_result(data, mp_seq_extract_slice(data, n, a, &s), list);
         if (!step1) return null;
-        var src = value == null ? null : seq_items(data, value == self ? mp_obj_new_list(data, n, a) : value, &n);
+        var src = value == null ? null : seq_items(data, value == self ? list_copy(data, 1, &value) : value, &n);
         list_replace(data, l, s.start, Math.Max(s.stop - s.start, 0), src, value == null ? 0 : n);
         return mp_const_none(data);
     }
@@ -166,6 +193,7 @@ public static unsafe partial class Globals
         for (long i = s.start; s.step > 0 ? i < s.stop : i > s.stop; i += s.step) mp_obj_list_append(data, l, seq[i]);
         return l;
     }
+    /// Bit op (LESS .. NOT_EQUAL) of the mask for order < 0, == 0, > 0.
     static byte cmp_result(long op, long order) => (byte)("\x29\x1c\x32"[Math.Sign(order) + 1] >> (int)op & 1);
     public static byte mp_seq_cmp_bytes(GlobalData* data, long op, byte* data1, long len1, byte* data2, long len2) =>
         cmp_result(op, new ReadOnlySpan<byte>(data1, (int)len1).SequenceCompareTo(new ReadOnlySpan<byte>(data2, (int)len2)));

@@ -1,31 +1,32 @@
 using System;
 namespace CircuitPythonNative;
 public unsafe struct mp_obj_str_it_t { public _mp_obj_type_t* type; public byte* str; public long cur; }
+/// str and bytes: a heap mp_obj_str_t (text NUL-terminated) or, for str, a qstr.
 public static unsafe partial class Globals
 {
     static void init_objects_str(GlobalData* data)
     {
         var s = &data->objstr; var m = &s->str_locals_dict_table;
+        init_locals(data, &s->mp_type_bytes, &s->bytes_locals_dict, (long*)m, (long*)&s->str_method_objs, "decode split rsplit join find rfind index rindex count replace startswith endswith strip lstrip rstrip lower upper isspace isalpha isdigit isupper islower format encode",
+            [0x31, 0x31, 0x31, 0x22, 0x42, 0x42, 0x42, 0x42, 0x42, 0x43, 0x42, 0x42, 0x21, 0x21, 0x21, 0x11, 0x11, 0x11, 0x11, 0x11, 0x11, 0x11, 0, 0x31], [&str_encode, &mp_obj_str_split, &str_rsplit, &str_join,
+            &str_find, &str_rfind, &str_index, &str_rindex, &str_count, &str_replace, &str_startswith, &str_endswith, &str_strip, &str_lstrip, &str_rstrip, &str_lower, &str_upper,
+            &str_isspace, &str_isalpha, &str_isdigit, &str_isupper, &str_islower, null, &str_encode]);
+        fun_var(data, &s->str_method_objs + 22, 1, 255, (delegate*<GlobalData*, long, byte**, mp_map_t*, byte*>)&mp_obj_str_format, 1);
         for (int i = 0; i < 2; i++)
         {
             var t = mp_init_type(data, &s->mp_type_str + i, i == 0 ? MP_QSTR_str : MP_QSTR_bytes);
             t->print = &str_print; t->make_new = &mp_obj_str_make_new; t->unary_op = &str_unary_op; t->binary_op = &mp_obj_str_binary_op;
-            t->subscr = &str_subscr; t->getiter = &str_getiter;
-            t->locals_dict = mp_init_fixed_dict(data, &s->str_locals_dict, m, 16);
+            t->subscr = &str_subscr; t->getiter = &str_getiter; t->buffer_p = &mp_obj_str_get_buffer;
+            t->locals_dict = mp_init_fixed_dict(data, &s->str_locals_dict + i, m + 1 - i, 23 - i);
         }
         var it = mp_init_type(data, &s->mp_type_str_it, MP_QSTR_iterator); it->getiter = &mp_identity_getiter; it->iternext = &str_it_iternext;
-        long* q = stackalloc long[] { MP_QSTR_split, MP_QSTR_join, MP_QSTR_find, MP_QSTR_index, MP_QSTR_count, MP_QSTR_replace, MP_QSTR_startswith, MP_QSTR_endswith,
-            MP_QSTR_strip, MP_QSTR_lstrip, MP_QSTR_rstrip, MP_QSTR_lower, MP_QSTR_upper, MP_QSTR_isspace, MP_QSTR_isalpha, MP_QSTR_isdigit };
-        var f = stackalloc delegate*<GlobalData*, long, byte**, byte*>[] { &mp_obj_str_split, &str_join, &str_find, &str_index, &str_count, &str_replace,
-            &str_startswith, &str_endswith, &str_strip, &str_lstrip, &str_rstrip, &str_lower, &str_upper, &str_isspace, &str_isalpha, &str_isdigit };
-        for (int i = 0; i < 16; i++) init_method(data, m + i, &s->str_method_objs + i, q[i], f[i], "\x13\x22\x24\x24\x24\x34\x24\x24\x12\x12\x12\x11\x11\x11\x11\x11"u8[i]);
     }
     public static bool mp_obj_is_str_or_bytes(GlobalData* data, byte* o) { var t = mp_obj_get_type(data, o); return t == &data->objstr.mp_type_str || t == &data->objstr.mp_type_bytes; }
     static bool is_bytes(GlobalData* data, byte* o) => mp_obj_get_type(data, o) == &data->objstr.mp_type_bytes;
     static byte* str_alloc(GlobalData* data, _mp_obj_type_t* type, long len, byte** buf) { var o = m_new_obj<mp_obj_str_t>(data); *o = new mp_obj_str_t { type = type, len = len, data = *buf = m_new<byte>(data, len + 1) }; return (byte*)o; }
     static byte* str_arg(GlobalData* data, byte* arg, _mp_obj_type_t* type, long* len)
     {
-        if (mp_obj_get_type(data, arg) != type) mp_raise_TypeError_varg(data, MP_ERROR_TEXT(data, "can't convert '%s' object to str implicitly"u8), (IntPtr)mp_obj_get_type_str(data, arg));
+        if (mp_obj_get_type(data, arg) != type) raise_for_type(data, "can't convert '%s' object to str implicitly"u8, arg);
         return mp_obj_str_get_data(data, arg, len);
     }
     static byte* next_char(GlobalData* data, _mp_obj_type_t* type, byte* p) { for (p++; type != &data->objstr.mp_type_bytes && (*p & 0xC0) == 0x80; p++) { } return p; }
@@ -70,6 +71,7 @@ public static unsafe partial class Globals
         if (b || kind is PRINT_REPR or PRINT_JSON) mp_str_print_quoted(data, print, s, len, (byte)(b ? 1 : kind == PRINT_JSON ? 2 : 0));
         else print->print_strn(data, print->data, s, len);
     }
+    /// is_bytes 2: JSON.
     public static void mp_str_print_quoted(GlobalData* data, mp_print_t* print, byte* str_data, long str_len, byte is_bytes)
     {
         var text = new ReadOnlySpan<byte>(str_data, (int)str_len); byte q = (byte)(is_bytes < 2 && text.IndexOf((byte)'\'') >= 0 && text.IndexOf((byte)'"') < 0 || is_bytes == 2 ? '"' : '\'');
@@ -89,14 +91,13 @@ public static unsafe partial class Globals
         mp_arg_check_num(data, n_args, kw_args, 0, 3, 0); long len; byte* a = n_args > 0 ? args[0] : MP_OBJ_NEW_QSTR(MP_QSTR_), buf;
         if (n_args > 1) return mp_obj_new_str_of_type(data, type, mp_obj_str_get_data(data, a, &len), len);
         if (type == &data->objstr.mp_type_str) return object_to_str(data, a, PRINT_STR);
-        if ((long)a < 0 && mp_obj_is_small_int(a)) mp_raise_ValueError(data, MP_ERROR_TEXT(data, "negative count"u8));
-        if (mp_obj_is_small_int(a)) return str_alloc(data, type, MP_OBJ_SMALL_INT_VALUE(a), &buf);
+        if (mp_obj_is_small_int(a)) return (long)a < 0 ? value_error(data, "negative count"u8) : str_alloc(data, type, MP_OBJ_SMALL_INT_VALUE(a), &buf);
         vstr_t v; vstr_init(data, &v, 16);
         for (byte* iter = mp_getiter(data, a, null), item; (item = mp_iternext(data, iter)) != MP_OBJ_STOP_ITERATION;) vstr_add_byte(data, &v, (byte)mp_obj_get_int(data, item));
         return mp_obj_new_str_from_vstr(data, type, &v);
     }
     static byte* object_to_str(GlobalData* data, byte* o, int kind) { vstr_t v; mp_print_t print; vstr_init_print(data, &v, 16, &print); mp_obj_print_helper(data, &print, o, kind); return mp_obj_new_str_from_vstr(data, &data->objstr.mp_type_str, &v); }
-    public static long mp_obj_str_get_buffer(GlobalData* data, byte* self_in, mp_buffer_info_t* bufinfo, long flags) => throw new NotImplementedException();
+    public static long mp_obj_str_get_buffer(GlobalData* data, byte* self_in, mp_buffer_info_t* bufinfo, long flags) { bufinfo->buf = mp_obj_str_get_data(data, self_in, &bufinfo->len); bufinfo->typecode = 'B'; return flags & 2; }
     static byte* str_unary_op(GlobalData* data, int op, byte* self_in)
     {
         long len; byte* s = mp_obj_str_get_data(data, self_in, &len); var o = (mp_obj_str_t*)self_in;
@@ -105,10 +106,10 @@ public static unsafe partial class Globals
     }
     public static byte* mp_obj_str_binary_op(GlobalData* data, int op, byte* lhs_in, byte* rhs_in)
     {
-        var type = mp_obj_get_type(data, lhs_in); long ll, rl, t = is_int(data, rhs_in) ? int_value(rhs_in) : -1; byte* l = mp_obj_str_get_data(data, lhs_in, &ll), r, buf, o;
+        var type = mp_obj_get_type(data, lhs_in); long ll, rl, t; bool n = mp_obj_get_int_maybe(data, rhs_in, &t) != 0; byte* l = mp_obj_str_get_data(data, lhs_in, &ll), r, buf, o;
         if (op == MP_BINARY_OP_MODULO) return str_modulo_format(data, lhs_in, rhs_in);
-        if (op == MP_BINARY_OP_MULTIPLY && is_int(data, rhs_in)) { o = str_alloc(data, type, mp_seq_multiply_len(data, ll, t = Math.Max(t, 0)), &buf); mp_seq_multiply(data, l, 1, ll, t, buf); return o; }
-        if (op == MP_BINARY_OP_CONTAINS && is_int(data, rhs_in) && is_bytes(data, lhs_in)) return mp_obj_new_bool(data, new ReadOnlySpan<byte>(l, (int)ll).IndexOf((byte)t) >= 0);
+        if (n && op == MP_BINARY_OP_MULTIPLY) { o = str_alloc(data, type, mp_seq_multiply_len(data, ll, t = Math.Max(t, 0)), &buf); mp_seq_multiply(data, l, 1, ll, t, buf); return o; }
+        if (n && op == MP_BINARY_OP_CONTAINS && is_bytes(data, lhs_in)) return mp_obj_new_bool(data, new ReadOnlySpan<byte>(l, (int)ll).IndexOf((byte)t) >= 0);
         if (mp_obj_get_type(data, rhs_in) != type) return null;
         r = mp_obj_str_get_data(data, rhs_in, &rl);
         if (op == MP_BINARY_OP_ADD) { o = str_alloc(data, type, ll + rl, &buf); Buffer.MemoryCopy(l, buf, ll, ll); Buffer.MemoryCopy(r, buf + ll, rl, rl); return o; }
@@ -118,10 +119,7 @@ public static unsafe partial class Globals
     {
         var type = mp_obj_get_type(data, self_in); long len; byte* s = mp_obj_str_get_data(data, self_in, &len), p; mp_bound_slice_t b; vstr_t v;
         if (value != MP_OBJ_SENTINEL) return null;
-        if (!mp_obj_is_type(index, &data->objslice.mp_type_slice))
-        {
-            return str_char_at(data, type, str_index_to_ptr(data, type, s, len, index, 0));
-        }
+        if (!mp_obj_is_type(index, &data->objslice.mp_type_slice)) return str_char_at(data, type, str_index_to_ptr(data, type, s, len, index, 0));
         if (mp_obj_slice_indices(data, index, str_offset_to_index(data, type, s, len, len), &b)) { p = str_index_to_ptr(data, type, s, len, MP_OBJ_NEW_SMALL_INT(b.start), 1); return mp_obj_new_str_of_type(data, type, p, Math.Max(0, str_index_to_ptr(data, type, s, len, MP_OBJ_NEW_SMALL_INT(b.stop), 1) - p)); }
         vstr_init(data, &v, 16);
         for (long i = b.start; b.step > 0 ? i < b.stop : i > b.stop; i += b.step) { p = str_index_to_ptr(data, type, s, len, MP_OBJ_NEW_SMALL_INT(i), 1); vstr_add_strn(data, &v, p, next_char(data, type, p) - p); }
@@ -137,45 +135,54 @@ public static unsafe partial class Globals
         return str_char_at(data, type, p);
     }
     static bool is_space(GlobalData* data, byte c) => unichar_isspace(data, c) != 0;
-    public static byte* mp_obj_str_split(GlobalData* data, long n_args, byte** args)
+    /// split (d 1) or rsplit (d -1).
+    static byte* str_split_direction(GlobalData* data, long n_args, byte** args, int d)
     {
         var type = mp_obj_get_type(data, args[0]); long len, sl = 0, max = n_args > 2 ? mp_obj_get_int(data, args[2]) : -1;
         byte* lo = mp_obj_str_get_data(data, args[0], &len), hi = lo + len, sep = null, a = null, list = mp_obj_new_list(data, 0, null);
-        if (n_args > 1 && args[1] != mp_const_none(data) && (sep = str_arg(data, args[1], type, &sl)) != null && sl == 0) mp_raise_ValueError(data, MP_ERROR_TEXT(data, "empty separator"u8));
+        if (n_args > 1 && args[1] != mp_const_none(data) && (sep = str_arg(data, args[1], type, &sl)) != null && sl == 0) value_error(data, "empty separator"u8);
         for (long n = 0; ; n++)
         {
-            while (sep == null && lo < hi && is_space(data, *lo)) lo++;
+            while (sep == null && lo < hi && is_space(data, d > 0 ? *lo : hi[-1])) if (d > 0) lo++; else hi--;
             if (sep == null && lo == hi) break;
-            if (n == max || sep != null && (a = find_subbytes(data, lo, hi - lo, sep, sl, 1)) == null) { mp_obj_list_append(data, list, mp_obj_new_str_of_type(data, type, lo, hi - lo)); break; }
-            if (sep == null) for (a = lo; a < hi && !is_space(data, *a); a++) { }
-            mp_obj_list_append(data, list, mp_obj_new_str_of_type(data, type, lo, a - lo));
-            lo = a + sl;
+            if (n == max || sep != null && (a = find_subbytes(data, lo, hi - lo, sep, sl, d)) == null) { mp_obj_list_append(data, list, mp_obj_new_str_of_type(data, type, lo, hi - lo)); break; }
+            if (sep == null) for (a = d > 0 ? lo : hi; d > 0 ? a < hi && !is_space(data, *a) : a > lo && !is_space(data, a[-1]); a += d) { }
+            mp_obj_list_append(data, list, d > 0 ? mp_obj_new_str_of_type(data, type, lo, a - lo) : mp_obj_new_str_of_type(data, type, a + sl, hi - a - sl));
+            if (d > 0) lo = a + sl; else hi = a;
         }
+        if (d < 0) new Span<nint>(((mp_obj_list_t*)list)->items, (int)((mp_obj_list_t*)list)->len).Reverse();
         return list;
     }
+    public static byte* mp_obj_str_split(GlobalData* data, long n_args, byte** args) => str_split_direction(data, n_args, args, 1);
+    static byte* str_rsplit(GlobalData* data, long n, byte** a) => str_split_direction(data, n, a, -1);
     static byte* str_join(GlobalData* data, long n_args, byte** args)
     {
         var type = mp_obj_get_type(data, args[0]); long sl, len; byte* sep = mp_obj_str_get_data(data, args[0], &sl), iter = mp_getiter(data, args[1], null), item, s; vstr_t v; vstr_init(data, &v, 16);
         for (long n = 0; (item = mp_iternext(data, iter)) != MP_OBJ_STOP_ITERATION; n++) { s = str_arg(data, item, type, &len); vstr_add_strn(data, &v, sep, n > 0 ? sl : 0); vstr_add_strn(data, &v, s, len); }
         return mp_obj_new_str_from_vstr(data, type, &v);
     }
+    /// kind: 0 find, 1 rfind, 2 index, 3 rindex, 4 count, 5 startswith, 6 endswith.
     static byte* str_finder(GlobalData* data, long n_args, byte** args, int kind)
     {
         var type = mp_obj_get_type(data, args[0]); long len, nl, n = 0; byte* s = mp_obj_str_get_data(data, args[0], &len), needle = str_arg(data, args[1], type, &nl), p, none = mp_const_none(data);
         byte* lo = n_args > 2 && args[2] != none ? str_index_to_ptr(data, type, s, len, args[2], 1) : s, hi = n_args > 3 && args[3] != none ? str_index_to_ptr(data, type, s, len, args[3], 1) : s + len;
-        if (kind > 2) return mp_obj_new_bool(data, hi - lo >= nl && e.memcmp(kind == 4 ? hi - nl : lo, needle, nl) == 0);
-        if (kind == 2 && nl == 0) return MP_OBJ_NEW_SMALL_INT(hi < lo ? 0 : str_offset_to_index(data, type, lo, hi - lo, hi - lo) + 1);
-        for (; kind == 2 && (p = find_subbytes(data, lo, hi - lo, needle, nl, 1)) != null; lo = p + nl) n++;
-        if (kind == 2) return MP_OBJ_NEW_SMALL_INT(n);
-        p = find_subbytes(data, lo, hi - lo, needle, nl, 1);
-        if (p == null && kind > 0) mp_raise_ValueError(data, MP_ERROR_TEXT(data, "substring not found"u8));
+        if (kind > 4) return mp_obj_new_bool(data, hi - lo >= nl && e.memcmp(kind == 6 ? hi - nl : lo, needle, nl) == 0);
+        if (kind == 4)
+        {
+            for (; nl > 0 && (p = find_subbytes(data, lo, hi - lo, needle, nl, 1)) != null; lo = p + nl) n++;
+            return MP_OBJ_NEW_SMALL_INT(nl > 0 ? n : hi < lo ? 0 : str_offset_to_index(data, type, lo, hi - lo, hi - lo) + 1);
+        }
+        p = find_subbytes(data, lo, hi - lo, needle, nl, 1 - (kind & 1) * 2);
+        if (p == null && kind > 1) value_error(data, "substring not found"u8);
         return MP_OBJ_NEW_SMALL_INT(p == null ? -1 : str_offset_to_index(data, type, s, len, p - s));
     }
     static byte* str_find(GlobalData* data, long n, byte** a) => str_finder(data, n, a, 0);
-    static byte* str_index(GlobalData* data, long n, byte** a) => str_finder(data, n, a, 1);
-    static byte* str_count(GlobalData* data, long n, byte** a) => str_finder(data, n, a, 2);
-    static byte* str_startswith(GlobalData* data, long n, byte** a) => str_finder(data, n, a, 3);
-    static byte* str_endswith(GlobalData* data, long n, byte** a) => str_finder(data, n, a, 4);
+    static byte* str_rfind(GlobalData* data, long n, byte** a) => str_finder(data, n, a, 1);
+    static byte* str_index(GlobalData* data, long n, byte** a) => str_finder(data, n, a, 2);
+    static byte* str_rindex(GlobalData* data, long n, byte** a) => str_finder(data, n, a, 3);
+    static byte* str_count(GlobalData* data, long n, byte** a) => str_finder(data, n, a, 4);
+    static byte* str_startswith(GlobalData* data, long n, byte** a) => str_finder(data, n, a, 5);
+    static byte* str_endswith(GlobalData* data, long n, byte** a) => str_finder(data, n, a, 6);
     static byte* str_replace(GlobalData* data, long n_args, byte** args)
     {
         var type = mp_obj_get_type(data, args[0]); long len, ol, nl, max = n_args > 3 ? mp_obj_get_int(data, args[3]) : -1; vstr_t v;
@@ -189,32 +196,36 @@ public static unsafe partial class Globals
         vstr_add_strn(data, &v, lo, top - lo);
         return mp_obj_new_str_from_vstr(data, type, &v);
     }
+    /// sides: 1 left, 2 right, 3 both.
     static byte* str_strip_sides(GlobalData* data, long n_args, byte** args, int sides)
     {
-        var type = mp_obj_get_type(data, args[0]); long len, cl = 0;
-        byte* lo = mp_obj_str_get_data(data, args[0], &len), hi = lo + len, chars = n_args > 1 && args[1] != mp_const_none(data) ? str_arg(data, args[1], type, &cl) : null;
-        var set = new ReadOnlySpan<byte>(chars, (int)cl);
-        for (; (sides & 1) != 0 && lo < hi && (chars == null ? is_space(data, *lo) : set.IndexOf(*lo) >= 0); lo++) { }
-        for (; (sides & 2) != 0 && hi > lo && (chars == null ? is_space(data, hi[-1]) : set.IndexOf(hi[-1]) >= 0); hi--) { }
+        var type = mp_obj_get_type(data, args[0]); long len, cl; byte* lo = mp_obj_str_get_data(data, args[0], &len), hi = lo + len;
+        var set = n_args > 1 && args[1] != mp_const_none(data) ? new ReadOnlySpan<byte>(str_arg(data, args[1], type, &cl), (int)cl) : "\t\n\v\f\r "u8;
+        for (; (sides & 1) != 0 && lo < hi && set.IndexOf(*lo) >= 0; lo++) { }
+        for (; (sides & 2) != 0 && hi > lo && set.IndexOf(hi[-1]) >= 0; hi--) { }
         return mp_obj_new_str_of_type(data, type, lo, hi - lo);
     }
     static byte* str_strip(GlobalData* data, long n, byte** a) => str_strip_sides(data, n, a, 3);
     static byte* str_lstrip(GlobalData* data, long n, byte** a) => str_strip_sides(data, n, a, 1);
     static byte* str_rstrip(GlobalData* data, long n, byte** a) => str_strip_sides(data, n, a, 2);
+    /// kind: isspace, isalpha, isdigit (all in the class), isupper, islower (none in the other case), lower, upper.
     static byte* str_chars(GlobalData* data, byte* self_in, int kind)
     {
-        long len; byte* s = mp_obj_str_get_data(data, self_in, &len), buf = null, r = kind > 2 ? str_alloc(data, mp_obj_get_type(data, self_in), len, &buf) : null; bool all = len > 0;
+        long len; byte* s = mp_obj_str_get_data(data, self_in, &len), buf = null, r = kind > 4 ? str_alloc(data, mp_obj_get_type(data, self_in), len, &buf) : null; bool all = len > 0, cased = false;
         for (long i = 0; i < len; i++)
         {
-            int c = s[i];
-            if (kind > 2) buf[i] = (byte)(kind == 3 ? unichar_tolower(data, c) : unichar_toupper(data, c));
-            else all &= (kind switch { 0 => unichar_isspace(data, c), 1 => unichar_isalpha(data, c), _ => unichar_isdigit(data, c) }) != 0;
+            int c = s[i]; cased |= unichar_isalpha(data, c) != 0;
+            if (kind > 4) buf[i] = (byte)(kind == 5 ? unichar_tolower(data, c) : unichar_toupper(data, c));
+            else all &= unichar_is(data, c, "\x01\x0c\x02\x08\x04"[kind]) != 0 == kind < 3;
         }
-        return r != null ? r : mp_obj_new_bool(data, all);
+        return r != null ? r : mp_obj_new_bool(data, all && (kind < 3 || cased));
     }
     static byte* str_isspace(GlobalData* data, long n, byte** a) => str_chars(data, a[0], 0);
     static byte* str_isalpha(GlobalData* data, long n, byte** a) => str_chars(data, a[0], 1);
     static byte* str_isdigit(GlobalData* data, long n, byte** a) => str_chars(data, a[0], 2);
-    static byte* str_lower(GlobalData* data, long n, byte** a) => str_chars(data, a[0], 3);
-    static byte* str_upper(GlobalData* data, long n, byte** a) => str_chars(data, a[0], 4);
+    static byte* str_isupper(GlobalData* data, long n, byte** a) => str_chars(data, a[0], 3);
+    static byte* str_islower(GlobalData* data, long n, byte** a) => str_chars(data, a[0], 4);
+    static byte* str_lower(GlobalData* data, long n, byte** a) => str_chars(data, a[0], 5);
+    static byte* str_upper(GlobalData* data, long n, byte** a) => str_chars(data, a[0], 6);
+    static byte* str_encode(GlobalData* data, long n, byte** a) { long len; byte* s = mp_obj_str_get_data(data, a[0], &len); return mp_obj_new_str_of_type(data, is_bytes(data, a[0]) ? &data->objstr.mp_type_str : &data->objstr.mp_type_bytes, s, len); }
 }

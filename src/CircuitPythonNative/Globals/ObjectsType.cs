@@ -1,7 +1,7 @@
 using System;
 namespace CircuitPythonNative;
 public unsafe struct mp_obj_instance_t { public _mp_obj_type_t* type; public mp_map_t members; public byte* subobj; }
-public unsafe struct mp_obj_bound_meth_t { public _mp_obj_type_t* type; public byte* meth, self; }
+/// Also a bound method (fun = the method, obj = its self).
 public unsafe struct mp_obj_static_class_method_t { public _mp_obj_type_t* type; public byte* fun, obj; }
 public static unsafe partial class Globals
 {
@@ -26,23 +26,26 @@ public static unsafe partial class Globals
         mp_init_type(data, &t->mp_type_bound_meth, MP_QSTR_bound_method)->call = &bound_meth_call;
         var p = &data->objproperty;
         mp_init_type(data, &p->mp_type_property, MP_QSTR_property)->make_new = &property_make_new;
-        p->property_locals_dict_table = entry(MP_QSTR_getter, fun2(data, &p->property_getter_obj, &property_getter));
-        p->mp_type_property.locals_dict = mp_init_fixed_dict(data, &p->property_locals_dict, &p->property_locals_dict_table, 1);
+        var q = stackalloc long[] { MP_QSTR_fget, MP_QSTR_fset, MP_QSTR_fdel, MP_QSTR_doc, MP_QSTR_getter, MP_QSTR_setter, MP_QSTR_deleter };
+        var f = stackalloc delegate*<GlobalData*, byte*, byte*, byte*>[] { &property_getter, &property_setter, &property_deleter };
+        for (var i = 0; i < 4; i++) ((_mp_arg_t*)&p->property_make_new_allowed_args)[i] = new _mp_arg_t { qst = (ushort)q[i], flags = MP_ARG_OBJ, defval = mp_const_none(data) };
+        for (var i = 0; i < 3; i++) (&p->property_locals_dict_table)[i] = entry(q[4 + i], fun2(data, &p->property_getter_obj + i, f[i]));
+        p->mp_type_property.locals_dict = mp_init_fixed_dict(data, &p->property_locals_dict, &p->property_locals_dict_table, 3);
     }
     static bool is_class(_mp_obj_type_t* t) => t->make_new == (delegate*<GlobalData*, _mp_obj_type_t*, long, byte**, mp_map_t*, byte*>)&mp_obj_instance_make_new;
     static bool is_instance(byte* o) => mp_obj_is_obj(o) && is_class(((mp_obj_base_t*)o)->type);
     static bool is_tuple(GlobalData* data, void* o) => mp_obj_is_type((byte*)o, &data->objtuple.mp_type_tuple);
     static long n_bases(GlobalData* data, _mp_obj_type_t* t) => is_tuple(data, t->parent) ? ((mp_obj_tuple_t*)t->parent)->len : t->parent == null ? 0 : 1;
     static _mp_obj_type_t* base_at(GlobalData* data, _mp_obj_type_t* t, long i) => (_mp_obj_type_t*)(is_tuple(data, t->parent) ? (&((mp_obj_tuple_t*)t->parent)->items)[i] : t->parent);
-    static byte* class_lookup(GlobalData* data, _mp_obj_type_t* t, long attr, _mp_obj_type_t** fi, int skip = 0)
+    static byte* class_lookup(GlobalData* data, _mp_obj_type_t* t, long attr, _mp_obj_type_t** fi = null, int skip = 0)
     {
         var e = skip > 0 || t->locals_dict == null ? null : mp_map_lookup(data, &t->locals_dict->map, MP_OBJ_NEW_QSTR(attr), MP_MAP_LOOKUP);
-        if (e != null) { *fi = t; return e->value; }
+        if (e != null) { if (fi != null) *fi = t; return e->value; }
         byte* m = null;
         for (long i = 0; m == null && i < n_bases(data, t); i++) m = class_lookup(data, base_at(data, t, i), attr, fi);
         return m;
     }
-    static byte* instance_lookup(GlobalData* data, byte* o, long attr) { _mp_obj_type_t* fi; return attr == 0 ? null : class_lookup(data, ((mp_obj_base_t*)o)->type, attr, &fi); }
+    static byte* instance_lookup(GlobalData* data, byte* o, long attr) => class_lookup(data, ((mp_obj_base_t*)o)->type, attr);
     static _mp_obj_type_t* native_base(GlobalData* data, _mp_obj_type_t* t)
     {
         if (!is_class(t)) return t == &data->objtype.mp_type_object ? null : t;
@@ -110,9 +113,9 @@ public static unsafe partial class Globals
         var m = class_lookup(data, s->type, attr, &fi);
         if (m != null && mp_obj_is_type(m, &data->objproperty.mp_type_property))
         {
-            var f = *mp_obj_property_get(data, m);
-            if (d[0] != null || f == mp_const_none(data)) mp_raise_AttributeError(data, MP_ERROR_TEXT(data, "can't set attribute"u8));
-            d[0] = mp_call_function_1(data, f, o);
+            var f = mp_obj_property_get(data, m)[d[0] == null ? 0 : d[1] == null ? 2 : 1]; var a = stackalloc byte*[] { o, d[1] };
+            if (f == mp_const_none(data)) mp_raise_AttributeError(data, MP_ERROR_TEXT(data, "can't set attribute"u8));
+            var r = mp_call_function_n_kw(data, f, d[1] == null ? 1 : 2, 0, a); d[0] = d[0] == null ? r : null;
         }
         else if (d[0] != null) map_attr_store(data, &s->members, attr, d);
         else if ((d[0] = map_value(data, &s->members, attr)) != null) { }
@@ -122,8 +125,7 @@ public static unsafe partial class Globals
     }
     static byte* instance_subscr(GlobalData* data, byte* o, byte* index, byte* value)
     {
-        var r = value == MP_OBJ_SENTINEL ? call_special(data, o, MP_QSTR___getitem__, 1, index) : value == null ? call_special(data, o, MP_QSTR___delitem__, 1, index)
-            : call_special(data, o, MP_QSTR___setitem__, 2, index, value);
+        var r = call_special(data, o, value == MP_OBJ_SENTINEL ? MP_QSTR___getitem__ : value == null ? MP_QSTR___delitem__ : MP_QSTR___setitem__, value == MP_OBJ_SENTINEL || value == null ? 1 : 2, index, value);
         return r == null && subobj(o) != null ? mp_obj_subscr(data, subobj(o), index, value) : r;
     }
     static byte* instance_getiter(GlobalData* data, byte* o, mp_obj_iter_buf_t* buf)
@@ -149,9 +151,8 @@ public static unsafe partial class Globals
     public static byte* mp_obj_new_type(GlobalData* data, long name, byte* bases_tuple, byte* locals_dict)
     {
         var b = (mp_obj_tuple_t*)bases_tuple;
-        for (long i = 0; i < b->len; i++)
-            if (!mp_obj_is_type((&b->items)[i], &data->objtype.mp_type_type) || ((_mp_obj_type_t*)(&b->items)[i])->make_new == null)
-                type_error(data, "type '%s' isn't an acceptable base type"u8, type_name(data, (&b->items)[i]));
+        for (var p = &b->items; p < &b->items + b->len; p++)
+            if (!mp_obj_is_type(*p, &data->objtype.mp_type_type) || ((_mp_obj_type_t*)*p)->make_new == null) raise_for_type(data, "type '%s' isn't an acceptable base type"u8, *p);
         var o = mp_init_type(data, m_new_obj<_mp_obj_type_t>(data), name);
         o->make_new = &mp_obj_instance_make_new; o->print = &instance_print; o->call = &mp_obj_instance_call; o->unary_op = &instance_unary_op;
         o->binary_op = &instance_binary_op; o->attr = &instance_attr; o->subscr = &instance_subscr; o->getiter = &instance_getiter; o->iternext = &instance_iternext;
@@ -177,18 +178,17 @@ public static unsafe partial class Globals
     static void type_attr(GlobalData* data, byte* o, long attr, byte** d)
     {
         var t = (_mp_obj_type_t*)o;
-        _mp_obj_type_t* fi;
-        var m = d[0] == null ? class_lookup(data, t, attr, &fi) : null;
-        if (m != null) mp_convert_member_lookup(data, null, t, m, d);
-        else if (d[0] == null && attr == MP_QSTR___name__) d[0] = MP_OBJ_NEW_QSTR(t->name);
-        else if (d[0] != null && is_class(t)) map_attr_store(data, &t->locals_dict->map, attr, d);
+        byte* m;
+        if (d[0] != null) { if (is_class(t)) map_attr_store(data, &t->locals_dict->map, attr, d); }
+        else if ((m = class_lookup(data, t, attr)) != null) mp_convert_member_lookup(data, null, t, m, d);
+        else if (attr == MP_QSTR___name__) d[0] = MP_OBJ_NEW_QSTR(t->name);
     }
     static byte* wrapper_make_new(GlobalData* data, _mp_obj_type_t* t, long n, byte** args, mp_map_t* kw)
     {
         var s = t == &data->objtype.mp_type_super ? 1 : 0;
         mp_arg_check_num(data, n, kw, 1 + s, 1 + s, 0);
-        var o = m_new_obj<mp_obj_static_class_method_t>(data);
-        *o = new mp_obj_static_class_method_t { type = t, fun = args[0], obj = args[s] };
+        var o = (mp_obj_base_t*)mp_obj_new_bound_meth(data, args[0], args[s]);
+        o->type = t;
         return (byte*)o;
     }
     static void super_attr(GlobalData* data, byte* o, long attr, byte** d)
@@ -219,17 +219,19 @@ public static unsafe partial class Globals
     public static void mp_obj_assert_native_inited(GlobalData* data, byte* native_object) { if (native_object == null) mp_raise_AttributeError(data, MP_ERROR_TEXT(data, "call super().__init__() first"u8)); }
     static byte* property_make_new(GlobalData* data, _mp_obj_type_t* t, long n, byte** args, mp_map_t* kw)
     {
-        mp_arg_check_num(data, n, kw, 0, 1, 0);
-        var o = m_new_obj<mp_obj_property_t>(data);
-        o->type = t; o->getter = n > 0 ? args[0] : mp_const_none(data);
-        return (byte*)o;
+        var v = stackalloc byte*[4]; mp_arg_parse_all(data, n, args, kw, 4, (_mp_arg_t*)&data->objproperty.property_make_new_allowed_args, (mp_arg_val_t*)v);
+        var o = m_new_obj<mp_obj_property_t>(data); *o = new mp_obj_property_t { type = t, getter = v[0], setter = v[1], deleter = v[2] }; return (byte*)o;
     }
-    static byte* property_getter(GlobalData* data, byte* p, byte* f) { var o = m_new_obj<mp_obj_property_t>(data); *o = *(mp_obj_property_t*)p; o->getter = f; return (byte*)o; }
+    /// A copy of the property with getter (i 0), setter (1) or deleter (2) f.
+    static byte* property_with(GlobalData* data, byte* p, int i, byte* f) { var o = m_new_obj<mp_obj_property_t>(data); *o = *(mp_obj_property_t*)p; (&o->getter)[i] = f; return (byte*)o; }
+    static byte* property_getter(GlobalData* data, byte* p, byte* f) => property_with(data, p, 0, f);
+    static byte* property_setter(GlobalData* data, byte* p, byte* f) => property_with(data, p, 1, f);
+    static byte* property_deleter(GlobalData* data, byte* p, byte* f) => property_with(data, p, 2, f);
     public static byte** mp_obj_property_get(GlobalData* data, byte* self_in) => &((mp_obj_property_t*)self_in)->getter;
     public static byte* mp_obj_new_bound_meth(GlobalData* data, byte* meth, byte* self)
     {
-        var o = m_new_obj<mp_obj_bound_meth_t>(data);
-        *o = new mp_obj_bound_meth_t { type = &data->objtype.mp_type_bound_meth, meth = meth, self = self };
+        var o = m_new_obj<mp_obj_static_class_method_t>(data);
+        *o = new mp_obj_static_class_method_t { type = &data->objtype.mp_type_bound_meth, fun = meth, obj = self };
         return (byte*)o;
     }
     public static byte* mp_call_method_self_n_kw(GlobalData* data, byte* meth, byte* self, long n_args, long n_kw, byte** args)
@@ -240,5 +242,5 @@ public static unsafe partial class Globals
         Buffer.MemoryCopy(args, a + 1, k * 8, k * 8);
         return mp_call_function_n_kw(data, meth, n_args + 1, n_kw, a);
     }
-    static byte* bound_meth_call(GlobalData* data, byte* o, long n, long n_kw, byte** args) => mp_call_method_self_n_kw(data, ((mp_obj_bound_meth_t*)o)->meth, ((mp_obj_bound_meth_t*)o)->self, n, n_kw, args);
+    static byte* bound_meth_call(GlobalData* data, byte* o, long n, long n_kw, byte** args) { var b = (mp_obj_static_class_method_t*)o; return mp_call_method_self_n_kw(data, b->fun, b->obj, n, n_kw, args); }
 }

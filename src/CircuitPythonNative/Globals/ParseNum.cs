@@ -2,17 +2,9 @@ using System;
 namespace CircuitPythonNative;
 public static unsafe partial class Globals
 {
-    static void init_front(GlobalData* data)
-    {
-        "int() arg 2 must be >= 2 and <= 36"u8.CopyTo(new Span<byte>(&data->parsenum._str, 35));
-        "invalid syntax for integer"u8.CopyTo(new Span<byte>(&data->parsenum._str_1, 27));
-        "decimal numbers not supported"u8.CopyTo(new Span<byte>(&data->parsenum._str_2, 30));
-    }
-    static void parse_num_error(GlobalData* data, mp_lexer_t* lex, byte* message)
-    {
-        if (lex == null) mp_raise_ValueError(data, translate(data, message));
-        mp_lexer_raise(data, lex, &data->objexcept.mp_type_SyntaxError, translate(data, message));
-    }
+    static void init_front(GlobalData* data) => "int() arg 2 must be >= 2 and <= 36\0invalid syntax for integer\0decimal numbers not supported"u8.CopyTo(new Span<byte>(&data->parsenum._str, 92));
+    static void parse_num_error(GlobalData* data, mp_lexer_t* lex, byte* message) =>
+        mp_lexer_raise(data, lex, lex == null ? &data->objexcept.mp_type_ValueError : &data->objexcept.mp_type_SyntaxError, translate(data, message));
     public static long mp_parse_num_base(GlobalData* data, byte* str, long len, int* @base)
     {
         int c = len >= 2 && str[0] == '0' ? str[1] | 0x20 : 0, prefix = c == 'x' ? 16 : c == 'o' ? 8 : c == 'b' ? 2 : 0;
@@ -22,20 +14,20 @@ public static unsafe partial class Globals
     }
     public static byte* mp_parse_num_integer(GlobalData* data, byte* str_, long len, int @base, mp_lexer_t* lex)
     {
-        if (@base != 0 && (@base < 2 || @base > 36)) mp_raise_ValueError(data, translate(data, &data->parsenum._str));
+        if (@base is < 0 or 1 or > 36) parse_num_error(data, null, &data->parsenum._str);
         byte* s = str_, end = s + len;
-        for (; s < end && unichar_isspace(data, *s) != 0; s++) { }
+        while (s < end && unichar_isspace(data, *s) != 0) s++;
         bool negative = s < end && *s == '-', digits = false, overflow = false;
-        if (s < end && *s is (byte)'-' or (byte)'+') s++;
+        if (negative || s < end && *s == '+') s++;
         long prefix = mp_parse_num_base(data, s, end - s, &@base), value = 0;
         for (s += prefix; s < end; s++)
         {
             int d = digit_value(*s);
             if (*s == '_' && (digits || prefix > 0) && s + 1 < end && digit_value(s[1]) < @base) continue;
             if (d >= @base) break;
-            digits = true; overflow |= value > ((1L << 62) - d) / @base; value = overflow ? 0 : value * @base + d;
+            digits = true; overflow |= value > ((1L << 62) - d) / @base; value = value * @base + d;
         }
-        for (; s < end && unichar_isspace(data, *s) != 0; s++) { }
+        while (s < end && unichar_isspace(data, *s) != 0) s++;
         if (!digits || s != end) parse_num_error(data, lex, &data->parsenum._str_1);
         if (overflow || !negative && value > MP_SMALL_INT_MAX) mp_raise_msg(data, &data->objexcept.mp_type_OverflowError, MP_ERROR_TEXT(data, "small int overflow"u8));
         return MP_OBJ_NEW_SMALL_INT(negative ? -value : value);

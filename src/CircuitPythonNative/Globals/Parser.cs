@@ -2,15 +2,8 @@ using System;
 using static CircuitPythonNative.Globals.parse_item;
 namespace CircuitPythonNative;
 /// Parse nodes are longs: 0 null; odd: small int pn >> 1 (also MP_BINARY_OP_*/MP_UNARY_OP_* operators); (pn & 3) == 2: leaf of
-/// kind pn & 15 (ID/STRING/BYTES: qstr, TOKEN: MP_TOKEN_*), argument pn >> 4; else mp_parse_node_struct_t*. Literals over
-/// MP_PARSE_QSTR_MAX_LEN bytes: const_object [object]. Lists: one node of N children. Children (?: may be null, ...: any count):
-/// assign [target..., value], augassign [target, op, value], import_as [dotted id, id?], import_from [level, id?, import_as... or
-/// OP_STAR token], if_stmt [cond, suite, ..., else?], for_stmt [target, iter, suite, else?], try_stmt [body, else?, finally?,
-/// except_clause [type?, id?, suite]...], with_stmt [with_item [expr, target?]..., suite], funcdef [id, params, null, suite],
-/// classdef [id, arglist?, suite], param/param_star/param_dstar [id?, null, default?],
-/// lambdef [params, expr], cond_expr [value, cond, else value], comparison [expr, op, expr...], binary_op [lhs, op, rhs], unary_op
-/// [op, expr], list_comp/generator [item, comp_for], dict_comp [dict_item, comp_for], comp_for [target, iter, comp_for/comp_if?],
-/// comp_if [cond, comp_for/comp_if?], call [callee, arglist], attr [expr, id], subscript [expr, index], slice [start?, stop?, step?].
+/// kind pn & 15 (ID/STRING/BYTES: qstr, TOKEN: MP_TOKEN_*), argument pn >> 4; else mp_parse_node_struct_t* whose children are
+/// the nodes given to node() or left on the stack for make() below (try_stmt: [body, else?, finally?, except_clause...]).
 public static unsafe partial class Globals
 {
     public const long MP_PARSE_NODE_SMALL_INT = 1, MP_PARSE_NODE_ID = 2, MP_PARSE_NODE_STRING = 6,
@@ -19,41 +12,39 @@ public static unsafe partial class Globals
         RULE_pass = 8, RULE_break = 9, RULE_continue = 10, RULE_del_stmt = 11, RULE_return_stmt = 12, RULE_raise_stmt = 13, RULE_global_stmt = 14,
         RULE_nonlocal_stmt = 15, RULE_assert_stmt = 16, RULE_import_name = 17, RULE_import_as = 18, RULE_import_from = 19, RULE_if_stmt = 20,
         RULE_while_stmt = 21, RULE_for_stmt = 22, RULE_try_stmt = 23, RULE_except_clause = 24, RULE_with_stmt = 25, RULE_with_item = 26, RULE_funcdef = 27,
-        RULE_classdef = 28, RULE_decorated = 29, RULE_params = 30, RULE_param = 31, RULE_param_star = 32, RULE_param_dstar = 33, RULE_lambdef = 34,
+        RULE_classdef = 28, RULE_params = 30, RULE_param = 31, RULE_param_star = 32, RULE_param_dstar = 33, RULE_lambdef = 34,
         RULE_cond_expr = 35, RULE_or_test = 36, RULE_and_test = 37, RULE_not_test = 38, RULE_comparison = 39, RULE_binary_op = 40, RULE_unary_op = 41,
         RULE_star_expr = 42, RULE_yield_expr = 43, RULE_yield_from = 44, RULE_tuple = 45, RULE_list = 46, RULE_dict = 47, RULE_dict_item = 48,
         RULE_list_comp = 49, RULE_generator = 50, RULE_dict_comp = 51, RULE_comp_for = 52, RULE_comp_if = 53, RULE_call = 54, RULE_arglist = 55,
         RULE_arg_star = 56, RULE_arg_dstar = 57, RULE_arg_keyword = 58, RULE_attr = 59, RULE_subscript = 60, RULE_slice = 61, RULE_const_object = 62;
     public static bool MP_PARSE_NODE_IS_LEAF(long pn) => (pn & 3) != 0;
     public static bool MP_PARSE_NODE_IS_STRUCT(long pn) => pn != 0 && (pn & 3) == 0;
-    public static bool MP_PARSE_NODE_IS_STRUCT_KIND(long pn, int rule) => MP_PARSE_NODE_IS_STRUCT(pn) && MP_PARSE_NODE_STRUCT_KIND((mp_parse_node_struct_t*)pn) == rule;
     public static bool MP_PARSE_NODE_IS_SMALL_INT(long pn) => (pn & 1) != 0;
     public static long MP_PARSE_NODE_LEAF_SMALL_INT(long pn) => pn >> 1;
     public static long MP_PARSE_NODE_LEAF_KIND(long pn) => (pn & 1) != 0 ? MP_PARSE_NODE_SMALL_INT : pn & 15;
     public static long MP_PARSE_NODE_LEAF_ARG(long pn) => pn >> 4;
     public static bool MP_PARSE_NODE_IS_ID(long pn) => (pn & 15) == MP_PARSE_NODE_ID;
-    public static bool MP_PARSE_NODE_IS_TOKEN(long pn, long token) => pn == mp_parse_node_new_leaf(MP_PARSE_NODE_TOKEN, token);
     public static long mp_parse_node_new_leaf(long kind, long arg) => (arg << 4) | kind;
     public static mp_parse_node_struct_t* MP_PARSE_NODE_STRUCT(long pn) => (mp_parse_node_struct_t*)pn;
     public static int MP_PARSE_NODE_STRUCT_KIND(mp_parse_node_struct_t* pns) => pns->kind_num_nodes & 0xff;
     public static int MP_PARSE_NODE_STRUCT_NUM_NODES(mp_parse_node_struct_t* pns) => pns->kind_num_nodes >> 8;
     public static long* MP_PARSE_NODE_STRUCT_NODES(mp_parse_node_struct_t* pns) => &pns->nodes;
-    public static byte mp_parse_node_is_const_false(GlobalData* data, long pn) => (byte)(MP_PARSE_NODE_IS_TOKEN(pn, MP_TOKEN_KW_FALSE) || MP_PARSE_NODE_IS_TOKEN(pn, MP_TOKEN_KW_NONE) || pn == 1 ? 1 : 0);
-    public static byte mp_parse_node_is_const_true(GlobalData* data, long pn) => (byte)(MP_PARSE_NODE_IS_TOKEN(pn, MP_TOKEN_KW_TRUE) || (pn & 1) != 0 && pn != 1 ? 1 : 0);
+    public static byte mp_parse_node_is_const_false(GlobalData* data, long pn) => (byte)(pn == 1 || pn >> 4 is MP_TOKEN_KW_FALSE or MP_TOKEN_KW_NONE && (pn & 15) == MP_PARSE_NODE_TOKEN ? 1 : 0);
+    public static byte mp_parse_node_is_const_true(GlobalData* data, long pn) => (byte)(pn == (MP_TOKEN_KW_TRUE << 4 | MP_PARSE_NODE_TOKEN) || (pn & 1) != 0 && pn != 1 ? 1 : 0);
     public static byte mp_parse_node_get_int_maybe(GlobalData* data, long pn, byte** o) { if ((pn & 1) != 0) *o = (byte*)pn; return (byte)(pn & 1); }
     /// The children of a struct node of kind pn_kind, or pn itself as a list of one (none for null).
     public static int mp_parse_node_extract_list(GlobalData* data, long* pn, long pn_kind, long** nodes)
     {
-        var s = (mp_parse_node_struct_t*)*pn; bool list = MP_PARSE_NODE_IS_STRUCT_KIND(*pn, (int)pn_kind);
+        var s = (mp_parse_node_struct_t*)*pn; bool list = MP_PARSE_NODE_IS_STRUCT(*pn) && (s->kind_num_nodes & 0xff) == pn_kind;
         *nodes = list ? &s->nodes : pn; return list ? s->kind_num_nodes >> 8 : *pn == 0 ? 0 : 1;
     }
-    /// Raises type(message) with a traceback naming the lexer's file and the line of its token.
+    /// Raises type(message) with a traceback naming the lexer's file and the line of its token (none without a lexer).
     static void mp_lexer_raise(GlobalData* data, mp_lexer_t* lex, _mp_obj_type_t* type, compressed_string_t* message)
-    { var exc = mp_obj_new_exception_msg(data, type, message); mp_obj_exception_add_traceback(data, exc, lex->source_name, lex->tok_line, MP_QSTR__lt_module_gt_); nlr_jump(data, exc); }
+    { var exc = mp_obj_new_exception_msg(data, type, message); if (lex != null) mp_obj_exception_add_traceback(data, exc, lex->source_name, lex->tok_line, MP_QSTR__lt_module_gt_); nlr_jump(data, exc); }
     internal enum parse_item { expression, target, subscript, argument, parameter, name, import, dotted_import, with_item, dict_item }
     /// Levels of MP_TOKEN_OP_PIPE .. MP_TOKEN_OP_PERCENT; rules (+ 64) of MP_TOKEN_KW_ASSERT .. MP_TOKEN_KW_WITH.
     static ReadOnlySpan<byte> parse_binary_levels => "012334455555"u8;
-    static int parse_statement_rule(long t) => t >= MP_TOKEN_KW_ASSERT && t <= MP_TOKEN_KW_WITH ? "PI\\J[K@@@@VSNTQ@@@O@@HMLWUY"u8[(int)(t - MP_TOKEN_KW_ASSERT)] - 64 : 0;
+    static int parse_statement_rule(long t) => t is >= MP_TOKEN_KW_ASSERT and <= MP_TOKEN_KW_WITH ? "PI\\J[K@@@@VSNTQ@@@O@@HMLWUY"u8[(int)(t - MP_TOKEN_KW_ASSERT)] - 64 : 0;
     static bool parse_starts_expression(long t) => t is >= MP_TOKEN_NAME and <= MP_TOKEN_KW_TRUE or MP_TOKEN_KW_NOT or MP_TOKEN_KW_LAMBDA or MP_TOKEN_OP_PLUS
         or MP_TOKEN_OP_MINUS or MP_TOKEN_OP_TILDE or MP_TOKEN_OP_STAR or MP_TOKEN_DEL_PAREN_OPEN or MP_TOKEN_DEL_BRACKET_OPEN or MP_TOKEN_DEL_BRACE_OPEN;
     static bool parse_starts_item(long t, parse_item kind) => kind >= name ? t == MP_TOKEN_NAME || kind >= with_item && parse_starts_expression(t)
@@ -147,7 +138,7 @@ public static unsafe partial class Globals
                 for (push(binary(0)); ; n += 2)
                 {
                     t = peek();
-                    op = t >= MP_TOKEN_OP_LESS && t <= MP_TOKEN_OP_NOT_EQUAL ? t - MP_TOKEN_OP_LESS + MP_BINARY_OP_LESS
+                    op = t is >= MP_TOKEN_OP_LESS and <= MP_TOKEN_OP_NOT_EQUAL ? t - MP_TOKEN_OP_LESS + MP_BINARY_OP_LESS
                         : t == MP_TOKEN_KW_IN ? MP_BINARY_OP_IN : t == MP_TOKEN_KW_IS ? MP_BINARY_OP_IS : t == MP_TOKEN_KW_NOT ? MP_BINARY_OP_NOT_IN : -1;
                     if (op < 0) return n == 0 ? pop() : make(RULE_comparison, n + 1, l);
                     consume();
@@ -163,7 +154,7 @@ public static unsafe partial class Globals
             long l = line(), t = peek(), x, v;
             if (level < 6)
             {
-                for (x = binary(level + 1); (t = peek()) >= MP_TOKEN_OP_PIPE && t <= MP_TOKEN_OP_PERCENT && parse_binary_levels[(int)(t - MP_TOKEN_OP_PIPE)] - '0' == level;)
+                for (x = binary(level + 1); (t = peek()) is >= MP_TOKEN_OP_PIPE and <= MP_TOKEN_OP_PERCENT && parse_binary_levels[(int)(t - MP_TOKEN_OP_PIPE)] - '0' == level;)
                 { consume(); x = node(RULE_binary_op, l, x, small(t - MP_TOKEN_OP_PIPE + MP_BINARY_OP_OR), binary(level + 1)); }
                 return x;
             }
@@ -176,7 +167,7 @@ public static unsafe partial class Globals
         {
             long l = line(), x = atom();
             while (true)
-                if (accept(MP_TOKEN_DEL_PAREN_OPEN)) x = node(RULE_call, l, x, display(MP_TOKEN_DEL_PAREN_CLOSE, RULE_arglist));
+                if (peek() == MP_TOKEN_DEL_PAREN_OPEN) x = node(RULE_call, l, x, display(RULE_arglist));
                 else if (accept(MP_TOKEN_DEL_PERIOD)) x = node(RULE_attr, l, x, item(name));
                 else if (!accept(MP_TOKEN_DEL_BRACKET_OPEN)) return x;
                 else { x = node(RULE_subscript, l, x, list(subscript)); expect(MP_TOKEN_DEL_BRACKET_CLOSE); }
@@ -188,25 +179,26 @@ public static unsafe partial class Globals
             if (!accept(MP_TOKEN_KW_FOR)) return 0;
             x = list(target); expect(MP_TOKEN_KW_IN); y = logic(MP_TOKEN_KW_OR); return node(RULE_comp_for, l, x, y, comp_for());
         }
-        long display(long closer, int rule)
+        /// From an opening bracket to its closing one (the next token kind).
+        long display(int rule)
         {
-            long l = line(), n = items(rule == RULE_dict ? dict_item : rule == RULE_arglist ? argument : expression, out bool comma), x;
+            long open = peek(), l, n, x; consume(); l = line();
+            if (rule == RULE_tuple && peek() == MP_TOKEN_KW_YIELD) { x = yield_expression(); expect(open + 1); return x; }
+            n = items(rule == RULE_dict ? dict_item : rule == RULE_arglist ? argument : expression, out bool comma);
             bool one = n == 1 && !comma;
             if (one && peek() == MP_TOKEN_KW_FOR) { x = node(rule == RULE_list ? RULE_list_comp : rule == RULE_dict ? RULE_dict_comp : RULE_generator, l, pop(), comp_for()); if (rule == RULE_arglist) x = node(rule, l, x); }
             else x = one && rule == RULE_tuple ? pop() : make(rule, n, l);
-            expect(closer); return x;
+            expect(open + 1); return x;
         }
         long atom()
         {
-            long t = lex->tok_kind, x = 0, n = lex->tok_len;
+            long t = peek(), x = 0, n = lex->tok_len;
             byte* b = lex->tok_buf;
             if (t == MP_TOKEN_NAME) return item(name);
-            if (accept(MP_TOKEN_DEL_BRACKET_OPEN)) return display(MP_TOKEN_DEL_BRACKET_CLOSE, RULE_list);
-            if (accept(MP_TOKEN_DEL_BRACE_OPEN)) return display(MP_TOKEN_DEL_BRACE_CLOSE, RULE_dict);
-            if (accept(MP_TOKEN_DEL_PAREN_OPEN)) { if (peek() != MP_TOKEN_KW_YIELD) return display(MP_TOKEN_DEL_PAREN_CLOSE, RULE_tuple); x = yield_expression(); expect(MP_TOKEN_DEL_PAREN_CLOSE); return x; }
+            if (t is MP_TOKEN_DEL_PAREN_OPEN or MP_TOKEN_DEL_BRACKET_OPEN or MP_TOKEN_DEL_BRACE_OPEN) return display(RULE_tuple + (int)(t - MP_TOKEN_DEL_PAREN_OPEN) / 2);
             if (t == MP_TOKEN_INTEGER) x = (long)mp_parse_num_integer(data, b, n, 0, lex);
             else if (t == MP_TOKEN_FLOAT_OR_IMAG) mp_parse_num_decimal(data, b, n, 1, 0, lex);
-            else if (t == MP_TOKEN_ELLIPSIS || t >= MP_TOKEN_KW_FALSE && t <= MP_TOKEN_KW_TRUE) x = mp_parse_node_new_leaf(MP_PARSE_NODE_TOKEN, t);
+            else if (t is >= MP_TOKEN_ELLIPSIS and <= MP_TOKEN_KW_TRUE) x = mp_parse_node_new_leaf(MP_PARSE_NODE_TOKEN, t);
             else if (t != MP_TOKEN_STRING && t != MP_TOKEN_BYTES) error();
             else if (n <= MP_PARSE_QSTR_MAX_LEN) x = leaf(t == MP_TOKEN_STRING ? MP_PARSE_NODE_STRING : MP_PARSE_NODE_BYTES);
             else x = node(RULE_const_object, line(), (long)(t == MP_TOKEN_STRING ? mp_obj_new_str(data, b, n) : mp_obj_new_bytes(data, b, n)));
@@ -219,14 +211,13 @@ public static unsafe partial class Globals
         {
             expect(MP_TOKEN_DEL_COLON);
             long l = line(), n = 0;
-            if (!accept(MP_TOKEN_NEWLINE)) return make(RULE_suite, simple_statements(), l);
-            if (!accept(MP_TOKEN_INDENT)) error(true);
-            while (!accept(MP_TOKEN_DEDENT)) n += statement();
+            if (!accept(MP_TOKEN_NEWLINE)) n = simple_statements();
+            else if (!accept(MP_TOKEN_INDENT)) error(true);
+            else while (!accept(MP_TOKEN_DEDENT)) n += statement();
             return make(RULE_suite, n, l);
         }
         long else_suite() => accept(MP_TOKEN_KW_ELSE) ? suite() : 0;
         int simple_statements() { int n = 0; do push(small_statement()); while (++n > 0 && accept(MP_TOKEN_DEL_SEMICOLON) && peek() != MP_TOKEN_NEWLINE); expect(MP_TOKEN_NEWLINE); return n; }
-        long made(int rule, long s0, long l) { if (p->stack_len == s0) error(); return make(rule, p->stack_len - s0, l); }
         long small_statement()
         {
             long l = line(), t = peek(), s0 = p->stack_len, x, dots = 0;
@@ -235,13 +226,13 @@ public static unsafe partial class Globals
             switch (rule)
             {
                 case RULE_pass or RULE_break or RULE_continue: return make(rule, 0, l);
-                case RULE_del_stmt or RULE_global_stmt or RULE_nonlocal_stmt or RULE_import_name: items(rule == RULE_del_stmt ? target : rule == RULE_import_name ? dotted_import : name, out _); break;
+                case RULE_del_stmt or RULE_global_stmt or RULE_nonlocal_stmt or RULE_import_name: if (items(rule == RULE_del_stmt ? target : rule == RULE_import_name ? dotted_import : name, out _) == 0) error(); break;
                 case RULE_return_stmt: return node(rule, l, list_if());
                 case RULE_raise_stmt or RULE_assert_stmt:
                     x = test_if(rule == RULE_assert_stmt || parse_starts_expression(peek()));
                     return node(rule, l, x, test_if(x != 0 && accept(rule == RULE_raise_stmt ? MP_TOKEN_KW_FROM : MP_TOKEN_DEL_COMMA)));
                 case RULE_import_from:
-                    for (; (t = peek()) == MP_TOKEN_DEL_PERIOD || t == MP_TOKEN_ELLIPSIS; consume()) dots += t == MP_TOKEN_ELLIPSIS ? 3 : 1;
+                    for (; (t = peek()) is MP_TOKEN_DEL_PERIOD or MP_TOKEN_ELLIPSIS; consume()) dots += t == MP_TOKEN_ELLIPSIS ? 3 : 1;
                     push(small(dots)); push(peek() == MP_TOKEN_NAME ? dotted_name() : 0); expect(MP_TOKEN_KW_IMPORT);
                     if (accept(MP_TOKEN_OP_STAR)) { push(mp_parse_node_new_leaf(MP_PARSE_NODE_TOKEN, MP_TOKEN_OP_STAR)); break; }
                     bool paren = accept(MP_TOKEN_DEL_PAREN_OPEN);
@@ -249,11 +240,11 @@ public static unsafe partial class Globals
                     if (paren) expect(MP_TOKEN_DEL_PAREN_CLOSE); break;
                 default:
                     x = yield_or_list(); t = peek();
-                    if (t >= MP_TOKEN_DEL_PIPE_EQUAL && t <= MP_TOKEN_DEL_DBL_STAR_EQUAL) { consume(); return node(RULE_augassign, l, x, small(t - MP_TOKEN_DEL_PIPE_EQUAL + MP_BINARY_OP_INPLACE_OR), yield_or_list()); }
+                    if (t is >= MP_TOKEN_DEL_PIPE_EQUAL and <= MP_TOKEN_DEL_DBL_STAR_EQUAL) { consume(); return node(RULE_augassign, l, x, small(t - MP_TOKEN_DEL_PIPE_EQUAL + MP_BINARY_OP_INPLACE_OR), yield_or_list()); }
                     for (push(x); accept(MP_TOKEN_DEL_EQUAL);) push(yield_or_list());
                     rule = p->stack_len - s0 == 1 ? RULE_expr_stmt : RULE_assign; break;
             }
-            return made(rule, s0, l);
+            return make(rule, p->stack_len - s0, l);
         }
         int statement()
         {
@@ -283,7 +274,7 @@ public static unsafe partial class Globals
                 case RULE_funcdef:
                     push(item(name)); expect(MP_TOKEN_DEL_PAREN_OPEN); push(make(RULE_params, items(parameter, out _), l));
                     expect(MP_TOKEN_DEL_PAREN_CLOSE); push(0); push(suite()); break;
-                default: push(item(name)); push(accept(MP_TOKEN_DEL_PAREN_OPEN) ? display(MP_TOKEN_DEL_PAREN_CLOSE, RULE_arglist) : 0); push(suite()); break;
+                default: push(item(name)); push(peek() == MP_TOKEN_DEL_PAREN_OPEN ? display(RULE_arglist) : 0); push(suite()); break;
             }
             push(make(rule, p->stack_len - s0, l)); return 1;
         }

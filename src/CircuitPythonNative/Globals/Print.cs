@@ -5,11 +5,11 @@ public static unsafe partial class Globals
 {
     public const int PF_FLAG_LEFT_ADJUST = 1, PF_FLAG_SHOW_SIGN = 2, PF_FLAG_SHOW_PREFIX = 16, PF_FLAG_SHOW_COMMA = 32, PF_FLAG_PAD_AFTER_SIGN = 64, PF_FLAG_CENTER_ADJUST = 128;
     public delegate int va_body(__va_list_tag* ap);
-    public static mp_print_t* mp_plat_print(GlobalData* data) { var p = &data->mp_state_ctx.plat_print; p->print_strn = &plat_print_strn; return p; }
+    public static mp_print_t* mp_plat_print(GlobalData* data) => &data->mp_state_ctx.plat_print;
     static void plat_print_strn(GlobalData* data, byte* self, byte* str, long len) => mp_hal_stdout_tx_strn(data, str, len);
     public static int va_call(GlobalData* data, object[] arguments, va_body body)
     {
-        var ap = new __va_list_tag { handle = GCHandle.ToIntPtr(GCHandle.Alloc(arguments)) }; try { return body(&ap); } finally { GCHandle.FromIntPtr(ap.handle).Free(); }
+        var h = GCHandle.Alloc(arguments); var ap = new __va_list_tag { handle = GCHandle.ToIntPtr(h) }; try { return body(&ap); } finally { h.Free(); }
     }
     public static long va_arg(GlobalData* data, __va_list_tag* ap) => ((object[])GCHandle.FromIntPtr(ap->handle).Target)[ap->index++] switch { IntPtr p => (long)p, ulong u => (long)u, var a => Convert.ToInt64(a) };
     public static void vstr_printf(GlobalData* data, vstr_t* vstr, byte* fmt, params object[] arguments) { var p = vstr_printer(vstr); mp_printf(data, &p, fmt, arguments); }
@@ -78,8 +78,7 @@ public static unsafe partial class Globals
     public static void mp_hal_stdout_tx_strn(GlobalData* data, byte* str, long len) => e.write(1, str, len);
     public static void mp_hal_stdout_tx_strn_cooked(GlobalData* data, byte* str, long len)
     {
-        long s = 0; for (long i = 0; i < len; i++) if (str[i] == '\n') { mp_hal_stdout_tx_strn(data, str + s, i - s); mp_hal_stdout_tx_strn(data, &data->stdout_helpers._str, 1); s = i; }
-        mp_hal_stdout_tx_strn(data, str + s, len - s);
+        for (long i = 0; i < len; i++) { if (str[i] == '\n') mp_hal_stdout_tx_strn(data, &data->stdout_helpers._str, 1); mp_hal_stdout_tx_strn(data, str + i, 1); }
     }
     public static void mp_hal_stdout_tx_str(GlobalData* data, byte* str) => mp_hal_stdout_tx_strn(data, str, e.strlen(str));
 }

@@ -12,9 +12,9 @@ public static unsafe partial class Globals
         for (int k = 0; k < 275; k++)
         {
             var q = (&pool->qstrs)[k] = (byte*)&data->qstr + o[k]; var n = qstr_static_names[k];
-            if (k > 0 && n != null) fixed (byte* s = Encoding.UTF8.GetBytes(n)) qstr_write(data, q, s, n.Length);
+            if (n != null) fixed (byte* s = Encoding.UTF8.GetBytes(n)) qstr_write(data, q, s, n.Length);
         }
-        pool->alloc = pool->len = 275; data->mp_state_ctx.qstr_last_pool = pool; data->stdout_helpers._str = 13;
+        pool->alloc = pool->len = 275; data->mp_state_ctx.qstr_last_pool = pool; data->mp_state_ctx.plat_print.print_strn = &plat_print_strn; data->stdout_helpers._str = 13;
         init_unicode(data); init_translate(data);
     }
     static int[] field_offsets<T>() => typeof(T).GetFields().Select(f => (int)Marshal.OffsetOf<T>(f.Name)).Order().Append(Marshal.SizeOf<T>()).ToArray();
@@ -37,7 +37,7 @@ public static unsafe partial class Globals
         if (p->len == p->alloc) { var n = (qstr_pool_t*)m_malloc(data, 32 + 16 * p->alloc, 1); *n = new() { prev = p, total_prev_len = p->total_prev_len + p->len, alloc = p->alloc * 2 }; data->mp_state_ctx.qstr_last_pool = p = n; }
         qstr_write(data, (&p->qstrs)[p->len] = m_malloc(data, len + 3, 1), str, len); return p->total_prev_len + p->len++;
     }
-    static void qstr_write(GlobalData* data, byte* q, byte* str, long len) { q[0] = (byte)qstr_compute_hash(data, str, len); q[1] = (byte)len; q[len + 2] = 0; Buffer.MemoryCopy(str, q + 2, len, len); }
+    static void qstr_write(GlobalData* data, byte* q, byte* str, long len) { q[0] = (byte)qstr_compute_hash(data, str, len); q[1] = (byte)len; Buffer.MemoryCopy(str, q + 2, len, len); }
     static byte* qstr_entry(GlobalData* data, long q) { var p = data->mp_state_ctx.qstr_last_pool; while (q < p->total_prev_len) p = p->prev; return (&p->qstrs)[q - p->total_prev_len]; }
     public static long qstr_hash(GlobalData* data, long q) => qstr_entry(data, q)[0];
     public static long qstr_len(GlobalData* data, long q) => qstr_entry(data, q)[1];

@@ -62,6 +62,14 @@ namespace CircuitPythonNative
             MP_QSTR_end = 238, MP_QSTR_OSError = 239, MP_QSTR_setdefault = 240, MP_QSTR_match = 245,
             MP_QSTR_self = 248, MP_QSTR_isdigit = 256, MP_QSTR_step = 258, MP_QSTR_SyntaxError = 262,
             MP_QSTR_replace = 265, MP_QSTR_isspace = 267, MP_QSTR_isalpha = 271, MP_QSTR_reverse = 275,
-            MP_QSTR_popitem = 276, MP_QSTR__star_ = 277;
+            MP_QSTR_popitem = 276, MP_QSTR__star_ = 277, MP_QSTR_little = 241, MP_QSTR_to_bytes = 163, MP_QSTR_from_bytes = 246,
+            MP_QSTR_rfind = 135, MP_QSTR_rindex = 115, MP_QSTR_decode = 174, MP_QSTR_rsplit = 80, MP_QSTR_encode = 162, MP_QSTR_insert = 196,
+            MP_QSTR_dict_view = 109, MP_QSTR_dict_items = 155, MP_QSTR_dict_keys = 123, MP_QSTR_dict_values = 133, MP_QSTR_isupper = 278, MP_QSTR_islower = 279,
+            MP_QSTR_EPERM = 257, MP_QSTR_ENOENT = 263, MP_QSTR_EIO = 252, MP_QSTR_EBADF = 260, MP_QSTR_EAGAIN = 268, MP_QSTR_ENOMEM = 270,
+            MP_QSTR_EACCES = 280, MP_QSTR_EEXIST = 281, MP_QSTR_ENODEV = 282, MP_QSTR_EISDIR = 283, MP_QSTR_EINVAL = 284, MP_QSTR_ENOSPC = 285,
+            MP_QSTR_throw = 195, MP_QSTR_close = 198, MP_QSTR_pend_throw = 247, MP_QSTR_setter = 232,
+            MP_QSTR_deleter = 286, MP_QSTR_fget = 287, MP_QSTR_fset = 288, MP_QSTR_fdel = 289, MP_QSTR_doc = 290, MP_QSTR_default = 291,
+            MP_QSTR_dir = 118, MP_QSTR_hash = 136, MP_QSTR_id = 266, MP_QSTR_hex = 127, MP_QSTR_oct = 159, MP_QSTR_bin = 113, MP_QSTR_divmod = 71,
+            MP_QSTR_issubclass = 110, MP_QSTR_setattr = 226, MP_QSTR_locals = 74, MP_QSTR___import__ = 64, MP_QSTR___path__ = 66;
     }
 }

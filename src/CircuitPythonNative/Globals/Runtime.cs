@@ -7,7 +7,6 @@ public unsafe partial struct mp_state_ctx_t
     public _mp_obj_module_t module_main;
     public mp_obj_dict_t dict_main;
     public byte* mp_pending_exception, stack_top;
-    public long stack_limit;
 }
 public static unsafe partial class Globals
 {
@@ -23,8 +22,8 @@ public static unsafe partial class Globals
         mp_stack_ctrl_init(data);
         mp_obj_dict_init(data, &s->mp_loaded_modules_dict, 3);
         mp_obj_dict_init(data, &s->dict_main, 1);
-        mp_obj_dict_store(data, (byte*)&s->dict_main, MP_OBJ_NEW_QSTR(MP_QSTR___name__), MP_OBJ_NEW_QSTR(MP_QSTR___main__));
         s->dict_locals = s->dict_globals = &s->dict_main;
+        mp_store_name(data, MP_QSTR___name__, MP_OBJ_NEW_QSTR(MP_QSTR___main__));
         s->mp_pending_exception = null;
     }
     public static void mp_deinit(GlobalData* data)
@@ -46,8 +45,7 @@ public static unsafe partial class Globals
     static bool is_none(GlobalData* data, byte* o) => o == null || o == mp_const_none(data);
     public static byte* mp_load_name(GlobalData* data, long qst)
     {
-        var s = &data->mp_state_ctx;
-        var v = s->dict_locals != s->dict_globals ? dict_lookup(data, s->dict_locals, qst) : null;
+        var v = dict_lookup(data, data->mp_state_ctx.dict_locals, qst);
         return v != null ? v : mp_load_global(data, qst);
     }
     public static byte* mp_load_global(GlobalData* data, long qst)
@@ -65,15 +63,14 @@ public static unsafe partial class Globals
     public static byte* mp_unary_op(GlobalData* data, int op, byte* arg)
     {
         if (op == MP_UNARY_OP_NOT || op == MP_UNARY_OP_BOOL) return mp_obj_new_bool(data, (mp_obj_is_true(data, arg) != 0) == (op == MP_UNARY_OP_BOOL));
-        var t = mp_obj_get_type(data, arg);
-        var r = t->unary_op != null ? t->unary_op(data, op, arg) : null;
+        var r = unary_maybe(data, op, arg);
         return r != null ? r : op == MP_UNARY_OP_HASH ? MP_OBJ_NEW_SMALL_INT((long)arg >> 3) : op == MP_UNARY_OP_LEN ? type_error(data, "object of type '%s' has no len()"u8, type_name(data, arg))
             : type_error(data, "unsupported type for %q: '%s'"u8, unary_op_method_name[op], type_name(data, arg));
     }
+    static byte* binary_maybe(GlobalData* data, int op, byte* l, byte* r) { var t = mp_obj_get_type(data, l); return t->binary_op != null ? t->binary_op(data, op, l, r) : null; }
     static bool mp_contains(GlobalData* data, byte* c, byte* v)
     {
-        var t = mp_obj_get_type(data, c);
-        var r = t->binary_op != null ? t->binary_op(data, MP_BINARY_OP_CONTAINS, c, v) : null;
+        var r = binary_maybe(data, MP_BINARY_OP_CONTAINS, c, v);
         if (r != null) return mp_obj_is_true(data, r) != 0;
         var it = mp_getiter(data, c, null);
         for (byte* x; (x = mp_iternext(data, it)) != MP_OBJ_STOP_ITERATION;) if (mp_obj_equal(data, x, v) != 0) return true;
@@ -81,14 +78,12 @@ public static unsafe partial class Globals
     }
     public static byte* mp_binary_op(GlobalData* data, int op, byte* lhs, byte* rhs)
     {
-        if (op == MP_BINARY_OP_IS || op == MP_BINARY_OP_IS_NOT) return mp_obj_new_bool(data, (lhs == rhs) == (op == MP_BINARY_OP_IS));
-        if (op == MP_BINARY_OP_EQUAL || op == MP_BINARY_OP_NOT_EQUAL) return mp_obj_new_bool(data, (mp_obj_equal(data, lhs, rhs) != 0) == (op == MP_BINARY_OP_EQUAL));
-        if (op == MP_BINARY_OP_IN || op == MP_BINARY_OP_NOT_IN) return mp_obj_new_bool(data, mp_contains(data, rhs, lhs) == (op == MP_BINARY_OP_IN));
-        if (op == MP_BINARY_OP_EXCEPTION_MATCH) return mp_obj_new_bool(data, mp_obj_exception_match(data, lhs, rhs) != 0);
-        _mp_obj_type_t* t = mp_obj_get_type(data, lhs), rt = mp_obj_get_type(data, rhs);
-        var r = t->binary_op != null ? t->binary_op(data, op, lhs, rhs) : null;
+        bool? b = op switch { MP_BINARY_OP_IS or MP_BINARY_OP_IS_NOT => lhs == rhs, MP_BINARY_OP_EQUAL or MP_BINARY_OP_NOT_EQUAL => mp_obj_equal(data, lhs, rhs) != 0,
+            MP_BINARY_OP_IN or MP_BINARY_OP_NOT_IN => mp_contains(data, rhs, lhs), MP_BINARY_OP_EXCEPTION_MATCH => mp_obj_exception_match(data, lhs, rhs) != 0, _ => null };
+        if (b != null) return mp_obj_new_bool(data, b != (op is MP_BINARY_OP_NOT_EQUAL or MP_BINARY_OP_NOT_IN or MP_BINARY_OP_IS_NOT));
+        var r = binary_maybe(data, op, lhs, rhs);
         if (r == null && op >= MP_BINARY_OP_INPLACE_OR && op <= MP_BINARY_OP_INPLACE_POWER) return mp_binary_op(data, op + MP_BINARY_OP_INPLACE_OFFSET, lhs, rhs);
-        if (r == null && op == MP_BINARY_OP_MULTIPLY && (mp_obj_is_small_int(lhs) || t == &data->objbool.mp_type_bool) && rt->binary_op != null) r = rt->binary_op(data, op, rhs, lhs);
+        if (r == null && op == MP_BINARY_OP_MULTIPLY && (mp_obj_is_small_int(lhs) || mp_obj_is_type(lhs, &data->objbool.mp_type_bool))) r = binary_maybe(data, op, rhs, lhs);
         return r != null ? r : type_error(data, "unsupported types for %q: '%s', '%s'"u8, binary_op_method_name[op], type_name(data, lhs), type_name(data, rhs));
     }
     public static byte* mp_getiter(GlobalData* data, byte* o_in, mp_obj_iter_buf_t* iter_buf)
@@ -110,28 +105,24 @@ public static unsafe partial class Globals
     public static byte* mp_call_method_n_kw(GlobalData* data, long n_args, long n_kw, byte** args) { long s = args[1] == null ? 0 : 1; return mp_call_function_n_kw(data, args[0], n_args + s, n_kw, args + 2 - s); }
     public static byte* mp_call_method_n_kw_var(GlobalData* data, byte have_self, long n_args_n_kw, byte** args)
     {
-        long n = n_args_n_kw & 0xff, n_kw = n_args_n_kw >> 8, n_star = 0, k = 0, s = have_self != 0 && args[1] != null ? 1 : 0;
-        var fun = args[0];
-        args += have_self;
-        byte* star = args[1 + n + 2 * n_kw], dstar = args[2 + n + 2 * n_kw];
-        byte** si = null;
-        if (star != null) get_items(data, star, &n_star, &si);
+        long s = have_self != 0 && args[1] != null ? 1 : 0, n = s + (n_args_n_kw & 0xff), n_kw = n_args_n_kw >> 8 << 1, n_star = 0, k = 0;
+        var p = args + 1 + have_self - s;
+        byte* star = p[n + n_kw], dstar = p[n + n_kw + 1];
+        var si = star != null ? get_items(data, star, &n_star) : null;
         var map = dstar == null ? null : mp_obj_dict_get_map(data, dstar);
-        long n_dict = map == null ? 0 : map->used, n_pos = s + n + n_star;
-        var a = (byte**)m_malloc(data, (n_pos + 2 * (n_kw + n_dict) + 1) * 8, 0);
-        for (long i = 1 - s; i < 1 + n; i++) a[k++] = args[i];
+        long n_dict = map == null ? 0 : map->used;
+        var a = (byte**)m_malloc(data, (n + n_star + n_kw + 2 * n_dict + 1) * 8, 0);
+        for (long i = 0; i < n; i++) a[k++] = p[i];
         for (long i = 0; i < n_star; i++) a[k++] = si[i];
-        for (long i = 0; i < 2 * n_kw; i++) a[k++] = args[1 + n + i];
+        for (long i = 0; i < n_kw; i++) a[k++] = p[n + i];
         for (long i = 0; i < n_dict; i++) { a[k++] = MP_OBJ_NEW_QSTR(mp_obj_str_get_qstr(data, map->table[i].key)); a[k++] = map->table[i].value; }
-        return mp_call_function_n_kw(data, fun, n_pos, n_kw + n_dict, a);
+        return mp_call_function_n_kw(data, args[0], n + n_star, n_kw / 2 + n_dict, a);
     }
-    static void get_items(GlobalData* data, byte* seq, long* len, byte*** items) =>
-        mp_obj_get_array(data, is_tuple(data, seq) || mp_obj_is_type(seq, &data->objlist.mp_type_list) ? seq : mp_call_function_1(data, (byte*)&data->objlist.mp_type_list, seq), len, items);
+    static byte** get_items(GlobalData* data, byte* seq, long* len) => seq_items(data, is_tuple(data, seq) || is_list(data, seq) ? seq : mp_call_function_1(data, (byte*)&data->objlist.mp_type_list, seq), len);
     static void unpack(GlobalData* data, byte* seq, long l, long r, int star, byte** items)
     {
         long len;
-        byte** q;
-        get_items(data, seq, &len, &q);
+        var q = get_items(data, seq, &len);
         if (len < l + r) value_error(data, "need more than %d values to unpack"u8, len);
         if (star == 0 && len > l) value_error(data, "too many values to unpack (expected %d)"u8, l);
         for (long i = 0; i < l; i++) items[l + r + star - 1 - i] = q[i];
@@ -146,19 +137,17 @@ public static unsafe partial class Globals
     public static void mp_load_method(GlobalData* data, byte* @base, long attr, byte** d) { mp_load_method_maybe(data, @base, attr, d); if (d[0] == null) attribute_error(data, @base, attr); }
     public static void mp_convert_member_lookup(GlobalData* data, byte* self, _mp_obj_type_t* type, byte* member, byte** d)
     {
-        var t = mp_obj_is_obj(member) ? ((mp_obj_base_t*)member)->type : null;
+        var t = mp_obj_get_type(data, member);
         d[0] = t == &data->objtype.mp_type_staticmethod || t == &data->objtype.mp_type_classmethod ? ((mp_obj_static_class_method_t*)member)->fun : member;
-        d[1] = t == &data->objtype.mp_type_classmethod ? (byte*)type : t >= &data->objfun.mp_type_fun_builtin_0 && t <= &data->objfun.mp_type_fun_bc
-            || t == &data->objclosure.closure_type || t == &data->objgenerator.mp_type_gen_wrap ? self : null;
+        d[1] = t == &data->objtype.mp_type_classmethod ? (byte*)type : dotnet_obj_is_fun(data, member) != 0 || t == &data->objgenerator.mp_type_gen_wrap ? self : null;
     }
     public static void mp_load_method_maybe(GlobalData* data, byte* obj, long attr, byte** d)
     {
         d[0] = d[1] = null;
         var t = mp_obj_get_type(data, obj);
-        _mp_obj_type_t* fi;
         if (attr == MP_QSTR___class__) d[0] = (byte*)t;
         else if (t->attr != null) t->attr(data, obj, attr, d);
-        var m = d[0] != null || is_class(t) ? null : class_lookup(data, t, attr, &fi);
+        var m = d[0] != null || is_class(t) ? null : class_lookup(data, t, attr);
         if (m != null) mp_convert_member_lookup(data, obj, t, m, d);
     }
     public static void mp_load_method_protected(GlobalData* data, byte* obj, long attr, byte** d, byte catch_all_exc)
@@ -179,25 +168,23 @@ public static unsafe partial class Globals
     public static int mp_resume(GlobalData* data, byte* self_in, byte* send_value, byte* throw_value, byte** ret_val)
     {
         if (mp_obj_is_type(self_in, &data->objgenerator.mp_type_gen_instance)) return mp_obj_gen_resume(data, self_in, send_value, throw_value, ret_val);
+        if (throw_value != null) nlr_jump(data, throw_value);
         var r = mp_iternext(data, self_in);
-        *ret_val = r == MP_OBJ_STOP_ITERATION ? mp_const_none(data) : r;
-        return r == MP_OBJ_STOP_ITERATION ? MP_VM_RETURN_NORMAL : MP_VM_RETURN_YIELD;
+        var end = r == MP_OBJ_STOP_ITERATION;
+        *ret_val = end ? mp_const_none(data) : r;
+        return end ? MP_VM_RETURN_NORMAL : MP_VM_RETURN_YIELD;
     }
     public static byte* mp_make_raise_obj(GlobalData* data, byte* o) => mp_obj_is_exception_type(data, o) != 0 ? mp_call_function_0(data, o)
         : mp_obj_is_exception_instance(data, o) != 0 ? o : type_error(data, "exceptions must derive from BaseException"u8);
-    public static byte* mp_parse_compile_execute(GlobalData* data, mp_lexer_t* lex, int parse_input_kind, mp_obj_dict_t* globals, mp_obj_dict_t* locals) =>
-        execute(data, lex, parse_input_kind, null, globals, locals);
-    static byte* execute(GlobalData* data, mp_lexer_t* lex, int kind, mp_raw_code_t* rc, mp_obj_dict_t* globals, mp_obj_dict_t* locals)
+    public static byte* mp_parse_compile_execute(GlobalData* data, mp_lexer_t* lex, int parse_input_kind, mp_obj_dict_t* globals, mp_obj_dict_t* locals)
     {
         var s = &data->mp_state_ctx;
         mp_obj_dict_t* g = s->dict_globals, l = s->dict_locals;
         s->dict_globals = globals; s->dict_locals = locals;
         try
         {
-            if (rc != null) return mp_call_function_0(data, mp_make_function_from_raw_code(data, rc, null, null));
-            var p = mp_parse(data, lex, kind);
-            var tree = new mp_parse_tree_t { root = p.Integer0, chunk = p.StructPointer1 };
-            return mp_call_function_0(data, mp_compile(data, &tree, lex->source_name, 0, (byte)(kind == MP_PARSE_SINGLE_INPUT ? 1 : 0)));
+            var tree = mp_parse(data, lex, parse_input_kind);
+            return mp_call_function_0(data, mp_compile(data, (mp_parse_tree_t*)&tree, lex->source_name, 0, (byte)(parse_input_kind == MP_PARSE_SINGLE_INPUT ? 1 : 0)));
         }
         finally { s->dict_globals = g; s->dict_locals = l; }
     }
@@ -209,11 +196,11 @@ public static unsafe partial class Globals
         catch (LongjmpException) { mp_obj_print_exception(data, mp_plat_print(data), nlr.ret_val); return null; }
     }
     public static byte* mp_call_function_1_protected(GlobalData* data, byte* fun, byte* arg) => mp_call_function_2_protected(data, fun, arg, MP_OBJ_SENTINEL);
-    public static void mp_handle_pending(GlobalData* data) { var e = data->mp_state_ctx.mp_pending_exception; data->mp_state_ctx.mp_pending_exception = null; if (e != null) nlr_jump(data, e); }
-    public static void mp_stack_ctrl_init(GlobalData* data) { byte here; data->mp_state_ctx.stack_top = &here; if (data->mp_state_ctx.stack_limit == 0) data->mp_state_ctx.stack_limit = 1 << 20; }
+    public static void mp_handle_pending(GlobalData* data) { var s = &data->mp_state_ctx; var e = s->mp_pending_exception; s->mp_pending_exception = null; if (e != null) nlr_jump(data, e); }
+    public static void mp_stack_ctrl_init(GlobalData* data) { byte here; mp_stack_set_top(data, &here); }
     public static void mp_stack_set_top(GlobalData* data, byte* top) => data->mp_state_ctx.stack_top = top;
     public static long mp_stack_usage(GlobalData* data) { byte here; return data->mp_state_ctx.stack_top - &here; }
-    public static void mp_stack_check(GlobalData* data) { if (mp_stack_usage(data) >= data->mp_state_ctx.stack_limit) mp_raise_RuntimeError(data, MP_ERROR_TEXT(data, "maximum recursion depth exceeded"u8)); }
+    public static void mp_stack_check(GlobalData* data) { if (mp_stack_usage(data) >= 1 << 20) mp_raise_RuntimeError(data, MP_ERROR_TEXT(data, "maximum recursion depth exceeded"u8)); }
     public static byte mp_small_int_mul_overflow(GlobalData* data, long x, long y) { long h = Math.BigMul(x, y, out long l); return (byte)(h != l >> 63 || !MP_SMALL_INT_FITS(l) ? 1 : 0); }
     public static long mp_small_int_modulo(GlobalData* data, long dividend, long divisor) => (dividend % divisor + divisor) % divisor;
     public static long mp_small_int_floor_divide(GlobalData* data, long num, long denom) => num / denom - (num % denom != 0 && (num < 0) != (denom < 0) ? 1 : 0);

@@ -3,16 +3,8 @@ using System.Runtime.InteropServices;
 using CircuitPythonNative.AnonymousTypes;
 
 namespace CircuitPythonNative;
-
-[StructLayout(LayoutKind.Sequential)]
-public unsafe struct nlr_buf_t
-{
-    public nlr_buf_t* prev;
-    public byte* ret_val;
-}
-
-[StructLayout(LayoutKind.Explicit, Pack = 8, Size = 120)]
-public unsafe struct _mp_obj_type_t
+public unsafe struct nlr_buf_t { public nlr_buf_t* prev; public byte* ret_val; }
+[StructLayout(LayoutKind.Explicit, Pack = 8, Size = 120)] public unsafe struct _mp_obj_type_t
 {
     [FieldOffset(0)] public _mp_obj_type_t* type;
     [FieldOffset(8)] public ushort flags;
@@ -31,36 +23,11 @@ public unsafe struct _mp_obj_type_t
     [FieldOffset(104)] public void* parent;
     [FieldOffset(112)] public mp_obj_dict_t* locals_dict;
 }
-
-[StructLayout(LayoutKind.Sequential)]
-public unsafe struct mp_obj_base_t
-{
-    public _mp_obj_type_t* type;
-}
-
-[StructLayout(LayoutKind.Sequential)]
-public unsafe struct _mp_obj_bool_t
-{
-    public _mp_obj_type_t* type;
-    public long value;
-}
-
-[StructLayout(LayoutKind.Sequential)]
-public unsafe struct mp_map_elem_t
-{
-    public byte* key;
-    public byte* value;
-}
-
-[StructLayout(LayoutKind.Sequential)]
-public unsafe struct _mp_rom_map_elem_t
-{
-    public byte* key;
-    public byte* value;
-}
-
-[StructLayout(LayoutKind.Explicit, Pack = 8, Size = 24)]
-public unsafe struct mp_map_t
+public unsafe struct mp_obj_base_t { public _mp_obj_type_t* type; }
+public unsafe struct _mp_obj_bool_t { public _mp_obj_type_t* type; public long value; }
+public unsafe struct mp_map_elem_t { public byte* key, value; }
+public unsafe struct _mp_rom_map_elem_t { public byte* key, value; }
+[StructLayout(LayoutKind.Explicit, Pack = 8, Size = 24)] public unsafe struct mp_map_t
 {
     [FieldOffset(0)] public byte all_keys_are_qstrs;
     [FieldOffset(1)] public byte is_fixed;
@@ -69,99 +36,25 @@ public unsafe struct mp_map_t
     [FieldOffset(8)] public long alloc;
     [FieldOffset(16)] public mp_map_elem_t* table;
 }
-
-[StructLayout(LayoutKind.Explicit, Pack = 8, Size = 32)]
-public unsafe struct mp_obj_dict_t
-{
-    [FieldOffset(0)] public _mp_obj_type_t* type;
-    [FieldOffset(8)] public mp_map_t map;
-}
-
-[StructLayout(LayoutKind.Explicit, Pack = 8, Size = 32)]
-public unsafe struct mp_obj_str_t
+[StructLayout(LayoutKind.Explicit, Pack = 8, Size = 32)] public unsafe struct mp_obj_dict_t { [FieldOffset(0)] public _mp_obj_type_t* type; [FieldOffset(8)] public mp_map_t map; }
+[StructLayout(LayoutKind.Explicit, Pack = 8, Size = 32)] public unsafe struct mp_obj_str_t
 {
     [FieldOffset(0)] public _mp_obj_type_t* type;
     [FieldOffset(8)] public long hash;
     [FieldOffset(16)] public long len;
     [FieldOffset(24)] public byte* data;
 }
-
-[StructLayout(LayoutKind.Explicit, Pack = 8, Size = 24)]
-public unsafe struct mp_obj_tuple_t
-{
-    [FieldOffset(0)] public _mp_obj_type_t* type;
-    [FieldOffset(8)] public long len;
-    [FieldOffset(16)] public byte* items;
-}
-
-[StructLayout(LayoutKind.Sequential)]
-public unsafe struct mp_obj_list_t
-{
-    public _mp_obj_type_t* type;
-    public long alloc;
-    public long len;
-    public byte** items;
-}
-
-[StructLayout(LayoutKind.Explicit, Pack = 8, Size = 16)]
-public unsafe struct _mp_obj_module_t
-{
-    [FieldOffset(0)] public _mp_obj_type_t* type;
-    [FieldOffset(8)] public mp_obj_dict_t* globals;
-}
-
-[StructLayout(LayoutKind.Explicit, Pack = 8, Size = 8)]
-public unsafe struct _mp_obj_none_t
-{
-    [FieldOffset(0)] public _mp_obj_type_t* type;
-}
-
-[StructLayout(LayoutKind.Explicit, Pack = 8, Size = 16)]
-public unsafe struct _mp_obj_singleton_t
-{
-    [FieldOffset(0)] public _mp_obj_type_t* type;
-    [FieldOffset(8)] public long name;
-}
-
-[StructLayout(LayoutKind.Explicit, Pack = 8, Size = 16)]
-public unsafe struct _mp_obj_fun_builtin_fixed_t
-{
-    [FieldOffset(0)] public _mp_obj_type_t* type;
-    [FieldOffset(8)] public void* fun;
-}
-
-[StructLayout(LayoutKind.Sequential)]
-public unsafe struct vstr_t
-{
-    public long alloc;
-    public long len;
-    public byte* buf;
-    public byte fixed_buf;
-}
-
-[StructLayout(LayoutKind.Sequential)]
-public unsafe struct mp_print_t
-{
-    public byte* data;
-    public delegate*<GlobalData*, byte*, byte*, long, void> print_strn;
-}
-
-[StructLayout(LayoutKind.Sequential)]
-public struct __va_list_tag
-{
-    public IntPtr handle;
-    public long index;
-}
-
-[StructLayout(LayoutKind.Explicit, Pack = 8, Size = 3)]
-public struct compressed_string_t
-{
-    [FieldOffset(0)] public ushort length;
-    [FieldOffset(2)] public byte data;
-}
-
-[StructLayout(LayoutKind.Explicit, Pack = 8, Size = 40)]
-public unsafe struct qstr_pool_t
+[StructLayout(LayoutKind.Explicit, Pack = 8, Size = 24)] public unsafe struct mp_obj_tuple_t { [FieldOffset(0)] public _mp_obj_type_t* type; [FieldOffset(8)] public long len; [FieldOffset(16)] public byte* items; }
+public unsafe struct mp_obj_list_t { public _mp_obj_type_t* type; public long alloc, len; public byte** items; }
+[StructLayout(LayoutKind.Explicit, Pack = 8, Size = 16)] public unsafe struct _mp_obj_module_t { [FieldOffset(0)] public _mp_obj_type_t* type; [FieldOffset(8)] public mp_obj_dict_t* globals; }
+[StructLayout(LayoutKind.Explicit, Pack = 8, Size = 8)] public unsafe struct _mp_obj_none_t { [FieldOffset(0)] public _mp_obj_type_t* type; }
+[StructLayout(LayoutKind.Explicit, Pack = 8, Size = 16)] public unsafe struct _mp_obj_singleton_t { [FieldOffset(0)] public _mp_obj_type_t* type; [FieldOffset(8)] public long name; }
+[StructLayout(LayoutKind.Explicit, Pack = 8, Size = 16)] public unsafe struct _mp_obj_fun_builtin_fixed_t { [FieldOffset(0)] public _mp_obj_type_t* type; [FieldOffset(8)] public void* fun; }
+public unsafe struct vstr_t { public long alloc, len; public byte* buf; public byte fixed_buf; }
+public unsafe struct mp_print_t { public byte* data; public delegate*<GlobalData*, byte*, byte*, long, void> print_strn; }
+public struct __va_list_tag { public IntPtr handle; public long index; }
+[StructLayout(LayoutKind.Explicit, Pack = 8, Size = 3)] public struct compressed_string_t { [FieldOffset(0)] public ushort length; [FieldOffset(2)] public byte data; }
+[StructLayout(LayoutKind.Explicit, Pack = 8, Size = 40)] public unsafe struct qstr_pool_t
 {
     [FieldOffset(0)] public qstr_pool_t* prev;
     [FieldOffset(8)] public long total_prev_len;
@@ -169,84 +62,21 @@ public unsafe struct qstr_pool_t
     [FieldOffset(24)] public long len;
     [FieldOffset(32)] public byte* qstrs;
 }
-
-[StructLayout(LayoutKind.Sequential)]
-public struct gc_info_t
-{
-    public long total;
-    public long used;
-    public long free;
-    public long max_free;
-    public long num_1block;
-    public long num_2block;
-    public long max_block;
-}
-
-[StructLayout(LayoutKind.Sequential)]
-public unsafe struct mp_buffer_info_t
-{
-    public byte* buf;
-    public long len;
-    public long typecode;
-}
-
-[StructLayout(LayoutKind.Sequential)]
-public unsafe struct mp_obj_iter_buf_t
-{
-    public _mp_obj_type_t* type;
-    public byte* buf0;
-    public byte* buf1;
-    public byte* buf2;
-}
-
-[StructLayout(LayoutKind.Sequential)]
-public struct mp_bound_slice_t
-{
-    public long start;
-    public long stop;
-    public long step;
-}
-
-[StructLayout(LayoutKind.Explicit, Pack = 8, Size = 16)]
-public unsafe struct _mp_arg_t
-{
-    [FieldOffset(0)] public ushort qst;
-    [FieldOffset(2)] public ushort flags;
-    [FieldOffset(8)] public byte* defval;
-}
-
-[StructLayout(LayoutKind.Explicit, Pack = 8, Size = 8)]
-public unsafe struct mp_arg_val_t
-{
-    [FieldOffset(0)] public byte u_bool;
-    [FieldOffset(0)] public long u_int;
-    [FieldOffset(0)] public byte* u_obj;
-}
-
-[StructLayout(LayoutKind.Sequential)]
-public unsafe struct mp_obj_property_t
-{
-    public _mp_obj_type_t* type;
-    public byte* getter;
-    public byte* setter;
-    public byte* deleter;
-}
-
-[StructLayout(LayoutKind.Explicit, Pack = 8, Size = 136)]
-public unsafe struct _mp_obj_namedtuple_type_t
+public struct gc_info_t { public long total, used, free, max_free, num_1block, num_2block, max_block; }
+public unsafe struct mp_buffer_info_t { public byte* buf; public long len, typecode; }
+public unsafe struct mp_obj_iter_buf_t { public _mp_obj_type_t* type; public byte* buf0, buf1, buf2; }
+public struct mp_bound_slice_t { public long start, stop, step; }
+[StructLayout(LayoutKind.Explicit, Pack = 8, Size = 16)] public unsafe struct _mp_arg_t { [FieldOffset(0)] public ushort qst; [FieldOffset(2)] public ushort flags; [FieldOffset(8)] public byte* defval; }
+[StructLayout(LayoutKind.Explicit, Pack = 8, Size = 8)] public unsafe struct mp_arg_val_t { [FieldOffset(0)] public byte u_bool; [FieldOffset(0)] public long u_int; [FieldOffset(0)] public byte* u_obj; }
+public unsafe struct mp_obj_property_t { public _mp_obj_type_t* type; public byte* getter, setter, deleter; }
+[StructLayout(LayoutKind.Explicit, Pack = 8, Size = 136)] public unsafe struct _mp_obj_namedtuple_type_t
 {
     [FieldOffset(0)] public _mp_obj_type_t @base;
     [FieldOffset(120)] public long n_fields;
     [FieldOffset(128)] public long fields;
 }
-
-public unsafe partial struct mp_state_ctx_t
-{
-    public nlr_buf_t* nlr_top;
-}
-
-[StructLayout(LayoutKind.Sequential, Pack = 8)]
-public struct GlobalData
+public unsafe partial struct mp_state_ctx_t { public nlr_buf_t* nlr_top; }
+[StructLayout(LayoutKind.Sequential, Pack = 8)] public struct GlobalData
 {
     public Modules.qstr.ModuleData qstr;
     public Modules.translate.ModuleData translate;

@@ -19,5 +19,5 @@ namespace CircuitPythonNative
     public unsafe struct mp_obj_closure_t { public _mp_obj_type_t* type; public byte* fun; public long n_closed; public byte* closed; }
     public unsafe struct mp_obj_gen_wrap_t { public _mp_obj_type_t* type; public byte* fun; }
     public unsafe struct mp_obj_cell_t { public _mp_obj_type_t* type; public byte* obj; }
-    public unsafe struct mp_obj_gen_instance_t { public _mp_obj_type_t* type; public mp_code_state_t code_state; }
+    public unsafe struct mp_obj_gen_instance_t { public _mp_obj_type_t* type; public byte* pend_exc; public mp_code_state_t code_state; }
 }
