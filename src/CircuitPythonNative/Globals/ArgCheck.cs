@@ -1,4 +1,3 @@
-using System;
 namespace CircuitPythonNative;
 public static unsafe partial class Globals
 {
@@ -19,9 +18,9 @@ public static unsafe partial class Globals
         long pos_used = 0, kws_used = 0;
         for (long i = 0; i < n_allowed; i++)
         {
-            var a = allowed[i]; var e = kws == null ? null : mp_map_lookup(data, kws, MP_OBJ_NEW_QSTR(a.qst), MP_MAP_LOOKUP); byte* v = null; int k = a.flags & 0xff;
+            var a = allowed[i]; var e = kws == null ? null : map_value(data, kws, a.qst); byte* v = null; int k = a.flags & 0xff;
             if (i < n_pos && (a.flags & MP_ARG_KW_ONLY) == 0) v = pos[pos_used++];
-            else if (e != null) { v = e->value; kws_used++; }
+            else if (e != null) { v = e; kws_used++; }
             else if ((a.flags & MP_ARG_REQUIRED) != 0) type_error(data, "function missing %d required arguments"u8, 1L);
             out_vals[i].u_obj = v == null ? a.defval : k == MP_ARG_OBJ ? v : (byte*)(k == MP_ARG_BOOL ? mp_obj_is_true(data, v) : mp_obj_get_int(data, v));
         }

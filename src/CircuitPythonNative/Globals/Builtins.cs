@@ -6,10 +6,8 @@ public static unsafe partial class Globals
     /// Functions are the methods builtin_<name> (or mp_builtin_<name>), with min:max args (x = any).
     static void init_builtins(GlobalData* data)
     {
-        var b = &data->modbuiltins;
-        var t = &b->mp_module_builtins_globals_table;
+        var b = &data->modbuiltins; var t = &b->mp_module_builtins_globals_table; var f = &b->mp_builtin___build_class___obj;
         *t++ = entry(MP_QSTR___name__, MP_OBJ_NEW_QSTR(MP_QSTR_builtins));
-        var f = &b->mp_builtin___build_class___obj;
         foreach (var w in ("__build_class__:2x __import__:15 dir:01 eval:13 exec:13 getattr:23 next:12 pow:23 sum:12 abs:11 all:11 any:11 bin:11 callable:11 chr:11 hash:11 hex:11 id:11 " +
             "iter:11 len:11 oct:11 ord:11 repr:11 __repl_print__:11 divmod:22 hasattr:22 isinstance:22 issubclass:22 globals:00 locals:00 setattr:33 max:1x min:1x print:0x sorted:11").Split(' '))
         {
@@ -17,10 +15,12 @@ public static unsafe partial class Globals
             *t++ = entry(Array.IndexOf(qstr_static_names, w[..^3]), fun_var(data, f++, w[^2] - '0', w[^1] == 'x' ? 255 : w[^1] - '0', (void*)m.MethodHandle.GetFunctionPointer(), (byte)(m.GetParameters().Length - 3)));
         }
         var v = stackalloc void*[] { &data->objint.mp_type_int, &data->objbool.mp_type_bool, &data->objstr.mp_type_str, &data->objstr.mp_type_bytes,
-            &data->objtuple.mp_type_tuple, &data->objlist.mp_type_list, &data->objdict.mp_type_dict, &data->objrange.mp_type_range, &data->objslice.mp_type_slice,
-            &data->objtype.mp_type_type, &data->objtype.mp_type_object, &data->objproperty.mp_type_property, &data->objtype.mp_type_staticmethod,
-            &data->objtype.mp_type_classmethod, &data->objtype.mp_type_super };
-        for (var i = 0; i < 40; i++) { var y = i < 15 ? (_mp_obj_type_t*)v[i] : &data->objexcept.mp_type_BaseException + i - 15; *t++ = entry(y->name, y); }
+            &data->objtuple.mp_type_tuple, &data->objlist.mp_type_list, &data->objdict.mp_type_dict, &data->objrange.mp_type_range, &data->objslice.mp_type_slice, &data->objproperty.mp_type_property };
+        for (var i = 0; i < 40; i++)
+        {
+            var y = i < 10 ? (_mp_obj_type_t*)v[i] : i < 15 ? &data->objtype.mp_type_type + i - 10 : &data->objexcept.mp_type_BaseException + i - 15;
+            *t++ = entry(y->name, y);
+        }
         *t = entry(MP_QSTR_Ellipsis, &data->objsingleton.mp_const_ellipsis_obj);
         b->mp_module_builtins.type = &data->objmodule.mp_type_module;
         b->mp_module_builtins.globals = mp_init_fixed_dict(data, &b->mp_module_builtins_globals, &b->mp_module_builtins_globals_table, 77);
@@ -28,8 +28,8 @@ public static unsafe partial class Globals
     static byte* builtin_abs(GlobalData* data, long n, byte** a) => mp_unary_op(data, MP_UNARY_OP_ABS, a[0]);
     static byte* builtin_len(GlobalData* data, long n, byte** a) => mp_obj_len(data, a[0]);
     static byte* builtin_iter(GlobalData* data, long n, byte** a) => mp_getiter(data, a[0], null);
-    static byte* builtin_globals(GlobalData* data, long n, byte** a) => (byte*)data->mp_state_ctx.dict_globals;
-    static byte* builtin_locals(GlobalData* data, long n, byte** a) => (byte*)data->mp_state_ctx.dict_locals;
+    static byte* builtin_globals(GlobalData* data, long n, byte** a) => (byte*)mp_globals_get(data);
+    static byte* builtin_locals(GlobalData* data, long n, byte** a) => (byte*)mp_locals_get(data);
     static byte* builtin_hash(GlobalData* data, long n, byte** a) => mp_unary_op(data, MP_UNARY_OP_HASH, a[0]);
     static byte* builtin_id(GlobalData* data, long n, byte** a) => mp_obj_id(data, a[0]);
     static byte* builtin_callable(GlobalData* data, long n, byte** a) => mp_obj_new_bool(data, mp_obj_is_callable(data, a[0]) != 0);
@@ -53,7 +53,7 @@ public static unsafe partial class Globals
     static byte* builtin_dir(GlobalData* data, long n, byte** a)
     {
         var d = mp_obj_new_dict(data, 0); var t = n == 0 ? null : mp_obj_get_type(data, a[0]);
-        dir_add(data, d, n == 0 ? &data->mp_state_ctx.dict_locals->map : is_class(t) ? &((mp_obj_instance_t*)a[0])->members
+        dir_add(data, d, n == 0 ? &mp_locals_get(data)->map : is_class(t) ? &((mp_obj_instance_t*)a[0])->members
             : t == &data->objmodule.mp_type_module ? &((_mp_obj_module_t*)a[0])->globals->map : null);
         if (n != 0) dir_add_type(data, d, t == &data->objtype.mp_type_type ? (_mp_obj_type_t*)a[0] : t);
         return builtin_sorted(data, 1, &d, null);
@@ -68,61 +68,48 @@ public static unsafe partial class Globals
     static byte* builtin_repr(GlobalData* data, long n, byte** a) => object_to_str(data, a[0], PRINT_REPR);
     static byte* builtin_chr(GlobalData* data, long n, byte** a)
     {
-        var c = mp_obj_get_int(data, a[0]);
-        var b = stackalloc byte[4];
+        var c = mp_obj_get_int(data, a[0]); var b = stackalloc byte[4];
         return (ulong)c < 0x110000 ? mp_obj_new_str_of_type(data, &data->objstr.mp_type_str, b, unichar_to_utf8(data, (int)c, b)) : value_error(data, "chr() arg not in range(0x110000)"u8);
     }
     static byte* builtin_ord(GlobalData* data, long n, byte** a)
     {
-        long len;
-        var s = mp_obj_str_get_data(data, a[0], &len);
+        long len; var s = mp_obj_str_get_data(data, a[0], &len);
         System.Text.Rune.DecodeFromUtf8(new ReadOnlySpan<byte>(s, (int)len), out var r, out var k);
         return len > 0 && k == len && (len == 1 || !mp_obj_is_type(a[0], &data->objstr.mp_type_bytes)) ? MP_OBJ_NEW_SMALL_INT(len == 1 ? s[0] : r.Value)
             : type_error(data, "ord() expected a character, but string of length %d found"u8, len);
     }
     static byte* builtin___repl_print__(GlobalData* data, long n, byte** a)
     {
-        var p = mp_plat_print(data);
-        if (a[0] != mp_const_none(data)) { mp_obj_print_helper(data, p, a[0], PRINT_REPR); mp_print_str(data, p, cstr("\n"u8)); }
+        if (a[0] != mp_const_none(data)) { mp_obj_print(data, a[0], PRINT_REPR); printf(data, cstr("\n"u8)); }
         return mp_const_none(data);
     }
     static byte* builtin_getattr(GlobalData* data, long n, byte** a)
     {
-        var d = stackalloc byte*[2];
-        var q = mp_obj_str_get_qstr(data, a[1]);
+        var d = stackalloc byte*[2]; var q = mp_obj_str_get_qstr(data, a[1]);
         mp_load_method_protected(data, a[0], q, d, 0);
         if (n == 0) return mp_obj_new_bool(data, d[0] != null);
         if (d[0] == null && n == 2) attribute_error(data, a[0], q);
         return d[0] == null ? a[2] : bind(data, d);
     }
     static byte* builtin_hasattr(GlobalData* data, long n, byte** a) => builtin_getattr(data, 0, a);
-    static bool is_subclass(GlobalData* data, byte* t, byte* c)
-    {
-        if (!is_tuple(data, c)) return mp_obj_is_subclass_fast(data, t, c) != 0;
-        for (long i = 0; i < ((mp_obj_tuple_t*)c)->len; i++) if (is_subclass(data, t, (&((mp_obj_tuple_t*)c)->items)[i])) return true;
-        return false;
-    }
-    static byte* builtin_isinstance(GlobalData* data, long n, byte** a) => mp_obj_new_bool(data, is_subclass(data, (byte*)mp_obj_get_type(data, a[0]), a[1]));
+    /// Exception matching of a type is the subclass test (with a tuple of classes).
+    static byte* builtin_isinstance(GlobalData* data, long n, byte** a) => mp_obj_new_bool(data, mp_obj_exception_match(data, (byte*)mp_obj_get_type(data, a[0]), a[1]) != 0);
     static byte* builtin_issubclass(GlobalData* data, long n, byte** a) => mp_obj_is_type(a[0], &data->objtype.mp_type_type)
-        ? mp_obj_new_bool(data, is_subclass(data, a[0], a[1])) : type_error(data, "issubclass() arg 1 must be a class"u8);
+        ? mp_obj_new_bool(data, mp_obj_exception_match(data, a[0], a[1]) != 0) : type_error(data, "issubclass() arg 1 must be a class"u8);
     static byte* builtin___build_class__(GlobalData* data, long n, byte** a)
     {
-        var l = (mp_obj_dict_t*)mp_obj_new_dict(data, 0);
-        var old = mp_locals_get(data);
+        var l = (mp_obj_dict_t*)mp_obj_new_dict(data, 0); var old = mp_locals_get(data); byte* cell;
         mp_locals_set(data, l);
-        byte* cell;
-        try { cell = mp_call_function_0(data, a[0]); }
-        finally { mp_locals_set(data, old); }
+        try { cell = mp_call_function_0(data, a[0]); } finally { mp_locals_set(data, old); }
         var c = mp_obj_new_type(data, mp_obj_str_get_qstr(data, a[1]), mp_obj_new_tuple(data, n - 2, a + 2), (byte*)l);
         if (mp_obj_is_type(cell, &data->objcell.mp_type_cell)) mp_obj_cell_set(data, cell, c);
         return c;
     }
     static byte* builtin_exec(GlobalData* data, long n, byte** a)
     {
-        long len, k = Math.Abs(n);
+        long len, k = Math.Abs(n); var s = mp_obj_str_get_data(data, a[0], &len);
         var g = k > 1 && !is_none(data, a[1]) ? (mp_obj_dict_t*)a[1] : mp_globals_get(data);
         var l = k > 2 && !is_none(data, a[2]) ? (mp_obj_dict_t*)a[2] : k > 1 ? g : mp_locals_get(data);
-        var s = mp_obj_str_get_data(data, a[0], &len);
         return mp_parse_compile_execute(data, mp_lexer_new_from_str_len(data, MP_QSTR__lt_string_gt_, s, len, 0), n < 0 ? MP_PARSE_EVAL_INPUT : MP_PARSE_FILE_INPUT, g, l);
     }
     static byte* builtin_eval(GlobalData* data, long n, byte** a) => builtin_exec(data, -n, a);
@@ -153,8 +140,7 @@ public static unsafe partial class Globals
     }
     static byte* builtin_print(GlobalData* data, long n, byte** a, mp_map_t* kw)
     {
-        byte* sep = map_value(data, kw, MP_QSTR_sep), end = map_value(data, kw, MP_QSTR_end);
-        var p = mp_plat_print(data);
+        byte* sep = map_value(data, kw, MP_QSTR_sep), end = map_value(data, kw, MP_QSTR_end); var p = mp_plat_print(data);
         for (long i = 0; i <= n; i++)
         {
             var o = i == n ? end : i > 0 ? sep : null;
@@ -167,8 +153,7 @@ public static unsafe partial class Globals
     static byte* builtin_sorted(GlobalData* data, long n, byte** a, mp_map_t* kw) { var l = mp_call_function_1(data, (byte*)&data->objlist.mp_type_list, a[0]); mp_obj_list_sort(data, 1, &l, kw); return l; }
     static byte* builtin_sum(GlobalData* data, long n, byte** a)
     {
-        var r = n == 2 ? a[1] : MP_OBJ_NEW_SMALL_INT(0);
-        var it = mp_getiter(data, a[0], null);
+        var r = n == 2 ? a[1] : MP_OBJ_NEW_SMALL_INT(0); var it = mp_getiter(data, a[0], null);
         for (byte* x; (x = mp_iternext(data, it)) != MP_OBJ_STOP_ITERATION;) r = mp_binary_op(data, MP_BINARY_OP_ADD, r, x);
         return r;
     }

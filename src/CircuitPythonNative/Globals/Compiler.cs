@@ -55,11 +55,11 @@ public static unsafe partial class Globals {
                 if (id->kind == ID_INFO_KIND_GLOBAL_IMPLICIT && (id->flags & ID_FLAG_VIA_NONLOCAL) != 0) compile_error(data, e, s->pn, "no binding for nonlocal found"u8);
             }
         emit_bc_set_max_num_labels(data, e, e->max_num_labels);
-        for (var s = e->scope_head; s != null; s = s->next) {
+        var rc = e->scope_head->raw_code;
+        for (scope_t* s = e->scope_head, next; s != null; s = next) {
             for (int r = 0; r < 6; r++) for (long i = 0; i < s->id_info_len; i++) if (compile_local_rank(data, s, &s->id_info[i]) == r) s->id_info[i].local_num = (ushort)s->num_locals++;
-            compile_scope(data, e, s, MP_PASS_SIZE); compile_scope(data, e, s, MP_PASS_EMIT);
+            compile_scope(data, e, s, MP_PASS_SIZE); compile_scope(data, e, s, MP_PASS_EMIT); next = s->next; scope_free(data, s);
         }
-        var rc = e->scope_head->raw_code; for (scope_t* s = e->scope_head, next; s != null; s = next) { next = s->next; scope_free(data, s); }
         emit_bc_free(data, e); mp_parse_tree_clear(data, parse_tree); return mp_make_function_from_raw_code(data, rc, null, null);
     }
     static void compile_error(GlobalData* data, emit_t* e, long pn, ReadOnlySpan<byte> message) {
@@ -82,33 +82,32 @@ public static unsafe partial class Globals {
         t.global = op == LOAD ? &mp_emit_bc_load_global : op == STORE ? &mp_emit_bc_store_global : &mp_emit_bc_delete_global; mp_emit_common_id_op(data, e, &t, e->scope, qst);
     }
     static id_info_t* compile_declare(GlobalData* data, scope_t* s, long qst, byte kind, byte flags) { byte added; var id = scope_find_or_add_id(data, s, qst, &added); id->kind = kind; id->flags |= flags; return id; }
+    /// One pass over a scope; label 0 is where a return from inside a finally or with block lands.
     static void compile_scope(GlobalData* data, emit_t* e, scope_t* s, int pass) {
         long pn = s->pn; long* n = compile_nodes(data, pn); int k = s->kind; bool f = k == SCOPE_FUNCTION, none = f || k == SCOPE_GEN_EXPR; mp_emit_bc_start_pass(data, e, pass, s);
-        e->next_label = e->cur_except_level = e->finally_depth = e->first_param = 0; e->loop.break_label = -1;
+        e->return_label = e->finally_depth = e->first_param = 0; e->next_label = 1; e->loop.break_label = -1;
         if (k == SCOPE_MODULE) { none = compile_kind(data, pn) != RULE_eval_input; compile_node(data, e, none ? pn : n[0]); }
         else if (k == SCOPE_CLASS) {
-            if (pass == MP_PASS_SCOPE) compile_declare(data, s, MP_QSTR___class__, ID_INFO_KIND_CELL, 0);
             compile_id(data, e, MP_QSTR___name__, LOAD); compile_id(data, e, MP_QSTR___module__, STORE); mp_emit_bc_load_const_str(data, e, s->simple_name);
             compile_id(data, e, MP_QSTR___qualname__, STORE); compile_node(data, e, n[2]);
-            mp_emit_bc_load_local(data, e, MP_QSTR___class__, scope_find(data, s, MP_QSTR___class__)->local_num, MP_EMIT_IDOP_LOCAL_FAST);
+            mp_emit_bc_load_local(data, e, MP_QSTR___class__, compile_declare(data, s, MP_QSTR___class__, ID_INFO_KIND_CELL, 0)->local_num, MP_EMIT_IDOP_LOCAL_FAST);
         }
         else if (f || k == SCOPE_LAMBDA) {
-            long ps = n[f ? 1 : 0], first = compile_count(data, ps) > 0 ? compile_nodes(data, ps)[0] : 0; e->return_label = compile_label(data, e, 1);
-            if (f && compile_kind(data, first) == RULE_param) e->first_param = compile_name(data, first, 0);
+            if (f && s->num_pos_args > 0) e->first_param = s->id_info[0].qst;
             compile_node(data, e, n[f ? 3 : 1]);
         }
         else {
-            if (pass == MP_PASS_SCOPE) { compile_declare(data, s, s->simple_name, ID_INFO_KIND_LOCAL, ID_FLAG_IS_PARAM); s->num_pos_args = 1; }
+            compile_declare(data, s, s->simple_name, ID_INFO_KIND_LOCAL, ID_FLAG_IS_PARAM); s->num_pos_args = 1;
             if (none) s->scope_flags |= MP_SCOPE_FLAG_GENERATOR; else mp_emit_bc_build(data, e, 0, k == SCOPE_DICT_COMP ? MP_EMIT_BUILD_MAP : MP_EMIT_BUILD_LIST);
             compile_comp_for(data, e, n[1], n[0], 1);
         }
         if (none) compile_none(data, e);
         if (scope_find(data, s, MP_QSTR__lt_module_gt_) != null) { mp_emit_bc_return_value(data, e); mp_emit_bc_label_assign(data, e, e->return_label); compile_id(data, e, MP_QSTR__lt_module_gt_, LOAD); }
         mp_emit_bc_return_value(data, e); mp_emit_bc_end_pass(data, e);
-        if (e->next_label > e->max_num_labels) e->max_num_labels = e->next_label;
+        e->max_num_labels = Math.Max(e->max_num_labels, e->next_label);
     }
     static void compile_make_function(GlobalData* data, emit_t* e, long pn, int kind, long ps) {
-        var sc = e->scope_head; long n_pos = 0, n_kw = 0, n_closed = 0; bool star = false;
+        var sc = e->scope; long n_pos = 0, n_kw = 0, n_closed = 0; bool star = false;
         if (e->pass != MP_PASS_SCOPE) while (sc->pn != pn) sc = sc->next;
         else { sc = scope_new(data, kind, pn, e->source_file, sc->emit_options); sc->parent = e->scope; e->scope_tail = e->scope_tail->next = sc; }
         for (int i = 0; i < compile_count(data, ps); i++) {
@@ -131,19 +130,18 @@ public static unsafe partial class Globals {
     }
     static void compile_node(GlobalData* data, emit_t* e, long pn) {
         var s = e->scope; long arg = MP_PARSE_NODE_LEAF_ARG(pn), lk = MP_PARSE_NODE_LEAF_KIND(pn), len, l1 = e->next_label, l2 = l1 + 1;
-        if (pn == 0) return;
         if (lk == MP_PARSE_NODE_SMALL_INT) mp_emit_bc_load_const_small_int(data, e, MP_PARSE_NODE_LEAF_SMALL_INT(pn));
         else if (lk == MP_PARSE_NODE_ID) compile_id(data, e, arg, LOAD);
         else if (lk == MP_PARSE_NODE_STRING) mp_emit_bc_load_const_str(data, e, arg);
-        else if (lk == MP_PARSE_NODE_BYTES) { var b = qstr_data(data, arg, &len); mp_emit_bc_load_const_obj(data, e, e->pass == MP_PASS_EMIT ? mp_obj_new_bytes(data, b, len) : null); }
+        else if (lk == MP_PARSE_NODE_BYTES) mp_emit_bc_load_const_obj(data, e, e->pass == MP_PASS_EMIT ? mp_obj_new_bytes(data, qstr_data(data, arg, &len), len) : null);
         else if (lk == MP_PARSE_NODE_TOKEN) mp_emit_bc_load_const_tok(data, e, (int)arg);
-        if (MP_PARSE_NODE_IS_LEAF(pn)) return;
+        if (pn == 0 || MP_PARSE_NODE_IS_LEAF(pn)) return;
         mp_emit_bc_set_source_line(data, e, e->line = MP_PARSE_NODE_STRUCT(pn)->source_line);
         long* n = compile_nodes(data, pn); int count = compile_count(data, pn), rule = compile_kind(data, pn), last = count - 1;
         switch (rule) {
             case RULE_suite: case RULE_file_input: case RULE_single_input: case RULE_tuple: case RULE_list:
                 for (int i = 0; i < count; i++) compile_node(data, e, n[i]);
-                if (rule >= RULE_tuple) mp_emit_bc_build(data, e, count, rule == RULE_tuple ? MP_EMIT_BUILD_TUPLE : MP_EMIT_BUILD_LIST);
+                if (rule >= RULE_tuple) mp_emit_bc_build(data, e, count, rule - RULE_tuple + MP_EMIT_BUILD_TUPLE);
                 break;
             case RULE_expr_stmt:
                 bool print = e->is_repl != 0 && s->kind == SCOPE_MODULE; if (print) compile_id(data, e, MP_QSTR___repl_print__, LOAD);
@@ -155,17 +153,17 @@ public static unsafe partial class Globals {
             case RULE_pass: break;
             case RULE_break: case RULE_continue:
                 var loop = e->loop; bool b = rule == RULE_break; if (loop.break_label < 0) goto default;
-                mp_emit_bc_unwind_jump(data, e, b ? loop.break_label : loop.continue_label, e->cur_except_level - loop.except_level | (b ? loop.from_for : 0)); break;
+                mp_emit_bc_unwind_jump(data, e, b ? loop.break_label : loop.continue_label, e->exc_depth - loop.except_level | (b ? loop.from_for : 0)); break;
             case RULE_del_stmt: for (int i = 0; i < count; i++) compile_assign(data, e, n[i], DELETE); break;
             case RULE_return_stmt:
                 if (s->kind != SCOPE_FUNCTION) compile_error(data, e, pn, "'return' outside function"u8);
                 compile_or_none(data, e, n[0]); if (e->finally_depth == 0) { mp_emit_bc_return_value(data, e); break; }
-                compile_id(data, e, MP_QSTR__lt_module_gt_, STORE); mp_emit_bc_unwind_jump(data, e, e->return_label, e->cur_except_level); break;
+                compile_id(data, e, MP_QSTR__lt_module_gt_, STORE); mp_emit_bc_unwind_jump(data, e, e->return_label, e->exc_depth); break;
             case RULE_raise_stmt: compile_two(data, e, n[0], n[1]); mp_emit_bc_raise_varargs(data, e, n[1] != 0 ? 2 : n[0] != 0 ? 1 : 0); break;
             case RULE_global_stmt: case RULE_nonlocal_stmt:
                 bool g = rule == RULE_global_stmt;
                 for (int i = 0; i < count && e->pass == MP_PASS_SCOPE; i++) {
-                    var id = compile_declare(data, s, MP_PARSE_NODE_LEAF_ARG(n[i]), g ? ID_INFO_KIND_GLOBAL_EXPLICIT : ID_INFO_KIND_GLOBAL_IMPLICIT, g ? (byte)0 : ID_FLAG_VIA_NONLOCAL);
+                    var id = compile_declare(data, s, compile_name(data, pn, i), g ? ID_INFO_KIND_GLOBAL_EXPLICIT : ID_INFO_KIND_GLOBAL_IMPLICIT, g ? (byte)0 : ID_FLAG_VIA_NONLOCAL);
                     if ((id->flags & ID_FLAG_IS_PARAM) != 0 || (g ? (id->flags & ID_FLAG_VIA_NONLOCAL) != 0 : s->kind == SCOPE_MODULE)) compile_error(data, e, pn, "identifier redefined as global"u8);
                 }
                 break;
@@ -175,12 +173,12 @@ public static unsafe partial class Globals {
                 mp_emit_bc_raise_varargs(data, e, 1); mp_emit_bc_label_assign(data, e, l1); break;
             case RULE_import_name: for (int i = 0; i < count; i++) compile_import_name(data, e, n[i]); break;
             case RULE_import_from: compile_import_from(data, e, n, count); break;
-            case RULE_if_stmt:
-                compile_label(data, e, 1);
+            case RULE_if_stmt: case RULE_cond_expr:
+                int c = rule == RULE_cond_expr ? 1 : 0; compile_label(data, e, 1); // a conditional expression is (body, test, else)
                 for (int i = 0; i < last; i += 2) {
-                    l2 = compile_label(data, e, 1); compile_node(data, e, n[i]); mp_emit_bc_pop_jump_if(data, e, 0, l2); compile_node(data, e, n[i + 1]);
+                    l2 = compile_label(data, e, 1); compile_node(data, e, n[i + c]); mp_emit_bc_pop_jump_if(data, e, 0, l2); compile_node(data, e, n[i + 1 - c]);
                     if (i + 2 < count) mp_emit_bc_jump(data, e, l1);
-                    mp_emit_bc_label_assign(data, e, l2);
+                    mp_emit_bc_label_assign(data, e, l2); mp_emit_bc_adjust_stack_size(data, e, -c);
                 }
                 if ((count & 1) != 0) compile_node(data, e, n[last]);
                 mp_emit_bc_label_assign(data, e, l1); break;
@@ -190,30 +188,27 @@ public static unsafe partial class Globals {
             case RULE_funcdef: compile_make_function(data, e, pn, SCOPE_FUNCTION, n[1]); compile_id(data, e, compile_name(data, pn, 0), STORE); break;
             case RULE_classdef:
                 mp_emit_bc_load_build_class(data, e); compile_make_function(data, e, pn, SCOPE_CLASS, 0);
-                mp_emit_bc_load_const_str(data, e, MP_PARSE_NODE_LEAF_ARG(n[0])); compile_call_args(data, e, n[1], 2, false); compile_id(data, e, compile_name(data, pn, 0), STORE); break;
+                mp_emit_bc_load_const_str(data, e, compile_name(data, pn, 0)); compile_call_args(data, e, n[1], 2, false); compile_id(data, e, compile_name(data, pn, 0), STORE); break;
             case RULE_lambdef: compile_make_function(data, e, pn, SCOPE_LAMBDA, n[0]); break;
-            case RULE_cond_expr:
-                compile_label(data, e, 2); compile_node(data, e, n[1]); mp_emit_bc_pop_jump_if(data, e, 0, l1); compile_node(data, e, n[0]); mp_emit_bc_jump(data, e, l2);
-                mp_emit_bc_label_assign(data, e, l1); mp_emit_bc_adjust_stack_size(data, e, -1); compile_node(data, e, n[2]); mp_emit_bc_label_assign(data, e, l2); break;
             case RULE_or_test: case RULE_and_test:
                 compile_label(data, e, 1); for (int i = 0; i < last; i++) { compile_node(data, e, n[i]); mp_emit_bc_jump_if_or_pop(data, e, (byte)(rule == RULE_or_test ? 1 : 0), l1); }
                 compile_node(data, e, n[last]); mp_emit_bc_label_assign(data, e, l1); break;
-            case RULE_not_test: compile_node(data, e, n[0]); mp_emit_bc_unary_op(data, e, MP_UNARY_OP_NOT); break;
-            case RULE_comparison:
-                compile_label(data, e, 2); compile_node(data, e, n[0]);
+            case RULE_binary_op: case RULE_comparison:
+                if (count > 3) compile_label(data, e, 2);
+                compile_node(data, e, n[0]);
                 for (int i = 1; i < count; i += 2) {
                     compile_node(data, e, n[i + 1]); if (i < count - 2) { mp_emit_bc_dup_top(data, e); mp_emit_bc_rot_three(data, e); }
                     mp_emit_bc_binary_op(data, e, (int)MP_PARSE_NODE_LEAF_SMALL_INT(n[i])); if (i < count - 2) mp_emit_bc_jump_if_or_pop(data, e, 0, l1);
                 }
                 if (count <= 3) break;
                 mp_emit_bc_jump(data, e, l2); mp_emit_bc_label_assign(data, e, l1); mp_emit_bc_adjust_stack_size(data, e, 1); mp_emit_bc_rot_two(data, e); mp_emit_bc_pop_top(data, e); mp_emit_bc_label_assign(data, e, l2); break;
-            case RULE_binary_op: compile_two(data, e, n[0], n[2]); mp_emit_bc_binary_op(data, e, (int)MP_PARSE_NODE_LEAF_SMALL_INT(n[1])); break;
-            case RULE_unary_op: compile_node(data, e, n[1]); mp_emit_bc_unary_op(data, e, (int)MP_PARSE_NODE_LEAF_SMALL_INT(n[0])); break;
+            case RULE_not_test: case RULE_unary_op:
+                compile_node(data, e, n[last]); mp_emit_bc_unary_op(data, e, rule == RULE_not_test ? MP_UNARY_OP_NOT : (int)MP_PARSE_NODE_LEAF_SMALL_INT(n[0])); break;
             case RULE_yield_expr: case RULE_yield_from:
                 if (!compile_is_function(data, s)) compile_error(data, e, pn, "'yield' outside function"u8);
-                s->scope_flags |= MP_SCOPE_FLAG_GENERATOR; compile_or_none(data, e, n[0]);
-                if (rule == RULE_yield_from) { mp_emit_bc_get_iter(data, e, 0); compile_none(data, e); }
-                mp_emit_bc_yield(data, e, rule == RULE_yield_from ? MP_EMIT_YIELD_FROM : MP_EMIT_YIELD_VALUE); break;
+                s->scope_flags |= MP_SCOPE_FLAG_GENERATOR; compile_or_none(data, e, n[0]); bool from = rule == RULE_yield_from;
+                if (from) { mp_emit_bc_get_iter(data, e, 0); compile_none(data, e); }
+                mp_emit_bc_yield(data, e, from ? MP_EMIT_YIELD_FROM : MP_EMIT_YIELD_VALUE); break;
             case RULE_dict: mp_emit_bc_build(data, e, count, MP_EMIT_BUILD_MAP); for (int i = 0; i < count; i++) { compile_pair(data, e, n[i]); mp_emit_bc_store_map(data, e); } break;
             case RULE_list_comp: case RULE_generator: case RULE_dict_comp:
                 compile_make_function(data, e, pn, rule == RULE_list_comp ? SCOPE_LIST_COMP : rule == RULE_dict_comp ? SCOPE_DICT_COMP : SCOPE_GEN_EXPR, 0);
@@ -232,7 +227,7 @@ public static unsafe partial class Globals {
         else if (rule == RULE_attr) {
             if (eval) compile_node(data, e, n[0]);
             if (aug) { if (op == LOAD) mp_emit_bc_dup_top(data, e); else mp_emit_bc_rot_two(data, e); }
-            mp_emit_bc_attr(data, e, MP_PARSE_NODE_LEAF_ARG(n[1]), op);
+            mp_emit_bc_attr(data, e, compile_name(data, pn, 1), op);
         }
         else if (rule == RULE_subscript) {
             if (eval) compile_two(data, e, n[0], n[1]);
@@ -240,7 +235,7 @@ public static unsafe partial class Globals {
             mp_emit_bc_subscr(data, e, op);
         }
         else if (op == LOAD) compile_node(data, e, pn);
-        else if ((rule == RULE_tuple || rule == RULE_list) && !aug) {
+        else if (rule is RULE_tuple or RULE_list && !aug) {
             for (int i = 0; i < count && op == STORE; i++) if (compile_kind(data, n[i]) == RULE_star_expr) star = i;
             if (star >= 0) mp_emit_bc_unpack_ex(data, e, star, count - star - 1); else if (op == STORE) mp_emit_bc_unpack_sequence(data, e, count);
             for (int i = 0; i < count; i++) compile_assign(data, e, i == star ? compile_nodes(data, n[i])[0] : n[i], op);
@@ -260,7 +255,7 @@ public static unsafe partial class Globals {
             long a = compile_nodes(data, args)[i]; long* an = compile_nodes(data, a); int r = compile_kind(data, a);
             if (r == RULE_arg_star) star = an[0];
             else if (r == RULE_arg_dstar) dstar = an[0];
-            else if (r == RULE_arg_keyword) { mp_emit_bc_load_const_str(data, e, MP_PARSE_NODE_LEAF_ARG(an[0])); compile_node(data, e, an[1]); n_kw++; }
+            else if (r == RULE_arg_keyword) { mp_emit_bc_load_const_str(data, e, compile_name(data, a, 0)); compile_node(data, e, an[1]); n_kw++; }
             else { compile_node(data, e, a); n_pos++; }
         }
         if ((star | dstar) != 0) foreach (var a in stackalloc[] { star, dstar }) if (a == 0) mp_emit_bc_load_null(data, e); else compile_node(data, e, a);
@@ -283,19 +278,15 @@ public static unsafe partial class Globals {
         if (is_for) { compile_node(data, e, n[1]); mp_emit_bc_get_iter(data, e, 1); }
         mp_emit_bc_label_assign(data, e, top);
         if (is_for) { mp_emit_bc_for_iter(data, e, top + 1); compile_assign(data, e, n[0], STORE); } else { compile_node(data, e, n[0]); mp_emit_bc_pop_jump_if(data, e, 0, top + 1); }
-        e->loop = new emit_loop_t { break_label = top + 2, continue_label = top, except_level = e->cur_except_level, from_for = is_for ? MP_EMIT_BREAK_FROM_FOR : 0 };
+        e->loop = new emit_loop_t { break_label = top + 2, continue_label = top, except_level = e->exc_depth, from_for = is_for ? MP_EMIT_BREAK_FROM_FOR : 0 };
         compile_node(data, e, n[body]); mp_emit_bc_jump(data, e, top); e->loop = old; mp_emit_bc_label_assign(data, e, top + 1);
         if (is_for) mp_emit_bc_for_iter_end(data, e);
         compile_node(data, e, n[body + 1]); mp_emit_bc_label_assign(data, e, top + 2);
     }
-    static void compile_block(GlobalData* data, emit_t* e, int d, long label, int kind) {
-        if (d > 0) mp_emit_bc_setup_block(data, e, label, kind); else mp_emit_bc_pop_block(data, e);
-        e->cur_except_level += d; e->finally_depth += kind == MP_EMIT_SETUP_BLOCK_EXCEPT ? 0 : d;
-    }
     static void compile_try(GlobalData* data, emit_t* e, long* n, int count) {
         long fin = compile_label(data, e, 4), type = 0;
-        if (n[2] != 0) compile_block(data, e, 1, fin, MP_EMIT_SETUP_BLOCK_FINALLY);
-        if (count > 3) compile_block(data, e, 1, fin + 1, MP_EMIT_SETUP_BLOCK_EXCEPT);
+        if (n[2] != 0) { mp_emit_bc_setup_block(data, e, fin, MP_EMIT_SETUP_BLOCK_FINALLY); e->finally_depth++; }
+        if (count > 3) mp_emit_bc_setup_block(data, e, fin + 1, MP_EMIT_SETUP_BLOCK_EXCEPT);
         compile_node(data, e, n[0]);
         if (count > 3) {
             mp_emit_bc_pop_block(data, e); mp_emit_bc_jump(data, e, fin + 2); mp_emit_bc_label_assign(data, e, fin + 1); mp_emit_bc_start_except_handler(data, e);
@@ -309,16 +300,16 @@ public static unsafe partial class Globals {
                 if (type != 0) mp_emit_bc_adjust_stack_size(data, e, 1);
             }
             if (type != 0) { mp_emit_bc_pop_except(data, e); mp_emit_bc_end_finally(data, e); }
-            e->cur_except_level--; mp_emit_bc_end_except_handler(data, e); mp_emit_bc_label_assign(data, e, fin + 2); compile_node(data, e, n[1]); mp_emit_bc_label_assign(data, e, fin + 3);
+            mp_emit_bc_end_except_handler(data, e); mp_emit_bc_label_assign(data, e, fin + 2); compile_node(data, e, n[1]); mp_emit_bc_label_assign(data, e, fin + 3);
         }
         if (n[2] == 0) return;
-        compile_block(data, e, -1, 0, MP_EMIT_SETUP_BLOCK_FINALLY); compile_none(data, e); mp_emit_bc_label_assign(data, e, fin); compile_node(data, e, n[2]); mp_emit_bc_end_finally(data, e);
+        mp_emit_bc_pop_block(data, e); e->finally_depth--; compile_none(data, e); mp_emit_bc_label_assign(data, e, fin); compile_node(data, e, n[2]); mp_emit_bc_end_finally(data, e);
     }
     static void compile_with(GlobalData* data, emit_t* e, long* n, int count) {
         if (count == 1) { compile_node(data, e, n[0]); return; }
-        long* item = compile_nodes(data, n[0]); long cleanup = compile_label(data, e, 1); compile_node(data, e, item[0]); compile_block(data, e, 1, cleanup, MP_EMIT_SETUP_BLOCK_WITH);
+        long* item = compile_nodes(data, n[0]); long cleanup = compile_label(data, e, 1); compile_node(data, e, item[0]); mp_emit_bc_setup_block(data, e, cleanup, MP_EMIT_SETUP_BLOCK_WITH); e->finally_depth++;
         if (item[1] != 0) compile_assign(data, e, item[1], STORE); else mp_emit_bc_pop_top(data, e);
-        compile_with(data, e, n + 1, count - 1); compile_block(data, e, -1, 0, MP_EMIT_SETUP_BLOCK_WITH); mp_emit_bc_with_cleanup(data, e, cleanup); mp_emit_bc_end_finally(data, e);
+        compile_with(data, e, n + 1, count - 1); mp_emit_bc_pop_block(data, e); e->finally_depth--; mp_emit_bc_with_cleanup(data, e, cleanup); mp_emit_bc_end_finally(data, e);
     }
     static void compile_import_name(GlobalData* data, emit_t* e, long pn) {
         long name = compile_name(data, pn, 0), alias = compile_nodes(data, pn)[1], len, i = 0; byte* t = qstr_data(data, name, &len); mp_emit_bc_load_const_small_int(data, e, 0);
@@ -327,13 +318,13 @@ public static unsafe partial class Globals {
         compile_id(data, e, alias != 0 ? MP_PARSE_NODE_LEAF_ARG(alias) : qstr_from_strn(data, t, i), STORE);
     }
     static void compile_import_from(GlobalData* data, emit_t* e, long* n, int count) {
-        bool star = MP_PARSE_NODE_IS_LEAF(n[2]); mp_emit_bc_load_const_small_int(data, e, MP_PARSE_NODE_LEAF_SMALL_INT(n[0]));
+        bool star = MP_PARSE_NODE_IS_LEAF(n[2]); compile_node(data, e, n[0]);
         for (int i = 2; i < count; i++) mp_emit_bc_load_const_str(data, e, star ? MP_QSTR__star_ : compile_name(data, n[i], 0));
         mp_emit_bc_build(data, e, count - 2, MP_EMIT_BUILD_TUPLE); mp_emit_bc_import(data, e, n[1] == 0 ? MP_QSTR_ : MP_PARSE_NODE_LEAF_ARG(n[1]), MP_EMIT_IMPORT_NAME);
         if (star) { mp_emit_bc_import(data, e, 0, MP_EMIT_IMPORT_STAR); return; }
         for (int i = 2; i < count; i++) {
-            long alias = compile_nodes(data, n[i])[1]; mp_emit_bc_import(data, e, compile_name(data, n[i], 0), MP_EMIT_IMPORT_FROM);
-            compile_id(data, e, alias != 0 ? MP_PARSE_NODE_LEAF_ARG(alias) : compile_name(data, n[i], 0), STORE);
+            long* a = compile_nodes(data, n[i]); mp_emit_bc_import(data, e, MP_PARSE_NODE_LEAF_ARG(a[0]), MP_EMIT_IMPORT_FROM);
+            compile_id(data, e, MP_PARSE_NODE_LEAF_ARG(a[a[1] != 0 ? 1 : 0]), STORE);
         }
         mp_emit_bc_pop_top(data, e);
     }

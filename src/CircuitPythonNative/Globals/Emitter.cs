@@ -37,27 +37,30 @@ public static unsafe partial class Globals {
         if (v > 127) emit_put_uint(data, b, p, v >> 7, 0x80);
         if (b != null) b[*p] = (byte)(v & 0x7f | more); ++*p;
     }
-    static void emit_op(GlobalData* data, emit_t* e, long delta, int op, long arg = -1) {
-        mp_emit_bc_adjust_stack_size(data, e, delta); e->last_emit_was_return_value = 0; emit_uint(data, e, op);
-        if (arg >= 0) emit_uint(data, e, arg);
+    static void emit_op(GlobalData* data, emit_t* e, long delta, int op, long arg = -1, long arg2 = -1) {
+        mp_emit_bc_adjust_stack_size(data, e, delta); e->last_emit_was_return_value = 0;
+        foreach (long v in stackalloc[] { op, arg, arg2 }) if (v >= 0) emit_put_uint(data, e->pass == MP_PASS_EMIT ? e->code_base : null, &e->bytecode_offset, v);
     }
-    static void emit_uint(GlobalData* data, emit_t* e, long v) => emit_put_uint(data, e->pass == MP_PASS_EMIT ? e->code_base : null, &e->bytecode_offset, v);
     static long emit_const(GlobalData* data, emit_t* e, byte* v) { if (e->pass == MP_PASS_EMIT) e->const_table[e->const_table_len] = (long)v; return e->const_table_len++; }
     static void emit_jump(GlobalData* data, emit_t* e, long delta, int op, long label, long arg = -1) {
         emit_op(data, e, delta, op, arg);
         if (e->pass == MP_PASS_EMIT) *(short*)(e->code_base + e->bytecode_offset) = (short)(e->label_offsets[label] - e->bytecode_offset - 2);
         e->bytecode_offset += 2;
     }
-    static void emit_names(GlobalData* data, scope_t* s, byte* b, long* p) {
-        emit_put_uint(data, b, p, s->simple_name); emit_put_uint(data, b, p, s->source_file);
-        for (long i = 0; i < s->id_info_len; i++) if ((s->id_info[i].flags & (ID_FLAG_IS_PARAM | ID_FLAG_IS_STAR_PARAM)) == ID_FLAG_IS_PARAM) emit_put_uint(data, b, p, s->id_info[i].qst);
+    /// Returns the number of cells.
+    static long emit_names(GlobalData* data, scope_t* s, byte* b, long* p) {
+        long n = 0; emit_put_uint(data, b, p, s->simple_name); emit_put_uint(data, b, p, s->source_file);
+        for (var id = s->id_info; id < s->id_info + s->id_info_len; id++) {
+            if ((id->flags & (ID_FLAG_IS_PARAM | ID_FLAG_IS_STAR_PARAM)) == ID_FLAG_IS_PARAM) emit_put_uint(data, b, p, id->qst);
+            n += id->kind == ID_INFO_KIND_CELL ? 1 : 0;
+        }
+        return n;
     }
     /// Writes (or with a null buffer measures) the record up to the bytecode.
     static long emit_prelude(GlobalData* data, emit_t* e, byte* b) {
-        scope_t* s = e->scope; long p = 0, q = 0, n = 0; emit_put_uint(data, b, &p, s->num_locals + e->max_stack_size); emit_put_uint(data, b, &p, e->max_exc_depth);
-        if (b != null) { b[p] = (byte)s->scope_flags; b[p + 1] = (byte)s->num_pos_args; b[p + 2] = (byte)s->num_kwonly_args; b[p + 3] = (byte)s->num_def_pos_args; }
-        p += 4; emit_names(data, s, null, &q); emit_put_uint(data, b, &p, q + e->line_info_size); emit_names(data, s, b, &p); e->line_info = b + p; p += e->line_info_size;
-        for (long i = 0; i < s->id_info_len; i++) n += s->id_info[i].kind == ID_INFO_KIND_CELL ? 1 : 0;
+        scope_t* s = e->scope; long p = 0, q = 0; emit_put_uint(data, b, &p, s->num_locals + e->max_stack_size); emit_put_uint(data, b, &p, e->max_exc_depth);
+        if (b != null) *(int*)(b + p) = (int)(s->scope_flags | s->num_pos_args << 8 | s->num_kwonly_args << 16 | s->num_def_pos_args << 24);
+        p += 4; emit_names(data, s, null, &q); emit_put_uint(data, b, &p, q + e->line_info_size); long n = emit_names(data, s, b, &p); e->line_info = b + p; p += e->line_info_size;
         emit_put_uint(data, b, &p, n);
         for (long i = 0; i < s->id_info_len; i++) if (s->id_info[i].kind == ID_INFO_KIND_CELL) emit_put_uint(data, b, &p, s->id_info[i].local_num);
         return p;
@@ -82,8 +85,8 @@ public static unsafe partial class Globals {
     public static void mp_emit_bc_adjust_stack_size(GlobalData* data, emit_t* e, long delta) { if ((e->stack_size += delta) > e->max_stack_size) e->max_stack_size = e->stack_size; }
     public static void mp_emit_bc_set_source_line(GlobalData* data, emit_t* e, long source_line) {
         if (source_line == e->last_source_line) return;
-        byte* b = e->pass == MP_PASS_EMIT ? e->line_info : null; emit_put_uint(data, b, &e->line_info_offset, e->bytecode_offset - e->last_source_line_offset);
-        emit_put_uint(data, b, &e->line_info_offset, e->last_source_line = source_line); e->last_source_line_offset = e->bytecode_offset;
+        foreach (long v in stackalloc[] { e->bytecode_offset - e->last_source_line_offset, e->last_source_line = source_line }) emit_put_uint(data, e->pass == MP_PASS_EMIT ? e->line_info : null, &e->line_info_offset, v);
+        e->last_source_line_offset = e->bytecode_offset;
     }
     public static void mp_emit_bc_label_assign(GlobalData* data, emit_t* e, long l) { e->last_emit_was_return_value = 0; if (e->pass == MP_PASS_SIZE) e->label_offsets[l] = e->bytecode_offset; }
     public static void mp_emit_bc_import(GlobalData* data, emit_t* e, long qst, int kind) => emit_op(data, e, kind == MP_EMIT_IMPORT_FROM ? 1 : -1, MP_BC_IMPORT_NAME + kind, kind == MP_EMIT_IMPORT_STAR ? -1 : qst);
@@ -111,11 +114,8 @@ public static unsafe partial class Globals {
     public static void mp_emit_bc_jump(GlobalData* data, emit_t* e, long label) => emit_jump(data, e, 0, MP_BC_JUMP, label);
     public static void mp_emit_bc_pop_jump_if(GlobalData* data, emit_t* e, byte cond, long label) => emit_jump(data, e, -1, MP_BC_POP_JUMP_IF_FALSE + cond, label);
     public static void mp_emit_bc_jump_if_or_pop(GlobalData* data, emit_t* e, byte cond, long label) => emit_jump(data, e, -1, MP_BC_JUMP_IF_FALSE_OR_POP + cond, label);
-    public static void mp_emit_bc_unwind_jump(GlobalData* data, emit_t* e, long label, long depth) {
-        long u = (depth & ~MP_EMIT_BREAK_FROM_FOR) * 2 + depth / MP_EMIT_BREAK_FROM_FOR;
-        if (u > 1) emit_jump(data, e, 0, MP_BC_UNWIND_JUMP, label, u);
-        else { if (u != 0) emit_op(data, e, 0, MP_BC_POP_TOP); mp_emit_bc_jump(data, e, label); }
-    }
+    public static void mp_emit_bc_unwind_jump(GlobalData* data, emit_t* e, long label, long depth) =>
+        emit_jump(data, e, 0, MP_BC_UNWIND_JUMP, label, (depth & ~MP_EMIT_BREAK_FROM_FOR) * 2 + depth / MP_EMIT_BREAK_FROM_FOR);
     public static void mp_emit_bc_setup_block(GlobalData* data, emit_t* e, long label, int kind) { emit_jump(data, e, kind == MP_EMIT_SETUP_BLOCK_WITH ? 2 : 0, MP_BC_SETUP_WITH + kind, label); emit_block_depth(data, e); }
     public static void mp_emit_bc_with_cleanup(GlobalData* data, emit_t* e, long label) { emit_op(data, e, 1, MP_BC_LOAD_CONST_NONE); mp_emit_bc_label_assign(data, e, label); emit_op(data, e, -2, MP_BC_WITH_CLEANUP); }
     public static void mp_emit_bc_pop_block(GlobalData* data, emit_t* e) { emit_op(data, e, 0, MP_BC_POP_BLOCK); e->exc_depth--; }
@@ -134,12 +134,10 @@ public static unsafe partial class Globals {
     public static void mp_emit_bc_make_function(GlobalData* data, emit_t* e, scope_t* scope, long n_pos, long n_kw) => mp_emit_bc_make_closure(data, e, scope, 0, n_pos, n_kw);
     public static void mp_emit_bc_make_closure(GlobalData* data, emit_t* e, scope_t* scope, long n_closed, long n_pos, long n_kw) {
         int d = n_pos != 0 || n_kw != 0 ? 1 : 0;
-        emit_op(data, e, 1 - 2 * d - n_closed, MP_BC_MAKE_FUNCTION + d + (n_closed > 0 ? 2 : 0), emit_const(data, e, (byte*)scope->raw_code));
-        if (n_closed > 0) emit_uint(data, e, n_closed);
+        emit_op(data, e, 1 - 2 * d - n_closed, MP_BC_MAKE_FUNCTION + d + (n_closed > 0 ? 2 : 0), emit_const(data, e, (byte*)scope->raw_code), n_closed > 0 ? n_closed : -1);
     }
     static void emit_call(GlobalData* data, emit_t* e, long n_pos, long n_kw, long star, int method) {
-        int s = star != 0 ? 1 : 0; emit_op(data, e, -n_pos - 2 * n_kw - 2 * s - method, MP_BC_CALL_FUNCTION + 2 * method + s, n_pos);
-        emit_uint(data, e, n_kw);
+        int s = star != 0 ? 1 : 0; emit_op(data, e, -n_pos - 2 * n_kw - 2 * s - method, MP_BC_CALL_FUNCTION + 2 * method + s, n_pos, n_kw);
     }
     public static void mp_emit_bc_call_function(GlobalData* data, emit_t* e, long n_pos, long n_kw, long star) => emit_call(data, e, n_pos, n_kw, star, 0);
     public static void mp_emit_bc_call_method(GlobalData* data, emit_t* e, long n_pos, long n_kw, long star) => emit_call(data, e, n_pos, n_kw, star, 1);
@@ -148,7 +146,7 @@ public static unsafe partial class Globals {
     public static void mp_emit_bc_yield(GlobalData* data, emit_t* e, int kind) => emit_op(data, e, -kind, MP_BC_YIELD_VALUE + kind);
     public static void mp_emit_bc_start_except_handler(GlobalData* data, emit_t* e) { mp_emit_bc_adjust_stack_size(data, e, 1); emit_block_depth(data, e); }
     public static void mp_emit_bc_end_except_handler(GlobalData* data, emit_t* e) => e->exc_depth--;
-    public static mp_raw_code_t* mp_emit_glue_new_raw_code(GlobalData* data) { var rc = m_new_obj<mp_raw_code_t>(data); rc->kind = MP_CODE_RESERVED; return rc; }
+    public static mp_raw_code_t* mp_emit_glue_new_raw_code(GlobalData* data) => (mp_raw_code_t*)new_object(data, new mp_raw_code_t { kind = MP_CODE_RESERVED });
     public static void mp_emit_glue_assign_bytecode(GlobalData* data, mp_raw_code_t* rc, byte* code, long* const_table, long scope_flags) {
         rc->kind = MP_CODE_BYTECODE; rc->scope_flags = (byte)scope_flags; rc->n_pos_args = vm_code_info(data, code)[-3]; rc->fun_data = code; rc->const_table = const_table;
     }

@@ -1,14 +1,13 @@
 namespace CircuitPythonNative;
 public static unsafe partial class Globals {
   public static void init_vm(GlobalData* data) {
-    var f = &data->objfun; var g = &data->objgenerator; var c = &data->objclosure.closure_type;
+    var f = &data->objfun; var g = &data->objgenerator;
     for (var t = &f->mp_type_fun_builtin_0; t <= &f->mp_type_fun_bc; t++) mp_init_type(data, t, MP_QSTR_function)->call = &fun_builtin_call;
-    mp_init_type(data, c, MP_QSTR_closure); mp_init_type(data, &g->mp_type_gen_wrap, MP_QSTR_function); mp_init_type(data, &data->objcell.mp_type_cell, MP_QSTR_cell);
-    f->mp_type_fun_bc.call = c->call = g->mp_type_gen_wrap.call = &fun_bc_call;
-    f->mp_type_fun_bc.print = c->print = g->mp_type_gen_wrap.print = &fun_bc_print;
+    mp_init_type(data, &data->objcell.mp_type_cell, MP_QSTR_cell);
+    foreach (var t in new[] { &f->mp_type_fun_bc, mp_init_type(data, &data->objclosure.closure_type, MP_QSTR_closure), mp_init_type(data, &g->mp_type_gen_wrap, MP_QSTR_function) }) { t->call = &fun_bc_call; t->print = &fun_bc_print; }
     store_static_str(&g->_str, "can't send non-None value to a just-started generator"u8);
     store_static_str(&g->_str_5, "<generator object '%q' at %p>"u8); store_static_str(&g->_str_1, "generator ignored GeneratorExit"u8);
-    c = mp_init_type(data, &g->mp_type_gen_instance, MP_QSTR_generator);
+    var c = mp_init_type(data, &g->mp_type_gen_instance, MP_QSTR_generator);
     c->print = &gen_instance_print; c->getiter = &mp_identity_getiter; c->iternext = &gen_instance_iternext;
     c->locals_dict = mp_init_fixed_dict(data, &g->gen_instance_locals_dict, &g->gen_instance_locals_dict_table, 4); var e = &g->gen_instance_locals_dict_table;
     e[0] = entry(MP_QSTR_close, fun_fixed(data, &g->gen_instance_close_obj, 1, (delegate*<GlobalData*, byte*, byte*>)&gen_instance_close));
@@ -30,11 +29,8 @@ public static unsafe partial class Globals {
       _ => ((delegate*<GlobalData*, long, byte**, byte*>)f)(data, n_args, args),
     };
   }
-  public static byte* mp_obj_new_fun_bc(GlobalData* data, byte* def_args_in, byte* def_kw_args, byte* code, long* const_table) {
-    var f = m_new_obj<mp_obj_fun_bc_t>(data);
-    *f = new mp_obj_fun_bc_t { type = &data->objfun.mp_type_fun_bc, globals = mp_globals_get(data), bytecode = code, const_table = const_table, def_args = def_args_in, def_kw_args = def_kw_args };
-    return (byte*)f;
-  }
+  public static byte* mp_obj_new_fun_bc(GlobalData* data, byte* def_args_in, byte* def_kw_args, byte* code, long* const_table) =>
+    new_object(data, new mp_obj_fun_bc_t { type = &data->objfun.mp_type_fun_bc, globals = mp_globals_get(data), bytecode = code, const_table = const_table, def_args = def_args_in, def_kw_args = def_kw_args });
   public static long mp_obj_fun_get_name(GlobalData* data, byte* fun_in) {
     while (mp_obj_is_type(fun_in, &data->objclosure.closure_type) || mp_obj_is_type(fun_in, &data->objgenerator.mp_type_gen_wrap)) fun_in = ((byte**)fun_in)[1];
     return mp_obj_is_type(fun_in, &data->objfun.mp_type_fun_bc) ? mp_obj_code_get_name(data, vm_code_info(data, ((mp_obj_fun_bc_t*)fun_in)->bytecode)) : MP_QSTR_function;
@@ -47,10 +43,9 @@ public static unsafe partial class Globals {
     bool gen = mp_obj_is_type(self_in, &data->objgenerator.mp_type_gen_wrap);
     var fun = (mp_obj_fun_bc_t*)(gen ? ((byte**)self_in)[1] : self_in);
     byte* ip = fun->bytecode; long n_state = mp_decode_uint(data, &ip), size = sizeof(mp_code_state_t) + (n_state - 1) * 8 + mp_decode_uint(data, &ip) * sizeof(mp_exc_stack_t);
-    byte* frame = stackalloc byte[gen || size > 1024 ? 0 : (int)size], g = gen ? m_malloc0(data, size + 16, 0) : null;
-    var cs = gen ? &((mp_obj_gen_instance_t*)g)->code_state : (mp_code_state_t*)(size > 1024 ? m_malloc(data, size, 0) : frame);
+    byte* g = gen || size > 1024 ? m_malloc0(data, size + 16, 0) : null, frame = stackalloc byte[g == null ? (int)size : 0];
+    var cs = g != null ? &((mp_obj_gen_instance_t*)g)->code_state : (mp_code_state_t*)frame;
     cs->fun_bc = fun; mp_setup_code_state_tail(data, cs, n_args, n_kw, args, n_state);
-    ip = vm_code_info(data, fun->bytecode) - 4;
     for (long i = 0; i < n_closed; i++) (&cs->state)[n_state - 1 - ip[1] - ip[2] - (ip[0] & 1) - (ip[0] >> 1 & 1) - i] = (&c->closed)[i];
     if (gen) { *(void**)g = &data->objgenerator.mp_type_gen_instance; return g; }
     if (mp_execute_bytecode(data, cs, null) != MP_VM_RETURN_NORMAL) nlr_jump(data, cs->result);
@@ -71,9 +66,7 @@ public static unsafe partial class Globals {
     for (long i = 0; i < n_closed_over; i++) (&o->closed)[i] = closed[i];
     return (byte*)o;
   }
-  public static byte* mp_obj_new_cell(GlobalData* data, byte* obj) {
-    var o = m_new_obj<mp_obj_cell_t>(data); o->type = &data->objcell.mp_type_cell; o->obj = obj; return (byte*)o;
-  }
+  public static byte* mp_obj_new_cell(GlobalData* data, byte* obj) => new_object(data, new mp_obj_cell_t { type = &data->objcell.mp_type_cell, obj = obj });
   public static byte* mp_obj_cell_get(GlobalData* data, byte* self_in) => ((mp_obj_cell_t*)self_in)->obj;
   public static void mp_obj_cell_set(GlobalData* data, byte* self_in, byte* obj) => ((mp_obj_cell_t*)self_in)->obj = obj;
 }

@@ -5,23 +5,15 @@ public static unsafe partial class Globals
 {
     static void init_module_table(GlobalData* data)
     {
-        var m = &data->objmodule;
-        var t = mp_init_type(data, &m->mp_type_module, MP_QSTR_module);
-        t->print = &module_print; t->attr = &module_attr;
-        store_static_str(&m->_str_1, "<module '%s' from '%s'>"u8);
-        store_static_str(&m->_str_2, "<module '%s'>"u8);
-        var main = &data->mp_state_ctx.module_main;
-        main->type = t;
-        main->globals = &data->mp_state_ctx.dict_main;
-        var e = &m->mp_builtin_module_table;
-        e[0] = entry(MP_QSTR___main__, main);
-        e[1] = entry(MP_QSTR_builtins, &data->modbuiltins.mp_module_builtins);
+        var m = &data->objmodule; var t = mp_init_type(data, &m->mp_type_module, MP_QSTR_module); t->print = &module_print; t->attr = &module_attr;
+        store_static_str(&m->_str_1, "<module '%s' from '%s'>"u8); store_static_str(&m->_str_2, "<module '%s'>"u8);
+        var main = &data->mp_state_ctx.module_main; *main = new _mp_obj_module_t { type = t, globals = &data->mp_state_ctx.dict_main };
+        var e = &m->mp_builtin_module_table; e[0] = entry(MP_QSTR___main__, main); e[1] = entry(MP_QSTR_builtins, &data->modbuiltins.mp_module_builtins);
         mp_map_init_fixed_table(data, (mp_map_t*)&m->mp_builtin_module_map, 2, (byte**)e);
     }
     static void module_print(GlobalData* data, mp_print_t* print, byte* o, int kind)
     {
-        var g = ((_mp_obj_module_t*)o)->globals;
-        var f = dict_lookup(data, g, MP_QSTR___file__);
+        var g = ((_mp_obj_module_t*)o)->globals; var f = dict_lookup(data, g, MP_QSTR___file__);
         mp_printf(data, print, f != null ? &data->objmodule._str_1 : &data->objmodule._str_2, (IntPtr)mp_obj_str_get_str(data, dict_lookup(data, g, MP_QSTR___name__)),
             (IntPtr)(f != null ? mp_obj_str_get_str(data, f) : null));
     }
@@ -38,13 +30,11 @@ public static unsafe partial class Globals
     }
     public static byte* mp_obj_new_module(GlobalData* data, long module_name)
     {
-        var o = (_mp_obj_module_t*)dict_lookup(data, &data->mp_state_ctx.mp_loaded_modules_dict, module_name);
-        if (o != null) return (byte*)o;
-        o = m_new_obj<_mp_obj_module_t>(data);
-        o->type = &data->objmodule.mp_type_module;
-        o->globals = (mp_obj_dict_t*)mp_obj_dict_store(data, mp_obj_new_dict(data, 1), MP_OBJ_NEW_QSTR(MP_QSTR___name__), MP_OBJ_NEW_QSTR(module_name));
-        mp_module_register(data, module_name, (byte*)o);
-        return (byte*)o;
+        var o = dict_lookup(data, &data->mp_state_ctx.mp_loaded_modules_dict, module_name);
+        if (o != null) return o;
+        var m = m_new_obj<_mp_obj_module_t>(data);
+        *m = new _mp_obj_module_t { type = &data->objmodule.mp_type_module, globals = (mp_obj_dict_t*)mp_obj_dict_store(data, mp_obj_new_dict(data, 1), MP_OBJ_NEW_QSTR(MP_QSTR___name__), MP_OBJ_NEW_QSTR(module_name)) };
+        mp_module_register(data, module_name, (byte*)m); return (byte*)m;
     }
     public static mp_obj_dict_t* mp_obj_module_get_globals(GlobalData* data, byte* self_in) => ((_mp_obj_module_t*)self_in)->globals;
     public static void mp_obj_module_set_globals(GlobalData* data, byte* self_in, mp_obj_dict_t* globals) => ((_mp_obj_module_t*)self_in)->globals = globals;
@@ -75,30 +65,28 @@ public static unsafe partial class Globals
     /// A package directory or a .py file in the current directory, or in the package of parent.
     static byte* load_module(GlobalData* data, long q, byte* c, long len, byte* parent)
     {
-        vstr_t p; vstr_init(data, &p, 32); long dl = 0; var dir = parent == null ? null : module_path(data, parent);
-        if (dir != null) { vstr_add_strn(data, &p, mp_obj_str_get_data(data, dir, &dl), dl); vstr_add_byte(data, &p, (byte)'/'); }
+        vstr_t p; vstr_init(data, &p, 32); var dir = parent == null ? null : module_path(data, parent);
+        if (dir != null) vstr_printf(data, &p, cstr("%s/"u8), (IntPtr)mp_obj_str_get_str(data, dir));
         vstr_add_strn(data, &p, c, len);
         var st = path_stat(data, &p);
         if (st != MP_IMPORT_STAT_DIR) { vstr_add_str(data, &p, cstr(".py"u8)); st = path_stat(data, &p); }
         if (st == MP_IMPORT_STAT_NO_EXIST || parent != null && dir == null) raise_msg(data, &data->objexcept.mp_type_ImportError, "no module named '%q'"u8, q);
-        var m = (_mp_obj_module_t*)mp_obj_new_module(data, q);
+        var m = mp_obj_new_module(data, q);
         if (st == MP_IMPORT_STAT_DIR)
         {
-            mp_obj_dict_store(data, (byte*)m->globals, MP_OBJ_NEW_QSTR(MP_QSTR___path__), mp_obj_new_str(data, p.buf, p.len)); vstr_add_str(data, &p, cstr("/__init__.py"u8));
-            if (path_stat(data, &p) != MP_IMPORT_STAT_FILE) return (byte*)m;
+            mp_store_attr(data, m, MP_QSTR___path__, mp_obj_new_str(data, p.buf, p.len)); vstr_add_str(data, &p, cstr("/__init__.py"u8));
+            if (path_stat(data, &p) != MP_IMPORT_STAT_FILE) return m;
         }
-        mp_obj_dict_store(data, (byte*)m->globals, MP_OBJ_NEW_QSTR(MP_QSTR___file__), mp_obj_new_str(data, p.buf, p.len));
-        mp_parse_compile_execute(data, mp_lexer_new_from_file(data, vstr_null_terminated_str(data, &p)), MP_PARSE_FILE_INPUT, m->globals, m->globals);
-        return (byte*)m;
+        mp_store_attr(data, m, MP_QSTR___file__, mp_obj_new_str(data, p.buf, p.len)); var g = ((_mp_obj_module_t*)m)->globals;
+        mp_parse_compile_execute(data, mp_lexer_new_from_file(data, vstr_null_terminated_str(data, &p)), MP_PARSE_FILE_INPUT, g, g);
+        return m;
     }
     public static byte* mp_import_from(GlobalData* data, byte* module, long name)
     {
-        var d = stackalloc byte*[2];
-        mp_load_method_maybe(data, module, name, d);
+        var d = stackalloc byte*[2]; mp_load_method_maybe(data, module, name, d);
         if (d[0] != null) return bind(data, d);
-        if (!mp_obj_is_type(module, &data->objmodule.mp_type_module) || mp_obj_is_package(data, module) == 0) raise_msg(data, &data->objexcept.mp_type_ImportError, "cannot import name %q"u8, name);
-        vstr_t s; mp_print_t p; vstr_init_print(data, &s, 32, &p);
-        mp_printf(data, &p, cstr("%q.%q"u8), mp_obj_str_get_qstr(data, dict_lookup(data, ((_mp_obj_module_t*)module)->globals, MP_QSTR___name__)), name);
+        if (module_path(data, module) == null) raise_msg(data, &data->objexcept.mp_type_ImportError, "cannot import name %q"u8, name);
+        vstr_t s; vstr_init(data, &s, 32); vstr_printf(data, &s, cstr("%q.%q"u8), mp_obj_str_get_qstr(data, mp_load_attr(data, module, MP_QSTR___name__)), name);
         return mp_import_name(data, qstr_from_strn(data, s.buf, s.len), mp_const_true(data), null);
     }
     public static void mp_import_all(GlobalData* data, byte* module)

@@ -32,7 +32,7 @@ public static unsafe partial class Globals
     public static void mp_reader_new_mem(GlobalData* data, mp_reader_t* reader, byte* buf, long len, long free_len)
     {
         var m = m_new_obj<mp_reader_mem_t>(data);
-        *m = new mp_reader_mem_t { beg = buf, cur = buf, end = buf + len, free_len = free_len }; *reader = new mp_reader_t { data = (byte*)m, readbyte = &reader_mem_readbyte, close = &reader_mem_close };
+        *m = new() { beg = buf, cur = buf, end = buf + len, free_len = free_len }; *reader = new() { data = (byte*)m, readbyte = &reader_mem_readbyte, close = &reader_mem_close };
     }
     /// Shifts in the next byte: \r\n and \r become \n, and a missing final \n is added.
     static void lexer_advance(GlobalData* data, mp_lexer_t* lex, int n = 1)
@@ -98,12 +98,11 @@ public static unsafe partial class Globals
             }
             return kind;
         }
-        long kind, previous = lex->tok_kind, nest = lex->nested_bracket_level;
+        long kind, nest = lex->nested_bracket_level;
         long* levels = lex->indent_level;
         ref long depth = ref lex->num_indent_level;
         lex->tok_len = 0;
-        if (lex->emit_dent < 0) { lex->tok_kind = MP_TOKEN_DEDENT; lex->emit_dent++; return; }
-        bool line_start = previous is MP_TOKEN_NEWLINE or MP_TOKEN_INDENT or MP_TOKEN_DEDENT, at_indent = line_start && nest == 0;
+        bool line_start = lex->tok_kind is MP_TOKEN_NEWLINE or MP_TOKEN_INDENT or MP_TOKEN_DEDENT, at_indent = line_start && nest == 0;
         skip_space(line_start || nest > 0);
         lex->tok_line = lex->line;
         int c = lex->chr0;
@@ -113,11 +112,7 @@ public static unsafe partial class Globals
             if (depth == lex->alloc_indent_level) lex->indent_level = (long*)m_realloc(data, (byte*)levels, 8 * (lex->alloc_indent_level *= 2));
             lex->indent_level[depth++] = indent; kind = MP_TOKEN_INDENT;
         }
-        else if (at_indent && indent < top)
-        {
-            for (; depth > 1 && levels[depth - 1] > indent; lex->emit_dent--) depth--;
-            lex->emit_dent++; kind = levels[depth - 1] == indent ? MP_TOKEN_DEDENT : MP_TOKEN_DEDENT_MISMATCH;
-        }
+        else if (at_indent && indent < top) kind = levels[--depth - 1] < indent ? MP_TOKEN_DEDENT_MISMATCH : MP_TOKEN_DEDENT;
         else if (c == -1) kind = MP_TOKEN_END;
         else if (c == '\n') { kind = MP_TOKEN_NEWLINE; advance(); }
         else if (lexer_string_start(lex) >= 0) kind = strings();
@@ -135,10 +130,10 @@ public static unsafe partial class Globals
         else
         {
             byte* t = stackalloc byte[] { (byte)c, (byte)lex->chr1, (byte)lex->chr2 };
-            int n = 3, i = -1;
-            while (n > 0 && (i = lexer_table_find(lexer_operators, t, n)) < 0) n--;
+            int n = 3, i;
+            while ((i = lexer_table_find(lexer_operators, t, n)) < 0 && n > 1) n--;
             kind = i < 0 ? MP_TOKEN_INVALID : MP_TOKEN_OP_TILDE + i;
-            advance(Math.Max(n, 1));
+            advance(n);
             if (kind is >= MP_TOKEN_DEL_PAREN_OPEN and <= MP_TOKEN_DEL_BRACE_CLOSE) lex->nested_bracket_level += (kind & 1) != 0 ? 1 : nest > 0 ? -1 : 0;
         }
         lex->tok_kind = kind;
@@ -146,7 +141,7 @@ public static unsafe partial class Globals
     public static mp_lexer_t* mp_lexer_new(GlobalData* data, long src_name, mp_reader_t* reader)
     {
         var lex = m_new_obj<mp_lexer_t>(data);
-        *lex = new mp_lexer_t { source_name = src_name, reader = *reader, last_read = '\n', alloc_indent_level = 8,
+        *lex = new() { source_name = src_name, reader = *reader, last_read = '\n', alloc_indent_level = 8,
             indent_level = (long*)m_malloc0(data, 64, 0), num_indent_level = 1, tok_alloc = 32, tok_buf = m_malloc(data, 32, 0), tok_kind = MP_TOKEN_NEWLINE };
         lexer_advance(data, lex, 3); lex->line = lex->column = 1; mp_lexer_to_next(data, lex); return lex;
     }

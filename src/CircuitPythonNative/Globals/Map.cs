@@ -22,16 +22,16 @@ public static unsafe partial class Globals
     public static void mp_map_init(GlobalData* data, mp_map_t* m, long n) { *m = new mp_map_t { all_keys_are_qstrs = 1 }; map_resize(data, m, n); }
     public static void mp_map_init_fixed_table(GlobalData* data, mp_map_t* m, long n, byte** table) =>
         *m = new mp_map_t { all_keys_are_qstrs = 1, is_fixed = 1, is_ordered = 1, used = (int)n, alloc = n, table = (mp_map_elem_t*)table };
-    public static void mp_map_deinit(GlobalData* data, mp_map_t* m) { if (m->is_fixed == 0) m_free(data, (byte*)m->table); m->used = 0; m->alloc = 0; m->table = null; }
+    public static void mp_map_deinit(GlobalData* data, mp_map_t* m) { if (m->is_fixed == 0) m_free(data, (byte*)m->table); m->alloc = m->used = 0; m->table = null; }
     public static void mp_map_clear(GlobalData* data, mp_map_t* m) { mp_map_deinit(data, m); m->all_keys_are_qstrs = 1; m->is_fixed = 0; }
     public static mp_map_elem_t* mp_map_lookup(GlobalData* data, mp_map_t* m, byte* ix, int lk)
     {
         long i = m->used; var t = m->table;
         if (m->is_ordered != 0) while (--i >= 0 && mp_obj_equal(data, t[i].key, ix) == 0) { }
         else i = m->alloc == 0 ? -1 : map_index(m)[map_probe(data, m, ix, true)] - 1;
-        if (i >= 0 && (lk != MP_MAP_LOOKUP_REMOVE_IF_FOUND || m->is_fixed != 0)) return t + i;
         if (i >= 0)
         {
+            if (lk != MP_MAP_LOOKUP_REMOVE_IF_FOUND || m->is_fixed != 0) return t + i;
             var v = t[i].value;
             Buffer.MemoryCopy(t + i + 1, t + i, (m->alloc - i) * 16, (m->used - i - 1) * 16);
             t[--m->used] = new mp_map_elem_t { key = MP_OBJ_SENTINEL, value = v };
@@ -63,9 +63,8 @@ public static unsafe partial class Globals
     static byte* dict_setdefault(GlobalData* data, long n, byte** a) => dict_get_helper(data, a[0], a[1], n > 2 ? a[2] : mp_const_none(data), MP_MAP_LOOKUP_ADD_IF_NOT_FOUND);
     static void dict_fill(GlobalData* data, byte* self, byte* other, byte* value)
     {
-        byte* x; byte** p = null;
-        var it = value == null && dotnet_obj_is_dict(data, other) != 0 ? dict_view(data, other, 2, &data->objdict.mp_type_dict_view_it, null) : mp_getiter(data, other, null);
-        while ((x = mp_iternext(data, it)) != MP_OBJ_STOP_ITERATION)
+        byte** p = null;
+        for (byte* x, it = mp_getiter(data, value == null && dotnet_obj_is_dict(data, other) != 0 ? dict_items(data, 1, &other) : other, null); (x = mp_iternext(data, it)) != MP_OBJ_STOP_ITERATION;)
         {
             if (value == null) mp_obj_get_array_fixed_n(data, x, 2, &p);
             mp_obj_dict_store(data, self, value == null ? p[0] : x, value == null ? p[1] : value);
@@ -93,16 +92,16 @@ public static unsafe partial class Globals
         mp_map_lookup(data, m, e->key, MP_MAP_LOOKUP_REMOVE_IF_FOUND); return r;
     }
     static byte* dict_fromkeys(GlobalData* data, long n, byte** a) { var d = mp_obj_new_dict(data, 0); dict_fill(data, d, a[1], n > 2 ? a[2] : mp_const_none(data)); return d; }
-    /// A view (or, of type dict_view_it, an iterator) of kind over a dict, or of the kind of the view o.
-    static byte* dict_view(GlobalData* data, byte* o, long kind, _mp_obj_type_t* type, mp_obj_iter_buf_t* ib)
+    /// A view (or, in ib, an iterator) of kind over a dict, or of the kind of the view o.
+    static byte* dict_view(GlobalData* data, byte* o, long kind, mp_obj_iter_buf_t* ib)
     {
         var v = ib != null ? (mp_obj_dict_view_t*)ib : m_new_obj<mp_obj_dict_view_t>(data); var w = (mp_obj_dict_view_t*)o; bool d = dotnet_obj_is_dict(data, o) != 0;
-        *v = new mp_obj_dict_view_t { type = type, dict = d ? (mp_obj_dict_t*)o : w->dict, kind = d ? kind : w->kind }; return (byte*)v;
+        *v = new mp_obj_dict_view_t { type = ib != null ? &data->objdict.mp_type_dict_view_it : &data->objdict.mp_type_dict_view, dict = d ? (mp_obj_dict_t*)o : w->dict, kind = d ? kind : w->kind }; return (byte*)v;
     }
-    static byte* dict_items(GlobalData* data, long n, byte** a) => dict_view(data, a[0], 2, &data->objdict.mp_type_dict_view, null);
-    static byte* dict_keys(GlobalData* data, long n, byte** a) => dict_view(data, a[0], 0, &data->objdict.mp_type_dict_view, null);
-    static byte* dict_values(GlobalData* data, long n, byte** a) => dict_view(data, a[0], 1, &data->objdict.mp_type_dict_view, null);
-    static byte* dict_getiter(GlobalData* data, byte* self, mp_obj_iter_buf_t* ib) => dict_view(data, self, 0, &data->objdict.mp_type_dict_view_it, ib);
+    static byte* dict_items(GlobalData* data, long n, byte** a) => dict_view(data, a[0], 2, null);
+    static byte* dict_keys(GlobalData* data, long n, byte** a) => dict_view(data, a[0], 0, null);
+    static byte* dict_values(GlobalData* data, long n, byte** a) => dict_view(data, a[0], 1, null);
+    static byte* dict_getiter(GlobalData* data, byte* self, mp_obj_iter_buf_t* ib) => dict_view(data, self, 0, ib);
     static byte* dict_view_iternext(GlobalData* data, byte* self)
     {
         var v = (mp_obj_dict_view_t*)self; var e = (byte**)(v->dict->map.table + v->cur++);
@@ -110,8 +109,8 @@ public static unsafe partial class Globals
     }
     static void dict_view_print(GlobalData* data, mp_print_t* pr, byte* self, int kind)
     {
-        var k = ((mp_obj_dict_view_t*)self)->kind; var a = stackalloc byte*[] { mp_obj_new_list(data, 0, null), self }; list_extend(data, 2, a);
-        mp_printf(data, pr, cstr("%q("u8), k == 0 ? MP_QSTR_dict_keys : k == 1 ? MP_QSTR_dict_values : MP_QSTR_dict_items); mp_obj_print_helper(data, pr, a[0], PRINT_REPR); mp_print_str(data, pr, cstr(")"u8));
+        var k = ((mp_obj_dict_view_t*)self)->kind; mp_printf(data, pr, cstr("%q("u8), k == 0 ? MP_QSTR_dict_keys : k == 1 ? MP_QSTR_dict_values : MP_QSTR_dict_items);
+        mp_obj_print_helper(data, pr, mp_call_function_1(data, (byte*)&data->objlist.mp_type_list, self), PRINT_REPR); mp_print_str(data, pr, cstr(")"u8));
     }
     static byte* dict_view_unary_op(GlobalData* data, int op, byte* self) => dict_unary_op(data, op, (byte*)((mp_obj_dict_view_t*)self)->dict);
     static void dict_print(GlobalData* data, mp_print_t* pr, byte* self, int kind)
@@ -162,7 +161,7 @@ public static unsafe partial class Globals
         d->dict_locals_table[21] = (long)&d->dict_fromkeys_obj; var op = &data->opmethods; var e = (_mp_rom_map_elem_t*)d->dict_locals_table + 11;
         e[0] = entry(MP_QSTR___getitem__, fun2(data, &op->mp_op_getitem_obj, &op_getitem)); e[2] = entry(MP_QSTR___delitem__, fun2(data, &op->mp_op_delitem_obj, &op_delitem));
         e[1] = entry(MP_QSTR___setitem__, fun_fixed(data, &op->mp_op_setitem_obj, 3, (delegate*<GlobalData*, byte*, byte*, byte*, byte*>)&op_setitem));
-        e[3] = entry(MP_QSTR___contains__, fun2(data, &op->mp_op_contains_obj, &op_contains)); d->dict_locals_dict.map.used = 15; d->dict_locals_dict.map.alloc = 15;
+        e[3] = entry(MP_QSTR___contains__, fun2(data, &op->mp_op_contains_obj, &op_contains)); d->dict_locals_dict.map.alloc = d->dict_locals_dict.map.used = 15;
         t = mp_init_type(data, &d->mp_type_dict_view, MP_QSTR_dict_view); t->print = &dict_view_print; t->unary_op = &dict_view_unary_op; t->getiter = &dict_getiter;
         t = mp_init_type(data, &d->mp_type_dict_view_it, MP_QSTR_iterator); t->getiter = &mp_identity_getiter; t->iternext = &dict_view_iternext;
     }

@@ -14,7 +14,7 @@ public static unsafe partial class Globals
     static void init_memory(GlobalData* data) => "GC: total: %u, used: %u, free: %u\n\0 No. of 1-blocks: %u, 2-blocks: %u, max blk sz: %u, max free sz: %u\n\0GC memory layout; from %p:\0\n       (%u lines all free)\0\n%05x: \0%c\0\n"u8.CopyTo(new Span<byte>(&data->gc._str, 172));
     public static void gc_init(GlobalData* data, byte* start, byte* end)
     {
-        var m = gc_state(data); *m = default; m->gc_alloc_table_start = start = (byte*)((long)start + 15 & ~15L); var pool = (byte*)((long)(start + (end - start) / 17) + 15 & ~15L);
+        var m = gc_state(data); *m = default; m->gc_alloc_table_start = start; var pool = (byte*)((long)(start + (end - start) / 17) + 15 & ~15L);
         m->gc_pool_end = pool + (m->gc_num_blocks = (end - pool) / 16) * 16; new Span<byte>(start, (int)m->gc_num_blocks).Clear();
     }
     public static void gc_deinit(GlobalData* data) { gc_sweep_all(data); *gc_state(data) = default; }
@@ -32,32 +32,27 @@ public static unsafe partial class Globals
     {
         var m = gc_state(data); long n = 1; while (block + n < m->gc_num_blocks && m->gc_alloc_table_start[block + n] == AT_TAIL) n++; return n;
     }
-    static void gc_scan_words(GlobalData* data, byte** words, long count)
+    public static void gc_collect_root(GlobalData* data, byte** ptrs, long len)
     {
         var t = gc_state(data)->gc_alloc_table_start; var pending = new Stack<long>();
-        for (long b; ; words = (byte**)gc_block_pointer(data, b), count = gc_block_count(data, b) * 2)
+        for (long b; ; ptrs = (byte**)gc_block_pointer(data, b), len = gc_block_count(data, b) * 2)
         {
-            for (long i = 0; i < count; i++) if ((b = gc_head_block(data, words[i])) >= 0 && (t[b] & AT_MARK) == 0) { t[b] |= AT_MARK; pending.Push(b); }
+            for (long i = 0; i < len; i++) if ((b = gc_head_block(data, ptrs[i])) >= 0 && (t[b] & AT_MARK) == 0) { t[b] |= AT_MARK; pending.Push(b); }
             if (!pending.TryPop(out b)) return;
         }
     }
     public static void gc_collect_start(GlobalData* data)
     {
-        var m = gc_state(data); m->gc_lock_depth++; gc_scan_words(data, (byte**)&data->mp_state_ctx, sizeof(mp_state_ctx_t) / 8); gc_scan_words(data, m->gc_roots, m->gc_num_roots);
+        var m = gc_state(data); m->gc_lock_depth++; gc_collect_root(data, (byte**)&data->mp_state_ctx, sizeof(mp_state_ctx_t) / 8); gc_collect_root(data, m->gc_roots, m->gc_num_roots);
     }
-    public static void gc_collect_root(GlobalData* data, byte** ptrs, long len) => gc_scan_words(data, ptrs, len);
-    public static void gc_collect_ptr(GlobalData* data, byte* ptr) => gc_scan_words(data, &ptr, 1);
+    public static void gc_collect_ptr(GlobalData* data, byte* ptr) => gc_collect_root(data, &ptr, 1);
     public static void gc_collect_end(GlobalData* data)
     {
         var m = gc_state(data); var t = m->gc_alloc_table_start; var freeing = false;
         for (long b = 0; b < m->gc_num_blocks; b++)
             if ((t[b] & AT_KIND) == AT_HEAD && !(freeing = (t[b] & AT_MARK) == 0)) t[b] ^= AT_MARK;
-            else if (freeing && t[b] != AT_FREE)
-            {
-                if ((t[b] & AT_FINALISER) != 0) gc_run_finaliser(data, gc_block_pointer(data, b));
-                t[b] = AT_FREE; m->gc_first_free = Math.Min(m->gc_first_free, b);
-            }
-        m->gc_lock_depth--;
+            else if (freeing && t[b] != AT_FREE) { if ((t[b] & AT_FINALISER) != 0) gc_run_finaliser(data, gc_block_pointer(data, b)); t[b] = AT_FREE; }
+        m->gc_lock_depth--; m->gc_first_free = 0;
     }
     static void gc_run_finaliser(GlobalData* data, byte* obj)
     {
@@ -68,7 +63,7 @@ public static unsafe partial class Globals
     public static void gc_sweep_all(GlobalData* data) { gc_state(data)->gc_lock_depth++; gc_collect_end(data); }
     public static void gc_collect(GlobalData* data)
     {
-        byte* here = null, top = data->main.stack_top, bottom = (byte*)((long)&here & ~7L);
+        byte* here = null, top = data->main.stack_top, bottom = (byte*)&here;
         gc_collect_start(data); if (top > bottom) gc_collect_root(data, (byte**)bottom, (top - bottom) / 8); gc_collect_end(data);
     }
     public static void dotnet_set_roots(GlobalData* data, byte** roots, long num_roots) { var m = gc_state(data); m->gc_roots = roots; m->gc_num_roots = num_roots; }
@@ -77,6 +72,7 @@ public static unsafe partial class Globals
         var m = gc_state(data); long run = 0, step = long_lived ? -1 : 1;
         for (var b = long_lived ? m->gc_num_blocks - 1 : m->gc_first_free; b >= 0 && b < m->gc_num_blocks; b += step)
             if ((run = m->gc_alloc_table_start[b] == AT_FREE ? run + 1 : 0) == n) return long_lived ? b : b - n + 1;
+            else if (run == 0 && b == m->gc_first_free) m->gc_first_free++;
         return -1;
     }
     public static byte* gc_alloc(GlobalData* data, long n_bytes, byte has_finaliser, byte long_lived)
@@ -86,7 +82,6 @@ public static unsafe partial class Globals
         if (b < 0 && data->main.stack_top != null) { gc_collect(data); b = gc_find_free(data, n, long_lived != 0); }
         if (b < 0) return null;
         t[b] = (byte)(AT_HEAD | (has_finaliser != 0 ? AT_FINALISER : 0)); for (long i = 1; i < n; i++) t[b + i] = AT_TAIL;
-        if (long_lived == 0 && b == m->gc_first_free) m->gc_first_free = b + n;
         var p = gc_block_pointer(data, b); new Span<byte>(p, (int)(n * 16)).Clear(); return p;
     }
     public static void gc_free(GlobalData* data, byte* ptr)
@@ -110,8 +105,8 @@ public static unsafe partial class Globals
         while (f < need && b + f < m->gc_num_blocks && t[b + f] == AT_FREE) f++;
         if (f >= need)
         {
-            for (var i = have; i < need; i++) { t[b + i] = AT_TAIL; new Span<byte>(ptr_in + i * 16, 16).Clear(); if (m->gc_first_free == b + i) m->gc_first_free++; }
-            for (var i = need; i < have; i++) { t[b + i] = AT_FREE; m->gc_first_free = Math.Min(m->gc_first_free, b + i); }
+            for (var i = Math.Min(have, need); i < f; i++) t[b + i] = i < need ? AT_TAIL : AT_FREE;
+            new Span<byte>(ptr_in + have * 16, (int)(f - have) * 16).Clear(); m->gc_first_free = Math.Min(m->gc_first_free, b + need);
             return ptr_in;
         }
         var p = allow_move == 0 ? null : gc_alloc(data, n_bytes, gc_has_finaliser(data, ptr_in), 0);
@@ -127,31 +122,29 @@ public static unsafe partial class Globals
     {
         var t = gc_state(data)->gc_alloc_table_start; *info = default; info->total = gc_state(data)->gc_num_blocks * 16;
         for (long b = 0, n, run = 0; b < info->total / 16; b += n)
-        {
-            if (t[b] == AT_FREE) { n = 1; info->max_free = Math.Max(info->max_free, ++run); continue; }
-            n = gc_block_count(data, b); run = 0; info->used += n * 16; info->max_block = Math.Max(info->max_block, n); info->num_1block += n == 1 ? 1 : 0; info->num_2block += n == 2 ? 1 : 0;
-        }
+            if (t[b] == AT_FREE) { n = 1; info->max_free = Math.Max(info->max_free, ++run); }
+            else { n = gc_block_count(data, b); run = 0; info->used += n * 16; info->max_block = Math.Max(info->max_block, n); info->num_1block += n == 1 ? 1 : 0; info->num_2block += n == 2 ? 1 : 0; }
         info->free = info->total - info->used;
     }
     public static void gc_dump_info(GlobalData* data)
     {
-        gc_info_t i; gc_info(data, &i); var p = mp_plat_print(data);
-        mp_printf(data, p, &data->gc._str, i.total, i.used, i.free); mp_printf(data, p, &data->gc._str_1, i.num_1block, i.num_2block, i.max_block, i.max_free);
+        gc_info_t i; gc_info(data, &i); printf(data, &data->gc._str, i.total, i.used, i.free);
+        printf(data, &data->gc._str_1, i.num_1block, i.num_2block, i.max_block, i.max_free);
     }
     public static void gc_dump_alloc_table(GlobalData* data)
     {
-        var m = gc_state(data); var p = mp_plat_print(data); var t = m->gc_alloc_table_start; mp_printf(data, p, &data->gc._str_2, (IntPtr)gc_block_pointer(data, 0));
+        var m = gc_state(data); var t = m->gc_alloc_table_start; printf(data, &data->gc._str_2, (nint)gc_block_pointer(data, 0));
         for (long b = 0; b < m->gc_num_blocks; b++)
         {
             if (b % 64 == 0)
             {
-                long f = 0; while (b + (f + 1) * 64 <= m->gc_num_blocks && new Span<byte>(t + b + f * 64, 64).IndexOfAnyExcept((byte)0) < 0) f++;
-                if (f > 1) { mp_printf(data, p, &data->gc._str_3, f); b += f * 64 - 1; continue; }
-                mp_printf(data, p, &data->gc._str_4, b * 16);
+                long f = 0; while (b + (f + 1) * 64 <= m->gc_num_blocks && new Span<byte>(t + b + f * 64, 64).IndexOfAnyExcept(AT_FREE) < 0) f++;
+                if (f > 1) { printf(data, &data->gc._str_3, f); b += f * 64 - 1; continue; }
+                printf(data, &data->gc._str_4, b * 16);
             }
-            mp_printf(data, p, &data->gc._str_5, ".h="[t[b] & AT_KIND]);
+            printf(data, &data->gc._str_5, ".h="[t[b] & AT_KIND]);
         }
-        mp_printf(data, p, &data->gc._str_6);
+        printf(data, &data->gc._str_6);
     }
     public static byte* m_malloc_maybe(GlobalData* data, long num_bytes, byte long_lived) => gc_alloc(data, num_bytes, 0, long_lived);
     public static byte* m_malloc(GlobalData* data, long num_bytes, byte long_lived) { var p = gc_alloc(data, num_bytes, 0, long_lived); if (p == null) m_malloc_fail(data, num_bytes); return p; }
@@ -159,30 +152,26 @@ public static unsafe partial class Globals
     public static byte* m_realloc_maybe(GlobalData* data, byte* ptr, long new_num_bytes, byte allow_move) => gc_realloc(data, ptr, new_num_bytes, allow_move);
     public static byte* m_realloc(GlobalData* data, byte* ptr, long new_num_bytes) { var p = gc_realloc(data, ptr, new_num_bytes, 1); if (p == null && new_num_bytes != 0) m_malloc_fail(data, new_num_bytes); return p; }
     public static void m_free(GlobalData* data, byte* ptr) => gc_free(data, ptr);
-    public static void m_malloc_fail(GlobalData* data, long num_bytes)
-    {
-        if (gc_is_locked(data) != 0) mp_raise_msg(data, &data->objexcept.mp_type_MemoryError, MP_ERROR_TEXT(data, "memory allocation failed, heap is locked"u8));
-        mp_raise_msg_varg(data, &data->objexcept.mp_type_MemoryError, MP_ERROR_TEXT(data, "memory allocation failed, allocating %u bytes"u8), num_bytes);
-    }
+    public static void m_malloc_fail(GlobalData* data, long num_bytes) => mp_raise_msg_varg(data, &data->objexcept.mp_type_MemoryError,
+        MP_ERROR_TEXT(data, gc_is_locked(data) != 0 ? "memory allocation failed, heap is locked"u8 : "memory allocation failed, allocating %u bytes"u8), num_bytes);
     public static byte* make_obj_long_lived(GlobalData* data, byte* obj, byte max_depth)
     {
         if (max_depth == 0 || !mp_obj_is_obj(obj)) return obj;
         var t = ((mp_obj_base_t*)obj)->type; var y = (_mp_obj_type_t*)obj;
-        if (t == &data->objfun.mp_type_fun_bc) return (byte*)make_fun_bc_long_lived(data, (mp_obj_fun_bc_t*)obj, max_depth);
-        if (t == &data->objdict.mp_type_dict) return (byte*)make_dict_long_lived(data, (mp_obj_dict_t*)obj, max_depth);
-        if (t == &data->objproperty.mp_type_property) return (byte*)make_property_long_lived(data, (mp_obj_property_t*)obj, max_depth);
-        if (t == &data->objstr.mp_type_str || t == &data->objstr.mp_type_bytes) return (byte*)make_str_long_lived(data, (mp_obj_str_t*)obj);
         if (t == &data->objtype.mp_type_type) y->locals_dict = make_dict_long_lived(data, y->locals_dict, max_depth);
-        return gc_make_long_lived(data, obj);
+        return t == &data->objfun.mp_type_fun_bc ? (byte*)make_fun_bc_long_lived(data, (mp_obj_fun_bc_t*)obj, max_depth)
+            : t == &data->objdict.mp_type_dict ? (byte*)make_dict_long_lived(data, (mp_obj_dict_t*)obj, max_depth)
+            : t == &data->objproperty.mp_type_property ? (byte*)make_property_long_lived(data, (mp_obj_property_t*)obj, max_depth)
+            : t == &data->objstr.mp_type_str || t == &data->objstr.mp_type_bytes ? (byte*)make_str_long_lived(data, (mp_obj_str_t*)obj) : gc_make_long_lived(data, obj);
     }
     public static mp_obj_fun_bc_t* make_fun_bc_long_lived(GlobalData* data, mp_obj_fun_bc_t* fun_bc, byte max_depth)
     {
-        if (max_depth == 0) return fun_bc; fun_bc->globals = make_dict_long_lived(data, fun_bc->globals, (byte)(max_depth - 1)); return (mp_obj_fun_bc_t*)gc_make_long_lived(data, (byte*)fun_bc);
+        if (max_depth-- == 0) return fun_bc; fun_bc->globals = make_dict_long_lived(data, fun_bc->globals, max_depth); return (mp_obj_fun_bc_t*)gc_make_long_lived(data, (byte*)fun_bc);
     }
     public static mp_obj_dict_t* make_dict_long_lived(GlobalData* data, mp_obj_dict_t* dict, byte max_depth)
     {
-        if (max_depth == 0 || dict == null || dict->map.is_fixed != 0) return dict;
-        for (long i = 0; i < dict->map.used; i++) dict->map.table[i].value = make_obj_long_lived(data, dict->map.table[i].value, (byte)(max_depth - 1));
+        if (max_depth-- == 0 || dict == null || dict->map.is_fixed != 0) return dict;
+        for (long i = 0; i < dict->map.used; i++) dict->map.table[i].value = make_obj_long_lived(data, dict->map.table[i].value, max_depth);
         dict->map.table = (mp_map_elem_t*)gc_make_long_lived(data, (byte*)dict->map.table); return (mp_obj_dict_t*)gc_make_long_lived(data, (byte*)dict);
     }
     public static mp_obj_property_t* make_property_long_lived(GlobalData* data, mp_obj_property_t* prop, byte max_depth)

@@ -20,8 +20,7 @@ public static unsafe partial class Globals
     {
         var s = (mp_obj_getitem_iter_t*)self; var i = MP_OBJ_NEW_SMALL_INT(s->index++); nlr_buf_t nlr = default;
         if (s->fun == null) return s->index > MP_OBJ_SMALL_INT_VALUE(mp_obj_len(data, s->self)) ? MP_OBJ_STOP_ITERATION : mp_obj_subscr(data, s->self, i, MP_OBJ_SENTINEL);
-        var a = stackalloc byte*[] { s->fun, s->self, i };
-        try { nlr_push_tail(data, &nlr); var v = mp_call_method_n_kw(data, 1, 0, a); nlr_pop(data); return v; }
+        try { nlr_push_tail(data, &nlr); var v = mp_call_function_2(data, s->fun, s->self, i); nlr_pop(data); return v; }
         catch (LongjmpException) { var e = nlr.ret_val; return is_exc(data, e, &data->objexcept.mp_type_IndexError) || is_exc(data, e, &data->objexcept.mp_type_StopIteration) ? MP_OBJ_STOP_ITERATION : nlr_reraise(data, e); }
     }
     public static byte* mp_obj_new_getitem_iter(GlobalData* data, byte** args, mp_obj_iter_buf_t* ib)
@@ -33,7 +32,7 @@ public static unsafe partial class Globals
     public static void mp_obj_print_helper(GlobalData* data, mp_print_t* pr, byte* o, int kind)
     {
         var t = mp_obj_get_type(data, o);
-        if (t->print != null) t->print(data, pr, o, kind); else mp_printf(data, pr, cstr("<%q object at %p>"u8), (long)t->name, (IntPtr)o);
+        if (t->print != null) t->print(data, pr, o, kind); else mp_printf(data, pr, cstr("<%q object at %p>"u8), t->name, (IntPtr)o);
     }
     public static void mp_obj_print(GlobalData* data, byte* o, int kind) => mp_obj_print_helper(data, mp_plat_print(data), o, kind);
     public static byte mp_obj_is_true(GlobalData* data, byte* arg)
@@ -50,10 +49,9 @@ public static unsafe partial class Globals
     {
         if (o1 == o2) return 1;
         if (!mp_obj_is_obj(o1) && !mp_obj_is_obj(o2)) return 0;
-        var r = equal_maybe(data, o1, o2); if (r == null) r = equal_maybe(data, o2, o1);
+        var r = binary_maybe(data, MP_BINARY_OP_EQUAL, o1, o2); if (r == null) r = binary_maybe(data, MP_BINARY_OP_EQUAL, o2, o1);
         return r == null ? (byte)0 : mp_obj_is_true(data, r);
     }
-    static byte* equal_maybe(GlobalData* data, byte* a, byte* b) { var t = mp_obj_get_type(data, a); return t->binary_op != null ? t->binary_op(data, MP_BINARY_OP_EQUAL, a, b) : null; }
     public static long mp_obj_get_int(GlobalData* data, byte* arg) { long v; if (mp_obj_get_int_maybe(data, arg, &v) == 0) raise_for_type(data, "can't convert %s to int"u8, arg); return v; }
     public static long mp_obj_get_int_truncated(GlobalData* data, byte* arg) => mp_obj_get_int(data, arg);
     public static byte mp_obj_get_int_maybe(GlobalData* data, byte* arg, long* value) { if (!is_int(data, arg)) return 0; *value = int_value(arg); return 1; }
@@ -70,10 +68,10 @@ public static unsafe partial class Globals
     public static long mp_get_index(GlobalData* data, _mp_obj_type_t* type, long len, byte* ix, byte is_slice)
     {
         long i;
-        if (mp_obj_get_int_maybe(data, ix, &i) == 0) type_error(data, "%q indices must be integers, not %s"u8, (long)type->name, type_name(data, ix));
+        if (mp_obj_get_int_maybe(data, ix, &i) == 0) type_error(data, "%q indices must be integers, not %s"u8, type->name, type_name(data, ix));
         if (i < 0) i += len;
         if (is_slice != 0) return Math.Clamp(i, 0, len);
-        if ((ulong)i >= (ulong)len) raise_msg(data, &data->objexcept.mp_type_IndexError, "%q index out of range"u8, (long)type->name);
+        if ((ulong)i >= (ulong)len) raise_msg(data, &data->objexcept.mp_type_IndexError, "%q index out of range"u8, type->name);
         return i;
     }
     public static byte* mp_obj_id(GlobalData* data, byte* o) => mp_obj_is_small_int(o) ? o : MP_OBJ_NEW_SMALL_INT((long)o);

@@ -27,7 +27,7 @@ public static unsafe partial class Globals
     public static void mp_obj_exception_print(GlobalData* data, mp_print_t* pr, byte* o_in, int kind)
     {
         var o = (mp_obj_exception_t*)o_in; var n = o->args->len; bool r = kind == PRINT_REPR;
-        if (kind != PRINT_STR) mp_printf(data, pr, cstr(r ? n == 1 ? "%q("u8 : "%q"u8 : n == 0 ? "%q"u8 : "%q: "u8), (long)o->type->name);
+        if (kind != PRINT_STR) mp_printf(data, pr, cstr(r && n == 1 ? "%q("u8 : r || n == 0 ? "%q"u8 : "%q: "u8), o->type->name);
         if (r ? n != 1 : n > 1) mp_obj_tuple_print(data, pr, (byte*)o->args, PRINT_REPR);
         else if (n == 1) { mp_obj_print_helper(data, pr, o->args->items, r || o->type == &data->objexcept.mp_type_KeyError ? PRINT_REPR : PRINT_STR); if (r) mp_print_str(data, pr, cstr(")"u8)); }
     }

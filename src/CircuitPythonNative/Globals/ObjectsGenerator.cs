@@ -1,8 +1,6 @@
 namespace CircuitPythonNative;
 public static unsafe partial class Globals {
-  public static byte* mp_obj_new_gen_wrap(GlobalData* data, byte* fun) {
-    var o = m_new_obj<mp_obj_gen_wrap_t>(data); o->type = &data->objgenerator.mp_type_gen_wrap; o->fun = fun; return (byte*)o;
-  }
+  public static byte* mp_obj_new_gen_wrap(GlobalData* data, byte* fun) => new_object(data, new mp_obj_gen_wrap_t { type = &data->objgenerator.mp_type_gen_wrap, fun = fun });
   public static int mp_obj_gen_resume(GlobalData* data, byte* self_in, byte* send_value, byte* throw_value, byte** ret_val) {
     var g = (mp_obj_gen_instance_t*)self_in; var cs = &g->code_state;
     *ret_val = mp_const_none(data);
@@ -18,7 +16,7 @@ public static unsafe partial class Globals {
     byte* ret;
     int kind = mp_obj_gen_resume(data, self_in, send_value, throw_value, &ret);
     if (how == 2 && kind == MP_VM_RETURN_YIELD) mp_raise_RuntimeError(data, translate(data, &data->objgenerator._str_1));
-    if (how == 2 && (kind == MP_VM_RETURN_NORMAL || mp_obj_exception_match(data, ret, (byte*)&data->objexcept.mp_type_GeneratorExit) != 0)) return mp_const_none(data);
+    if (how == 2 && (kind == MP_VM_RETURN_NORMAL || is_exc(data, ret, &data->objexcept.mp_type_GeneratorExit))) return mp_const_none(data);
     if (kind == MP_VM_RETURN_YIELD) return ret;
     if (kind == MP_VM_RETURN_NORMAL && how == 0) return MP_OBJ_STOP_ITERATION;
     return nlr_reraise(data, kind != MP_VM_RETURN_NORMAL ? ret : mp_obj_new_exception_args(data, &data->objexcept.mp_type_StopIteration, ret == mp_const_none(data) ? 0 : 1, &ret));

@@ -79,8 +79,8 @@ public static unsafe partial class Globals
     public static byte* mp_obj_new_int_from_str_len(GlobalData* data, byte** str, long len, byte neg, int @base)
     {
         BigInteger v = 0; byte* p = *str;
-        for (int c, d; p < *str + len && (d = (c = *p | 0x20) >= '0' && c <= '9' ? c - '0' : c >= 'a' && c <= 'z' ? c - 'a' + 10 : *p == '_' ? -1 : 99) < @base; p++)
-            if (d >= 0) v = v * @base + (neg != 0 ? -d : d);
+        for (int d; p < *str + len && ((d = digit_value(*p)) < @base || *p == '_'); p++)
+            if (d < @base) v = v * @base + (neg != 0 ? -d : d);
         *str = p;
         return new_int_wide(data, v);
     }
@@ -143,8 +143,9 @@ public static unsafe partial class Globals
         return new_range(data, type, n_args > 1 ? mp_obj_get_int(data, args[0]) : 0, mp_obj_get_int(data, args[n_args > 1 ? 1 : 0]), n_args > 2 ? mp_obj_get_int(data, args[2]) : 1, null);
     }
     static long range_len(mp_obj_range_t* r) => Math.Max(0, (r->stop - r->start + r->step - Math.Sign(r->step)) / r->step);
-    static void range_print(GlobalData* data, mp_print_t* print, byte* self_in, int kind) { var r = (mp_obj_range_t*)self_in; mp_printf(data, print, r->step == 1 ? cstr("range(%d, %d)"u8) : cstr("range(%d, %d, %d)"u8), r->start, r->stop, r->step); }
-    static byte* range_unary_op(GlobalData* data, int op, byte* self_in) { long n = range_len((mp_obj_range_t*)self_in); return op == MP_UNARY_OP_BOOL ? mp_obj_new_bool(data, n != 0) : op == MP_UNARY_OP_LEN ? MP_OBJ_NEW_SMALL_INT(n) : null; }
+    static void range_print(GlobalData* data, mp_print_t* print, byte* self_in, int kind) { var r = (mp_obj_range_t*)self_in; mp_printf(data, print, cstr(r->step == 1 ? "range(%d, %d)"u8 : "range(%d, %d, %d)"u8), r->start, r->stop, r->step); }
+    /// Truth falls back to the length.
+    static byte* range_unary_op(GlobalData* data, int op, byte* self_in) => op == MP_UNARY_OP_LEN ? MP_OBJ_NEW_SMALL_INT(range_len((mp_obj_range_t*)self_in)) : null;
     static byte* range_subscr(GlobalData* data, byte* self_in, byte* index, byte* value)
     {
         var r = (mp_obj_range_t*)self_in; mp_bound_slice_t b;

@@ -8,11 +8,9 @@ public static unsafe partial class Globals
         store_static_str(&data->sequence._str, "small int overflow\0object not in sequence"u8);
         store_static_str(&data->objattrtuple._str, "(\0, \0%q=\0)"u8); store_static_str(&data->binary._str, "bad typecode"u8);
         var t = &data->objtuple; var l = &data->objlist; t->mp_const_empty_tuple_obj.type = &t->mp_type_tuple;
-        for (int i = 0; i < 2; i++)
-        {
-            var y = mp_init_type(data, i == 0 ? &t->mp_type_tuple : &l->mp_type_list, i == 0 ? MP_QSTR_tuple : MP_QSTR_list);
-            y->print = &mp_obj_tuple_print; y->make_new = &tuple_make_new; y->unary_op = &mp_obj_tuple_unary_op; y->binary_op = &mp_obj_tuple_binary_op; y->subscr = &mp_obj_tuple_subscr; y->getiter = &mp_obj_tuple_getiter;
-        }
+        var y = mp_init_type(data, &t->mp_type_tuple, MP_QSTR_tuple);
+        y->print = &mp_obj_tuple_print; y->make_new = &tuple_make_new; y->unary_op = &mp_obj_tuple_unary_op; y->binary_op = &mp_obj_tuple_binary_op; y->subscr = &mp_obj_tuple_subscr; y->getiter = &mp_obj_tuple_getiter;
+        l->mp_type_list = *y; l->mp_type_list.name = (ushort)MP_QSTR_list;
         init_locals(data, &l->mp_type_list, &l->list_locals_dict, l->list_locals_table, l->list_methods, "count index append clear copy extend insert pop remove reverse sort",
             [0x22, 0x42, 0x22, 0x11, 0x11, 0x22, 0x33, 0x21, 0x22, 0x11, 0x111], [&seq_count, &seq_index, &list_append, &list_clear, &list_copy, &list_extend, &list_insert, &list_pop,
             &list_remove, &list_reverse, (delegate*<GlobalData*, long, byte**, byte*>)(delegate*<GlobalData*, long, byte**, mp_map_t*, byte*>)&mp_obj_list_sort]);
@@ -37,23 +35,19 @@ public static unsafe partial class Globals
     public static void mp_obj_attrtuple_print_helper(GlobalData* data, mp_print_t* pr, long* fields, mp_obj_tuple_t* o)
     {
         var s = &data->objattrtuple; mp_print_str(data, pr, &s->_str);
-        for (long i = 0; i < o->len; i++)
-        {
-            if (i > 0) mp_print_str(data, pr, &s->_str_1);
-            mp_printf(data, pr, &s->_str_2, fields[i]); mp_obj_print_helper(data, pr, (&o->items)[i], PRINT_REPR);
-        }
+        for (long i = 0; i < o->len; i++) { if (i > 0) mp_print_str(data, pr, &s->_str_1); mp_printf(data, pr, &s->_str_2, fields[i]); mp_obj_print_helper(data, pr, (&o->items)[i], PRINT_REPR); }
         mp_print_str(data, pr, &s->_str_3);
     }
     public static byte* mp_obj_list_append(GlobalData* data, byte* self, byte* arg) { var l = (mp_obj_list_t*)self; list_replace(data, l, l->len, 0, &arg, 1); return mp_const_none(data); }
     public static byte* mp_obj_list_sort(GlobalData* data, long na, byte** a, mp_map_t* kw)
     {
-        var l = (mp_obj_list_t*)a[0]; long n = l->len; var p = (mp_map_elem_t*)m_malloc(data, 16 * n + 16, 0); mp_map_t none = default;
+        var l = (mp_obj_list_t*)a[0]; long n = l->len; var p = m_new<mp_map_elem_t>(data, n + 1); mp_map_t none = default;
         if (kw == null) kw = &none;
         byte* key = map_value(data, kw, MP_QSTR_key), rev = map_value(data, kw, MP_QSTR_reverse);
         int op = rev != null && mp_obj_is_true(data, rev) != 0 ? MP_BINARY_OP_MORE : MP_BINARY_OP_LESS;
         for (long i = 0, j; i < n; i++)
         {
-            var x = l->items[i]; var e = new mp_map_elem_t { key = key == null || key == mp_const_none(data) ? x : mp_call_function_1(data, key, x), value = x };
+            var x = l->items[i]; var e = new mp_map_elem_t { key = is_none(data, key) ? x : mp_call_function_1(data, key, x), value = x };
             for (j = i; j > 0 && mp_obj_is_true(data, mp_binary_op(data, op, e.key, p[j - 1].key)) != 0; j--) p[j] = p[j - 1];
             p[j] = e;
         }
@@ -63,8 +57,7 @@ public static unsafe partial class Globals
     public static byte* mp_obj_list_clear(GlobalData* data, byte* self) { var l = (mp_obj_list_t*)self; list_replace(data, l, 0, l->len, null, 0); return mp_const_none(data); }
     public static byte* mp_obj_list_remove(GlobalData* data, byte* self, byte* value)
     {
-        var a = stackalloc byte*[] { self, value };
-        list_replace(data, (mp_obj_list_t*)self, MP_OBJ_SMALL_INT_VALUE(seq_index(data, 2, a)), 1, null, 0); return mp_const_none(data);
+        var a = stackalloc byte*[] { self, value }; a[1] = seq_index(data, 2, a); list_pop(data, 2, a); return mp_const_none(data);
     }
     /// Replaces count items from start by n items.
     static void list_replace(GlobalData* data, mp_obj_list_t* l, long start, long count, byte** items, long n)
@@ -90,7 +83,7 @@ public static unsafe partial class Globals
     static byte* list_extend(GlobalData* data, long n, byte** a)
     {
         byte* x; long len; var l = (mp_obj_list_t*)a[0];
-        if (mp_obj_get_type(data, a[1])->subscr == data->objtuple.mp_type_tuple.subscr) { var items = seq_items(data, a[1], &len); list_replace(data, l, l->len, 0, items, len); }
+        if (mp_obj_get_type(data, a[1])->subscr == data->objtuple.mp_type_tuple.subscr) list_replace(data, l, l->len, 0, seq_items(data, a[1], &len), len);
         else for (var it = mp_getiter(data, a[1], null); (x = mp_iternext(data, it)) != MP_OBJ_STOP_ITERATION;) mp_obj_list_append(data, a[0], x);
         return mp_const_none(data);
     }
@@ -104,7 +97,7 @@ public static unsafe partial class Globals
     public static void namedtuple_print(GlobalData* data, mp_print_t* pr, byte* o, int kind)
     {
         var t = (_mp_obj_namedtuple_type_t*)((mp_obj_base_t*)o)->type;
-        mp_printf(data, pr, cstr("%q"u8), (long)t->@base.name); mp_obj_attrtuple_print_helper(data, pr, &t->fields, (mp_obj_tuple_t*)o);
+        mp_printf(data, pr, cstr("%q"u8), t->@base.name); mp_obj_attrtuple_print_helper(data, pr, &t->fields, (mp_obj_tuple_t*)o);
     }
     public static void namedtuple_attr(GlobalData* data, byte* self, long attr, byte** dest)
     {
@@ -120,8 +113,8 @@ public static unsafe partial class Globals
     public static _mp_obj_namedtuple_type_t* mp_obj_new_namedtuple_base(GlobalData* data, long n_fields, byte** fields)
     {
         var o = (_mp_obj_namedtuple_type_t*)m_malloc0(data, sizeof(_mp_obj_namedtuple_type_t) + 8 * n_fields, 0);
-        o->@base = data->objtuple.mp_type_tuple; o->@base.parent = &data->objtuple.mp_type_tuple;
-        o->@base.print = &namedtuple_print; o->@base.make_new = &namedtuple_make_new; o->@base.attr = &namedtuple_attr; o->n_fields = n_fields;
+        var b = &o->@base; *b = data->objtuple.mp_type_tuple; b->parent = &data->objtuple.mp_type_tuple;
+        b->print = &namedtuple_print; b->make_new = &namedtuple_make_new; b->attr = &namedtuple_attr; o->n_fields = n_fields;
         for (long i = 0; i < n_fields; i++) (&o->fields)[i] = mp_obj_str_get_qstr(data, fields[i]);
         return o;
     }
@@ -136,7 +129,7 @@ public static unsafe partial class Globals
     public static byte* mp_obj_tuple_unary_op(GlobalData* data, int op, byte* self)
     {
         long n; var a = seq_items(data, self, &n); var h = (ulong)n;
-        if (op != MP_UNARY_OP_HASH) return op == MP_UNARY_OP_BOOL ? mp_obj_new_bool(data, n != 0) : op == MP_UNARY_OP_LEN ? MP_OBJ_NEW_SMALL_INT(n) : null;
+        if (op != MP_UNARY_OP_HASH) return op == MP_UNARY_OP_LEN ? MP_OBJ_NEW_SMALL_INT(n) : null;
         if (is_list(data, self)) raise_for_type(data, "unhashable type: '%s'"u8, self);
         for (long i = 0; i < n; i++) h = h * 1000003 ^ map_hash(data, a[i]);
         return MP_OBJ_NEW_SMALL_INT((long)(h >> 2));

@@ -1,6 +1,6 @@
 using System;
 namespace CircuitPythonNative;
-public unsafe struct mp_obj_str_it_t { public _mp_obj_type_t* type; public byte* str; public long cur; }
+public unsafe struct mp_obj_str_it_t { public _mp_obj_type_t* type; public delegate*<GlobalData*, byte*, byte*> iternext; public byte* str; public long cur; }
 /// str and bytes: a heap mp_obj_str_t (text NUL-terminated) or, for str, a qstr.
 public static unsafe partial class Globals
 {
@@ -19,7 +19,6 @@ public static unsafe partial class Globals
             t->subscr = &str_subscr; t->getiter = &str_getiter; t->buffer_p = &mp_obj_str_get_buffer;
             t->locals_dict = mp_init_fixed_dict(data, &s->str_locals_dict + i, m + 1 - i, 23 - i);
         }
-        var it = mp_init_type(data, &s->mp_type_str_it, MP_QSTR_iterator); it->getiter = &mp_identity_getiter; it->iternext = &str_it_iternext;
     }
     public static bool mp_obj_is_str_or_bytes(GlobalData* data, byte* o) { var t = mp_obj_get_type(data, o); return t == &data->objstr.mp_type_str || t == &data->objstr.mp_type_bytes; }
     static bool is_bytes(GlobalData* data, byte* o) => mp_obj_get_type(data, o) == &data->objstr.mp_type_bytes;
@@ -46,7 +45,7 @@ public static unsafe partial class Globals
     public static long mp_obj_str_get_qstr(GlobalData* data, byte* self_in) { long len; return mp_obj_is_qstr(self_in) ? MP_OBJ_QSTR_VALUE(self_in) : qstr_from_strn(data, mp_obj_str_get_data(data, self_in, &len), len); }
     public static byte* mp_obj_str_intern(GlobalData* data, byte* str) => MP_OBJ_NEW_QSTR(mp_obj_str_get_qstr(data, str));
     public static byte* mp_obj_str_intern_checked(GlobalData* data, byte* obj) { long len; str_arg(data, obj, &data->objstr.mp_type_str, &len); return mp_obj_str_intern(data, obj); }
-    public static byte mp_obj_str_equal(GlobalData* data, byte* s1, byte* s2) { long l1, l2; byte* d1 = mp_obj_str_get_data(data, s1, &l1), d2 = mp_obj_str_get_data(data, s2, &l2); return (byte)(l1 == l2 && e.memcmp(d1, d2, l1) == 0 ? 1 : 0); }
+    public static byte mp_obj_str_equal(GlobalData* data, byte* s1, byte* s2) { long l1, l2; byte* d1 = mp_obj_str_get_data(data, s1, &l1), d2 = mp_obj_str_get_data(data, s2, &l2); return mp_seq_cmp_bytes(data, MP_BINARY_OP_EQUAL, d1, l1, d2, l2); }
     public static long str_offset_to_index(GlobalData* data, _mp_obj_type_t* type, byte* self_data, long self_len, long offset)
     {
         long n = offset;
@@ -74,14 +73,14 @@ public static unsafe partial class Globals
     /// is_bytes 2: JSON.
     public static void mp_str_print_quoted(GlobalData* data, mp_print_t* print, byte* str_data, long str_len, byte is_bytes)
     {
-        var text = new ReadOnlySpan<byte>(str_data, (int)str_len); byte q = (byte)(is_bytes < 2 && text.IndexOf((byte)'\'') >= 0 && text.IndexOf((byte)'"') < 0 || is_bytes == 2 ? '"' : '\'');
+        var text = new ReadOnlySpan<byte>(str_data, (int)str_len); byte q = (byte)(text.IndexOf((byte)'\'') >= 0 && text.IndexOf((byte)'"') < 0 || is_bytes == 2 ? '"' : '\'');
         print->print_strn(data, print->data, &q, 1);
         for (byte* p = str_data; p < str_data + str_len; p++)
         {
-            byte c = *p; int k = "\n\r\t\b\f"u8.Slice(0, is_bytes == 2 ? 5 : 3).IndexOf(c);
+            byte c = *p; int k = "\n\r\t\b\f"u8[..(is_bytes == 2 ? 5 : 3)].IndexOf(c);
             if (c == q || c == '\\' || k >= 0) mp_printf(data, print, cstr("\\%c"u8), k < 0 ? c : "nrtbf"u8[k]);
             else if (c >= 0x20 && (is_bytes == 2 || c < 0x7f) || c >= 0x80 && is_bytes == 0) print->print_strn(data, print->data, p, 1);
-            else mp_printf(data, print, is_bytes == 2 ? cstr("\\u%04x"u8) : cstr("\\x%02x"u8), c);
+            else mp_printf(data, print, cstr(is_bytes == 2 ? "\\u%04x"u8 : "\\x%02x"u8), c);
         }
         print->print_strn(data, print->data, &q, 1);
     }
@@ -100,16 +99,15 @@ public static unsafe partial class Globals
     public static long mp_obj_str_get_buffer(GlobalData* data, byte* self_in, mp_buffer_info_t* bufinfo, long flags) { bufinfo->buf = mp_obj_str_get_data(data, self_in, &bufinfo->len); bufinfo->typecode = 'B'; return flags & 2; }
     static byte* str_unary_op(GlobalData* data, int op, byte* self_in)
     {
-        long len; byte* s = mp_obj_str_get_data(data, self_in, &len); var o = (mp_obj_str_t*)self_in;
-        return op == MP_UNARY_OP_BOOL ? mp_obj_new_bool(data, len != 0) : op == MP_UNARY_OP_LEN ? MP_OBJ_NEW_SMALL_INT(str_offset_to_index(data, mp_obj_get_type(data, self_in), s, len, len))
-            : op != MP_UNARY_OP_HASH ? null : MP_OBJ_NEW_SMALL_INT(mp_obj_is_qstr(self_in) ? qstr_hash(data, MP_OBJ_QSTR_VALUE(self_in)) : o->hash != 0 ? o->hash : o->hash = qstr_compute_hash(data, s, len));
+        long len; byte* s = mp_obj_str_get_data(data, self_in, &len);
+        return op == MP_UNARY_OP_LEN ? MP_OBJ_NEW_SMALL_INT(str_offset_to_index(data, mp_obj_get_type(data, self_in), s, len, len))
+            : op == MP_UNARY_OP_HASH ? MP_OBJ_NEW_SMALL_INT(qstr_compute_hash(data, s, len)) : null;
     }
     public static byte* mp_obj_str_binary_op(GlobalData* data, int op, byte* lhs_in, byte* rhs_in)
     {
-        var type = mp_obj_get_type(data, lhs_in); long ll, rl, t; bool n = mp_obj_get_int_maybe(data, rhs_in, &t) != 0; byte* l = mp_obj_str_get_data(data, lhs_in, &ll), r, buf, o;
+        var type = mp_obj_get_type(data, lhs_in); long ll, rl, t; byte* l = mp_obj_str_get_data(data, lhs_in, &ll), r, buf, o;
         if (op == MP_BINARY_OP_MODULO) return str_modulo_format(data, lhs_in, rhs_in);
-        if (n && op == MP_BINARY_OP_MULTIPLY) { o = str_alloc(data, type, mp_seq_multiply_len(data, ll, t = Math.Max(t, 0)), &buf); mp_seq_multiply(data, l, 1, ll, t, buf); return o; }
-        if (n && op == MP_BINARY_OP_CONTAINS && is_bytes(data, lhs_in)) return mp_obj_new_bool(data, new ReadOnlySpan<byte>(l, (int)ll).IndexOf((byte)t) >= 0);
+        if (op == MP_BINARY_OP_MULTIPLY && mp_obj_get_int_maybe(data, rhs_in, &t) != 0) { o = str_alloc(data, type, mp_seq_multiply_len(data, ll, t = Math.Max(t, 0)), &buf); mp_seq_multiply(data, l, 1, ll, t, buf); return o; }
         if (mp_obj_get_type(data, rhs_in) != type) return null;
         r = mp_obj_str_get_data(data, rhs_in, &rl);
         if (op == MP_BINARY_OP_ADD) { o = str_alloc(data, type, ll + rl, &buf); Buffer.MemoryCopy(l, buf, ll, ll); Buffer.MemoryCopy(r, buf + ll, rl, rl); return o; }
@@ -126,7 +124,7 @@ public static unsafe partial class Globals
         return mp_obj_new_str_from_vstr(data, type, &v);
     }
     static byte* str_char_at(GlobalData* data, _mp_obj_type_t* type, byte* p) => type == &data->objstr.mp_type_bytes ? MP_OBJ_NEW_SMALL_INT(*p) : mp_obj_new_str(data, p, next_char(data, type, p) - p);
-    static byte* str_getiter(GlobalData* data, byte* self_in, mp_obj_iter_buf_t* iter_buf) { var it = (mp_obj_str_it_t*)iter_buf; *it = new mp_obj_str_it_t { type = &data->objstr.mp_type_str_it, str = self_in }; return (byte*)it; }
+    static byte* str_getiter(GlobalData* data, byte* self_in, mp_obj_iter_buf_t* iter_buf) { *(mp_obj_str_it_t*)iter_buf = new mp_obj_str_it_t { type = &data->objpolyiter.mp_type_polymorph_iter, iternext = &str_it_iternext, str = self_in }; return (byte*)iter_buf; }
     static byte* str_it_iternext(GlobalData* data, byte* self_in)
     {
         var it = (mp_obj_str_it_t*)self_in; var type = mp_obj_get_type(data, it->str); long len; byte* s = mp_obj_str_get_data(data, it->str, &len), p = s + it->cur;
@@ -134,7 +132,6 @@ public static unsafe partial class Globals
         it->cur = next_char(data, type, p) - s;
         return str_char_at(data, type, p);
     }
-    static bool is_space(GlobalData* data, byte c) => unichar_isspace(data, c) != 0;
     /// split (d 1) or rsplit (d -1).
     static byte* str_split_direction(GlobalData* data, long n_args, byte** args, int d)
     {
@@ -143,10 +140,10 @@ public static unsafe partial class Globals
         if (n_args > 1 && args[1] != mp_const_none(data) && (sep = str_arg(data, args[1], type, &sl)) != null && sl == 0) value_error(data, "empty separator"u8);
         for (long n = 0; ; n++)
         {
-            while (sep == null && lo < hi && is_space(data, d > 0 ? *lo : hi[-1])) if (d > 0) lo++; else hi--;
+            while (sep == null && lo < hi && unichar_isspace(data, d > 0 ? *lo : hi[-1]) != 0) if (d > 0) lo++; else hi--;
             if (sep == null && lo == hi) break;
             if (n == max || sep != null && (a = find_subbytes(data, lo, hi - lo, sep, sl, d)) == null) { mp_obj_list_append(data, list, mp_obj_new_str_of_type(data, type, lo, hi - lo)); break; }
-            if (sep == null) for (a = d > 0 ? lo : hi; d > 0 ? a < hi && !is_space(data, *a) : a > lo && !is_space(data, a[-1]); a += d) { }
+            if (sep == null) for (a = d > 0 ? lo : hi; d > 0 ? a < hi && unichar_isspace(data, *a) == 0 : a > lo && unichar_isspace(data, a[-1]) == 0; a += d) { }
             mp_obj_list_append(data, list, d > 0 ? mp_obj_new_str_of_type(data, type, lo, a - lo) : mp_obj_new_str_of_type(data, type, a + sl, hi - a - sl));
             if (d > 0) lo = a + sl; else hi = a;
         }
@@ -227,5 +224,6 @@ public static unsafe partial class Globals
     static byte* str_islower(GlobalData* data, long n, byte** a) => str_chars(data, a[0], 4);
     static byte* str_lower(GlobalData* data, long n, byte** a) => str_chars(data, a[0], 5);
     static byte* str_upper(GlobalData* data, long n, byte** a) => str_chars(data, a[0], 6);
-    static byte* str_encode(GlobalData* data, long n, byte** a) { long len; byte* s = mp_obj_str_get_data(data, a[0], &len); return mp_obj_new_str_of_type(data, is_bytes(data, a[0]) ? &data->objstr.mp_type_str : &data->objstr.mp_type_bytes, s, len); }
+    /// As str(b, encoding) or bytes(s, encoding).
+    static byte* str_encode(GlobalData* data, long n, byte** a) => mp_obj_str_make_new(data, is_bytes(data, a[0]) ? &data->objstr.mp_type_str : &data->objstr.mp_type_bytes, 2, a, null);
 }

@@ -64,8 +64,7 @@ public static unsafe partial class Globals
     public static byte* mp_obj_instance_make_new(GlobalData* data, _mp_obj_type_t* self, long n, byte** args, mp_map_t* kw)
     {
         var o = m_new_obj<mp_obj_instance_t>(data);
-        o->type = self;
-        mp_map_init(data, &o->members, 0);
+        o->type = self; mp_map_init(data, &o->members, 0);
         var nb = make_native(data, (byte*)o, n, args, kw);
         var init = instance_lookup(data, (byte*)o, MP_QSTR___init__);
         if (init != null && init != (byte*)&data->objtype.object___init___obj) mp_call_method_self_n_kw(data, init, (byte*)o, n, kw == null ? 0 : kw->used, args);
@@ -73,17 +72,10 @@ public static unsafe partial class Globals
         return (byte*)o;
     }
     static byte* object___init__(GlobalData* data, long n, byte** args, mp_map_t* kw) { if (is_instance(args[0])) make_native(data, args[0], n - 1, args + 1, kw); return mp_const_none(data); }
-    static byte* object_make_new(GlobalData* data, _mp_obj_type_t* t, long n, byte** args, mp_map_t* kw)
-    {
-        mp_arg_check_num(data, n, kw, 0, 0, 0);
-        var o = m_new_obj<mp_obj_base_t>(data);
-        o->type = t;
-        return (byte*)o;
-    }
+    static byte* object_make_new(GlobalData* data, _mp_obj_type_t* t, long n, byte** args, mp_map_t* kw) { mp_arg_check_num(data, n, kw, 0, 0, 0); return new_object(data, new mp_obj_base_t { type = t }); }
     static byte* call_special(GlobalData* data, byte* o, long attr, long n = 0, byte* a1 = null, byte* a2 = null)
     {
-        var m = instance_lookup(data, o, attr);
-        var a = stackalloc byte*[] { o, a1, a2 };
+        var m = instance_lookup(data, o, attr); var a = stackalloc byte*[] { o, a1, a2 };
         return m == null ? null : mp_call_function_n_kw(data, m, n + 1, 0, a);
     }
     static void instance_print(GlobalData* data, mp_print_t* print, byte* o, int kind)
@@ -108,14 +100,13 @@ public static unsafe partial class Globals
     }
     static void instance_attr(GlobalData* data, byte* o, long attr, byte** d)
     {
-        var s = (mp_obj_instance_t*)o;
-        _mp_obj_type_t* fi;
+        var s = (mp_obj_instance_t*)o; _mp_obj_type_t* fi;
         var m = class_lookup(data, s->type, attr, &fi);
         if (m != null && mp_obj_is_type(m, &data->objproperty.mp_type_property))
         {
-            var f = mp_obj_property_get(data, m)[d[0] == null ? 0 : d[1] == null ? 2 : 1]; var a = stackalloc byte*[] { o, d[1] };
+            var f = mp_obj_property_get(data, m)[d[0] == null ? 0 : d[1] == null ? 2 : 1]; 
             if (f == mp_const_none(data)) mp_raise_AttributeError(data, MP_ERROR_TEXT(data, "can't set attribute"u8));
-            var r = mp_call_function_n_kw(data, f, d[1] == null ? 1 : 2, 0, a); d[0] = d[0] == null ? r : null;
+            var r = d[1] == null ? mp_call_function_1(data, f, o) : mp_call_function_2(data, f, o, d[1]); d[0] = d[0] == null ? r : null;
         }
         else if (d[0] != null) map_attr_store(data, &s->members, attr, d);
         else if ((d[0] = map_value(data, &s->members, attr)) != null) { }
@@ -153,12 +144,9 @@ public static unsafe partial class Globals
         var b = (mp_obj_tuple_t*)bases_tuple;
         for (var p = &b->items; p < &b->items + b->len; p++)
             if (!mp_obj_is_type(*p, &data->objtype.mp_type_type) || ((_mp_obj_type_t*)*p)->make_new == null) raise_for_type(data, "type '%s' isn't an acceptable base type"u8, *p);
-        var o = mp_init_type(data, m_new_obj<_mp_obj_type_t>(data), name);
-        o->make_new = &mp_obj_instance_make_new; o->print = &instance_print; o->call = &mp_obj_instance_call; o->unary_op = &instance_unary_op;
-        o->binary_op = &instance_binary_op; o->attr = &instance_attr; o->subscr = &instance_subscr; o->getiter = &instance_getiter; o->iternext = &instance_iternext;
-        o->parent = b->len == 0 ? &data->objtype.mp_type_object : b->len == 1 ? b->items : b;
-        o->locals_dict = (mp_obj_dict_t*)locals_dict;
-        return (byte*)o;
+        return new_object(data, new _mp_obj_type_t { type = &data->objtype.mp_type_type, name = (ushort)name, make_new = &mp_obj_instance_make_new, print = &instance_print,
+            call = &mp_obj_instance_call, unary_op = &instance_unary_op, binary_op = &instance_binary_op, attr = &instance_attr, subscr = &instance_subscr, getiter = &instance_getiter,
+            iternext = &instance_iternext, parent = b->len == 0 ? &data->objtype.mp_type_object : b->len == 1 ? b->items : b, locals_dict = (mp_obj_dict_t*)locals_dict });
     }
     static void type_print(GlobalData* data, mp_print_t* print, byte* o, int kind) => mp_printf(data, print, cstr("<class '%q'>"u8), (long)((_mp_obj_type_t*)o)->name);
     static byte* type_make_new(GlobalData* data, _mp_obj_type_t* t, long n, byte** args, mp_map_t* kw)
@@ -171,39 +159,30 @@ public static unsafe partial class Globals
     {
         var t = (_mp_obj_type_t*)o;
         if (t->make_new == null) type_error(data, "cannot create '%q' instances"u8, (long)t->name);
-        mp_map_t kw;
-        mp_map_init_fixed_table(data, &kw, n_kw, args + n);
+        mp_map_t kw; mp_map_init_fixed_table(data, &kw, n_kw, args + n);
         return t->make_new(data, t, n, args, &kw);
     }
     static void type_attr(GlobalData* data, byte* o, long attr, byte** d)
     {
-        var t = (_mp_obj_type_t*)o;
-        byte* m;
+        var t = (_mp_obj_type_t*)o; byte* m;
         if (d[0] != null) { if (is_class(t)) map_attr_store(data, &t->locals_dict->map, attr, d); }
         else if ((m = class_lookup(data, t, attr)) != null) mp_convert_member_lookup(data, null, t, m, d);
         else if (attr == MP_QSTR___name__) d[0] = MP_OBJ_NEW_QSTR(t->name);
     }
     static byte* wrapper_make_new(GlobalData* data, _mp_obj_type_t* t, long n, byte** args, mp_map_t* kw)
     {
-        var s = t == &data->objtype.mp_type_super ? 1 : 0;
-        mp_arg_check_num(data, n, kw, 1 + s, 1 + s, 0);
-        var o = (mp_obj_base_t*)mp_obj_new_bound_meth(data, args[0], args[s]);
-        o->type = t;
-        return (byte*)o;
+        var s = t == &data->objtype.mp_type_super ? 1 : 0; mp_arg_check_num(data, n, kw, 1 + s, 1 + s, 0);
+        return new_object(data, new mp_obj_static_class_method_t { type = t, fun = args[0], obj = args[s] });
     }
     static void super_attr(GlobalData* data, byte* o, long attr, byte** d)
     {
-        var s = (mp_obj_static_class_method_t*)o;
-        var fi = &data->objtype.mp_type_object;
+        var s = (mp_obj_static_class_method_t*)o; var fi = &data->objtype.mp_type_object;
         var m = d[0] != null ? null : class_lookup(data, (_mp_obj_type_t*)s->fun, attr, &fi, 1);
         if (d[0] == null && m == null && attr == MP_QSTR___init__) m = (byte*)&data->objtype.object___init___obj;
         if (m != null) mp_convert_member_lookup(data, self_for(data, s->obj, fi), mp_obj_is_type(s->obj, &data->objtype.mp_type_type) ? (_mp_obj_type_t*)s->obj : mp_obj_get_type(data, s->obj), m, d);
     }
     public static void mp_load_super_method(GlobalData* data, long attr, byte** dest)
-    {
-        var s = new mp_obj_static_class_method_t { type = &data->objtype.mp_type_super, fun = dest[0], obj = dest[1] };
-        mp_load_method(data, (byte*)&s, attr, dest);
-    }
+    { var s = new mp_obj_static_class_method_t { type = &data->objtype.mp_type_super, fun = dest[0], obj = dest[1] }; mp_load_method(data, (byte*)&s, attr, dest); }
     public static byte mp_obj_is_subclass_fast(GlobalData* data, byte* @object, byte* classinfo)
     {
         var t = (_mp_obj_type_t*)@object;
@@ -220,26 +199,20 @@ public static unsafe partial class Globals
     static byte* property_make_new(GlobalData* data, _mp_obj_type_t* t, long n, byte** args, mp_map_t* kw)
     {
         var v = stackalloc byte*[4]; mp_arg_parse_all(data, n, args, kw, 4, (_mp_arg_t*)&data->objproperty.property_make_new_allowed_args, (mp_arg_val_t*)v);
-        var o = m_new_obj<mp_obj_property_t>(data); *o = new mp_obj_property_t { type = t, getter = v[0], setter = v[1], deleter = v[2] }; return (byte*)o;
+        return new_object(data, new mp_obj_property_t { type = t, getter = v[0], setter = v[1], deleter = v[2] });
     }
-    /// A copy of the property with getter (i 0), setter (1) or deleter (2) f.
-    static byte* property_with(GlobalData* data, byte* p, int i, byte* f) { var o = m_new_obj<mp_obj_property_t>(data); *o = *(mp_obj_property_t*)p; (&o->getter)[i] = f; return (byte*)o; }
+    static byte* property_with(GlobalData* data, byte* p, int i, byte* f) { var o = *(mp_obj_property_t*)p; (&o.getter)[i] = f; return new_object(data, o); }
     static byte* property_getter(GlobalData* data, byte* p, byte* f) => property_with(data, p, 0, f);
     static byte* property_setter(GlobalData* data, byte* p, byte* f) => property_with(data, p, 1, f);
     static byte* property_deleter(GlobalData* data, byte* p, byte* f) => property_with(data, p, 2, f);
     public static byte** mp_obj_property_get(GlobalData* data, byte* self_in) => &((mp_obj_property_t*)self_in)->getter;
-    public static byte* mp_obj_new_bound_meth(GlobalData* data, byte* meth, byte* self)
-    {
-        var o = m_new_obj<mp_obj_static_class_method_t>(data);
-        *o = new mp_obj_static_class_method_t { type = &data->objtype.mp_type_bound_meth, fun = meth, obj = self };
-        return (byte*)o;
-    }
+    public static byte* mp_obj_new_bound_meth(GlobalData* data, byte* meth, byte* self) =>
+        new_object(data, new mp_obj_static_class_method_t { type = &data->objtype.mp_type_bound_meth, fun = meth, obj = self });
+    static byte* new_object<T>(GlobalData* data, T value) where T : unmanaged { var o = m_new_obj<T>(data); *o = value; return (byte*)o; }
     public static byte* mp_call_method_self_n_kw(GlobalData* data, byte* meth, byte* self, long n_args, long n_kw, byte** args)
     {
-        long k = n_args + 2 * n_kw;
-        var a = stackalloc byte*[(int)k + 1];
-        a[0] = self;
-        Buffer.MemoryCopy(args, a + 1, k * 8, k * 8);
+        long k = n_args + 2 * n_kw; var a = stackalloc byte*[(int)k + 1];
+        a[0] = self; Buffer.MemoryCopy(args, a + 1, k * 8, k * 8);
         return mp_call_function_n_kw(data, meth, n_args + 1, n_kw, a);
     }
     static byte* bound_meth_call(GlobalData* data, byte* o, long n, long n_kw, byte** args) { var b = (mp_obj_static_class_method_t*)o; return mp_call_method_self_n_kw(data, b->fun, b->obj, n, n_kw, args); }

@@ -1,4 +1,5 @@
 using System;
+using System.Numerics;
 namespace CircuitPythonNative;
 public static unsafe partial class Globals
 {
@@ -17,20 +18,20 @@ public static unsafe partial class Globals
         if (@base is < 0 or 1 or > 36) parse_num_error(data, null, &data->parsenum._str);
         byte* s = str_, end = s + len;
         while (s < end && unichar_isspace(data, *s) != 0) s++;
-        bool negative = s < end && *s == '-', digits = false, overflow = false;
+        bool negative = s < end && *s == '-', digits = false;
         if (negative || s < end && *s == '+') s++;
-        long prefix = mp_parse_num_base(data, s, end - s, &@base), value = 0;
+        long prefix = mp_parse_num_base(data, s, end - s, &@base);
+        BigInteger value = 0;
         for (s += prefix; s < end; s++)
         {
             int d = digit_value(*s);
             if (*s == '_' && (digits || prefix > 0) && s + 1 < end && digit_value(s[1]) < @base) continue;
             if (d >= @base) break;
-            digits = true; overflow |= value > ((1L << 62) - d) / @base; value = value * @base + d;
+            digits = true; value = value * @base + d;
         }
         while (s < end && unichar_isspace(data, *s) != 0) s++;
         if (!digits || s != end) parse_num_error(data, lex, &data->parsenum._str_1);
-        if (overflow || !negative && value > MP_SMALL_INT_MAX) mp_raise_msg(data, &data->objexcept.mp_type_OverflowError, MP_ERROR_TEXT(data, "small int overflow"u8));
-        return MP_OBJ_NEW_SMALL_INT(negative ? -value : value);
+        return new_int_wide(data, negative ? -value : value);
     }
     public static byte* mp_parse_num_decimal(GlobalData* data, byte* str, long len, byte allow_imag, byte force_complex, mp_lexer_t* lex) { parse_num_error(data, lex, &data->parsenum._str_2); return null; }
 }

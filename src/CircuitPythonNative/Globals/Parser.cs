@@ -19,7 +19,6 @@ public static unsafe partial class Globals
         RULE_arg_star = 56, RULE_arg_dstar = 57, RULE_arg_keyword = 58, RULE_attr = 59, RULE_subscript = 60, RULE_slice = 61, RULE_const_object = 62;
     public static bool MP_PARSE_NODE_IS_LEAF(long pn) => (pn & 3) != 0;
     public static bool MP_PARSE_NODE_IS_STRUCT(long pn) => pn != 0 && (pn & 3) == 0;
-    public static bool MP_PARSE_NODE_IS_SMALL_INT(long pn) => (pn & 1) != 0;
     public static long MP_PARSE_NODE_LEAF_SMALL_INT(long pn) => pn >> 1;
     public static long MP_PARSE_NODE_LEAF_KIND(long pn) => (pn & 1) != 0 ? MP_PARSE_NODE_SMALL_INT : pn & 15;
     public static long MP_PARSE_NODE_LEAF_ARG(long pn) => pn >> 4;
@@ -45,16 +44,13 @@ public static unsafe partial class Globals
     /// Levels of MP_TOKEN_OP_PIPE .. MP_TOKEN_OP_PERCENT; rules (+ 64) of MP_TOKEN_KW_ASSERT .. MP_TOKEN_KW_WITH.
     static ReadOnlySpan<byte> parse_binary_levels => "012334455555"u8;
     static int parse_statement_rule(long t) => t is >= MP_TOKEN_KW_ASSERT and <= MP_TOKEN_KW_WITH ? "PI\\J[K@@@@VSNTQ@@@O@@HMLWUY"u8[(int)(t - MP_TOKEN_KW_ASSERT)] - 64 : 0;
-    static bool parse_starts_expression(long t) => t is >= MP_TOKEN_NAME and <= MP_TOKEN_KW_TRUE or MP_TOKEN_KW_NOT or MP_TOKEN_KW_LAMBDA or MP_TOKEN_OP_PLUS
-        or MP_TOKEN_OP_MINUS or MP_TOKEN_OP_TILDE or MP_TOKEN_OP_STAR or MP_TOKEN_DEL_PAREN_OPEN or MP_TOKEN_DEL_BRACKET_OPEN or MP_TOKEN_DEL_BRACE_OPEN;
-    static bool parse_starts_item(long t, parse_item kind) => kind >= name ? t == MP_TOKEN_NAME || kind >= with_item && parse_starts_expression(t)
-        : kind >= parameter ? t is MP_TOKEN_NAME or MP_TOKEN_OP_STAR or MP_TOKEN_OP_DBL_STAR
-        : parse_starts_expression(t) || kind == argument && t == MP_TOKEN_OP_DBL_STAR || kind == subscript && t == MP_TOKEN_DEL_COLON;
+    static bool parse_starts_expression(long t) => t is >= MP_TOKEN_NAME and <= MP_TOKEN_KW_TRUE or >= MP_TOKEN_OP_PLUS and <= MP_TOKEN_OP_STAR
+        or MP_TOKEN_KW_NOT or MP_TOKEN_KW_LAMBDA or MP_TOKEN_OP_TILDE or MP_TOKEN_OP_DBL_STAR or MP_TOKEN_DEL_PAREN_OPEN or MP_TOKEN_DEL_BRACKET_OPEN or MP_TOKEN_DEL_BRACE_OPEN;
     /// Recursive descent: local functions push finished nodes on p->stack; make() turns the last n into a struct node in a chunk.
     public static AnonymousTypes.Struct2_i64__mp_parse_chunk_tp mp_parse(GlobalData* data, mp_lexer_t* lex, int input_kind)
     {
-        var p = m_new_obj<parser_t>(data);
-        *p = new parser_t { lex = lex, stack_alloc = 16, stack = (long*)m_malloc(data, 128, 0) }; data->mp_state_ctx.parser_state = p;
+        var p = m_new_obj<parser_t>(data); bool comma = false;
+        *p = new() { lex = lex, stack_alloc = 16, stack = (long*)m_malloc(data, 128, 0) }; data->mp_state_ctx.parser_state = p;
         long peek() => lex->tok_kind;
         long line() => lex->tok_line;
         void consume() => mp_lexer_to_next(data, lex);
@@ -62,7 +58,7 @@ public static unsafe partial class Globals
         void expect(long kind) { if (!accept(kind)) error(); }
         void error(bool indent = false)
         {
-            long t = lex->tok_kind; var e = &data->objexcept; data->mp_state_ctx.parser_state = null;
+            long t = peek(); var e = &data->objexcept; data->mp_state_ctx.parser_state = null;
             mp_lexer_raise(data, lex, indent || t is MP_TOKEN_INDENT or MP_TOKEN_DEDENT_MISMATCH ? &e->mp_type_IndentationError : &e->mp_type_SyntaxError,
                 MP_ERROR_TEXT(data, indent ? "expected an indented block"u8 : t == MP_TOKEN_INDENT ? "unexpected indent"u8 : t == MP_TOKEN_DEDENT_MISMATCH
                 ? "unindent doesn't match any outer indent level"u8 : t == MP_TOKEN_LONELY_STRING_OPEN ? "unterminated string literal"u8 : "invalid syntax"u8));
@@ -74,17 +70,17 @@ public static unsafe partial class Globals
         long make(int rule, long n, long l)
         {
             long size = 8 + 8 * n, alloc = Math.Max(size, 4096); var c = p->chunk;
-            if (c == null || c->used + size > c->alloc) { var f = (mp_parse_chunk_t*)m_malloc(data, sizeof(mp_parse_chunk_t) + alloc, 0); *f = new mp_parse_chunk_t { next = c, alloc = alloc }; c = p->chunk = f; }
+            if (c == null || c->used + size > c->alloc) { c = (mp_parse_chunk_t*)m_malloc(data, sizeof(mp_parse_chunk_t) + alloc, 0); *c = new() { next = p->chunk, alloc = alloc }; p->chunk = c; }
             var pns = (mp_parse_node_struct_t*)((byte*)(c + 1) + c->used);
-            c->used += size; *pns = new mp_parse_node_struct_t { source_line = (int)l, kind_num_nodes = rule | (int)(n << 8) };
+            c->used += size; *pns = new() { source_line = (int)l, kind_num_nodes = rule | (int)(n << 8) };
             Buffer.MemoryCopy(p->stack + (p->stack_len -= n), &pns->nodes, 8 * n, 8 * n); return (long)pns;
         }
         long node(int rule, long l, params ReadOnlySpan<long> k) { foreach (var x in k) push(x); return make(rule, k.Length, l); }
         long test_if(bool b) => b ? test() : 0;
-        long items(parse_item kind, out bool comma)
+        long items(parse_item kind)
         {
             long n = 0;
-            for (comma = false; parse_starts_item(peek(), kind); n++) { push(item(kind)); if (!(comma = accept(MP_TOKEN_DEL_COMMA))) return n + 1; }
+            for (comma = false; parse_starts_expression(peek()) || kind == subscript && peek() == MP_TOKEN_DEL_COLON; n++) { push(item(kind)); if (!(comma = accept(MP_TOKEN_DEL_COMMA))) return n + 1; }
             return n;
         }
         long item(parse_item kind)
@@ -120,11 +116,11 @@ public static unsafe partial class Globals
             while (accept(MP_TOKEN_DEL_PERIOD));
             return mp_parse_node_new_leaf(MP_PARSE_NODE_ID, qstr_from_strn(data, t, n));
         }
-        long list(parse_item kind) { long l = line(), n = items(kind, out bool comma); if (n == 0) error(); return n == 1 && !comma ? pop() : make(RULE_tuple, n, l); }
+        long list(parse_item kind) { long l = line(), n = items(kind); if (n == 0) error(); return n == 1 && !comma ? pop() : make(RULE_tuple, n, l); }
         long test()
         {
             long l = line(), x, y;
-            if (accept(MP_TOKEN_KW_LAMBDA)) { x = make(RULE_params, items(parameter, out _), l); expect(MP_TOKEN_DEL_COLON); return node(RULE_lambdef, l, x, test()); }
+            if (accept(MP_TOKEN_KW_LAMBDA)) { x = make(RULE_params, items(parameter), l); expect(MP_TOKEN_DEL_COLON); return node(RULE_lambdef, l, x, test()); }
             x = logic(MP_TOKEN_KW_OR);
             if (!accept(MP_TOKEN_KW_IF)) return x;
             y = logic(MP_TOKEN_KW_OR); expect(MP_TOKEN_KW_ELSE); return node(RULE_cond_expr, l, x, y, test());
@@ -139,7 +135,7 @@ public static unsafe partial class Globals
                 {
                     t = peek();
                     op = t is >= MP_TOKEN_OP_LESS and <= MP_TOKEN_OP_NOT_EQUAL ? t - MP_TOKEN_OP_LESS + MP_BINARY_OP_LESS
-                        : t == MP_TOKEN_KW_IN ? MP_BINARY_OP_IN : t == MP_TOKEN_KW_IS ? MP_BINARY_OP_IS : t == MP_TOKEN_KW_NOT ? MP_BINARY_OP_NOT_IN : -1;
+                        : t is MP_TOKEN_KW_IN or MP_TOKEN_KW_IS ? t - MP_TOKEN_KW_IN + MP_BINARY_OP_IN : t == MP_TOKEN_KW_NOT ? MP_BINARY_OP_NOT_IN : -1;
                     if (op < 0) return n == 0 ? pop() : make(RULE_comparison, n + 1, l);
                     consume();
                     if (op == MP_BINARY_OP_NOT_IN) expect(MP_TOKEN_KW_IN);
@@ -158,7 +154,7 @@ public static unsafe partial class Globals
                 { consume(); x = node(RULE_binary_op, l, x, small(t - MP_TOKEN_OP_PIPE + MP_BINARY_OP_OR), binary(level + 1)); }
                 return x;
             }
-            long op = t == MP_TOKEN_OP_PLUS ? MP_UNARY_OP_POSITIVE : t == MP_TOKEN_OP_MINUS ? MP_UNARY_OP_NEGATIVE : t == MP_TOKEN_OP_TILDE ? MP_UNARY_OP_INVERT : -1;
+            long op = t is MP_TOKEN_OP_PLUS or MP_TOKEN_OP_MINUS ? t - MP_TOKEN_OP_PLUS + MP_UNARY_OP_POSITIVE : t == MP_TOKEN_OP_TILDE ? MP_UNARY_OP_INVERT : -1;
             if (op < 0) { x = trailers(); return accept(MP_TOKEN_OP_DBL_STAR) ? node(RULE_binary_op, l, x, small(MP_BINARY_OP_POWER), binary(6)) : x; }
             consume(); x = binary(6); v = x >> 1;
             return (x & 1) == 0 || v == MP_SMALL_INT_MIN ? node(RULE_unary_op, l, small(op), x) : small(op == MP_UNARY_OP_NEGATIVE ? -v : op == MP_UNARY_OP_INVERT ? ~v : v);
@@ -174,17 +170,17 @@ public static unsafe partial class Globals
         }
         long comp_for()
         {
-            long l = line(), x, y;
-            if (accept(MP_TOKEN_KW_IF)) { x = logic(MP_TOKEN_KW_OR); return node(RULE_comp_if, l, x, comp_for()); }
+            long l = line(), x;
+            if (accept(MP_TOKEN_KW_IF)) return node(RULE_comp_if, l, logic(MP_TOKEN_KW_OR), comp_for());
             if (!accept(MP_TOKEN_KW_FOR)) return 0;
-            x = list(target); expect(MP_TOKEN_KW_IN); y = logic(MP_TOKEN_KW_OR); return node(RULE_comp_for, l, x, y, comp_for());
+            x = list(target); expect(MP_TOKEN_KW_IN); return node(RULE_comp_for, l, x, logic(MP_TOKEN_KW_OR), comp_for());
         }
         /// From an opening bracket to its closing one (the next token kind).
         long display(int rule)
         {
             long open = peek(), l, n, x; consume(); l = line();
             if (rule == RULE_tuple && peek() == MP_TOKEN_KW_YIELD) { x = yield_expression(); expect(open + 1); return x; }
-            n = items(rule == RULE_dict ? dict_item : rule == RULE_arglist ? argument : expression, out bool comma);
+            n = items(rule == RULE_dict ? dict_item : rule == RULE_arglist ? argument : expression);
             bool one = n == 1 && !comma;
             if (one && peek() == MP_TOKEN_KW_FOR) { x = node(rule == RULE_list ? RULE_list_comp : rule == RULE_dict ? RULE_dict_comp : RULE_generator, l, pop(), comp_for()); if (rule == RULE_arglist) x = node(rule, l, x); }
             else x = one && rule == RULE_tuple ? pop() : make(rule, n, l);
@@ -218,26 +214,46 @@ public static unsafe partial class Globals
         }
         long else_suite() => accept(MP_TOKEN_KW_ELSE) ? suite() : 0;
         int simple_statements() { int n = 0; do push(small_statement()); while (++n > 0 && accept(MP_TOKEN_DEL_SEMICOLON) && peek() != MP_TOKEN_NEWLINE); expect(MP_TOKEN_NEWLINE); return n; }
-        long small_statement()
+        /// One statement without its line end; compound statements only where compound is set.
+        long small_statement(bool compound = false)
         {
             long l = line(), t = peek(), s0 = p->stack_len, x, dots = 0;
             int rule = parse_statement_rule(t);
             if (rule != 0) consume();
-            switch (rule)
+            switch (compound || rule < RULE_if_stmt ? rule : 0)
             {
-                case RULE_pass or RULE_break or RULE_continue: return make(rule, 0, l);
-                case RULE_del_stmt or RULE_global_stmt or RULE_nonlocal_stmt or RULE_import_name: if (items(rule == RULE_del_stmt ? target : rule == RULE_import_name ? dotted_import : name, out _) == 0) error(); break;
-                case RULE_return_stmt: return node(rule, l, list_if());
+                case RULE_pass or RULE_break or RULE_continue: break;
+                case RULE_del_stmt or RULE_global_stmt or RULE_nonlocal_stmt or RULE_import_name: if (items(rule == RULE_del_stmt ? target : rule == RULE_import_name ? dotted_import : name) == 0) error(); break;
+                case RULE_return_stmt: push(list_if()); break;
                 case RULE_raise_stmt or RULE_assert_stmt:
-                    x = test_if(rule == RULE_assert_stmt || parse_starts_expression(peek()));
-                    return node(rule, l, x, test_if(x != 0 && accept(rule == RULE_raise_stmt ? MP_TOKEN_KW_FROM : MP_TOKEN_DEL_COMMA)));
+                    push(x = test_if(rule == RULE_assert_stmt || parse_starts_expression(peek())));
+                    push(test_if(x != 0 && accept(rule == RULE_raise_stmt ? MP_TOKEN_KW_FROM : MP_TOKEN_DEL_COMMA))); break;
                 case RULE_import_from:
                     for (; (t = peek()) is MP_TOKEN_DEL_PERIOD or MP_TOKEN_ELLIPSIS; consume()) dots += t == MP_TOKEN_ELLIPSIS ? 3 : 1;
                     push(small(dots)); push(peek() == MP_TOKEN_NAME ? dotted_name() : 0); expect(MP_TOKEN_KW_IMPORT);
                     if (accept(MP_TOKEN_OP_STAR)) { push(mp_parse_node_new_leaf(MP_PARSE_NODE_TOKEN, MP_TOKEN_OP_STAR)); break; }
                     bool paren = accept(MP_TOKEN_DEL_PAREN_OPEN);
-                    if (items(import, out _) == 0) error();
-                    if (paren) expect(MP_TOKEN_DEL_PAREN_CLOSE); break;
+                    if (items(import) == 0 || paren && !accept(MP_TOKEN_DEL_PAREN_CLOSE)) error(); break;
+                case RULE_if_stmt:
+                    do { push(test()); push(suite()); } while (accept(MP_TOKEN_KW_ELIF));
+                    if (accept(MP_TOKEN_KW_ELSE)) push(suite()); break;
+                case RULE_for_stmt: push(list(target)); expect(MP_TOKEN_KW_IN); push(list(expression)); push(suite()); push(else_suite()); break;
+                case RULE_while_stmt: push(test()); push(suite()); push(else_suite()); break;
+                case RULE_try_stmt:
+                    push(suite()); push(0); push(0);
+                    for (long cl = line(), type; accept(MP_TOKEN_KW_EXCEPT); cl = line())
+                    {
+                        type = test_if(peek() != MP_TOKEN_DEL_COLON);
+                        push(node(RULE_except_clause, cl, type, type != 0 && accept(MP_TOKEN_KW_AS) ? item(name) : 0, suite()));
+                    }
+                    long e = else_suite(), f = accept(MP_TOKEN_KW_FINALLY) ? suite() : 0;
+                    if (p->stack_len == s0 + 3 && f == 0) error();
+                    p->stack[s0 + 1] = e; p->stack[s0 + 2] = f; break;
+                case RULE_with_stmt: items(with_item); push(suite()); break;
+                case RULE_funcdef:
+                    push(item(name)); expect(MP_TOKEN_DEL_PAREN_OPEN); push(make(RULE_params, items(parameter), l));
+                    expect(MP_TOKEN_DEL_PAREN_CLOSE); push(0); push(suite()); break;
+                case RULE_classdef: push(item(name)); push(peek() == MP_TOKEN_DEL_PAREN_OPEN ? display(RULE_arglist) : 0); push(suite()); break;
                 default:
                     x = yield_or_list(); t = peek();
                     if (t is >= MP_TOKEN_DEL_PIPE_EQUAL and <= MP_TOKEN_DEL_DBL_STAR_EQUAL) { consume(); return node(RULE_augassign, l, x, small(t - MP_TOKEN_DEL_PIPE_EQUAL + MP_BINARY_OP_INPLACE_OR), yield_or_list()); }
@@ -246,38 +262,7 @@ public static unsafe partial class Globals
             }
             return make(rule, p->stack_len - s0, l);
         }
-        int statement()
-        {
-            long l = line(), s0 = p->stack_len;
-            int rule = parse_statement_rule(peek());
-            if (rule < RULE_if_stmt) return simple_statements();
-            consume();
-            switch (rule)
-            {
-                case RULE_if_stmt:
-                    do { push(test()); push(suite()); } while (accept(MP_TOKEN_KW_ELIF));
-                    if (peek() == MP_TOKEN_KW_ELSE) push(else_suite()); break;
-                case RULE_while_stmt or RULE_for_stmt:
-                    bool loop = rule == RULE_for_stmt;
-                    if (loop) { push(list(target)); expect(MP_TOKEN_KW_IN); }
-                    push(loop ? list(expression) : test()); push(suite()); push(else_suite()); break;
-                case RULE_try_stmt:
-                    push(suite()); push(0); push(0);
-                    for (long cl, type; peek() == MP_TOKEN_KW_EXCEPT;)
-                    {
-                        cl = line(); consume(); type = test_if(peek() != MP_TOKEN_DEL_COLON);
-                        push(node(RULE_except_clause, cl, type, type != 0 && accept(MP_TOKEN_KW_AS) ? item(name) : 0, suite()));
-                    }
-                    p->stack[s0 + 1] = else_suite(); p->stack[s0 + 2] = accept(MP_TOKEN_KW_FINALLY) ? suite() : 0;
-                    if (p->stack_len == s0 + 3 && p->stack[s0 + 2] == 0) error(); break;
-                case RULE_with_stmt: items(with_item, out _); push(suite()); break;
-                case RULE_funcdef:
-                    push(item(name)); expect(MP_TOKEN_DEL_PAREN_OPEN); push(make(RULE_params, items(parameter, out _), l));
-                    expect(MP_TOKEN_DEL_PAREN_CLOSE); push(0); push(suite()); break;
-                default: push(item(name)); push(peek() == MP_TOKEN_DEL_PAREN_OPEN ? display(RULE_arglist) : 0); push(suite()); break;
-            }
-            push(make(rule, p->stack_len - s0, l)); return 1;
-        }
+        int statement() { if (parse_statement_rule(peek()) < RULE_if_stmt) return simple_statements(); push(small_statement(true)); return 1; }
         long count = 0, start = line();
         int rule = input_kind == MP_PARSE_SINGLE_INPUT ? RULE_single_input : input_kind == MP_PARSE_EVAL_INPUT ? RULE_eval_input : RULE_file_input;
         if (rule == RULE_eval_input) { accept(MP_TOKEN_INDENT); push(list(expression)); for (count = 1; accept(MP_TOKEN_NEWLINE) || accept(MP_TOKEN_DEDENT);) { } }

@@ -11,7 +11,7 @@ public static unsafe partial class Globals
     {
         var h = GCHandle.Alloc(arguments); var ap = new __va_list_tag { handle = GCHandle.ToIntPtr(h) }; try { return body(&ap); } finally { h.Free(); }
     }
-    public static long va_arg(GlobalData* data, __va_list_tag* ap) => ((object[])GCHandle.FromIntPtr(ap->handle).Target)[ap->index++] switch { IntPtr p => (long)p, ulong u => (long)u, var a => Convert.ToInt64(a) };
+    public static long va_arg(GlobalData* data, __va_list_tag* ap) => ((object[])GCHandle.FromIntPtr(ap->handle).Target)[ap->index++] switch { nint p => p, ulong u => (long)u, var a => Convert.ToInt64(a) };
     public static void vstr_printf(GlobalData* data, vstr_t* vstr, byte* fmt, params object[] arguments) { var p = vstr_printer(vstr); mp_printf(data, &p, fmt, arguments); }
     public static void vstr_vprintf(GlobalData* data, vstr_t* vstr, byte* fmt, __va_list_tag* ap) { var p = vstr_printer(vstr); mp_vprintf(data, &p, fmt, ap); }
     public static int mp_print_str(GlobalData* data, mp_print_t* print, byte* str) => mp_print_strn(data, print, str, e.strlen(str), 0, 0, 0);
@@ -26,7 +26,7 @@ public static unsafe partial class Globals
         mp_print_int(data, print, mp_obj_get_int(data, x), true, @base, base_char, flags, fill, width, prec);
     static int mp_print_int(GlobalData* data, mp_print_t* print, long v, bool signed, int b, int bc, int flags, byte fill, int width, int prec)
     {
-        bool neg = signed && v < 0; ulong m = neg ? 0 - (ulong)v : (ulong)v;
+        bool neg = signed && v < 0; ulong m = (ulong)(neg ? -v : v);
         byte* end = stackalloc byte[200], p = end += 200, d;
         for (int n = 0; m != 0 || n < Math.Clamp(prec, 1, 100); n++, m /= (ulong)b)
         {
@@ -42,7 +42,7 @@ public static unsafe partial class Globals
     static int mp_printf_number(GlobalData* data, ref byte* fmt, __va_list_tag* ap)
     {
         if (*fmt == '*') { fmt++; return (int)va_arg(data, ap); }
-        int n = 0; for (; *fmt - '0' is >= 0 and <= 9; fmt++) n = n * 10 + *fmt - '0'; return n;
+        int n = 0; for (; (uint)(*fmt - '0') < 10; fmt++) n = n * 10 + *fmt - '0'; return n;
     }
     public static int mp_vprintf(GlobalData* data, mp_print_t* print, byte* fmt, __va_list_tag* args)
     {
@@ -70,7 +70,7 @@ public static unsafe partial class Globals
     public static int puts(GlobalData* data, byte* s) { mp_hal_stdout_tx_str(data, s); putchar(data, 10); return 1; }
     public static int vsnprintf(GlobalData* data, byte* str, long size, byte* fmt, __va_list_tag* ap)
     {
-        var v = new vstr_t { alloc = Math.Max(size - 1, 0), buf = str, fixed_buf = 1 }; var p = vstr_printer(&v); int n = mp_vprintf(data, &p, fmt, ap);
+        vstr_t v; vstr_init_fixed_buf(data, &v, Math.Max(size - 1, 0), str); var p = vstr_printer(&v); int n = mp_vprintf(data, &p, fmt, ap);
         if (size > 0) str[v.len] = 0; return n;
     }
     public static int snprintf(GlobalData* data, byte* str, long size, byte* fmt, params object[] arguments) => va_call(data, arguments, ap => vsnprintf(data, str, size, fmt, ap));

@@ -20,7 +20,7 @@ public static unsafe partial class Globals
     public static void mp_raise_OverflowError_varg(GlobalData* data, compressed_string_t* f, params object[] a) => mp_raise_msg_varg(data, &data->objexcept.mp_type_OverflowError, f, a);
     public static void mp_raise_OSError(GlobalData* data, int errno_) => nlr_jump(data, mp_obj_new_exception_arg1(data, &data->objexcept.mp_type_OSError, MP_OBJ_NEW_SMALL_INT(errno_)));
     public static void mp_raise_reload_exception(GlobalData* data) => nlr_jump(data, mp_obj_new_exception(data, &data->objexcept.mp_type_ReloadException));
-    public static readonly long[] errno_table = { 1, MP_QSTR_EPERM, 2, MP_QSTR_ENOENT, 5, MP_QSTR_EIO, 9, MP_QSTR_EBADF, 11, MP_QSTR_EAGAIN, 12, MP_QSTR_ENOMEM,
+    static readonly long[] errno_table = { 1, MP_QSTR_EPERM, 2, MP_QSTR_ENOENT, 5, MP_QSTR_EIO, 9, MP_QSTR_EBADF, 11, MP_QSTR_EAGAIN, 12, MP_QSTR_ENOMEM,
         13, MP_QSTR_EACCES, 17, MP_QSTR_EEXIST, 19, MP_QSTR_ENODEV, 21, MP_QSTR_EISDIR, 22, MP_QSTR_EINVAL, 28, MP_QSTR_ENOSPC };
     public static byte* mp_errno_to_str(GlobalData* data, byte* e)
     {

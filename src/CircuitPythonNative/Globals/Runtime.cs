@@ -18,10 +18,8 @@ public static unsafe partial class Globals
     public static void mp_init(GlobalData* data)
     {
         var s = &data->mp_state_ctx;
-        qstr_init(data);
-        mp_stack_ctrl_init(data);
-        mp_obj_dict_init(data, &s->mp_loaded_modules_dict, 3);
-        mp_obj_dict_init(data, &s->dict_main, 1);
+        qstr_init(data); mp_stack_ctrl_init(data);
+        mp_obj_dict_init(data, &s->mp_loaded_modules_dict, 3); mp_obj_dict_init(data, &s->dict_main, 1);
         s->dict_locals = s->dict_globals = &s->dict_main;
         mp_store_name(data, MP_QSTR___name__, MP_OBJ_NEW_QSTR(MP_QSTR___main__));
         s->mp_pending_exception = null;
@@ -29,8 +27,7 @@ public static unsafe partial class Globals
     public static void mp_deinit(GlobalData* data)
     {
         var s = &data->mp_state_ctx;
-        mp_map_deinit(data, &s->mp_loaded_modules_dict.map);
-        mp_map_deinit(data, &s->dict_main.map);
+        mp_map_deinit(data, &s->mp_loaded_modules_dict.map); mp_map_deinit(data, &s->dict_main.map);
         s->dict_locals = s->dict_globals = null;
     }
     static byte* map_value(GlobalData* data, mp_map_t* map, long q) { var e = mp_map_lookup(data, map, MP_OBJ_NEW_QSTR(q), MP_MAP_LOOKUP); return e == null ? null : e->value; }
@@ -40,14 +37,10 @@ public static unsafe partial class Globals
     static byte* value_error(GlobalData* data, ReadOnlySpan<byte> msg, params object[] args) => raise_msg(data, &data->objexcept.mp_type_ValueError, msg, args);
     static IntPtr type_name(GlobalData* data, byte* o) => (IntPtr)mp_obj_get_type_str(data, o);
     static byte* name_error(GlobalData* data, long q) => raise_msg(data, &data->objexcept.mp_type_NameError, "name '%q' isn't defined"u8, q);
-    static byte* not_callable(GlobalData* data, byte* o) => type_error(data, "'%s' object isn't callable"u8, type_name(data, o));
-    static byte* not_iterator(GlobalData* data, byte* o) => type_error(data, "'%s' object isn't an iterator"u8, type_name(data, o));
+    static byte* not_callable(GlobalData* data, byte* o) => raise_for_type(data, "'%s' object isn't callable"u8, o);
+    static byte* not_iterator(GlobalData* data, byte* o) => raise_for_type(data, "'%s' object isn't an iterator"u8, o);
     static bool is_none(GlobalData* data, byte* o) => o == null || o == mp_const_none(data);
-    public static byte* mp_load_name(GlobalData* data, long qst)
-    {
-        var v = dict_lookup(data, data->mp_state_ctx.dict_locals, qst);
-        return v != null ? v : mp_load_global(data, qst);
-    }
+    public static byte* mp_load_name(GlobalData* data, long qst) { var v = dict_lookup(data, data->mp_state_ctx.dict_locals, qst); return v != null ? v : mp_load_global(data, qst); }
     public static byte* mp_load_global(GlobalData* data, long qst)
     {
         var v = dict_lookup(data, data->mp_state_ctx.dict_globals, qst);
@@ -62,9 +55,9 @@ public static unsafe partial class Globals
     public static void mp_delete_global(GlobalData* data, long qst) => delete_from(data, data->mp_state_ctx.dict_globals, qst);
     public static byte* mp_unary_op(GlobalData* data, int op, byte* arg)
     {
-        if (op == MP_UNARY_OP_NOT || op == MP_UNARY_OP_BOOL) return mp_obj_new_bool(data, (mp_obj_is_true(data, arg) != 0) == (op == MP_UNARY_OP_BOOL));
+        if (op is MP_UNARY_OP_NOT or MP_UNARY_OP_BOOL) return mp_obj_new_bool(data, (mp_obj_is_true(data, arg) != 0) == (op == MP_UNARY_OP_BOOL));
         var r = unary_maybe(data, op, arg);
-        return r != null ? r : op == MP_UNARY_OP_HASH ? MP_OBJ_NEW_SMALL_INT((long)arg >> 3) : op == MP_UNARY_OP_LEN ? type_error(data, "object of type '%s' has no len()"u8, type_name(data, arg))
+        return r != null ? r : op == MP_UNARY_OP_HASH ? MP_OBJ_NEW_SMALL_INT((long)arg >> 3) : op == MP_UNARY_OP_LEN ? raise_for_type(data, "object of type '%s' has no len()"u8, arg)
             : type_error(data, "unsupported type for %q: '%s'"u8, unary_op_method_name[op], type_name(data, arg));
     }
     static byte* binary_maybe(GlobalData* data, int op, byte* l, byte* r) { var t = mp_obj_get_type(data, l); return t->binary_op != null ? t->binary_op(data, op, l, r) : null; }
@@ -88,9 +81,8 @@ public static unsafe partial class Globals
     }
     public static byte* mp_getiter(GlobalData* data, byte* o_in, mp_obj_iter_buf_t* iter_buf)
     {
-        var t = mp_obj_get_type(data, o_in);
-        var r = t->getiter != null ? t->getiter(data, o_in, iter_buf != null ? iter_buf : m_new_obj<mp_obj_iter_buf_t>(data)) : null;
-        return r != null ? r : type_error(data, "'%s' object isn't iterable"u8, type_name(data, o_in));
+        var t = mp_obj_get_type(data, o_in); var r = t->getiter != null ? t->getiter(data, o_in, iter_buf != null ? iter_buf : m_new_obj<mp_obj_iter_buf_t>(data)) : null;
+        return r != null ? r : raise_for_type(data, "'%s' object isn't iterable"u8, o_in);
     }
     public static byte* mp_iternext(GlobalData* data, byte* o_in) => mp_iternext_allow_raise(data, o_in);
     public static byte* mp_iternext_allow_raise(GlobalData* data, byte* o_in) { var t = mp_obj_get_type(data, o_in); return t->iternext != null ? t->iternext(data, o_in) : not_iterator(data, o_in); }
@@ -112,17 +104,14 @@ public static unsafe partial class Globals
         var map = dstar == null ? null : mp_obj_dict_get_map(data, dstar);
         long n_dict = map == null ? 0 : map->used;
         var a = (byte**)m_malloc(data, (n + n_star + n_kw + 2 * n_dict + 1) * 8, 0);
-        for (long i = 0; i < n; i++) a[k++] = p[i];
-        for (long i = 0; i < n_star; i++) a[k++] = si[i];
-        for (long i = 0; i < n_kw; i++) a[k++] = p[n + i];
+        for (; k < n + n_star + n_kw; k++) a[k] = k < n ? p[k] : k < n + n_star ? si[k - n] : p[k - n_star];
         for (long i = 0; i < n_dict; i++) { a[k++] = MP_OBJ_NEW_QSTR(mp_obj_str_get_qstr(data, map->table[i].key)); a[k++] = map->table[i].value; }
         return mp_call_function_n_kw(data, args[0], n + n_star, n_kw / 2 + n_dict, a);
     }
     static byte** get_items(GlobalData* data, byte* seq, long* len) => seq_items(data, is_tuple(data, seq) || is_list(data, seq) ? seq : mp_call_function_1(data, (byte*)&data->objlist.mp_type_list, seq), len);
     static void unpack(GlobalData* data, byte* seq, long l, long r, int star, byte** items)
     {
-        long len;
-        var q = get_items(data, seq, &len);
+        long len; var q = get_items(data, seq, &len);
         if (len < l + r) value_error(data, "need more than %d values to unpack"u8, len);
         if (star == 0 && len > l) value_error(data, "too many values to unpack (expected %d)"u8, l);
         for (long i = 0; i < l; i++) items[l + r + star - 1 - i] = q[i];
@@ -160,8 +149,7 @@ public static unsafe partial class Globals
     static byte* nlr_reraise(GlobalData* data, byte* e) { nlr_jump(data, e); return null; }
     public static void mp_store_attr(GlobalData* data, byte* @base, long attr, byte* value)
     {
-        var t = mp_obj_get_type(data, @base);
-        var d = stackalloc byte*[] { MP_OBJ_SENTINEL, value };
+        var t = mp_obj_get_type(data, @base); var d = stackalloc byte*[] { MP_OBJ_SENTINEL, value };
         if (t->attr != null) t->attr(data, @base, attr, d);
         if (d[0] != null) attribute_error(data, @base, attr);
     }
@@ -169,10 +157,9 @@ public static unsafe partial class Globals
     {
         if (mp_obj_is_type(self_in, &data->objgenerator.mp_type_gen_instance)) return mp_obj_gen_resume(data, self_in, send_value, throw_value, ret_val);
         if (throw_value != null) nlr_jump(data, throw_value);
-        var r = mp_iternext(data, self_in);
-        var end = r == MP_OBJ_STOP_ITERATION;
-        *ret_val = end ? mp_const_none(data) : r;
-        return end ? MP_VM_RETURN_NORMAL : MP_VM_RETURN_YIELD;
+        if ((*ret_val = mp_iternext(data, self_in)) != MP_OBJ_STOP_ITERATION) return MP_VM_RETURN_YIELD;
+        *ret_val = mp_const_none(data);
+        return MP_VM_RETURN_NORMAL;
     }
     public static byte* mp_make_raise_obj(GlobalData* data, byte* o) => mp_obj_is_exception_type(data, o) != 0 ? mp_call_function_0(data, o)
         : mp_obj_is_exception_instance(data, o) != 0 ? o : type_error(data, "exceptions must derive from BaseException"u8);
@@ -181,17 +168,12 @@ public static unsafe partial class Globals
         var s = &data->mp_state_ctx;
         mp_obj_dict_t* g = s->dict_globals, l = s->dict_locals;
         s->dict_globals = globals; s->dict_locals = locals;
-        try
-        {
-            var tree = mp_parse(data, lex, parse_input_kind);
-            return mp_call_function_0(data, mp_compile(data, (mp_parse_tree_t*)&tree, lex->source_name, 0, (byte)(parse_input_kind == MP_PARSE_SINGLE_INPUT ? 1 : 0)));
-        }
+        try { var tree = mp_parse(data, lex, parse_input_kind); return mp_call_function_0(data, mp_compile(data, (mp_parse_tree_t*)&tree, lex->source_name, 0, (byte)(parse_input_kind == MP_PARSE_SINGLE_INPUT ? 1 : 0))); }
         finally { s->dict_globals = g; s->dict_locals = l; }
     }
     public static byte* mp_call_function_2_protected(GlobalData* data, byte* fun, byte* arg1, byte* arg2)
     {
-        nlr_buf_t nlr = default;
-        var a = stackalloc byte*[] { arg1, arg2 };
+        nlr_buf_t nlr = default; var a = stackalloc byte*[] { arg1, arg2 };
         try { nlr_push_tail(data, &nlr); var r = mp_call_function_n_kw(data, fun, arg2 == MP_OBJ_SENTINEL ? 1 : 2, 0, a); nlr_pop(data); return r; }
         catch (LongjmpException) { mp_obj_print_exception(data, mp_plat_print(data), nlr.ret_val); return null; }
     }

@@ -5,7 +5,7 @@ public static unsafe partial class Globals
     {
         for (char c = '\0'; c < 128; c++) (&data->unicode.attr)[c] = (byte)(("\t\n\v\f\r ".Contains(c) ? 1 : 0) | (char.IsAsciiDigit(c) ? 2 : 0) | (char.IsAsciiLetterUpper(c) ? 4 : 0) | (char.IsAsciiLetterLower(c) ? 8 : 0) | (char.IsAsciiHexDigit(c) ? 16 : 0));
     }
-    static byte unichar_is(GlobalData* data, int c, int classes) => (byte)(c is >= 0 and < 128 && ((&data->unicode.attr)[c] & classes) != 0 ? 1 : 0);
+    static byte unichar_is(GlobalData* data, int c, int classes) => (byte)((uint)c < 128 && ((&data->unicode.attr)[c] & classes) != 0 ? 1 : 0);
     public static byte unichar_isspace(GlobalData* data, int c) => unichar_is(data, c, 1);
     public static byte unichar_isalpha(GlobalData* data, int c) => unichar_is(data, c, 12);
     public static byte unichar_isdigit(GlobalData* data, int c) => unichar_is(data, c, 2);

@@ -53,14 +53,14 @@ public static unsafe partial class Globals {
     for (long l; ip < end && (at += mp_decode_uint(data, &ip)) <= cs->ip - code; line = l) l = mp_decode_uint(data, &ip);
     mp_obj_exception_add_traceback(data, exc, file, line, block);
   }
-  static byte* vm_unwind(GlobalData* data, mp_code_state_t* cs, byte*** sp, long count, long pop, byte* dest) {
-    while (count-- > 0) {
-      var e = cs->exc_sp--; *sp = e->val_sp;
+  static byte* vm_unwind(GlobalData* data, mp_code_state_t* cs, byte*** sp, long u, byte* dest) {
+    while (u > 1) {
+      var e = cs->exc_sp--; *sp = e->val_sp; u -= 2;
       if (e->kind == MP_BC_SETUP_EXCEPT) continue;
-      *++*sp = MP_OBJ_NEW_SMALL_INT((dest - cs->fun_bc->bytecode) << 8 | count << 1 | pop);
+      *++*sp = MP_OBJ_NEW_SMALL_INT((dest - cs->fun_bc->bytecode) << 8 | u);
       return e->handler;
     }
-    *sp -= pop; return dest;
+    *sp -= u; return dest;
   }
   public static int mp_execute_bytecode(GlobalData* data, mp_code_state_t* cs, byte* inject_exc) {
     var old = mp_globals_get(data); int kind = -1;
@@ -122,7 +122,7 @@ public static unsafe partial class Globals {
       case MP_BC_JUMP: ip = dest; mp_handle_pending(data); break;
       case <= MP_BC_JUMP_IF_TRUE_OR_POP:
         if (mp_obj_is_true(data, *sp) == (op & 1)) sp--; else { ip = dest; if (op <= MP_BC_POP_JUMP_IF_TRUE) sp--; } break;
-      case MP_BC_UNWIND_JUMP: ip = vm_unwind(data, cs, &sp, arg >> 1, arg & 1, dest); break;
+      case MP_BC_UNWIND_JUMP: mp_handle_pending(data); ip = vm_unwind(data, cs, &sp, arg, dest); break;
       case <= MP_BC_SETUP_FINALLY:
         if (op == MP_BC_SETUP_WITH) mp_load_method(data, top = *sp, MP_QSTR___exit__, sp++);
         *++cs->exc_sp = new mp_exc_stack_t { handler = dest, val_sp = sp, kind = op };
@@ -133,7 +133,7 @@ public static unsafe partial class Globals {
         *(sp -= 2) = mp_obj_is_true(data, mp_call_method_n_kw(data, 3, 0, t)) != 0 && n != 0 ? none : top; break;
       case MP_BC_POP_BLOCK: case MP_BC_POP_EXCEPT: cs->exc_sp--; break;
       case MP_BC_END_FINALLY:
-        if (mp_obj_is_small_int(top = *sp--)) { n = MP_OBJ_SMALL_INT_VALUE(top); ip = vm_unwind(data, cs, &sp, n >> 1 & 0x7f, n & 1, cs->fun_bc->bytecode + (n >> 8)); }
+        if (mp_obj_is_small_int(top = *sp--)) { n = MP_OBJ_SMALL_INT_VALUE(top); ip = vm_unwind(data, cs, &sp, n & 0xff, cs->fun_bc->bytecode + (n >> 8)); }
         else if (top != none) { *reraise = 1; nlr_jump(data, top); } break;
       case MP_BC_GET_ITER: *sp = mp_getiter(data, *sp, null); break;
       case MP_BC_FOR_ITER: if ((top = mp_iternext(data, *sp)) == MP_OBJ_STOP_ITERATION) { sp--; ip = dest; } else *++sp = top; break;

@@ -21,7 +21,7 @@ public static unsafe partial class Globals
         int n = c < 128 ? 1 : c < 0x800 ? 2 : c < 0x10000 ? 3 : 4;
         for (int i = n; --i > 0; c >>= 6) output[i] = (byte)(128 | c & 63); output[0] = (byte)(n < 2 ? c : 0xf00 >> n | c); return n;
     }
-    public static void vstr_add_byte(GlobalData* data, vstr_t* vstr, byte b) => vstr_ins_bytes(data, vstr, vstr->len, &b, 1);
+    public static void vstr_add_byte(GlobalData* data, vstr_t* vstr, byte b) => vstr_ins_byte(data, vstr, vstr->len, b);
     public static void vstr_add_char(GlobalData* data, vstr_t* vstr, int c) => vstr_ins_utf8(data, vstr, vstr->len, c);
     static void vstr_ins_utf8(GlobalData* data, vstr_t* vstr, long at, int c) { byte* b = stackalloc byte[4]; vstr_ins_bytes(data, vstr, at, b, unichar_to_utf8(data, c, b)); }
     public static void vstr_add_str(GlobalData* data, vstr_t* vstr, byte* str) => vstr_add_strn(data, vstr, str, e.strlen(str));
