@@ -1,8 +1,3 @@
-using CircuitPythonNative;
-using Xunit;
-using static Xunit.Assert;
-using static CircuitPythonNative.Globals;
-using static TestInstance;
 public unsafe class FrontTests
 {
     static long Parse(Instance i, string s, int k = MP_PARSE_FILE_INPUT) => i.mp_parse(Lex(i, s), k).Integer0;

@@ -1,8 +1,4 @@
 using System;
-using CircuitPythonNative;
-using Xunit;
-using static Xunit.Assert;
-using static TestInstance;
 public unsafe class InstanceTests
 {
     [Fact]

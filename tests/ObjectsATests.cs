@@ -1,7 +1,3 @@
-using CircuitPythonNative;
-using Xunit;
-using static CircuitPythonNative.Globals;
-using static TestInstance;
 public unsafe class ObjectsATests
 {
     [Fact]

@@ -1,8 +1,3 @@
-using CircuitPythonNative;
-using Xunit;
-using static Xunit.Assert;
-using static CircuitPythonNative.Globals;
-using static TestInstance;
 public unsafe class ObjectsBTests
 {
     static byte* S(Instance i, string s) => i.mp_obj_new_str(Str(s), System.Text.Encoding.UTF8.GetByteCount(s));
@@ -25,11 +20,11 @@ public unsafe class ObjectsBTests
     [Fact]
     public void Methods()
     {
-        using var i = Create(); var f = stackalloc byte*[] { S(i, "{:q}") };
+        using var i = Create(); var f = stackalloc byte*[] { S(i, "{0:q}"), Int(1) };
         Equal("dict_keys(['a'])  y|00ff[('a', 1)]a,b[3, 2]b'\\x02\\x01'258True", Run(i, "d = {'a': 1}\nl = [3, 1]\nl.insert(0, 2); l.remove(1); l.reverse()\n" +
             "r = '{0}{x:>3}|{1:04x}'.format(d.keys(), 255, x='y') + str(list(d.items())) + 'a,b,c'.rsplit(',', 1)[0] + str(l.copy()) + " +
             "str((258).to_bytes(2, 'little')) + str(int.from_bytes(b'\\x01\\x02', 'big')) + str('AB'.isupper())\n"));
-        Equal("IndexError", Raises(i, () => i.mp_obj_str_format(1, f, null)));
+        Equal("ValueError", Raises(i, () => i.mp_obj_str_format(2, f, null)));
     }
     [Fact]
     public void BinaryAndErrno()

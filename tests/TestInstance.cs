@@ -1,12 +1,15 @@
+global using Xunit;
+global using static Xunit.Assert;
+global using CircuitPythonNative;
+global using static CircuitPythonNative.Globals;
+global using static TestInstance;
 using System;
 using System.Runtime.InteropServices;
 using System.Text;
-using CircuitPythonNative;
-using static CircuitPythonNative.Globals;
 
 public static unsafe class TestInstance
 {
-    /// <summary>An instance with a 4 MB heap, then mp_init (runtime), else qstr_init (qstr), else nothing.</summary>
+    /// An instance with a 4 MB heap, then mp_init (runtime), else qstr_init (qstr), else nothing.
     public static Instance Create(bool runtime = true, bool qstr = true)
     {
         var i = new Instance(); var heap = &i.Data->main.heap;
@@ -22,14 +25,14 @@ public static unsafe class TestInstance
     public static string Text(byte* p, long len) => Encoding.UTF8.GetString(p, (int)len);
     public static byte* Int(long v) => MP_OBJ_NEW_SMALL_INT(v);
     public static mp_lexer_t* Lex(Instance i, string s) => i.mp_lexer_new_from_str_len(MP_QSTR__lt_stdin_gt_, Str(s), s.Length, 0);
-    /// <summary>Prints o with the given kind, or as an uncaught exception with its traceback when kind &lt; 0.</summary>
+    /// Prints o with the given kind, or as an uncaught exception with its traceback when kind &lt; 0.
     public static string Show(Instance i, byte* o, int kind = PRINT_EXC)
     {
         vstr_t v; mp_print_t p; i.vstr_init_print(&v, 16, &p);
         if (kind < 0) i.mp_obj_print_exception(&p, o); else i.mp_obj_print_helper(&p, o, kind);
         return Text(v.buf, v.len);
     }
-    /// <summary>Runs a under an nlr buffer (which is also the stack top); returns what it raised, or null.</summary>
+    /// Runs a under an nlr buffer (which is also the stack top); returns what it raised, or null.
     public static byte* Catch(Instance i, Action a)
     {
         nlr_buf_t n = default; i.mp_stack_set_top(i.Data->main.stack_top = (byte*)&n);
@@ -37,9 +40,9 @@ public static unsafe class TestInstance
         catch (LongjmpException) { return n.ret_val; }
     }
     public static string Name(Instance i, byte* o) { var q = ((mp_obj_base_t*)o)->type->name; return Text(i.qstr_str(q), i.qstr_len(q)); }
-    /// <summary>The type name of the exception a raises, or null.</summary>
+    /// The type name of the exception a raises, or null.
     public static string Raises(Instance i, Action a) { var e = Catch(i, a); return e == null ? null : Name(i, e); }
-    /// <summary>Executes s in the module globals: str(r) afterwards, or the type name of the exception raised.</summary>
+    /// Executes s in the module globals: str(r) afterwards, or the type name of the exception raised.
     public static string Run(Instance i, string s)
     {
         var g = i.Data->mp_state_ctx.dict_globals; string r = null;

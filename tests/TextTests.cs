@@ -1,6 +1,3 @@
-using CircuitPythonNative;
-using Xunit;
-using static TestInstance;
 public unsafe class TextTests
 {
     [Fact] public void J4_Qstr()

@@ -1,5 +1,3 @@
-using Xunit;
-using static TestInstance;
 public class VmTests : System.IDisposable
 {
     CircuitPythonNative.Instance vm = Create();

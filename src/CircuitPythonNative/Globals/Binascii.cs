@@ -1,7 +1,4 @@
-using System;
-
 namespace CircuitPythonNative;
-
 public static unsafe partial class Globals
 {
     public static byte* mod_binascii_hexlify(GlobalData* data, long n_args, byte** args) => throw new NotImplementedException();

@@ -1,4 +1,3 @@
-using System;
 namespace CircuitPythonNative;
 public static unsafe partial class Globals {
     public const int SCOPE_MODULE = 0, SCOPE_CLASS = 1, SCOPE_LAMBDA = 2, SCOPE_LIST_COMP = 3, SCOPE_DICT_COMP = 4, SCOPE_GEN_EXPR = 6, SCOPE_FUNCTION = 7;
@@ -9,16 +8,14 @@ public static unsafe partial class Globals {
         byte* t = &data->scope.scope_simple_name_table; t[0] = (byte)MP_QSTR__lt_module_gt_; t[2] = (byte)MP_QSTR__lt_lambda_gt_;
         t[3] = (byte)MP_QSTR__lt_listcomp_gt_; t[4] = (byte)MP_QSTR__lt_dictcomp_gt_; t[6] = (byte)MP_QSTR__lt_genexpr_gt_;
     }
-    public static scope_t* scope_new(GlobalData* data, int kind, long pn, long source_file, long emit_options) {
-        var s = m_new_obj<scope_t>(data); s->kind = kind; s->pn = pn; s->source_file = source_file; s->emit_options = emit_options; s->raw_code = mp_emit_glue_new_raw_code(data);
-        s->simple_name = kind == SCOPE_FUNCTION || kind == SCOPE_CLASS ? compile_name(data, pn, 0) : (&data->scope.scope_simple_name_table)[kind];
-        s->id_info = m_new<id_info_t>(data, s->id_info_alloc = 8); return s;
-    }
+    public static scope_t* scope_new(GlobalData* data, int kind, long pn, long source_file, long emit_options) => (scope_t*)new_object(data, new scope_t {
+        kind = kind, pn = pn, source_file = source_file, emit_options = emit_options, raw_code = mp_emit_glue_new_raw_code(data), id_info = m_new<id_info_t>(data, 8), id_info_alloc = 8,
+        simple_name = kind == SCOPE_FUNCTION || kind == SCOPE_CLASS ? compile_name(data, pn, 0) : (&data->scope.scope_simple_name_table)[kind] });
     public static void scope_free(GlobalData* data, scope_t* scope) { m_free(data, (byte*)scope->id_info); m_free(data, (byte*)scope); }
     public static id_info_t* scope_find_or_add_id(GlobalData* data, scope_t* s, long qst, byte* added) {
         var id = scope_find(data, s, qst); if ((*added = (byte)(id == null ? 1 : 0)) == 0) return id;
         if (s->id_info_len == s->id_info_alloc) s->id_info = (id_info_t*)m_realloc(data, (byte*)s->id_info, (s->id_info_alloc *= 2) * sizeof(id_info_t));
-        id = &s->id_info[s->id_info_len++]; *id = default; id->qst = qst; return id;
+        id = &s->id_info[s->id_info_len++]; id->qst = qst; return id;
     }
     public static id_info_t* scope_find(GlobalData* data, scope_t* scope, long qst) { for (long i = 0; i < scope->id_info_len; i++) if (scope->id_info[i].qst == qst) return &scope->id_info[i]; return null; }
     public static id_info_t* scope_find_global(GlobalData* data, scope_t* scope, long qst) { while (scope->parent != null) scope = scope->parent; return scope_find(data, scope, qst); }
@@ -38,9 +35,9 @@ public static unsafe partial class Globals {
         if (id->kind == ID_INFO_KIND_GLOBAL_IMPLICIT && (id->flags & ID_FLAG_VIA_NONLOCAL) == 0) id->kind = ID_INFO_KIND_LOCAL;
     }
     public static void mp_emit_common_id_op(GlobalData* data, emit_t* emit, _mp_emit_method_table_id_ops_t* emit_method_table, scope_t* scope, long qst) {
-        var id = scope_find(data, scope, qst); bool f = compile_is_function(data, scope);
-        if (id->kind >= ID_INFO_KIND_CELL || id->kind == ID_INFO_KIND_LOCAL && f) emit_method_table->local(data, emit, qst, id->local_num, id->kind == ID_INFO_KIND_LOCAL ? MP_EMIT_IDOP_LOCAL_FAST : MP_EMIT_IDOP_LOCAL_DEREF);
-        else emit_method_table->global(data, emit, qst, id->kind == ID_INFO_KIND_GLOBAL_EXPLICIT || f ? MP_EMIT_IDOP_GLOBAL_GLOBAL : MP_EMIT_IDOP_GLOBAL_NAME);
+        var id = scope_find(data, scope, qst);
+        if (compile_local_rank(data, scope, id) >= 0) emit_method_table->local(data, emit, qst, id->local_num, id->kind == ID_INFO_KIND_LOCAL ? MP_EMIT_IDOP_LOCAL_FAST : MP_EMIT_IDOP_LOCAL_DEREF);
+        else emit_method_table->global(data, emit, qst, id->kind == ID_INFO_KIND_GLOBAL_EXPLICIT || compile_is_function(data, scope) ? MP_EMIT_IDOP_GLOBAL_GLOBAL : MP_EMIT_IDOP_GLOBAL_NAME);
     }
     static int compile_local_rank(GlobalData* data, scope_t* s, id_info_t* id) => (id->flags & ID_FLAG_IS_PARAM) != 0 ? id->flags >> 1 : id->kind == ID_INFO_KIND_FREE ? 4
         : id->kind == ID_INFO_KIND_CELL || id->kind == ID_INFO_KIND_LOCAL && compile_is_function(data, s) ? 5 : -1;
@@ -70,10 +67,9 @@ public static unsafe partial class Globals {
     static int compile_count(GlobalData* data, long pn) => MP_PARSE_NODE_IS_STRUCT(pn) ? MP_PARSE_NODE_STRUCT_NUM_NODES(MP_PARSE_NODE_STRUCT(pn)) : 0;
     static long* compile_nodes(GlobalData* data, long pn) => MP_PARSE_NODE_IS_STRUCT(pn) ? MP_PARSE_NODE_STRUCT_NODES(MP_PARSE_NODE_STRUCT(pn)) : null;
     static long compile_name(GlobalData* data, long pn, int i) => MP_PARSE_NODE_LEAF_ARG(compile_nodes(data, pn)[i]);
-    static bool compile_is_function(GlobalData* data, scope_t* s) => s->kind != SCOPE_MODULE && s->kind != SCOPE_CLASS;
+    static bool compile_is_function(GlobalData* data, scope_t* s) => s->kind > SCOPE_CLASS;
     static void compile_none(GlobalData* data, emit_t* e) => mp_emit_bc_load_const_tok(data, e, MP_TOKEN_KW_NONE);
-    static void compile_two(GlobalData* data, emit_t* e, long a, long b) { compile_node(data, e, a); compile_node(data, e, b); }
-    static void compile_pair(GlobalData* data, emit_t* e, long pn) => compile_two(data, e, compile_nodes(data, pn)[0], compile_nodes(data, pn)[1]);
+    static void compile_two(GlobalData* data, emit_t* e, long pn) { long* n = compile_nodes(data, pn); compile_node(data, e, n[0]); compile_node(data, e, n[1]); }
     static void compile_or_none(GlobalData* data, emit_t* e, long pn) { if (pn == 0) compile_none(data, e); else compile_node(data, e, pn); }
     static long compile_label(GlobalData* data, emit_t* e, int n) => (e->next_label += n) - n;
     static void compile_id(GlobalData* data, emit_t* e, long qst, int op) {
@@ -84,25 +80,21 @@ public static unsafe partial class Globals {
     static id_info_t* compile_declare(GlobalData* data, scope_t* s, long qst, byte kind, byte flags) { byte added; var id = scope_find_or_add_id(data, s, qst, &added); id->kind = kind; id->flags |= flags; return id; }
     /// One pass over a scope; label 0 is where a return from inside a finally or with block lands.
     static void compile_scope(GlobalData* data, emit_t* e, scope_t* s, int pass) {
-        long pn = s->pn; long* n = compile_nodes(data, pn); int k = s->kind; bool f = k == SCOPE_FUNCTION, none = f || k == SCOPE_GEN_EXPR; mp_emit_bc_start_pass(data, e, pass, s);
-        e->return_label = e->finally_depth = e->first_param = 0; e->next_label = 1; e->loop.break_label = -1;
+        long pn = s->pn; long* n = compile_nodes(data, pn); int k = s->kind; bool f = k == SCOPE_FUNCTION, none = f || k == SCOPE_GEN_EXPR; mp_emit_bc_start_pass(data, e, pass, s); e->next_label = 1;
         if (k == SCOPE_MODULE) { none = compile_kind(data, pn) != RULE_eval_input; compile_node(data, e, none ? pn : n[0]); }
         else if (k == SCOPE_CLASS) {
             compile_id(data, e, MP_QSTR___name__, LOAD); compile_id(data, e, MP_QSTR___module__, STORE); mp_emit_bc_load_const_str(data, e, s->simple_name);
             compile_id(data, e, MP_QSTR___qualname__, STORE); compile_node(data, e, n[2]);
             mp_emit_bc_load_local(data, e, MP_QSTR___class__, compile_declare(data, s, MP_QSTR___class__, ID_INFO_KIND_CELL, 0)->local_num, MP_EMIT_IDOP_LOCAL_FAST);
         }
-        else if (f || k == SCOPE_LAMBDA) {
-            if (f && s->num_pos_args > 0) e->first_param = s->id_info[0].qst;
-            compile_node(data, e, n[f ? 3 : 1]);
-        }
+        else if (f || k == SCOPE_LAMBDA) compile_node(data, e, n[f ? 3 : 1]);
         else {
             compile_declare(data, s, s->simple_name, ID_INFO_KIND_LOCAL, ID_FLAG_IS_PARAM); s->num_pos_args = 1;
-            if (none) s->scope_flags |= MP_SCOPE_FLAG_GENERATOR; else mp_emit_bc_build(data, e, 0, k == SCOPE_DICT_COMP ? MP_EMIT_BUILD_MAP : MP_EMIT_BUILD_LIST);
+            if (none) s->scope_flags |= MP_SCOPE_FLAG_GENERATOR; else mp_emit_bc_build(data, e, 0, k - SCOPE_LIST_COMP + MP_EMIT_BUILD_LIST);
             compile_comp_for(data, e, n[1], n[0], 1);
         }
         if (none) compile_none(data, e);
-        if (scope_find(data, s, MP_QSTR__lt_module_gt_) != null) { mp_emit_bc_return_value(data, e); mp_emit_bc_label_assign(data, e, e->return_label); compile_id(data, e, MP_QSTR__lt_module_gt_, LOAD); }
+        if (scope_find(data, s, MP_QSTR__lt_module_gt_) != null) { mp_emit_bc_return_value(data, e); mp_emit_bc_label_assign(data, e, 0); compile_id(data, e, MP_QSTR__lt_module_gt_, LOAD); }
         mp_emit_bc_return_value(data, e); mp_emit_bc_end_pass(data, e);
         e->max_num_labels = Math.Max(e->max_num_labels, e->next_label);
     }
@@ -111,20 +103,20 @@ public static unsafe partial class Globals {
         if (e->pass != MP_PASS_SCOPE) while (sc->pn != pn) sc = sc->next;
         else { sc = scope_new(data, kind, pn, e->source_file, sc->emit_options); sc->parent = e->scope; e->scope_tail = e->scope_tail->next = sc; }
         for (int i = 0; i < compile_count(data, ps); i++) {
-            long p = compile_nodes(data, ps)[i], name = compile_name(data, p, 0), v = compile_nodes(data, p)[2]; int k = compile_kind(data, p), rank = k == RULE_param_star ? 2 : k == RULE_param_dstar ? 3 : star ? 1 : 0;
+            long p = compile_nodes(data, ps)[i], name = compile_name(data, p, 0), v = compile_nodes(data, p)[2]; int k = compile_kind(data, p), rank = k != RULE_param ? k - RULE_param + 1 : star ? 1 : 0;
             star |= k != RULE_param;
             if (e->pass == MP_PASS_SCOPE && name != 0) {
                 compile_declare(data, sc, name, ID_INFO_KIND_LOCAL, (byte)(rank << 1 | ID_FLAG_IS_PARAM));
-                sc->scope_flags |= rank == 2 ? MP_SCOPE_FLAG_VARARGS : rank == 3 ? MP_SCOPE_FLAG_VARKEYWORDS : 0;
-                if (rank == 1) sc->num_kwonly_args++; else if (rank == 0) { sc->num_pos_args++; sc->num_def_pos_args += v != 0 ? 1 : 0; }
+                if (rank == 0) { sc->num_pos_args++; sc->num_def_pos_args += v != 0 ? 1 : 0; }
+                else if (rank == 1) sc->num_kwonly_args++; else sc->scope_flags |= rank == 2 ? MP_SCOPE_FLAG_VARARGS : MP_SCOPE_FLAG_VARKEYWORDS;
             }
-            if (k != RULE_param || v == 0) continue;
+            if (v == 0) continue;
             if (!star) { compile_node(data, e, v); n_pos++; continue; }
             if (n_kw++ == 0) { if (n_pos > 0) mp_emit_bc_build(data, e, n_pos, MP_EMIT_BUILD_TUPLE); else mp_emit_bc_load_null(data, e); mp_emit_bc_build(data, e, 0, MP_EMIT_BUILD_MAP); }
             mp_emit_bc_load_const_str(data, e, name); compile_node(data, e, v); mp_emit_bc_store_map(data, e);
         }
         if (n_pos > 0 && n_kw == 0) { mp_emit_bc_build(data, e, n_pos, MP_EMIT_BUILD_TUPLE); mp_emit_bc_load_null(data, e); }
-        for (long i = 0; i < sc->id_info_len && e->pass != MP_PASS_SCOPE; i++)
+        for (long i = 0; i < sc->id_info_len; i++)
             if (sc->id_info[i].kind == ID_INFO_KIND_FREE) { var o = scope_find(data, e->scope, sc->id_info[i].qst); mp_emit_bc_load_local(data, e, o->qst, o->local_num, MP_EMIT_IDOP_LOCAL_FAST); n_closed++; }
         mp_emit_bc_make_closure(data, e, sc, n_closed, n_pos, n_kw);
     }
@@ -135,11 +127,11 @@ public static unsafe partial class Globals {
         else if (lk == MP_PARSE_NODE_STRING) mp_emit_bc_load_const_str(data, e, arg);
         else if (lk == MP_PARSE_NODE_BYTES) mp_emit_bc_load_const_obj(data, e, e->pass == MP_PASS_EMIT ? mp_obj_new_bytes(data, qstr_data(data, arg, &len), len) : null);
         else if (lk == MP_PARSE_NODE_TOKEN) mp_emit_bc_load_const_tok(data, e, (int)arg);
-        if (pn == 0 || MP_PARSE_NODE_IS_LEAF(pn)) return;
+        if (!MP_PARSE_NODE_IS_STRUCT(pn)) return;
         mp_emit_bc_set_source_line(data, e, e->line = MP_PARSE_NODE_STRUCT(pn)->source_line);
         long* n = compile_nodes(data, pn); int count = compile_count(data, pn), rule = compile_kind(data, pn), last = count - 1;
         switch (rule) {
-            case RULE_suite: case RULE_file_input: case RULE_single_input: case RULE_tuple: case RULE_list:
+            case RULE_suite: case RULE_file_input: case RULE_single_input: case RULE_pass: case RULE_tuple: case RULE_list:
                 for (int i = 0; i < count; i++) compile_node(data, e, n[i]);
                 if (rule >= RULE_tuple) mp_emit_bc_build(data, e, count, rule - RULE_tuple + MP_EMIT_BUILD_TUPLE);
                 break;
@@ -150,16 +142,15 @@ public static unsafe partial class Globals {
             case RULE_assign: compile_node(data, e, n[last]); for (int i = 0; i < last; i++) { if (i < last - 1) mp_emit_bc_dup_top(data, e); compile_assign(data, e, n[i], STORE); } break;
             case RULE_augassign:
                 compile_assign(data, e, n[0], LOAD, true); compile_node(data, e, n[2]); mp_emit_bc_binary_op(data, e, (int)MP_PARSE_NODE_LEAF_SMALL_INT(n[1])); compile_assign(data, e, n[0], STORE, true); break;
-            case RULE_pass: break;
             case RULE_break: case RULE_continue:
-                var loop = e->loop; bool b = rule == RULE_break; if (loop.break_label < 0) goto default;
+                var loop = e->loop; bool b = rule == RULE_break; if (loop.break_label == 0) goto default;
                 mp_emit_bc_unwind_jump(data, e, b ? loop.break_label : loop.continue_label, e->exc_depth - loop.except_level | (b ? loop.from_for : 0)); break;
             case RULE_del_stmt: for (int i = 0; i < count; i++) compile_assign(data, e, n[i], DELETE); break;
             case RULE_return_stmt:
                 if (s->kind != SCOPE_FUNCTION) compile_error(data, e, pn, "'return' outside function"u8);
                 compile_or_none(data, e, n[0]); if (e->finally_depth == 0) { mp_emit_bc_return_value(data, e); break; }
-                compile_id(data, e, MP_QSTR__lt_module_gt_, STORE); mp_emit_bc_unwind_jump(data, e, e->return_label, e->exc_depth); break;
-            case RULE_raise_stmt: compile_two(data, e, n[0], n[1]); mp_emit_bc_raise_varargs(data, e, n[1] != 0 ? 2 : n[0] != 0 ? 1 : 0); break;
+                compile_id(data, e, MP_QSTR__lt_module_gt_, STORE); mp_emit_bc_unwind_jump(data, e, 0, e->exc_depth); break;
+            case RULE_raise_stmt: compile_two(data, e, pn); mp_emit_bc_raise_varargs(data, e, n[1] != 0 ? 2 : n[0] != 0 ? 1 : 0); break;
             case RULE_global_stmt: case RULE_nonlocal_stmt:
                 bool g = rule == RULE_global_stmt;
                 for (int i = 0; i < count && e->pass == MP_PASS_SCOPE; i++) {
@@ -168,15 +159,15 @@ public static unsafe partial class Globals {
                 }
                 break;
             case RULE_assert_stmt:
-                compile_label(data, e, 1); compile_node(data, e, n[0]); mp_emit_bc_pop_jump_if(data, e, 1, l1); mp_emit_bc_load_global(data, e, MP_QSTR_AssertionError, MP_EMIT_IDOP_GLOBAL_GLOBAL);
+                e->next_label++; compile_node(data, e, n[0]); mp_emit_bc_pop_jump_if(data, e, 1, l1); mp_emit_bc_load_global(data, e, MP_QSTR_AssertionError, MP_EMIT_IDOP_GLOBAL_GLOBAL);
                 if (n[1] != 0) { compile_node(data, e, n[1]); mp_emit_bc_call_function(data, e, 1, 0, 0); }
                 mp_emit_bc_raise_varargs(data, e, 1); mp_emit_bc_label_assign(data, e, l1); break;
-            case RULE_import_name: for (int i = 0; i < count; i++) compile_import_name(data, e, n[i]); break;
+            case RULE_import_name: for (int i = 0; i < count; i++) compile_import_name(data, e, n[i], MP_EMIT_IMPORT_NAME); break;
             case RULE_import_from: compile_import_from(data, e, n, count); break;
             case RULE_if_stmt: case RULE_cond_expr:
-                int c = rule == RULE_cond_expr ? 1 : 0; compile_label(data, e, 1); // a conditional expression is (body, test, else)
+                int c = rule == RULE_cond_expr ? 1 : 0; e->next_label++; // a conditional expression is (body, test, else)
                 for (int i = 0; i < last; i += 2) {
-                    l2 = compile_label(data, e, 1); compile_node(data, e, n[i + c]); mp_emit_bc_pop_jump_if(data, e, 0, l2); compile_node(data, e, n[i + 1 - c]);
+                    l2 = e->next_label++; compile_node(data, e, n[i + c]); mp_emit_bc_pop_jump_if(data, e, 0, l2); compile_node(data, e, n[i + 1 - c]);
                     if (i + 2 < count) mp_emit_bc_jump(data, e, l1);
                     mp_emit_bc_label_assign(data, e, l2); mp_emit_bc_adjust_stack_size(data, e, -c);
                 }
@@ -191,10 +182,10 @@ public static unsafe partial class Globals {
                 mp_emit_bc_load_const_str(data, e, compile_name(data, pn, 0)); compile_call_args(data, e, n[1], 2, false); compile_id(data, e, compile_name(data, pn, 0), STORE); break;
             case RULE_lambdef: compile_make_function(data, e, pn, SCOPE_LAMBDA, n[0]); break;
             case RULE_or_test: case RULE_and_test:
-                compile_label(data, e, 1); for (int i = 0; i < last; i++) { compile_node(data, e, n[i]); mp_emit_bc_jump_if_or_pop(data, e, (byte)(rule == RULE_or_test ? 1 : 0), l1); }
+                e->next_label++; for (int i = 0; i < last; i++) { compile_node(data, e, n[i]); mp_emit_bc_jump_if_or_pop(data, e, (byte)(rule == RULE_or_test ? 1 : 0), l1); }
                 compile_node(data, e, n[last]); mp_emit_bc_label_assign(data, e, l1); break;
             case RULE_binary_op: case RULE_comparison:
-                if (count > 3) compile_label(data, e, 2);
+                if (count > 3) e->next_label += 2;
                 compile_node(data, e, n[0]);
                 for (int i = 1; i < count; i += 2) {
                     compile_node(data, e, n[i + 1]); if (i < count - 2) { mp_emit_bc_dup_top(data, e); mp_emit_bc_rot_three(data, e); }
@@ -206,14 +197,19 @@ public static unsafe partial class Globals {
                 compile_node(data, e, n[last]); mp_emit_bc_unary_op(data, e, rule == RULE_not_test ? MP_UNARY_OP_NOT : (int)MP_PARSE_NODE_LEAF_SMALL_INT(n[0])); break;
             case RULE_yield_expr: case RULE_yield_from:
                 if (!compile_is_function(data, s)) compile_error(data, e, pn, "'yield' outside function"u8);
-                s->scope_flags |= MP_SCOPE_FLAG_GENERATOR; compile_or_none(data, e, n[0]); bool from = rule == RULE_yield_from;
-                if (from) { mp_emit_bc_get_iter(data, e, 0); compile_none(data, e); }
-                mp_emit_bc_yield(data, e, from ? MP_EMIT_YIELD_FROM : MP_EMIT_YIELD_VALUE); break;
-            case RULE_dict: mp_emit_bc_build(data, e, count, MP_EMIT_BUILD_MAP); for (int i = 0; i < count; i++) { compile_pair(data, e, n[i]); mp_emit_bc_store_map(data, e); } break;
+                s->scope_flags |= MP_SCOPE_FLAG_GENERATOR; compile_or_none(data, e, n[0]);
+                if (rule == RULE_yield_from) { mp_emit_bc_get_iter(data, e, 0); compile_none(data, e); }
+                mp_emit_bc_yield(data, e, rule - RULE_yield_expr + MP_EMIT_YIELD_VALUE); break;
+            case RULE_dict: mp_emit_bc_build(data, e, count, MP_EMIT_BUILD_MAP); for (int i = 0; i < count; i++) { compile_two(data, e, n[i]); mp_emit_bc_store_map(data, e); } break;
             case RULE_list_comp: case RULE_generator: case RULE_dict_comp:
                 compile_make_function(data, e, pn, rule == RULE_list_comp ? SCOPE_LIST_COMP : rule == RULE_dict_comp ? SCOPE_DICT_COMP : SCOPE_GEN_EXPR, 0);
                 compile_node(data, e, compile_nodes(data, n[1])[1]); mp_emit_bc_get_iter(data, e, 0); mp_emit_bc_call_function(data, e, 1, 0, 0); break;
-            case RULE_call: compile_call(data, e, n[0], n[1]); break;
+            case RULE_call:
+                bool method = compile_kind(data, n[0]) == RULE_attr; long target = method ? compile_nodes(data, n[0])[0] : n[0]; long* t = compile_nodes(data, target);
+                bool super = s->kind == SCOPE_FUNCTION && s->num_pos_args > 0 && compile_kind(data, target) == RULE_call && t[0] == mp_parse_node_new_leaf(MP_PARSE_NODE_ID, MP_QSTR_super) && compile_count(data, t[1]) == 0;
+                if (super) { compile_id(data, e, MP_QSTR___class__, LOAD); compile_id(data, e, s->id_info[0].qst, LOAD); } else compile_node(data, e, target);
+                if (method) mp_emit_bc_load_method(data, e, compile_name(data, n[0], 1), (byte)(super ? 1 : 0));
+                compile_call_args(data, e, n[1], 0, method); break;
             case RULE_attr: case RULE_subscript: compile_assign(data, e, pn, LOAD); break;
             case RULE_slice: compile_or_none(data, e, n[0]); compile_or_none(data, e, n[1]); compile_node(data, e, n[2]); mp_emit_bc_build(data, e, n[2] != 0 ? 3 : 2, MP_EMIT_BUILD_SLICE); break;
             case RULE_const_object: mp_emit_bc_load_const_obj(data, e, (byte*)n[0]); break;
@@ -230,7 +226,7 @@ public static unsafe partial class Globals {
             mp_emit_bc_attr(data, e, compile_name(data, pn, 1), op);
         }
         else if (rule == RULE_subscript) {
-            if (eval) compile_two(data, e, n[0], n[1]);
+            if (eval) compile_two(data, e, pn);
             if (aug) { if (op == LOAD) mp_emit_bc_dup_top_two(data, e); else mp_emit_bc_rot_three(data, e); }
             mp_emit_bc_subscr(data, e, op);
         }
@@ -242,13 +238,6 @@ public static unsafe partial class Globals {
         }
         else compile_error(data, e, pn, "can't assign to expression"u8);
     }
-    static void compile_call(GlobalData* data, emit_t* e, long callee, long args) {
-        bool method = compile_kind(data, callee) == RULE_attr; long target = method ? compile_nodes(data, callee)[0] : callee; long* t = compile_nodes(data, target);
-        bool super = e->first_param != 0 && compile_kind(data, target) == RULE_call && t[0] == mp_parse_node_new_leaf(MP_PARSE_NODE_ID, MP_QSTR_super) && compile_count(data, t[1]) == 0;
-        if (super) { compile_id(data, e, MP_QSTR___class__, LOAD); compile_id(data, e, e->first_param, LOAD); } else compile_node(data, e, target);
-        if (method) mp_emit_bc_load_method(data, e, compile_name(data, callee, 1), (byte)(super ? 1 : 0));
-        compile_call_args(data, e, args, 0, method);
-    }
     static void compile_call_args(GlobalData* data, emit_t* e, long args, long n_pos, bool method) {
         long n_kw = 0, star = 0, dstar = 0;
         for (int i = 0; i < compile_count(data, args); i++) {
@@ -259,7 +248,7 @@ public static unsafe partial class Globals {
             else { compile_node(data, e, a); n_pos++; }
         }
         if ((star | dstar) != 0) foreach (var a in stackalloc[] { star, dstar }) if (a == 0) mp_emit_bc_load_null(data, e); else compile_node(data, e, a);
-        if (method) mp_emit_bc_call_method(data, e, n_pos, n_kw, star | dstar); else mp_emit_bc_call_function(data, e, n_pos, n_kw, star | dstar);
+        emit_call(data, e, n_pos, n_kw, star | dstar, method ? 1 : 0);
     }
     static void compile_comp_for(GlobalData* data, emit_t* e, long pn, long element, long depth) {
         long* n = compile_nodes(data, pn); long top = compile_label(data, e, 2), next = n[2]; int k = e->scope->kind;
@@ -268,8 +257,8 @@ public static unsafe partial class Globals {
         for (; compile_kind(data, next) == RULE_comp_if; next = compile_nodes(data, next)[1]) { compile_node(data, e, compile_nodes(data, next)[0]); mp_emit_bc_pop_jump_if(data, e, 0, top); }
         if (next != 0) compile_comp_for(data, e, next, element, depth + 1);
         else {
-            if (k == SCOPE_DICT_COMP) compile_pair(data, e, element); else compile_node(data, e, element);
-            if (k == SCOPE_GEN_EXPR) { mp_emit_bc_yield(data, e, MP_EMIT_YIELD_VALUE); mp_emit_bc_pop_top(data, e); } else mp_emit_bc_store_comp(data, e, k == SCOPE_DICT_COMP ? MP_EMIT_BUILD_MAP : MP_EMIT_BUILD_LIST, depth);
+            if (k == SCOPE_DICT_COMP) compile_two(data, e, element); else compile_node(data, e, element);
+            if (k == SCOPE_GEN_EXPR) { mp_emit_bc_yield(data, e, MP_EMIT_YIELD_VALUE); mp_emit_bc_pop_top(data, e); } else mp_emit_bc_store_comp(data, e, k - SCOPE_LIST_COMP + MP_EMIT_BUILD_LIST, depth);
         }
         mp_emit_bc_jump(data, e, top); mp_emit_bc_label_assign(data, e, top + 1); mp_emit_bc_for_iter_end(data, e);
     }
@@ -291,7 +280,7 @@ public static unsafe partial class Globals {
         if (count > 3) {
             mp_emit_bc_pop_block(data, e); mp_emit_bc_jump(data, e, fin + 2); mp_emit_bc_label_assign(data, e, fin + 1); mp_emit_bc_start_except_handler(data, e);
             for (int i = 3; i < count; i++) {
-                long* c = compile_nodes(data, n[i]); long next = compile_label(data, e, 1), name = MP_PARSE_NODE_LEAF_ARG(c[1]); type = c[0];
+                long* c = compile_nodes(data, n[i]); long next = e->next_label++, name = MP_PARSE_NODE_LEAF_ARG(c[1]); type = c[0];
                 if (type != 0) { mp_emit_bc_dup_top(data, e); compile_node(data, e, type); mp_emit_bc_binary_op(data, e, MP_BINARY_OP_EXCEPTION_MATCH); mp_emit_bc_pop_jump_if(data, e, 0, next); }
                 if (name != 0) compile_id(data, e, name, STORE); else mp_emit_bc_pop_top(data, e);
                 compile_node(data, e, c[2]);
@@ -307,13 +296,15 @@ public static unsafe partial class Globals {
     }
     static void compile_with(GlobalData* data, emit_t* e, long* n, int count) {
         if (count == 1) { compile_node(data, e, n[0]); return; }
-        long* item = compile_nodes(data, n[0]); long cleanup = compile_label(data, e, 1); compile_node(data, e, item[0]); mp_emit_bc_setup_block(data, e, cleanup, MP_EMIT_SETUP_BLOCK_WITH); e->finally_depth++;
+        long* item = compile_nodes(data, n[0]); long cleanup = e->next_label++; compile_node(data, e, item[0]); mp_emit_bc_setup_block(data, e, cleanup, MP_EMIT_SETUP_BLOCK_WITH); e->finally_depth++;
         if (item[1] != 0) compile_assign(data, e, item[1], STORE); else mp_emit_bc_pop_top(data, e);
         compile_with(data, e, n + 1, count - 1); mp_emit_bc_pop_block(data, e); e->finally_depth--; mp_emit_bc_with_cleanup(data, e, cleanup); mp_emit_bc_end_finally(data, e);
     }
-    static void compile_import_name(GlobalData* data, emit_t* e, long pn) {
-        long name = compile_name(data, pn, 0), alias = compile_nodes(data, pn)[1], len, i = 0; byte* t = qstr_data(data, name, &len); mp_emit_bc_load_const_small_int(data, e, 0);
-        mp_emit_bc_load_const_tok(data, e, alias != 0 ? MP_TOKEN_KW_TRUE : MP_TOKEN_KW_NONE); mp_emit_bc_import(data, e, name, MP_EMIT_IMPORT_NAME);
+    /// One name of an import or from-import statement.
+    static void compile_import_name(GlobalData* data, emit_t* e, long pn, int kind) {
+        long name = compile_name(data, pn, 0), alias = compile_nodes(data, pn)[1], len, i = 0; byte* t = qstr_data(data, name, &len);
+        if (kind == MP_EMIT_IMPORT_NAME) { mp_emit_bc_load_const_small_int(data, e, 0); mp_emit_bc_load_const_tok(data, e, alias != 0 ? MP_TOKEN_KW_TRUE : MP_TOKEN_KW_NONE); }
+        mp_emit_bc_import(data, e, name, kind);
         while (i < len && t[i] != '.') i++;
         compile_id(data, e, alias != 0 ? MP_PARSE_NODE_LEAF_ARG(alias) : qstr_from_strn(data, t, i), STORE);
     }
@@ -321,11 +312,7 @@ public static unsafe partial class Globals {
         bool star = MP_PARSE_NODE_IS_LEAF(n[2]); compile_node(data, e, n[0]);
         for (int i = 2; i < count; i++) mp_emit_bc_load_const_str(data, e, star ? MP_QSTR__star_ : compile_name(data, n[i], 0));
         mp_emit_bc_build(data, e, count - 2, MP_EMIT_BUILD_TUPLE); mp_emit_bc_import(data, e, n[1] == 0 ? MP_QSTR_ : MP_PARSE_NODE_LEAF_ARG(n[1]), MP_EMIT_IMPORT_NAME);
-        if (star) { mp_emit_bc_import(data, e, 0, MP_EMIT_IMPORT_STAR); return; }
-        for (int i = 2; i < count; i++) {
-            long* a = compile_nodes(data, n[i]); mp_emit_bc_import(data, e, MP_PARSE_NODE_LEAF_ARG(a[0]), MP_EMIT_IMPORT_FROM);
-            compile_id(data, e, MP_PARSE_NODE_LEAF_ARG(a[a[1] != 0 ? 1 : 0]), STORE);
-        }
-        mp_emit_bc_pop_top(data, e);
+        if (star) mp_emit_bc_import(data, e, 0, MP_EMIT_IMPORT_STAR);
+        else { for (int i = 2; i < count; i++) compile_import_name(data, e, n[i], MP_EMIT_IMPORT_FROM); mp_emit_bc_pop_top(data, e); }
     }
 }

@@ -26,13 +26,11 @@ public static unsafe partial class Globals {
         MP_BC_UNPACK_EX = 59, MP_BC_MAKE_FUNCTION = 60, MP_BC_MAKE_FUNCTION_DEFARGS = 61, MP_BC_MAKE_CLOSURE = 62, MP_BC_MAKE_CLOSURE_DEFARGS = 63, MP_BC_CALL_FUNCTION = 64,
         MP_BC_CALL_FUNCTION_VAR_KW = 65, MP_BC_CALL_METHOD = 66, MP_BC_CALL_METHOD_VAR_KW = 67, MP_BC_RETURN_VALUE = 68, MP_BC_RAISE_VARARGS = 69, MP_BC_YIELD_VALUE = 70, MP_BC_YIELD_FROM = 71,
         MP_BC_IMPORT_NAME = 72, MP_BC_IMPORT_FROM = 73, MP_BC_IMPORT_STAR = 74;
-    public const int MP_SCOPE_FLAG_VARARGS = 1, MP_SCOPE_FLAG_VARKEYWORDS = 2, MP_SCOPE_FLAG_GENERATOR = 4;
-    public const byte MP_CODE_RESERVED = 1, MP_CODE_BYTECODE = 2;
-    public const int MP_PASS_SCOPE = 1, MP_PASS_SIZE = 2, MP_PASS_EMIT = 3, MP_EMIT_IDOP_LOCAL_FAST = 0, MP_EMIT_IDOP_LOCAL_DEREF = 1,
+    public const int MP_SCOPE_FLAG_VARARGS = 1, MP_SCOPE_FLAG_VARKEYWORDS = 2, MP_SCOPE_FLAG_GENERATOR = 4, MP_CODE_RESERVED = 1, MP_CODE_BYTECODE = 2,
+        MP_PASS_SCOPE = 1, MP_PASS_SIZE = 2, MP_PASS_EMIT = 3, MP_EMIT_IDOP_LOCAL_FAST = 0, MP_EMIT_IDOP_LOCAL_DEREF = 1,
         MP_EMIT_IDOP_GLOBAL_NAME = 0, MP_EMIT_IDOP_GLOBAL_GLOBAL = 1, MP_EMIT_IMPORT_NAME = 0, MP_EMIT_IMPORT_FROM = 1, MP_EMIT_IMPORT_STAR = 2,
         MP_EMIT_BUILD_TUPLE = 0, MP_EMIT_BUILD_LIST = 1, MP_EMIT_BUILD_MAP = 2, MP_EMIT_BUILD_SLICE = 3, MP_EMIT_SETUP_BLOCK_WITH = 0,
-        MP_EMIT_SETUP_BLOCK_EXCEPT = 1, MP_EMIT_SETUP_BLOCK_FINALLY = 2, MP_EMIT_YIELD_VALUE = 0, MP_EMIT_YIELD_FROM = 1;
-    public const long MP_EMIT_BREAK_FROM_FOR = 0x8000;
+        MP_EMIT_SETUP_BLOCK_EXCEPT = 1, MP_EMIT_SETUP_BLOCK_FINALLY = 2, MP_EMIT_YIELD_VALUE = 0, MP_EMIT_YIELD_FROM = 1, MP_EMIT_BREAK_FROM_FOR = 0x8000;
     static void emit_put_uint(GlobalData* data, byte* b, long* p, long v, int more = 0) {
         if (v > 127) emit_put_uint(data, b, p, v >> 7, 0x80);
         if (b != null) b[*p] = (byte)(v & 0x7f | more); ++*p;
@@ -71,10 +69,9 @@ public static unsafe partial class Globals {
     public static void emit_bc_free(GlobalData* data, emit_t* e) { m_free(data, (byte*)e->label_offsets); m_free(data, (byte*)e); }
     public static void mp_emit_bc_start_pass(GlobalData* data, emit_t* e, int pass, scope_t* scope) {
         e->pass = pass; e->scope = scope; e->stack_size = e->exc_depth = e->bytecode_offset = e->line_info_offset = e->last_source_line = e->last_source_line_offset = e->const_table_len = 0;
-        if (pass == MP_PASS_SIZE) e->max_stack_size = e->max_exc_depth = 0;
-        if (pass != MP_PASS_EMIT) return;
-        long n = emit_prelude(data, e, null); e->fun_data = m_malloc(data, n + e->bytecode_size, 0); emit_prelude(data, e, e->fun_data);
-        e->code_base = e->fun_data + n; e->const_table = m_new<long>(data, e->const_table_size + 1);
+        if (pass != MP_PASS_EMIT) { e->max_stack_size = e->max_exc_depth = 0; return; }
+        e->fun_data = m_malloc(data, emit_prelude(data, e, null) + e->bytecode_size, 0); e->code_base = e->fun_data + emit_prelude(data, e, e->fun_data);
+        e->const_table = m_new<long>(data, e->const_table_size + 1);
     }
     public static void mp_emit_bc_end_pass(GlobalData* data, emit_t* e) {
         e->bytecode_size = e->bytecode_offset; e->line_info_size = e->line_info_offset; e->const_table_size = e->const_table_len;

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 namespace CircuitPythonNative;
 public static unsafe partial class Globals
 {

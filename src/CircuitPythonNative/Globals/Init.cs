@@ -1,17 +1,19 @@
-namespace CircuitPythonNative
+global using System;
+global using System.IO;
+global using System.Runtime.InteropServices;
+global using CircuitPythonNative.AnonymousTypes;
+namespace CircuitPythonNative;
+public static unsafe partial class Globals
 {
-    public static unsafe partial class Globals
+    public static void init_globals(GlobalData* data)
     {
-        public static void init_globals(GlobalData* data)
-        {
-            init_text(data);
-            init_memory(data);
-            init_front(data);
-            init_objects_a(data);
-            init_objects_b(data);
-            init_compiler(data);
-            init_vm(data);
-            init_runtime(data);
-        }
+        init_text(data);
+        init_memory(data);
+        init_front(data);
+        init_objects_a(data);
+        init_objects_b(data);
+        init_compiler(data);
+        init_vm(data);
+        init_runtime(data);
     }
 }

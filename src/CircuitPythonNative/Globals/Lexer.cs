@@ -1,5 +1,3 @@
-using System.IO;
-using System;
 namespace CircuitPythonNative;
 public static unsafe partial class Globals
 {
@@ -29,15 +27,12 @@ public static unsafe partial class Globals
     }
     static int reader_mem_readbyte(GlobalData* data, byte* reader) { var m = (mp_reader_mem_t*)reader; return m->cur < m->end ? *m->cur++ : -1; }
     static void reader_mem_close(GlobalData* data, byte* reader) { var m = (mp_reader_mem_t*)reader; if (m->free_len > 0) m_free(data, m->beg); m_free(data, reader); }
-    public static void mp_reader_new_mem(GlobalData* data, mp_reader_t* reader, byte* buf, long len, long free_len)
-    {
-        var m = m_new_obj<mp_reader_mem_t>(data);
-        *m = new() { beg = buf, cur = buf, end = buf + len, free_len = free_len }; *reader = new() { data = (byte*)m, readbyte = &reader_mem_readbyte, close = &reader_mem_close };
-    }
+    public static void mp_reader_new_mem(GlobalData* data, mp_reader_t* reader, byte* buf, long len, long free_len) =>
+        *reader = new() { data = new_object(data, new mp_reader_mem_t { beg = buf, cur = buf, end = buf + len, free_len = free_len }), readbyte = &reader_mem_readbyte, close = &reader_mem_close };
     /// Shifts in the next byte: \r\n and \r become \n, and a missing final \n is added.
-    static void lexer_advance(GlobalData* data, mp_lexer_t* lex, int n = 1)
+    static void lexer_advance(GlobalData* data, mp_lexer_t* lex, int n)
     {
-        for (; n > 0; n--)
+        while (n-- > 0)
         {
             int c = lex->reader.readbyte(data, lex->reader.data), last = lex->last_read;
             if (c == '\n' && last == '\r') c = lex->reader.readbyte(data, lex->reader.data);
@@ -50,11 +45,11 @@ public static unsafe partial class Globals
     }
     static int digit_value(int c) => c is >= '0' and <= '9' ? c - '0' : (c | 0x20) is >= 'a' and <= 'z' ? (c | 0x20) - 'a' + 10 : 36;
     static bool is_name_char(int c) => c == '_' || c >= 0x80 || digit_value(c) < 36;
-    /// The length of the prefix (r, b, u, rb, br) of a string starting here, or -1.
-    static int lexer_string_start(mp_lexer_t* lex)
+    /// Whether a string, maybe with a prefix r, b, u, rb or br, starts here.
+    static bool lexer_string_start(mp_lexer_t* lex)
     {
         int a = lex->chr0 | 0x20;
-        return lex->chr0 is '\'' or '"' ? 0 : a is 'r' or 'b' or 'u' && lex->chr1 is '\'' or '"' ? 1 : (a ^ (lex->chr1 | 0x20)) == ('r' ^ 'b') && a is 'r' or 'b' && lex->chr2 is '\'' or '"' ? 2 : -1;
+        return lex->chr0 is '\'' or '"' || a is 'r' or 'b' or 'u' && lex->chr1 is '\'' or '"' || (a ^ (lex->chr1 | 0x20)) == ('r' ^ 'b') && a is 'r' or 'b' && lex->chr2 is '\'' or '"';
     }
     public static void mp_lexer_to_next(GlobalData* data, mp_lexer_t* lex)
     {
@@ -71,10 +66,10 @@ public static unsafe partial class Globals
         long strings()
         {
             long kind = -1;
-            for (int pre; (pre = lexer_string_start(lex)) >= 0; skip_space(lex->nested_bracket_level > 0))
+            for (; lexer_string_start(lex); skip_space(lex->nested_bracket_level > 0))
             {
                 bool raw = false, bytes = false;
-                for (; pre > 0; pre--, advance()) { raw |= (lex->chr0 | 0x20) == 'r'; bytes |= (lex->chr0 | 0x20) == 'b'; }
+                for (; lex->chr0 is not ('\'' or '"'); advance()) { raw |= (lex->chr0 | 0x20) == 'r'; bytes |= (lex->chr0 | 0x20) == 'b'; }
                 if (kind == (bytes ? MP_TOKEN_STRING : MP_TOKEN_BYTES)) return MP_TOKEN_INVALID;
                 kind = bytes ? MP_TOKEN_BYTES : MP_TOKEN_STRING;
                 int q = lex->chr0, n = lex->chr1 == q && lex->chr2 == q ? 3 : 1;
@@ -99,32 +94,31 @@ public static unsafe partial class Globals
             return kind;
         }
         long kind, nest = lex->nested_bracket_level;
-        long* levels = lex->indent_level;
         ref long depth = ref lex->num_indent_level;
         lex->tok_len = 0;
-        bool line_start = lex->tok_kind is MP_TOKEN_NEWLINE or MP_TOKEN_INDENT or MP_TOKEN_DEDENT, at_indent = line_start && nest == 0;
+        bool line_start = lex->tok_kind is >= MP_TOKEN_NEWLINE and <= MP_TOKEN_DEDENT, at_indent = line_start && nest == 0;
         skip_space(line_start || nest > 0);
         lex->tok_line = lex->line;
         int c = lex->chr0;
-        long indent = c == -1 ? 0 : lex->column - 1, top = levels[depth - 1];
+        long indent = c == -1 ? 0 : lex->column - 1, top = lex->indent_level[depth - 1];
         if (at_indent && indent > top)
         {
-            if (depth == lex->alloc_indent_level) lex->indent_level = (long*)m_realloc(data, (byte*)levels, 8 * (lex->alloc_indent_level *= 2));
+            if (depth == lex->alloc_indent_level) lex->indent_level = (long*)m_realloc(data, (byte*)lex->indent_level, 8 * (lex->alloc_indent_level *= 2));
             lex->indent_level[depth++] = indent; kind = MP_TOKEN_INDENT;
         }
-        else if (at_indent && indent < top) kind = levels[--depth - 1] < indent ? MP_TOKEN_DEDENT_MISMATCH : MP_TOKEN_DEDENT;
+        else if (at_indent && indent < top) kind = lex->indent_level[--depth - 1] < indent ? MP_TOKEN_DEDENT_MISMATCH : MP_TOKEN_DEDENT;
         else if (c == -1) kind = MP_TOKEN_END;
         else if (c == '\n') { kind = MP_TOKEN_NEWLINE; advance(); }
-        else if (lexer_string_start(lex) >= 0) kind = strings();
-        else if (is_name_char(c) && digit_value(c) >= 10)
-        {
-            for (; is_name_char(lex->chr0); advance()) add(lex->chr0);
-            int k = lexer_table_find(lexer_keywords, lex->tok_buf, lex->tok_len); kind = k < 0 ? MP_TOKEN_NAME : MP_TOKEN_KW_FALSE + k;
-        }
+        else if (lexer_string_start(lex)) kind = strings();
         else if (digit_value(c) < 10 || c == '.' && digit_value(lex->chr1) < 10)
         {
             bool plain = !(c == '0' && (lex->chr1 | 0x20) is 'x' or 'o' or 'b');
             for (kind = MP_TOKEN_INTEGER; is_name_char(lex->chr0) || lex->chr0 == '.'; advance()) { if (plain && (lex->chr0 | 0x20) is '.' or 'e' or 'j') kind = MP_TOKEN_FLOAT_OR_IMAG; add(lex->chr0); }
+        }
+        else if (is_name_char(c))
+        {
+            for (; is_name_char(lex->chr0); advance()) add(lex->chr0);
+            int k = lexer_table_find(lexer_keywords, lex->tok_buf, lex->tok_len); kind = k < 0 ? MP_TOKEN_NAME : MP_TOKEN_KW_FALSE + k;
         }
         else if (c == '.' && lex->chr1 == '.' && lex->chr2 == '.') { kind = MP_TOKEN_ELLIPSIS; advance(3); }
         else
@@ -151,7 +145,7 @@ public static unsafe partial class Globals
     {
         var path = new string((sbyte*)filename);
         if (!File.Exists(path)) mp_raise_OSError(data, 2);
-        var b = File.ReadAllBytes(path); var buf = m_malloc(data, b.Length + 1, 0); b.CopyTo(new Span<byte>(buf, b.Length));
+        var b = File.ReadAllBytes(path); var buf = m_malloc(data, b.Length + 1, 0); store_static_str(buf, b);
         return mp_lexer_new_from_str_len(data, qstr_from_str(data, filename), buf, b.Length, b.Length + 1);
     }
 }

@@ -1,10 +1,9 @@
-using System;
 namespace CircuitPythonNative;
 /// A view of a dict's keys (kind 0), values (1) or items (2); as its iterator, cur is the next entry.
 public unsafe struct mp_obj_dict_view_t { public _mp_obj_type_t* type; public mp_obj_dict_t* dict; public long kind, cur; }
 public static unsafe partial class Globals
 {
-    static ulong map_hash(GlobalData* data, byte* k) => (ulong)MP_OBJ_SMALL_INT_VALUE(mp_obj_is_small_int(k) ? k : mp_unary_op(data, MP_UNARY_OP_HASH, k));
+    static ulong map_hash(GlobalData* data, byte* k) => (ulong)MP_OBJ_SMALL_INT_VALUE(mp_unary_op(data, MP_UNARY_OP_HASH, k));
     static int* map_index(mp_map_t* m) => (int*)(m->table + m->alloc);
     static long map_probe(GlobalData* data, mp_map_t* m, byte* key, bool compare)
     {
@@ -55,8 +54,7 @@ public static unsafe partial class Globals
         var e = mp_map_lookup(data, &((mp_obj_dict_t*)self)->map, key, kind);
         if (e != null && e->value != null) return e->value;
         if (deflt == null) nlr_jump(data, mp_obj_new_exception_arg1(data, &data->objexcept.mp_type_KeyError, key));
-        if (e != null) e->value = deflt;
-        return deflt;
+        return e != null ? e->value = deflt : deflt;
     }
     static byte* dict_get(GlobalData* data, long n, byte** a) => dict_get_helper(data, a[0], a[1], n > 2 ? a[2] : mp_const_none(data), MP_MAP_LOOKUP);
     static byte* dict_pop(GlobalData* data, long n, byte** a) => dict_get_helper(data, a[0], a[1], n > 2 ? a[2] : null, MP_MAP_LOOKUP_REMOVE_IF_FOUND);
@@ -95,8 +93,9 @@ public static unsafe partial class Globals
     /// A view (or, in ib, an iterator) of kind over a dict, or of the kind of the view o.
     static byte* dict_view(GlobalData* data, byte* o, long kind, mp_obj_iter_buf_t* ib)
     {
-        var v = ib != null ? (mp_obj_dict_view_t*)ib : m_new_obj<mp_obj_dict_view_t>(data); var w = (mp_obj_dict_view_t*)o; bool d = dotnet_obj_is_dict(data, o) != 0;
-        *v = new mp_obj_dict_view_t { type = ib != null ? &data->objdict.mp_type_dict_view_it : &data->objdict.mp_type_dict_view, dict = d ? (mp_obj_dict_t*)o : w->dict, kind = d ? kind : w->kind }; return (byte*)v;
+        var v = ib != null ? (mp_obj_dict_view_t*)ib : m_new_obj<mp_obj_dict_view_t>(data);
+        *v = dotnet_obj_is_dict(data, o) != 0 ? new mp_obj_dict_view_t { dict = (mp_obj_dict_t*)o, kind = kind } : *(mp_obj_dict_view_t*)o;
+        v->type = ib != null ? &data->objdict.mp_type_dict_view_it : &data->objdict.mp_type_dict_view; return (byte*)v;
     }
     static byte* dict_items(GlobalData* data, long n, byte** a) => dict_view(data, a[0], 2, null);
     static byte* dict_keys(GlobalData* data, long n, byte** a) => dict_view(data, a[0], 0, null);
@@ -133,11 +132,8 @@ public static unsafe partial class Globals
         if (op == MP_BINARY_OP_CONTAINS) return mp_obj_new_bool(data, mp_map_lookup(data, m, rhs, MP_MAP_LOOKUP) != null);
         if (op != MP_BINARY_OP_EQUAL) return null;
         bool eq = dotnet_obj_is_dict(data, rhs) != 0 && mp_obj_dict_len(data, rhs) == m->used;
-        for (var e = m->table; eq && e < m->table + m->used; e++)
-        {
-            var f = mp_map_lookup(data, &((mp_obj_dict_t*)rhs)->map, e->key, MP_MAP_LOOKUP);
-            eq = f != null && mp_obj_equal(data, f->value, e->value) != 0;
-        }
+        for (mp_map_elem_t* e = m->table, f; eq && e < m->table + m->used; e++)
+            eq = (f = mp_map_lookup(data, &((mp_obj_dict_t*)rhs)->map, e->key, MP_MAP_LOOKUP)) != null && mp_obj_equal(data, f->value, e->value) != 0;
         return mp_obj_new_bool(data, eq);
     }
     static byte* dict_subscr(GlobalData* data, byte* self, byte* ix, byte* value)
@@ -146,10 +142,12 @@ public static unsafe partial class Globals
         if (value == null) mp_obj_dict_delete(data, self, ix); else mp_obj_dict_store(data, self, ix, value);
         return mp_const_none(data);
     }
-    static byte* op_getitem(GlobalData* data, byte* self, byte* key) => mp_obj_subscr(data, self, key, MP_OBJ_SENTINEL);
-    static byte* op_setitem(GlobalData* data, byte* self, byte* key, byte* value) { mp_obj_subscr(data, self, key, value); return mp_const_none(data); }
+    /// The operator methods work on the native object below an instance, which holds the overrides.
+    static byte* op_native(byte* o) => is_instance(o) ? subobj(o) : o;
+    static byte* op_getitem(GlobalData* data, byte* self, byte* key) => mp_obj_subscr(data, op_native(self), key, MP_OBJ_SENTINEL);
+    static byte* op_setitem(GlobalData* data, byte* self, byte* key, byte* value) { mp_obj_subscr(data, op_native(self), key, value); return mp_const_none(data); }
     static byte* op_delitem(GlobalData* data, byte* self, byte* key) => op_setitem(data, self, key, null);
-    static byte* op_contains(GlobalData* data, byte* self, byte* key) => mp_binary_op(data, MP_BINARY_OP_CONTAINS, self, key);
+    static byte* op_contains(GlobalData* data, byte* self, byte* key) => mp_binary_op(data, MP_BINARY_OP_CONTAINS, op_native(self), key);
     static void init_dict(GlobalData* data)
     {
         var d = &data->objdict; var t = mp_init_type(data, &d->mp_type_dict, MP_QSTR_dict);

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 namespace CircuitPythonNative;
 /// No field points into the pool (it ends at gc_pool_end) but gc_never_free: the whole state is a root.
@@ -123,7 +122,7 @@ public static unsafe partial class Globals
         var t = gc_state(data)->gc_alloc_table_start; *info = default; info->total = gc_state(data)->gc_num_blocks * 16;
         for (long b = 0, n, run = 0; b < info->total / 16; b += n)
             if (t[b] == AT_FREE) { n = 1; info->max_free = Math.Max(info->max_free, ++run); }
-            else { n = gc_block_count(data, b); run = 0; info->used += n * 16; info->max_block = Math.Max(info->max_block, n); info->num_1block += n == 1 ? 1 : 0; info->num_2block += n == 2 ? 1 : 0; }
+            else { n = gc_block_count(data, b); run = 0; info->used += n * 16; info->max_block = Math.Max(info->max_block, n); if (n < 3) (&info->num_1block)[n - 1]++; }
         info->free = info->total - info->used;
     }
     public static void gc_dump_info(GlobalData* data)

@@ -1,7 +1,4 @@
-using CircuitPythonNative.AnonymousTypes;
-using System;
 using System.Runtime.CompilerServices;
-using System.Runtime.InteropServices;
 namespace CircuitPythonNative;
 public static unsafe partial class Globals
 {

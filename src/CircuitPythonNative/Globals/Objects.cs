@@ -1,4 +1,3 @@
-using System;
 namespace CircuitPythonNative;
 public unsafe struct mp_obj_getitem_iter_t { public _mp_obj_type_t* type; public byte* fun, self; public long index; }
 public static unsafe partial class Globals

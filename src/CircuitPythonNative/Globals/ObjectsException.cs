@@ -1,5 +1,3 @@
-using System;
-using System.Runtime.InteropServices;
 namespace CircuitPythonNative;
 public unsafe struct mp_obj_exception_t { public _mp_obj_type_t* type; public long traceback_len; public long* traceback_data; public mp_obj_tuple_t* args; }
 public unsafe partial struct mp_state_ctx_t { public mp_obj_exception_t mp_emergency_exception; }
@@ -24,10 +22,12 @@ public static unsafe partial class Globals
         for (long i = n - 3; i >= 0; i -= 3) mp_printf(data, pr, cstr("  File \"%q\", line %d, in %q\n"u8), v[i], v[i + 1], v[i + 2]);
         mp_obj_print_helper(data, pr, exc, PRINT_EXC); mp_print_str(data, pr, cstr("\n"u8));
     }
-    public static void mp_obj_exception_print(GlobalData* data, mp_print_t* pr, byte* o_in, int kind)
+    public static void mp_obj_exception_print(GlobalData* data, mp_print_t* pr, byte* o_in, int kind) => exception_print(data, pr, o_in, kind, ((mp_obj_base_t*)o_in)->type->name);
+    /// name: of the exception's type, or of the class whose instance holds it as its native part.
+    static void exception_print(GlobalData* data, mp_print_t* pr, byte* o_in, int kind, long name)
     {
         var o = (mp_obj_exception_t*)o_in; var n = o->args->len; bool r = kind == PRINT_REPR;
-        if (kind != PRINT_STR) mp_printf(data, pr, cstr(r && n == 1 ? "%q("u8 : r || n == 0 ? "%q"u8 : "%q: "u8), o->type->name);
+        if (kind != PRINT_STR) mp_printf(data, pr, cstr(r && n == 1 ? "%q("u8 : r || n == 0 ? "%q"u8 : "%q: "u8), name);
         if (r ? n != 1 : n > 1) mp_obj_tuple_print(data, pr, (byte*)o->args, PRINT_REPR);
         else if (n == 1) { mp_obj_print_helper(data, pr, o->args->items, r || o->type == &data->objexcept.mp_type_KeyError ? PRINT_REPR : PRINT_STR); if (r) mp_print_str(data, pr, cstr(")"u8)); }
     }

@@ -13,8 +13,7 @@ public static unsafe partial class Globals {
   }
   /// how: 0 next, 1 send or throw, 2 close (a yield is an error; GeneratorExit or a return end it quietly).
   static byte* gen_resume_and_raise(GlobalData* data, byte* self_in, byte* send_value, byte* throw_value, int how) {
-    byte* ret;
-    int kind = mp_obj_gen_resume(data, self_in, send_value, throw_value, &ret);
+    byte* ret; int kind = mp_obj_gen_resume(data, self_in, send_value, throw_value, &ret);
     if (how == 2 && kind == MP_VM_RETURN_YIELD) mp_raise_RuntimeError(data, translate(data, &data->objgenerator._str_1));
     if (how == 2 && (kind == MP_VM_RETURN_NORMAL || is_exc(data, ret, &data->objexcept.mp_type_GeneratorExit))) return mp_const_none(data);
     if (kind == MP_VM_RETURN_YIELD) return ret;

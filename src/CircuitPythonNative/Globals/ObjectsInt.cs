@@ -1,4 +1,3 @@
-using System;
 using System.Numerics;
 namespace CircuitPythonNative;
 public unsafe struct mp_obj_slice_t { public _mp_obj_type_t* type; public byte* start, stop, step; }
@@ -14,8 +13,7 @@ public static unsafe partial class Globals
         var b = &data->objbool; var bt = &b->mp_type_bool; *bt = *t; mp_init_type(data, bt, MP_QSTR_bool)->print = &const_print;
         bt->make_new = &bool_make_new; bt->parent = t; b->mp_const_false_obj.type = b->mp_const_true_obj.type = bt; b->mp_const_true_obj.value = 1;
         var n = &data->objnone; mp_init_type(data, &n->mp_type_NoneType, MP_QSTR_NoneType)->print = &const_print; n->mp_const_none_obj.type = &n->mp_type_NoneType;
-        var s = &data->objsingleton; mp_init_type(data, &s->mp_type_singleton, MP_QSTR_ellipsis)->print = &const_print;
-        s->mp_const_ellipsis_obj.type = &s->mp_type_singleton; s->mp_const_ellipsis_obj.name = MP_QSTR_Ellipsis;
+        var s = &data->objsingleton; mp_init_type(data, &s->mp_type_singleton, MP_QSTR_ellipsis)->print = &const_print; s->mp_const_ellipsis_obj.type = &s->mp_type_singleton;
         mp_init_type(data, &data->objslice.mp_type_slice, MP_QSTR_slice);
         var r = &data->objrange; t = mp_init_type(data, &r->mp_type_range, MP_QSTR_range);
         t->print = &range_print; t->make_new = &range_make_new; t->unary_op = &range_unary_op; t->subscr = &range_subscr; t->getiter = &range_getiter;
@@ -38,8 +36,7 @@ public static unsafe partial class Globals
         }
         while (k > 0) *--b = prefix[--k];
         if (v < 0) *--b = (byte)'-';
-        *fmt_size = end - b;
-        return b;
+        *fmt_size = end - b; return b;
     }
     public static long mp_int_format_size(GlobalData* data, long num_bits, int @base, byte* prefix, byte comma)
     {
@@ -111,11 +108,11 @@ public static unsafe partial class Globals
         for (long i = 0; i < info.len; i++) v = v << 8 | info.buf[big ? i : info.len - 1 - i];
         return new_int_wide(data, v);
     }
+    /// The names sit 6 bytes apart in the tables.
     static void const_print(GlobalData* data, mp_print_t* print, byte* self_in, int kind)
     {
-        var b = (_mp_obj_bool_t*)self_in; bool json = kind == PRINT_JSON;
-        mp_print_str(data, print, b->type == &data->objsingleton.mp_type_singleton ? qstr_str(data, ((_mp_obj_singleton_t*)self_in)->name) :
-            cstr(b->type != &data->objbool.mp_type_bool ? json ? "null"u8 : "None"u8 : b->value == 0 ? json ? "false"u8 : "False"u8 : json ? "true"u8 : "True"u8));
+        var b = (_mp_obj_bool_t*)self_in; int at = b->type == &data->objbool.mp_type_bool ? 6 * (int)b->value : b->type == &data->objnone.mp_type_NoneType ? 12 : 18;
+        mp_print_str(data, print, cstr((kind == PRINT_JSON ? "false\0true\0 null\0 Ellipsis"u8 : "False\0True\0 None\0 Ellipsis"u8)[at..]));
     }
     static byte* bool_make_new(GlobalData* data, _mp_obj_type_t* type, long n_args, byte** args, mp_map_t* kw_args) { mp_arg_check_num(data, n_args, kw_args, 0, 1, 0); return mp_obj_new_bool(data, n_args == 1 && mp_obj_is_true(data, args[0]) != 0); }
     public static byte* mp_obj_new_slice(GlobalData* data, byte* start, byte* stop, byte* step) { var s = m_new_obj<mp_obj_slice_t>(data); *s = new mp_obj_slice_t { type = &data->objslice.mp_type_slice, start = start, stop = stop, step = step }; return (byte*)s; }
@@ -125,22 +122,21 @@ public static unsafe partial class Globals
         var s = (mp_obj_slice_t*)self_in; byte* none = mp_const_none(data);
         long step = s->step == none ? 1 : mp_obj_get_int(data, s->step), lo = step < 0 ? -1 : 0, hi = step < 0 ? len - 1 : len;
         if (step == 0) value_error(data, "zero step"u8);
-        result->start = s->start == none ? step < 0 ? hi : lo : slice_bound(data, s->start, len, lo, hi);
-        result->stop = s->stop == none ? step < 0 ? lo : hi : slice_bound(data, s->stop, len, lo, hi);
-        result->step = step;
+        *result = new mp_bound_slice_t { start = s->start == none ? step < 0 ? hi : lo : slice_bound(data, s->start, len, lo, hi),
+            stop = s->stop == none ? step < 0 ? lo : hi : slice_bound(data, s->stop, len, lo, hi), step = step };
         return step == 1;
     }
     static long slice_bound(GlobalData* data, byte* o, long len, long lo, long hi) { long i = mp_obj_get_int(data, o); return Math.Clamp(i < 0 ? i + len : i, lo, hi); }
-    static byte* new_range(GlobalData* data, _mp_obj_type_t* type, long start, long stop, long step, mp_obj_iter_buf_t* iter_buf)
+    static byte* new_range(GlobalData* data, _mp_obj_type_t* type, long start, long stop, long step)
     {
         if (step == 0) value_error(data, "zero step"u8);
-        var r = iter_buf != null ? (mp_obj_range_t*)iter_buf : m_new_obj<mp_obj_range_t>(data); *r = new mp_obj_range_t { type = type, start = start, stop = stop, step = step };
+        var r = m_new_obj<mp_obj_range_t>(data); *r = new mp_obj_range_t { type = type, start = start, stop = stop, step = step };
         return (byte*)r;
     }
     static byte* range_make_new(GlobalData* data, _mp_obj_type_t* type, long n_args, byte** args, mp_map_t* kw_args)
     {
         mp_arg_check_num(data, n_args, kw_args, 1, 3, 0);
-        return new_range(data, type, n_args > 1 ? mp_obj_get_int(data, args[0]) : 0, mp_obj_get_int(data, args[n_args > 1 ? 1 : 0]), n_args > 2 ? mp_obj_get_int(data, args[2]) : 1, null);
+        return new_range(data, type, n_args > 1 ? mp_obj_get_int(data, args[0]) : 0, mp_obj_get_int(data, args[n_args > 1 ? 1 : 0]), n_args > 2 ? mp_obj_get_int(data, args[2]) : 1);
     }
     static long range_len(mp_obj_range_t* r) => Math.Max(0, (r->stop - r->start + r->step - Math.Sign(r->step)) / r->step);
     static void range_print(GlobalData* data, mp_print_t* print, byte* self_in, int kind) { var r = (mp_obj_range_t*)self_in; mp_printf(data, print, cstr(r->step == 1 ? "range(%d, %d)"u8 : "range(%d, %d, %d)"u8), r->start, r->stop, r->step); }
@@ -152,8 +148,8 @@ public static unsafe partial class Globals
         if (value != MP_OBJ_SENTINEL) return null;
         if (!mp_obj_is_type(index, &data->objslice.mp_type_slice)) return MP_OBJ_NEW_SMALL_INT(r->start + mp_get_index(data, r->type, range_len(r), index, 0) * r->step);
         mp_obj_slice_indices(data, index, range_len(r), &b);
-        return new_range(data, r->type, r->start + b.start * r->step, r->start + b.stop * r->step, r->step * b.step, null);
+        return new_range(data, r->type, r->start + b.start * r->step, r->start + b.stop * r->step, r->step * b.step);
     }
-    static byte* range_getiter(GlobalData* data, byte* self_in, mp_obj_iter_buf_t* iter_buf) { var r = (mp_obj_range_t*)self_in; return new_range(data, &data->objrange.mp_type_range_it, r->start, r->stop, r->step, iter_buf); }
+    static byte* range_getiter(GlobalData* data, byte* self_in, mp_obj_iter_buf_t* iter_buf) { var r = (mp_obj_range_t*)iter_buf; *r = *(mp_obj_range_t*)self_in; r->type = &data->objrange.mp_type_range_it; return (byte*)r; }
     static byte* range_it_iternext(GlobalData* data, byte* self_in) { var r = (mp_obj_range_t*)self_in; return (r->step > 0 ? r->start >= r->stop : r->start <= r->stop) ? MP_OBJ_STOP_ITERATION : MP_OBJ_NEW_SMALL_INT((r->start += r->step) - r->step); }
 }

@@ -1,4 +1,3 @@
-using System;
 namespace CircuitPythonNative;
 public static unsafe partial class Globals
 {
@@ -14,7 +13,7 @@ public static unsafe partial class Globals
         init_locals(data, &l->mp_type_list, &l->list_locals_dict, l->list_locals_table, l->list_methods, "count index append clear copy extend insert pop remove reverse sort",
             [0x22, 0x42, 0x22, 0x11, 0x11, 0x22, 0x33, 0x21, 0x22, 0x11, 0x111], [&seq_count, &seq_index, &list_append, &list_clear, &list_copy, &list_extend, &list_insert, &list_pop,
             &list_remove, &list_reverse, (delegate*<GlobalData*, long, byte**, byte*>)(delegate*<GlobalData*, long, byte**, mp_map_t*, byte*>)&mp_obj_list_sort]);
-        t->mp_type_tuple.locals_dict = mp_init_fixed_dict(data, &t->tuple_locals_dict, (_mp_rom_map_elem_t*)l->list_locals_table, 2);
+        y->locals_dict = mp_init_fixed_dict(data, &t->tuple_locals_dict, (_mp_rom_map_elem_t*)l->list_locals_table, 2);
     }
     static bool is_list(GlobalData* data, byte* o) => mp_obj_is_type(o, &data->objlist.mp_type_list);
     static byte** seq_items(GlobalData* data, byte* o, long* len) { byte** items; mp_obj_get_array(data, o, len, &items); return items; }
@@ -70,14 +69,14 @@ public static unsafe partial class Globals
         l->len = len;
     }
     public static void mp_obj_list_init(GlobalData* data, mp_obj_list_t* o, long n) =>
-        *o = new mp_obj_list_t { type = &data->objlist.mp_type_list, alloc = Math.Max(n, 4), len = n, items = (byte**)m_malloc0(data, 8 * Math.Max(n, 4), 0) };
+        *o = new() { type = &data->objlist.mp_type_list, alloc = Math.Max(n, 4), len = n, items = (byte**)m_malloc0(data, 8 * Math.Max(n, 4), 0) };
     public static byte* mp_obj_new_list(GlobalData* data, long n, byte** items)
     {
         var o = m_new_obj<mp_obj_list_t>(data); mp_obj_list_init(data, o, n);
         if (items != null) Buffer.MemoryCopy(items, o->items, n * 8, n * 8);
         return (byte*)o;
     }
-    public static void mp_obj_list_get(GlobalData* data, byte* self, long* len, byte*** items) { *len = ((mp_obj_list_t*)self)->len; *items = ((mp_obj_list_t*)self)->items; }
+    public static void mp_obj_list_get(GlobalData* data, byte* self, long* len, byte*** items) { var l = (mp_obj_list_t*)self; *len = l->len; *items = l->items; }
     public static void mp_obj_list_set_len(GlobalData* data, byte* self, long len) => ((mp_obj_list_t*)self)->len = len;
     public static void mp_obj_list_store(GlobalData* data, byte* self, byte* ix, byte* value) { var l = (mp_obj_list_t*)self; l->items[mp_get_index(data, l->type, l->len, ix, 0)] = value; }
     static byte* list_extend(GlobalData* data, long n, byte** a)
@@ -140,7 +139,7 @@ public static unsafe partial class Globals
         if (op == MP_BINARY_OP_CONTAINS) return mp_obj_new_bool(data, mp_seq_count_obj(data, a1, n1, rhs) != MP_OBJ_NEW_SMALL_INT(0));
         var a = stackalloc byte*[] { list && op == MP_BINARY_OP_INPLACE_ADD ? lhs : mp_obj_new_list(data, 0, null), lhs };
         bool mul = (op == MP_BINARY_OP_MULTIPLY || op == MP_BINARY_OP_INPLACE_MULTIPLY) && mp_obj_get_int_maybe(data, rhs, &times) != 0;
-        if (!mul && a[0] != lhs && (list != is_list(data, rhs) || mp_obj_get_type(data, rhs)->subscr != data->objtuple.mp_type_tuple.subscr)) return op == MP_BINARY_OP_EQUAL ? mp_const_false(data) : null;
+        if (!mul && a[0] != lhs && (list != is_list(data, rhs) || mp_obj_get_type(data, rhs)->subscr != data->objtuple.mp_type_tuple.subscr)) return null;
         if (!mul && op != MP_BINARY_OP_ADD && op != MP_BINARY_OP_INPLACE_ADD) return op <= MP_BINARY_OP_NOT_EQUAL ? mp_obj_new_bool(data, mp_seq_cmp_objs(data, op, a1, n1, seq_items(data, rhs, &n2), n2) != 0) : null;
         for (long i = a[0] == lhs ? 1 : 0; i < (mul ? times : 2); i++) { a[1] = mul || i == 0 ? lhs : rhs; list_extend(data, 2, a); }
         return seq_result(data, a[0], list);
@@ -172,7 +171,7 @@ public static unsafe partial class Globals
         return mp_const_none(data);
     }
     public static byte* mp_obj_tuple_getiter(GlobalData* data, byte* o, mp_obj_iter_buf_t* ib) => mp_obj_new_generic_iterator(data, o, ib);
-    public static void mp_obj_tuple_get(GlobalData* data, byte* self, long* len, byte*** items) { *len = ((mp_obj_tuple_t*)self)->len; *items = &((mp_obj_tuple_t*)self)->items; }
+    public static void mp_obj_tuple_get(GlobalData* data, byte* self, long* len, byte*** items) { var t = (mp_obj_tuple_t*)self; *len = t->len; *items = &t->items; }
     public static void mp_obj_tuple_del(GlobalData* data, byte* self) => m_free(data, self);
     public static long mp_seq_multiply_len(GlobalData* data, long item_sz, long len)
     {

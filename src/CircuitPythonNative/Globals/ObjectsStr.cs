@@ -1,4 +1,3 @@
-using System;
 namespace CircuitPythonNative;
 public unsafe struct mp_obj_str_it_t { public _mp_obj_type_t* type; public delegate*<GlobalData*, byte*, byte*> iternext; public byte* str; public long cur; }
 /// str and bytes: a heap mp_obj_str_t (text NUL-terminated) or, for str, a qstr.
@@ -20,9 +19,10 @@ public static unsafe partial class Globals
             t->locals_dict = mp_init_fixed_dict(data, &s->str_locals_dict + i, m + 1 - i, 23 - i);
         }
     }
-    public static bool mp_obj_is_str_or_bytes(GlobalData* data, byte* o) { var t = mp_obj_get_type(data, o); return t == &data->objstr.mp_type_str || t == &data->objstr.mp_type_bytes; }
+    /// bytes follows str.
+    public static bool mp_obj_is_str_or_bytes(GlobalData* data, byte* o) => (ulong)(mp_obj_get_type(data, o) - &data->objstr.mp_type_str) < 2;
     static bool is_bytes(GlobalData* data, byte* o) => mp_obj_get_type(data, o) == &data->objstr.mp_type_bytes;
-    static byte* str_alloc(GlobalData* data, _mp_obj_type_t* type, long len, byte** buf) { var o = m_new_obj<mp_obj_str_t>(data); *o = new mp_obj_str_t { type = type, len = len, data = *buf = m_new<byte>(data, len + 1) }; return (byte*)o; }
+    static byte* str_alloc(GlobalData* data, _mp_obj_type_t* type, long len, byte** buf) { var o = m_new_obj<mp_obj_str_t>(data); *o = new() { type = type, len = len, data = *buf = m_new<byte>(data, len + 1) }; return (byte*)o; }
     static byte* str_arg(GlobalData* data, byte* arg, _mp_obj_type_t* type, long* len)
     {
         if (mp_obj_get_type(data, arg) != type) raise_for_type(data, "can't convert '%s' object to str implicitly"u8, arg);
@@ -45,12 +45,11 @@ public static unsafe partial class Globals
     public static long mp_obj_str_get_qstr(GlobalData* data, byte* self_in) { long len; return mp_obj_is_qstr(self_in) ? MP_OBJ_QSTR_VALUE(self_in) : qstr_from_strn(data, mp_obj_str_get_data(data, self_in, &len), len); }
     public static byte* mp_obj_str_intern(GlobalData* data, byte* str) => MP_OBJ_NEW_QSTR(mp_obj_str_get_qstr(data, str));
     public static byte* mp_obj_str_intern_checked(GlobalData* data, byte* obj) { long len; str_arg(data, obj, &data->objstr.mp_type_str, &len); return mp_obj_str_intern(data, obj); }
-    public static byte mp_obj_str_equal(GlobalData* data, byte* s1, byte* s2) { long l1, l2; byte* d1 = mp_obj_str_get_data(data, s1, &l1), d2 = mp_obj_str_get_data(data, s2, &l2); return mp_seq_cmp_bytes(data, MP_BINARY_OP_EQUAL, d1, l1, d2, l2); }
+    public static byte mp_obj_str_equal(GlobalData* data, byte* s1, byte* s2) { long l1, l2; return mp_seq_cmp_bytes(data, MP_BINARY_OP_EQUAL, mp_obj_str_get_data(data, s1, &l1), l1, mp_obj_str_get_data(data, s2, &l2), l2); }
     public static long str_offset_to_index(GlobalData* data, _mp_obj_type_t* type, byte* self_data, long self_len, long offset)
     {
-        long n = offset;
-        for (long i = 0; type != &data->objstr.mp_type_bytes && i < offset; i++) n -= (self_data[i] & 0xC0) == 0x80 ? 1 : 0;
-        return n;
+        for (long i = offset; type != &data->objstr.mp_type_bytes && --i >= 0;) offset -= (self_data[i] & 0xC0) == 0x80 ? 1 : 0;
+        return offset;
     }
     public static byte* str_index_to_ptr(GlobalData* data, _mp_obj_type_t* type, byte* self_data, long self_len, byte* index, byte is_slice)
     {
@@ -60,7 +59,8 @@ public static unsafe partial class Globals
     }
     public static byte* find_subbytes(GlobalData* data, byte* haystack, long hlen, byte* needle, long nlen, int direction)
     {
-        ReadOnlySpan<byte> h = new(haystack, (int)Math.Max(hlen, 0)), n = new(needle, (int)nlen); int i = hlen < nlen ? -1 : direction > 0 ? h.IndexOf(n) : h.LastIndexOf(n);
+        if (hlen < nlen) return null;
+        ReadOnlySpan<byte> h = new(haystack, (int)hlen), n = new(needle, (int)nlen); int i = direction > 0 ? h.IndexOf(n) : h.LastIndexOf(n);
         return i < 0 ? null : haystack + i;
     }
     static void str_print(GlobalData* data, mp_print_t* print, byte* self_in, int kind)
@@ -73,7 +73,7 @@ public static unsafe partial class Globals
     /// is_bytes 2: JSON.
     public static void mp_str_print_quoted(GlobalData* data, mp_print_t* print, byte* str_data, long str_len, byte is_bytes)
     {
-        var text = new ReadOnlySpan<byte>(str_data, (int)str_len); byte q = (byte)(text.IndexOf((byte)'\'') >= 0 && text.IndexOf((byte)'"') < 0 || is_bytes == 2 ? '"' : '\'');
+        var text = new ReadOnlySpan<byte>(str_data, (int)str_len); byte q = (byte)(text.Contains((byte)'\'') && !text.Contains((byte)'"') || is_bytes == 2 ? '"' : '\'');
         print->print_strn(data, print->data, &q, 1);
         for (byte* p = str_data; p < str_data + str_len; p++)
         {
@@ -113,18 +113,18 @@ public static unsafe partial class Globals
         if (op == MP_BINARY_OP_ADD) { o = str_alloc(data, type, ll + rl, &buf); Buffer.MemoryCopy(l, buf, ll, ll); Buffer.MemoryCopy(r, buf + ll, rl, rl); return o; }
         return op == MP_BINARY_OP_CONTAINS ? mp_obj_new_bool(data, find_subbytes(data, l, ll, r, rl, 1) != null) : op <= MP_BINARY_OP_NOT_EQUAL ? mp_obj_new_bool(data, mp_seq_cmp_bytes(data, op, l, ll, r, rl) != 0) : null;
     }
+    /// Appends pieces of k characters: all at once for step 1.
     static byte* str_subscr(GlobalData* data, byte* self_in, byte* index, byte* value)
     {
-        var type = mp_obj_get_type(data, self_in); long len; byte* s = mp_obj_str_get_data(data, self_in, &len), p; mp_bound_slice_t b; vstr_t v;
+        var type = mp_obj_get_type(data, self_in); long len, k; byte* s = mp_obj_str_get_data(data, self_in, &len), p; mp_bound_slice_t b; vstr_t v;
         if (value != MP_OBJ_SENTINEL) return null;
         if (!mp_obj_is_type(index, &data->objslice.mp_type_slice)) return str_char_at(data, type, str_index_to_ptr(data, type, s, len, index, 0));
-        if (mp_obj_slice_indices(data, index, str_offset_to_index(data, type, s, len, len), &b)) { p = str_index_to_ptr(data, type, s, len, MP_OBJ_NEW_SMALL_INT(b.start), 1); return mp_obj_new_str_of_type(data, type, p, Math.Max(0, str_index_to_ptr(data, type, s, len, MP_OBJ_NEW_SMALL_INT(b.stop), 1) - p)); }
-        vstr_init(data, &v, 16);
-        for (long i = b.start; b.step > 0 ? i < b.stop : i > b.stop; i += b.step) { p = str_index_to_ptr(data, type, s, len, MP_OBJ_NEW_SMALL_INT(i), 1); vstr_add_strn(data, &v, p, next_char(data, type, p) - p); }
+        k = mp_obj_slice_indices(data, index, str_offset_to_index(data, type, s, len, len), &b) ? b.stop - b.start : 1; vstr_init(data, &v, 16);
+        for (long i = b.start; b.step > 0 ? i < b.stop : i > b.stop; i += b.step * k) { p = str_index_to_ptr(data, type, s, len, MP_OBJ_NEW_SMALL_INT(i), 1); vstr_add_strn(data, &v, p, str_index_to_ptr(data, type, s, len, MP_OBJ_NEW_SMALL_INT(i + k), 1) - p); }
         return mp_obj_new_str_from_vstr(data, type, &v);
     }
     static byte* str_char_at(GlobalData* data, _mp_obj_type_t* type, byte* p) => type == &data->objstr.mp_type_bytes ? MP_OBJ_NEW_SMALL_INT(*p) : mp_obj_new_str(data, p, next_char(data, type, p) - p);
-    static byte* str_getiter(GlobalData* data, byte* self_in, mp_obj_iter_buf_t* iter_buf) { *(mp_obj_str_it_t*)iter_buf = new mp_obj_str_it_t { type = &data->objpolyiter.mp_type_polymorph_iter, iternext = &str_it_iternext, str = self_in }; return (byte*)iter_buf; }
+    static byte* str_getiter(GlobalData* data, byte* self_in, mp_obj_iter_buf_t* iter_buf) { *(mp_obj_str_it_t*)iter_buf = new() { type = &data->objpolyiter.mp_type_polymorph_iter, iternext = &str_it_iternext, str = self_in }; return (byte*)iter_buf; }
     static byte* str_it_iternext(GlobalData* data, byte* self_in)
     {
         var it = (mp_obj_str_it_t*)self_in; var type = mp_obj_get_type(data, it->str); long len; byte* s = mp_obj_str_get_data(data, it->str, &len), p = s + it->cur;
@@ -137,7 +137,7 @@ public static unsafe partial class Globals
     {
         var type = mp_obj_get_type(data, args[0]); long len, sl = 0, max = n_args > 2 ? mp_obj_get_int(data, args[2]) : -1;
         byte* lo = mp_obj_str_get_data(data, args[0], &len), hi = lo + len, sep = null, a = null, list = mp_obj_new_list(data, 0, null);
-        if (n_args > 1 && args[1] != mp_const_none(data) && (sep = str_arg(data, args[1], type, &sl)) != null && sl == 0) value_error(data, "empty separator"u8);
+        if (n_args > 1 && !is_none(data, args[1]) && (sep = str_arg(data, args[1], type, &sl)) != null && sl == 0) value_error(data, "empty separator"u8);
         for (long n = 0; ; n++)
         {
             while (sep == null && lo < hi && unichar_isspace(data, d > 0 ? *lo : hi[-1]) != 0) if (d > 0) lo++; else hi--;
@@ -161,8 +161,8 @@ public static unsafe partial class Globals
     /// kind: 0 find, 1 rfind, 2 index, 3 rindex, 4 count, 5 startswith, 6 endswith.
     static byte* str_finder(GlobalData* data, long n_args, byte** args, int kind)
     {
-        var type = mp_obj_get_type(data, args[0]); long len, nl, n = 0; byte* s = mp_obj_str_get_data(data, args[0], &len), needle = str_arg(data, args[1], type, &nl), p, none = mp_const_none(data);
-        byte* lo = n_args > 2 && args[2] != none ? str_index_to_ptr(data, type, s, len, args[2], 1) : s, hi = n_args > 3 && args[3] != none ? str_index_to_ptr(data, type, s, len, args[3], 1) : s + len;
+        var type = mp_obj_get_type(data, args[0]); long len, nl, n = 0; byte* s = mp_obj_str_get_data(data, args[0], &len), needle = str_arg(data, args[1], type, &nl), p;
+        byte* lo = n_args > 2 && !is_none(data, args[2]) ? str_index_to_ptr(data, type, s, len, args[2], 1) : s, hi = n_args > 3 && !is_none(data, args[3]) ? str_index_to_ptr(data, type, s, len, args[3], 1) : s + len;
         if (kind > 4) return mp_obj_new_bool(data, hi - lo >= nl && e.memcmp(kind == 6 ? hi - nl : lo, needle, nl) == 0);
         if (kind == 4)
         {
@@ -187,8 +187,7 @@ public static unsafe partial class Globals
         for (long n = 0; n != max && (p = find_subbytes(data, lo, top - lo, old, ol, 1)) != null; n++)
         {
             vstr_add_strn(data, &v, lo, p - lo); vstr_add_strn(data, &v, rep, nl); lo = p + ol;
-            if (ol == 0 && p == top) break;
-            if (ol == 0) { lo = next_char(data, type, p); vstr_add_strn(data, &v, p, lo - p); }
+            if (ol == 0) { if (p == top) break; lo = next_char(data, type, p); vstr_add_strn(data, &v, p, lo - p); }
         }
         vstr_add_strn(data, &v, lo, top - lo);
         return mp_obj_new_str_from_vstr(data, type, &v);
@@ -197,7 +196,7 @@ public static unsafe partial class Globals
     static byte* str_strip_sides(GlobalData* data, long n_args, byte** args, int sides)
     {
         var type = mp_obj_get_type(data, args[0]); long len, cl; byte* lo = mp_obj_str_get_data(data, args[0], &len), hi = lo + len;
-        var set = n_args > 1 && args[1] != mp_const_none(data) ? new ReadOnlySpan<byte>(str_arg(data, args[1], type, &cl), (int)cl) : "\t\n\v\f\r "u8;
+        var set = n_args > 1 && !is_none(data, args[1]) ? new ReadOnlySpan<byte>(str_arg(data, args[1], type, &cl), (int)cl) : "\t\n\v\f\r "u8;
         for (; (sides & 1) != 0 && lo < hi && set.IndexOf(*lo) >= 0; lo++) { }
         for (; (sides & 2) != 0 && hi > lo && set.IndexOf(hi[-1]) >= 0; hi--) { }
         return mp_obj_new_str_of_type(data, type, lo, hi - lo);

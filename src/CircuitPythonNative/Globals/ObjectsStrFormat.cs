@@ -1,9 +1,8 @@
-using System;
 namespace CircuitPythonNative;
 public static unsafe partial class Globals
 {
     static void raise_bad_format(GlobalData* data) => value_error(data, "bad format string"u8);
-    static long parse_digits(byte** p, byte* top) { long n = 0; for (; *p < top && **p >= '0' && **p <= '9'; (*p)++) n = n * 10 + **p - '0'; return n; }
+    static long parse_digits(byte** p, byte* top) { long n = 0; for (; *p < top && (uint)(**p - '0') < 10; (*p)++) n = n * 10 + **p - '0'; return n; }
     /// Spec [[fill]align][- + space # 0][width][,][type] at *q; align 1: % form.
     static void format_field(GlobalData* data, mp_print_t* print, byte* value, byte** q, byte* end, int align)
     {
@@ -15,7 +14,7 @@ public static unsafe partial class Globals
         if (p < end && *p == ',') { flags |= PF_FLAG_SHOW_COMMA; p++; }
         if (p < end) type = *p++ == 'i' ? 'd' : p[-1];
         if (type == 0 && align == 1) raise_bad_format(data);
-        bool num = type is 'd' or 'n' or 'x' or 'X' or 'o' or 'b' || type == 0 && mp_obj_is_small_int(value);
+        bool num = "dnxXob"u8.IndexOf((byte)type) >= 0 || type == 0 && mp_obj_is_small_int(value);
         if (num && (flags & 65) == 64) { fill = (byte)'0'; align = '='; }
         flags |= align == '<' || align == 0 && !num ? PF_FLAG_LEFT_ADJUST : align == '^' ? PF_FLAG_CENTER_ADJUST : align == '=' ? PF_FLAG_PAD_AFTER_SIGN : 0; *q = p;
         if (num) { mp_print_mp_int(data, print, value, type switch { 'x' or 'X' => 16, 'o' => 8, 'b' => 2, _ => 10 }, type == 'X' ? 'A' : 'a', flags, fill, (int)width, 0); return; }
@@ -51,7 +50,7 @@ public static unsafe partial class Globals
             for (; end < top && *end != '}'; end++) { }
             if (p[-1] == '}' || end == top) raise_bad_format(data);
             for (; q < end && *q != '!' && *q != ':'; q++) { }
-            if (q == p || *p >= '0' && *p <= '9') value = args[1 + mp_get_index(data, &data->objtuple.mp_type_tuple, n_args - 1, MP_OBJ_NEW_SMALL_INT(q == p ? auto_index++ : parse_digits(&p, q)), 0)];
+            if (q == p || (uint)(*p - '0') < 10) value = args[1 + mp_get_index(data, &data->objtuple.mp_type_tuple, n_args - 1, MP_OBJ_NEW_SMALL_INT(q == p ? auto_index++ : parse_digits(&p, q)), 0)];
             else
             {
                 byte* key = MP_OBJ_NEW_QSTR(qstr_from_strn(data, p, q - p)); mp_map_elem_t* elem = kwargs == null ? null : mp_map_lookup(data, kwargs, key, MP_MAP_LOOKUP);

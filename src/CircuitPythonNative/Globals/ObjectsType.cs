@@ -1,15 +1,12 @@
-using System;
 namespace CircuitPythonNative;
 public unsafe struct mp_obj_instance_t { public _mp_obj_type_t* type; public mp_map_t members; public byte* subobj; }
 /// Also a bound method (fun = the method, obj = its self).
 public unsafe struct mp_obj_static_class_method_t { public _mp_obj_type_t* type; public byte* fun, obj; }
 public static unsafe partial class Globals
 {
-    static readonly long[] unary_op_method_name = { MP_QSTR___pos__, MP_QSTR___neg__, MP_QSTR___invert__, 0, MP_QSTR___bool__, MP_QSTR___len__, MP_QSTR___hash__,
-        MP_QSTR___abs__, MP_QSTR___int__ }, binary_op_method_name = { MP_QSTR___lt__, MP_QSTR___gt__, MP_QSTR___eq__, MP_QSTR___le__, MP_QSTR___ge__,
-        MP_QSTR___ne__, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, MP_QSTR___iadd__, MP_QSTR___isub__, MP_QSTR___imul__, 0, 0, 0, 0, 0, MP_QSTR___or__, MP_QSTR___xor__,
-        MP_QSTR___and__, MP_QSTR___lshift__, MP_QSTR___rshift__, MP_QSTR___add__, MP_QSTR___sub__, MP_QSTR___mul__, 0, MP_QSTR___floordiv__,
-        MP_QSTR___truediv__, MP_QSTR___mod__, MP_QSTR___pow__, 0, MP_QSTR___contains__ };
+    /// Special method names by unary operator, then from 9 on by binary operator ("-": none).
+    static readonly long[] unary_op_method_name = Array.ConvertAll(("pos neg invert - bool len hash abs int lt gt eq le ge ne - - - - - - - - - - iadd isub imul - - - - - or xor and lshift rshift "
+        + "add sub mul - floordiv truediv mod pow - contains").Split(' '), n => n == "-" ? 0 : (long)typeof(Globals).GetField($"MP_QSTR___{n}__").GetValue(null)), binary_op_method_name = unary_op_method_name[9..];
     static void init_type(GlobalData* data)
     {
         var t = &data->objtype;
@@ -19,17 +16,16 @@ public static unsafe partial class Globals
         y->make_new = &object_make_new; y->print = &instance_print;
         t->object_locals_dict_table = entry(MP_QSTR___init__, fun_var(data, &t->object___init___obj, 1, 255, (delegate*<GlobalData*, long, byte**, mp_map_t*, byte*>)&object___init__, 1));
         y->locals_dict = mp_init_fixed_dict(data, &t->object_locals_dict, &t->object_locals_dict_table, 1);
-        mp_init_type(data, &t->mp_type_staticmethod, MP_QSTR_staticmethod)->make_new = &wrapper_make_new;
-        mp_init_type(data, &t->mp_type_classmethod, MP_QSTR_classmethod)->make_new = &wrapper_make_new;
+        mp_init_type(data, &t->mp_type_staticmethod, MP_QSTR_staticmethod)->make_new = mp_init_type(data, &t->mp_type_classmethod, MP_QSTR_classmethod)->make_new = &wrapper_make_new;
         y = mp_init_type(data, &t->mp_type_super, MP_QSTR_super);
         y->make_new = &wrapper_make_new; y->attr = &super_attr;
         mp_init_type(data, &t->mp_type_bound_meth, MP_QSTR_bound_method)->call = &bound_meth_call;
         var p = &data->objproperty;
         mp_init_type(data, &p->mp_type_property, MP_QSTR_property)->make_new = &property_make_new;
-        var q = stackalloc long[] { MP_QSTR_fget, MP_QSTR_fset, MP_QSTR_fdel, MP_QSTR_doc, MP_QSTR_getter, MP_QSTR_setter, MP_QSTR_deleter };
+        var q = stackalloc long[] { MP_QSTR_getter, MP_QSTR_setter, MP_QSTR_deleter };
         var f = stackalloc delegate*<GlobalData*, byte*, byte*, byte*>[] { &property_getter, &property_setter, &property_deleter };
-        for (var i = 0; i < 4; i++) ((_mp_arg_t*)&p->property_make_new_allowed_args)[i] = new _mp_arg_t { qst = (ushort)q[i], flags = MP_ARG_OBJ, defval = mp_const_none(data) };
-        for (var i = 0; i < 3; i++) (&p->property_locals_dict_table)[i] = entry(q[4 + i], fun2(data, &p->property_getter_obj + i, f[i]));
+        for (var i = 0; i < 4; i++) ((_mp_arg_t*)&p->property_make_new_allowed_args)[i] = new _mp_arg_t { qst = (ushort)(MP_QSTR_fget + i), flags = MP_ARG_OBJ, defval = mp_const_none(data) };
+        for (var i = 0; i < 3; i++) (&p->property_locals_dict_table)[i] = entry(q[i], fun2(data, &p->property_getter_obj + i, f[i]));
         p->mp_type_property.locals_dict = mp_init_fixed_dict(data, &p->property_locals_dict, &p->property_locals_dict_table, 3);
     }
     static bool is_class(_mp_obj_type_t* t) => t->make_new == (delegate*<GlobalData*, _mp_obj_type_t*, long, byte**, mp_map_t*, byte*>)&mp_obj_instance_make_new;
@@ -39,9 +35,8 @@ public static unsafe partial class Globals
     static _mp_obj_type_t* base_at(GlobalData* data, _mp_obj_type_t* t, long i) => (_mp_obj_type_t*)(is_tuple(data, t->parent) ? (&((mp_obj_tuple_t*)t->parent)->items)[i] : t->parent);
     static byte* class_lookup(GlobalData* data, _mp_obj_type_t* t, long attr, _mp_obj_type_t** fi = null, int skip = 0)
     {
-        var e = skip > 0 || t->locals_dict == null ? null : mp_map_lookup(data, &t->locals_dict->map, MP_OBJ_NEW_QSTR(attr), MP_MAP_LOOKUP);
-        if (e != null) { if (fi != null) *fi = t; return e->value; }
-        byte* m = null;
+        var m = skip > 0 || t->locals_dict == null ? null : map_value(data, &t->locals_dict->map, attr);
+        if (m != null && fi != null) *fi = t;
         for (long i = 0; m == null && i < n_bases(data, t); i++) m = class_lookup(data, base_at(data, t, i), attr, fi);
         return m;
     }
@@ -83,7 +78,8 @@ public static unsafe partial class Globals
         var r = kind == PRINT_STR ? call_special(data, o, MP_QSTR___str__) : null;
         if (r == null) r = call_special(data, o, MP_QSTR___repr__);
         if (r != null) mp_obj_print_helper(data, print, r, PRINT_STR);
-        else if (is_instance(o) && subobj(o) != null) mp_obj_print_helper(data, print, subobj(o), kind);
+        else if (is_instance(o) && subobj(o) != null)
+            if (mp_obj_is_native_exception_instance(data, subobj(o)) != 0) exception_print(data, print, subobj(o), kind, ((mp_obj_base_t*)o)->type->name); else mp_obj_print_helper(data, print, subobj(o), kind);
         else mp_printf(data, print, cstr("<%s object at %p>"u8), type_name(data, o), (IntPtr)o);
     }
     static byte* instance_unary_op(GlobalData* data, int op, byte* o)
@@ -95,8 +91,8 @@ public static unsafe partial class Globals
     static byte* instance_binary_op(GlobalData* data, int op, byte* lhs, byte* rhs)
     {
         var r = call_special(data, lhs, binary_op_method_name[op], 1, rhs);
-        if (r == null && op >= MP_BINARY_OP_INPLACE_OR && op <= MP_BINARY_OP_INPLACE_POWER) return instance_binary_op(data, op + MP_BINARY_OP_INPLACE_OFFSET, lhs, rhs);
-        return r == null && subobj(lhs) != null ? mp_binary_op(data, op, subobj(lhs), rhs) : r;
+        return r != null ? r : op >= MP_BINARY_OP_INPLACE_OR && op <= MP_BINARY_OP_INPLACE_POWER ? instance_binary_op(data, op + MP_BINARY_OP_INPLACE_OFFSET, lhs, rhs)
+            : subobj(lhs) != null ? mp_binary_op(data, op, subobj(lhs), rhs) : null;
     }
     static void instance_attr(GlobalData* data, byte* o, long attr, byte** d)
     {
@@ -104,7 +100,7 @@ public static unsafe partial class Globals
         var m = class_lookup(data, s->type, attr, &fi);
         if (m != null && mp_obj_is_type(m, &data->objproperty.mp_type_property))
         {
-            var f = mp_obj_property_get(data, m)[d[0] == null ? 0 : d[1] == null ? 2 : 1]; 
+            var f = mp_obj_property_get(data, m)[d[0] == null ? 0 : d[1] == null ? 2 : 1];
             if (f == mp_const_none(data)) mp_raise_AttributeError(data, MP_ERROR_TEXT(data, "can't set attribute"u8));
             var r = d[1] == null ? mp_call_function_1(data, f, o) : mp_call_function_2(data, f, o, d[1]); d[0] = d[0] == null ? r : null;
         }
@@ -116,7 +112,7 @@ public static unsafe partial class Globals
     }
     static byte* instance_subscr(GlobalData* data, byte* o, byte* index, byte* value)
     {
-        var r = call_special(data, o, value == MP_OBJ_SENTINEL ? MP_QSTR___getitem__ : value == null ? MP_QSTR___delitem__ : MP_QSTR___setitem__, value == MP_OBJ_SENTINEL || value == null ? 1 : 2, index, value);
+        var g = value == MP_OBJ_SENTINEL; var r = call_special(data, o, g ? MP_QSTR___getitem__ : value == null ? MP_QSTR___delitem__ : MP_QSTR___setitem__, g || value == null ? 1 : 2, index, value);
         return r == null && subobj(o) != null ? mp_obj_subscr(data, subobj(o), index, value) : r;
     }
     static byte* instance_getiter(GlobalData* data, byte* o, mp_obj_iter_buf_t* buf)
@@ -177,8 +173,9 @@ public static unsafe partial class Globals
     static void super_attr(GlobalData* data, byte* o, long attr, byte** d)
     {
         var s = (mp_obj_static_class_method_t*)o; var fi = &data->objtype.mp_type_object;
-        var m = d[0] != null ? null : class_lookup(data, (_mp_obj_type_t*)s->fun, attr, &fi, 1);
-        if (d[0] == null && m == null && attr == MP_QSTR___init__) m = (byte*)&data->objtype.object___init___obj;
+        if (d[0] != null) return;
+        var m = class_lookup(data, (_mp_obj_type_t*)s->fun, attr, &fi, 1);
+        if (m == null && attr == MP_QSTR___init__) m = (byte*)&data->objtype.object___init___obj;
         if (m != null) mp_convert_member_lookup(data, self_for(data, s->obj, fi), mp_obj_is_type(s->obj, &data->objtype.mp_type_type) ? (_mp_obj_type_t*)s->obj : mp_obj_get_type(data, s->obj), m, d);
     }
     public static void mp_load_super_method(GlobalData* data, long attr, byte** dest)
@@ -198,8 +195,8 @@ public static unsafe partial class Globals
     public static void mp_obj_assert_native_inited(GlobalData* data, byte* native_object) { if (native_object == null) mp_raise_AttributeError(data, MP_ERROR_TEXT(data, "call super().__init__() first"u8)); }
     static byte* property_make_new(GlobalData* data, _mp_obj_type_t* t, long n, byte** args, mp_map_t* kw)
     {
-        var v = stackalloc byte*[4]; mp_arg_parse_all(data, n, args, kw, 4, (_mp_arg_t*)&data->objproperty.property_make_new_allowed_args, (mp_arg_val_t*)v);
-        return new_object(data, new mp_obj_property_t { type = t, getter = v[0], setter = v[1], deleter = v[2] });
+        var v = stackalloc byte*[5]; v[0] = (byte*)t; mp_arg_parse_all(data, n, args, kw, 4, (_mp_arg_t*)&data->objproperty.property_make_new_allowed_args, (mp_arg_val_t*)v + 1);
+        return new_object(data, *(mp_obj_property_t*)v);
     }
     static byte* property_with(GlobalData* data, byte* p, int i, byte* f) { var o = *(mp_obj_property_t*)p; (&o.getter)[i] = f; return new_object(data, o); }
     static byte* property_getter(GlobalData* data, byte* p, byte* f) => property_with(data, p, 0, f);

@@ -1,4 +1,3 @@
-using System;
 using System.Numerics;
 namespace CircuitPythonNative;
 public static unsafe partial class Globals

@@ -1,4 +1,3 @@
-using System;
 using static CircuitPythonNative.Globals.parse_item;
 namespace CircuitPythonNative;
 /// Parse nodes are longs: 0 null; odd: small int pn >> 1 (also MP_BINARY_OP_*/MP_UNARY_OP_* operators); (pn & 3) == 2: leaf of
@@ -37,24 +36,22 @@ public static unsafe partial class Globals
         var s = (mp_parse_node_struct_t*)*pn; bool list = MP_PARSE_NODE_IS_STRUCT(*pn) && (s->kind_num_nodes & 0xff) == pn_kind;
         *nodes = list ? &s->nodes : pn; return list ? s->kind_num_nodes >> 8 : *pn == 0 ? 0 : 1;
     }
-    /// Raises type(message) with a traceback naming the lexer's file and the line of its token (none without a lexer).
     static void mp_lexer_raise(GlobalData* data, mp_lexer_t* lex, _mp_obj_type_t* type, compressed_string_t* message)
     { var exc = mp_obj_new_exception_msg(data, type, message); if (lex != null) mp_obj_exception_add_traceback(data, exc, lex->source_name, lex->tok_line, MP_QSTR__lt_module_gt_); nlr_jump(data, exc); }
     internal enum parse_item { expression, target, subscript, argument, parameter, name, import, dotted_import, with_item, dict_item }
-    /// Levels of MP_TOKEN_OP_PIPE .. MP_TOKEN_OP_PERCENT; rules (+ 64) of MP_TOKEN_KW_ASSERT .. MP_TOKEN_KW_WITH.
-    static ReadOnlySpan<byte> parse_binary_levels => "012334455555"u8;
+    /// The rule (+ 64) of a statement keyword, or 0.
     static int parse_statement_rule(long t) => t is >= MP_TOKEN_KW_ASSERT and <= MP_TOKEN_KW_WITH ? "PI\\J[K@@@@VSNTQ@@@O@@HMLWUY"u8[(int)(t - MP_TOKEN_KW_ASSERT)] - 64 : 0;
-    static bool parse_starts_expression(long t) => t is >= MP_TOKEN_NAME and <= MP_TOKEN_KW_TRUE or >= MP_TOKEN_OP_PLUS and <= MP_TOKEN_OP_STAR
-        or MP_TOKEN_KW_NOT or MP_TOKEN_KW_LAMBDA or MP_TOKEN_OP_TILDE or MP_TOKEN_OP_DBL_STAR or MP_TOKEN_DEL_PAREN_OPEN or MP_TOKEN_DEL_BRACKET_OPEN or MP_TOKEN_DEL_BRACE_OPEN;
-    /// Recursive descent: local functions push finished nodes on p->stack; make() turns the last n into a struct node in a chunk.
+    /// Recursive descent: local functions push finished nodes on p->stack; make() turns the last n into a struct node.
     public static AnonymousTypes.Struct2_i64__mp_parse_chunk_tp mp_parse(GlobalData* data, mp_lexer_t* lex, int input_kind)
     {
         var p = m_new_obj<parser_t>(data); bool comma = false;
         *p = new() { lex = lex, stack_alloc = 16, stack = (long*)m_malloc(data, 128, 0) }; data->mp_state_ctx.parser_state = p;
         long peek() => lex->tok_kind;
         long line() => lex->tok_line;
+        bool parse_starts_expression() => peek() is >= MP_TOKEN_NAME and <= MP_TOKEN_KW_TRUE or >= MP_TOKEN_OP_PLUS and <= MP_TOKEN_OP_STAR
+            or MP_TOKEN_KW_NOT or MP_TOKEN_KW_LAMBDA or MP_TOKEN_OP_TILDE or MP_TOKEN_OP_DBL_STAR or MP_TOKEN_DEL_PAREN_OPEN or MP_TOKEN_DEL_BRACKET_OPEN or MP_TOKEN_DEL_BRACE_OPEN;
         void consume() => mp_lexer_to_next(data, lex);
-        bool accept(long kind) { if (lex->tok_kind != kind) return false; consume(); return true; }
+        bool accept(long kind) { if (peek() != kind) return false; consume(); return true; }
         void expect(long kind) { if (!accept(kind)) error(); }
         void error(bool indent = false)
         {
@@ -63,7 +60,7 @@ public static unsafe partial class Globals
                 MP_ERROR_TEXT(data, indent ? "expected an indented block"u8 : t == MP_TOKEN_INDENT ? "unexpected indent"u8 : t == MP_TOKEN_DEDENT_MISMATCH
                 ? "unindent doesn't match any outer indent level"u8 : t == MP_TOKEN_LONELY_STRING_OPEN ? "unterminated string literal"u8 : "invalid syntax"u8));
         }
-        static long small(long value) => (value << 1) | 1;
+        static long small(long value) => value << 1 | 1;
         long leaf(long kind) => mp_parse_node_new_leaf(kind, qstr_from_strn(data, lex->tok_buf, lex->tok_len));
         void push(long pn) { if (p->stack_len == p->stack_alloc) p->stack = (long*)m_realloc(data, (byte*)p->stack, 8 * (p->stack_alloc *= 2)); p->stack[p->stack_len++] = pn; }
         long pop() => p->stack[--p->stack_len];
@@ -80,41 +77,36 @@ public static unsafe partial class Globals
         long items(parse_item kind)
         {
             long n = 0;
-            for (comma = false; parse_starts_expression(peek()) || kind == subscript && peek() == MP_TOKEN_DEL_COLON; n++) { push(item(kind)); if (!(comma = accept(MP_TOKEN_DEL_COMMA))) return n + 1; }
+            for (comma = false; parse_starts_expression() || kind == subscript && peek() == MP_TOKEN_DEL_COLON; n++) { push(item(kind)); if (!(comma = accept(MP_TOKEN_DEL_COMMA))) return n + 1; }
             return n;
         }
         long item(parse_item kind)
         {
-            long l = line(), x, y;
-            int rule = RULE_param;
+            long l = line(), x;
             switch (kind)
             {
-                case name: if (peek() != MP_TOKEN_NAME) error(); x = leaf(MP_PARSE_NODE_ID); consume(); return x;
+                case name: if (peek() != MP_TOKEN_NAME) error(); return atom();
                 case import or dotted_import or with_item:
                     x = kind == import ? item(name) : kind == with_item ? test() : dotted_name();
                     return node(kind == with_item ? RULE_with_item : RULE_import_as, l, x, !accept(MP_TOKEN_KW_AS) ? 0 : kind == with_item ? binary(0) : item(name));
                 case dict_item: x = test(); expect(MP_TOKEN_DEL_COLON); return node(RULE_dict_item, l, x, test());
-                case parameter:
-                    rule = accept(MP_TOKEN_OP_STAR) ? RULE_param_star : accept(MP_TOKEN_OP_DBL_STAR) ? RULE_param_dstar : rule;
-                    x = rule == RULE_param_star && peek() != MP_TOKEN_NAME ? 0 : item(name);
-                    return node(rule, l, x, 0, test_if(rule == RULE_param && accept(MP_TOKEN_DEL_EQUAL)));
-                case argument:
-                    rule = accept(MP_TOKEN_OP_STAR) ? RULE_arg_star : accept(MP_TOKEN_OP_DBL_STAR) ? RULE_arg_dstar : rule; x = test();
-                    return rule != RULE_param ? node(rule, l, x) : MP_PARSE_NODE_IS_ID(x) && accept(MP_TOKEN_DEL_EQUAL) ? node(RULE_arg_keyword, l, x, test()) : x;
+                case parameter or argument:
+                    int stars = accept(MP_TOKEN_OP_STAR) ? 1 : accept(MP_TOKEN_OP_DBL_STAR) ? 2 : 0;
+                    x = kind == argument ? test() : stars == 1 && peek() != MP_TOKEN_NAME ? 0 : item(name);
+                    if (kind == parameter) return node(RULE_param + stars, l, x, 0, test_if(stars == 0 && accept(MP_TOKEN_DEL_EQUAL)));
+                    return stars > 0 ? node(RULE_arg_star + stars - 1, l, x) : MP_PARSE_NODE_IS_ID(x) && accept(MP_TOKEN_DEL_EQUAL) ? node(RULE_arg_keyword, l, x, test()) : x;
                 case subscript:
                     x = test_if(peek() != MP_TOKEN_DEL_COLON);
-                    if (!accept(MP_TOKEN_DEL_COLON)) return x;
-                    y = test_if(parse_starts_expression(peek()));
-                    return node(RULE_slice, l, x, y, test_if(accept(MP_TOKEN_DEL_COLON) && parse_starts_expression(peek())));
+                    return !accept(MP_TOKEN_DEL_COLON) ? x : node(RULE_slice, l, x, test_if(parse_starts_expression()), test_if(accept(MP_TOKEN_DEL_COLON) && parse_starts_expression()));
                 default: return accept(MP_TOKEN_OP_STAR) ? node(RULE_star_expr, l, binary(0)) : kind == target ? binary(0) : test();
             }
         }
         long dotted_name()
         {
-            byte* t = stackalloc byte[256]; long n = -1;
-            do { if (peek() != MP_TOKEN_NAME || n + lex->tok_len > 254) error(); if (n >= 0) t[n] = (byte)'.'; Buffer.MemoryCopy(lex->tok_buf, t + n + 1, 255, lex->tok_len); n += lex->tok_len + 1; consume(); }
+            byte* t = stackalloc byte[256]; long n = 0;
+            do { if (peek() != MP_TOKEN_NAME || n + lex->tok_len > 255) error(); Buffer.MemoryCopy(lex->tok_buf, t + n, 256, lex->tok_len); n += lex->tok_len; t[n++] = (byte)'.'; consume(); }
             while (accept(MP_TOKEN_DEL_PERIOD));
-            return mp_parse_node_new_leaf(MP_PARSE_NODE_ID, qstr_from_strn(data, t, n));
+            return mp_parse_node_new_leaf(MP_PARSE_NODE_ID, qstr_from_strn(data, t, n - 1));
         }
         long list(parse_item kind) { long l = line(), n = items(kind); if (n == 0) error(); return n == 1 && !comma ? pop() : make(RULE_tuple, n, l); }
         long test()
@@ -150,7 +142,7 @@ public static unsafe partial class Globals
             long l = line(), t = peek(), x, v;
             if (level < 6)
             {
-                for (x = binary(level + 1); (t = peek()) is >= MP_TOKEN_OP_PIPE and <= MP_TOKEN_OP_PERCENT && parse_binary_levels[(int)(t - MP_TOKEN_OP_PIPE)] - '0' == level;)
+                for (x = binary(level + 1); (t = peek()) is >= MP_TOKEN_OP_PIPE and <= MP_TOKEN_OP_PERCENT && "012334455555"u8[(int)(t - MP_TOKEN_OP_PIPE)] - '0' == level;)
                 { consume(); x = node(RULE_binary_op, l, x, small(t - MP_TOKEN_OP_PIPE + MP_BINARY_OP_OR), binary(level + 1)); }
                 return x;
             }
@@ -179,20 +171,19 @@ public static unsafe partial class Globals
         long display(int rule)
         {
             long open = peek(), l, n, x; consume(); l = line();
-            if (rule == RULE_tuple && peek() == MP_TOKEN_KW_YIELD) { x = yield_expression(); expect(open + 1); return x; }
-            n = items(rule == RULE_dict ? dict_item : rule == RULE_arglist ? argument : expression);
-            bool one = n == 1 && !comma;
-            if (one && peek() == MP_TOKEN_KW_FOR) { x = node(rule == RULE_list ? RULE_list_comp : rule == RULE_dict ? RULE_dict_comp : RULE_generator, l, pop(), comp_for()); if (rule == RULE_arglist) x = node(rule, l, x); }
-            else x = one && rule == RULE_tuple ? pop() : make(rule, n, l);
+            if (rule == RULE_tuple && peek() == MP_TOKEN_KW_YIELD) x = yield_expression();
+            else if ((n = items(rule == RULE_dict ? dict_item : rule == RULE_arglist ? argument : expression)) == 1 && !comma && peek() == MP_TOKEN_KW_FOR)
+            { x = node(rule == RULE_list ? RULE_list_comp : rule == RULE_dict ? RULE_dict_comp : RULE_generator, l, pop(), comp_for()); if (rule == RULE_arglist) x = node(rule, l, x); }
+            else x = n == 1 && !comma && rule == RULE_tuple ? pop() : make(rule, n, l);
             expect(open + 1); return x;
         }
         long atom()
         {
             long t = peek(), x = 0, n = lex->tok_len;
             byte* b = lex->tok_buf;
-            if (t == MP_TOKEN_NAME) return item(name);
             if (t is MP_TOKEN_DEL_PAREN_OPEN or MP_TOKEN_DEL_BRACKET_OPEN or MP_TOKEN_DEL_BRACE_OPEN) return display(RULE_tuple + (int)(t - MP_TOKEN_DEL_PAREN_OPEN) / 2);
-            if (t == MP_TOKEN_INTEGER) x = (long)mp_parse_num_integer(data, b, n, 0, lex);
+            if (t == MP_TOKEN_NAME) x = leaf(MP_PARSE_NODE_ID);
+            else if (t == MP_TOKEN_INTEGER) x = (long)mp_parse_num_integer(data, b, n, 0, lex);
             else if (t == MP_TOKEN_FLOAT_OR_IMAG) mp_parse_num_decimal(data, b, n, 1, 0, lex);
             else if (t is >= MP_TOKEN_ELLIPSIS and <= MP_TOKEN_KW_TRUE) x = mp_parse_node_new_leaf(MP_PARSE_NODE_TOKEN, t);
             else if (t != MP_TOKEN_STRING && t != MP_TOKEN_BYTES) error();
@@ -200,21 +191,21 @@ public static unsafe partial class Globals
             else x = node(RULE_const_object, line(), (long)(t == MP_TOKEN_STRING ? mp_obj_new_str(data, b, n) : mp_obj_new_bytes(data, b, n)));
             consume(); return x;
         }
-        long yield_expression() { long l = line(); expect(MP_TOKEN_KW_YIELD); return accept(MP_TOKEN_KW_FROM) ? node(RULE_yield_from, l, test()) : node(RULE_yield_expr, l, list_if()); }
-        long list_if() => parse_starts_expression(peek()) ? list(expression) : 0;
+        long yield_expression() { long l = line(); consume(); return accept(MP_TOKEN_KW_FROM) ? node(RULE_yield_from, l, test()) : node(RULE_yield_expr, l, list_if()); }
+        long list_if() => parse_starts_expression() ? list(expression) : 0;
         long yield_or_list() => peek() == MP_TOKEN_KW_YIELD ? yield_expression() : list(expression);
         long suite()
         {
             expect(MP_TOKEN_DEL_COLON);
-            long l = line(), n = 0;
-            if (!accept(MP_TOKEN_NEWLINE)) n = simple_statements();
+            long l = line(), s0 = p->stack_len;
+            if (!accept(MP_TOKEN_NEWLINE)) simple_statements();
             else if (!accept(MP_TOKEN_INDENT)) error(true);
-            else while (!accept(MP_TOKEN_DEDENT)) n += statement();
-            return make(RULE_suite, n, l);
+            else while (!accept(MP_TOKEN_DEDENT)) statement();
+            return make(RULE_suite, p->stack_len - s0, l);
         }
         long else_suite() => accept(MP_TOKEN_KW_ELSE) ? suite() : 0;
-        int simple_statements() { int n = 0; do push(small_statement()); while (++n > 0 && accept(MP_TOKEN_DEL_SEMICOLON) && peek() != MP_TOKEN_NEWLINE); expect(MP_TOKEN_NEWLINE); return n; }
-        /// One statement without its line end; compound statements only where compound is set.
+        void simple_statements() { do push(small_statement()); while (accept(MP_TOKEN_DEL_SEMICOLON) && peek() != MP_TOKEN_NEWLINE); expect(MP_TOKEN_NEWLINE); }
+        /// One statement without its line end; compound ones only if compound is set.
         long small_statement(bool compound = false)
         {
             long l = line(), t = peek(), s0 = p->stack_len, x, dots = 0;
@@ -222,11 +213,10 @@ public static unsafe partial class Globals
             if (rule != 0) consume();
             switch (compound || rule < RULE_if_stmt ? rule : 0)
             {
-                case RULE_pass or RULE_break or RULE_continue: break;
                 case RULE_del_stmt or RULE_global_stmt or RULE_nonlocal_stmt or RULE_import_name: if (items(rule == RULE_del_stmt ? target : rule == RULE_import_name ? dotted_import : name) == 0) error(); break;
                 case RULE_return_stmt: push(list_if()); break;
                 case RULE_raise_stmt or RULE_assert_stmt:
-                    push(x = test_if(rule == RULE_assert_stmt || parse_starts_expression(peek())));
+                    push(x = test_if(rule == RULE_assert_stmt || parse_starts_expression()));
                     push(test_if(x != 0 && accept(rule == RULE_raise_stmt ? MP_TOKEN_KW_FROM : MP_TOKEN_DEL_COMMA))); break;
                 case RULE_import_from:
                     for (; (t = peek()) is MP_TOKEN_DEL_PERIOD or MP_TOKEN_ELLIPSIS; consume()) dots += t == MP_TOKEN_ELLIPSIS ? 3 : 1;
@@ -242,10 +232,7 @@ public static unsafe partial class Globals
                 case RULE_try_stmt:
                     push(suite()); push(0); push(0);
                     for (long cl = line(), type; accept(MP_TOKEN_KW_EXCEPT); cl = line())
-                    {
-                        type = test_if(peek() != MP_TOKEN_DEL_COLON);
-                        push(node(RULE_except_clause, cl, type, type != 0 && accept(MP_TOKEN_KW_AS) ? item(name) : 0, suite()));
-                    }
+                        push(node(RULE_except_clause, cl, type = test_if(peek() != MP_TOKEN_DEL_COLON), type != 0 && accept(MP_TOKEN_KW_AS) ? item(name) : 0, suite()));
                     long e = else_suite(), f = accept(MP_TOKEN_KW_FINALLY) ? suite() : 0;
                     if (p->stack_len == s0 + 3 && f == 0) error();
                     p->stack[s0 + 1] = e; p->stack[s0 + 2] = f; break;
@@ -254,7 +241,7 @@ public static unsafe partial class Globals
                     push(item(name)); expect(MP_TOKEN_DEL_PAREN_OPEN); push(make(RULE_params, items(parameter), l));
                     expect(MP_TOKEN_DEL_PAREN_CLOSE); push(0); push(suite()); break;
                 case RULE_classdef: push(item(name)); push(peek() == MP_TOKEN_DEL_PAREN_OPEN ? display(RULE_arglist) : 0); push(suite()); break;
-                default:
+                case 0:
                     x = yield_or_list(); t = peek();
                     if (t is >= MP_TOKEN_DEL_PIPE_EQUAL and <= MP_TOKEN_DEL_DBL_STAR_EQUAL) { consume(); return node(RULE_augassign, l, x, small(t - MP_TOKEN_DEL_PIPE_EQUAL + MP_BINARY_OP_INPLACE_OR), yield_or_list()); }
                     for (push(x); accept(MP_TOKEN_DEL_EQUAL);) push(yield_or_list());
@@ -262,13 +249,13 @@ public static unsafe partial class Globals
             }
             return make(rule, p->stack_len - s0, l);
         }
-        int statement() { if (parse_statement_rule(peek()) < RULE_if_stmt) return simple_statements(); push(small_statement(true)); return 1; }
-        long count = 0, start = line();
+        void statement() { if (parse_statement_rule(peek()) < RULE_if_stmt) simple_statements(); else push(small_statement(true)); }
+        long start = line();
         int rule = input_kind == MP_PARSE_SINGLE_INPUT ? RULE_single_input : input_kind == MP_PARSE_EVAL_INPUT ? RULE_eval_input : RULE_file_input;
-        if (rule == RULE_eval_input) { accept(MP_TOKEN_INDENT); push(list(expression)); for (count = 1; accept(MP_TOKEN_NEWLINE) || accept(MP_TOKEN_DEDENT);) { } }
-        else while (peek() != MP_TOKEN_END && (rule == RULE_file_input || count == 0)) count += accept(MP_TOKEN_NEWLINE) ? 0 : statement();
+        if (rule == RULE_eval_input) { accept(MP_TOKEN_INDENT); push(list(expression)); while (accept(MP_TOKEN_NEWLINE) || accept(MP_TOKEN_DEDENT)) { } }
+        else while (peek() != MP_TOKEN_END && (rule == RULE_file_input || p->stack_len == 0)) if (!accept(MP_TOKEN_NEWLINE)) statement();
         if (peek() != MP_TOKEN_END) error();
-        var result = new AnonymousTypes.Struct2_i64__mp_parse_chunk_tp { Integer0 = make(rule, count, start), StructPointer1 = p->chunk };
+        var result = new AnonymousTypes.Struct2_i64__mp_parse_chunk_tp { Integer0 = make(rule, p->stack_len, start), StructPointer1 = p->chunk };
         data->mp_state_ctx.parser_state = null; m_free(data, (byte*)p->stack); m_free(data, (byte*)p); mp_lexer_free(data, lex);
         return result;
     }

@@ -1,7 +1,4 @@
-using System;
-
 namespace CircuitPythonNative;
-
 public static unsafe partial class Globals
 {
     public static int mp_frozen_stat(GlobalData* data, byte* str) => throw new NotImplementedException();

@@ -1,5 +1,3 @@
-using System;
-using System.Runtime.InteropServices;
 namespace CircuitPythonNative;
 public static unsafe partial class Globals
 {
@@ -17,8 +15,7 @@ public static unsafe partial class Globals
     public static int mp_print_str(GlobalData* data, mp_print_t* print, byte* str) => mp_print_strn(data, print, str, e.strlen(str), 0, 0, 0);
     public static int mp_print_strn(GlobalData* data, mp_print_t* print, byte* str, long len, int flags, byte fill, int width)
     {
-        long pad = width, at; for (long i = 0; i < len; i++) if ((str[i] & 0xc0) != 0x80) pad--;
-        pad = Math.Max(pad, 0); at = (flags & PF_FLAG_LEFT_ADJUST) != 0 ? 0 : (flags & PF_FLAG_CENTER_ADJUST) != 0 ? pad / 2 : pad;
+        long pad = Math.Max(width - str_offset_to_index(data, &data->objstr.mp_type_str, str, len, len), 0), at = (flags & PF_FLAG_LEFT_ADJUST) != 0 ? 0 : (flags & PF_FLAG_CENTER_ADJUST) != 0 ? pad / 2 : pad;
         for (long n = 0; n <= pad; n++) { if (n == at) print->print_strn(data, print->data, str, len); if (n < pad) print->print_strn(data, print->data, &fill, 1); }
         return (int)(len + pad);
     }

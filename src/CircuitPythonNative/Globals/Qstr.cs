@@ -1,6 +1,4 @@
-using System;
 using System.Linq;
-using System.Runtime.InteropServices;
 using System.Text;
 namespace CircuitPythonNative;
 public unsafe partial struct mp_state_ctx_t { public qstr_pool_t* qstr_last_pool; public mp_print_t plat_print; }

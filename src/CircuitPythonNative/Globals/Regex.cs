@@ -1,7 +1,4 @@
-using System;
-
 namespace CircuitPythonNative;
-
 public static unsafe partial class Globals
 {
     public static int re1_5_sizecode(GlobalData* data, byte* re) => throw new NotImplementedException();

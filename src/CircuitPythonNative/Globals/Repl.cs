@@ -1,7 +1,4 @@
-using System;
-
 namespace CircuitPythonNative;
-
 public static unsafe partial class Globals
 {
     public static byte mp_repl_continue_with_input(GlobalData* data, byte* input) => throw new NotImplementedException();

@@ -1,4 +1,3 @@
-using System;
 namespace CircuitPythonNative;
 public unsafe partial struct mp_state_ctx_t
 {
@@ -10,7 +9,7 @@ public unsafe partial struct mp_state_ctx_t
 }
 public static unsafe partial class Globals
 {
-    public static void init_runtime(GlobalData* data) { init_type(data); "argument num/types mismatch"u8.CopyTo(new Span<byte>(&data->argcheck._str, 28)); init_module_table(data); init_builtins(data); }
+    public static void init_runtime(GlobalData* data) { init_type(data); store_static_str(&data->argcheck._str, "argument num/types mismatch"u8); init_module_table(data); init_builtins(data); }
     public static mp_obj_dict_t* mp_globals_get(GlobalData* data) => data->mp_state_ctx.dict_globals;
     public static void mp_globals_set(GlobalData* data, mp_obj_dict_t* d) => data->mp_state_ctx.dict_globals = d;
     public static mp_obj_dict_t* mp_locals_get(GlobalData* data) => data->mp_state_ctx.dict_locals;
@@ -32,7 +31,7 @@ public static unsafe partial class Globals
     }
     static byte* map_value(GlobalData* data, mp_map_t* map, long q) { var e = mp_map_lookup(data, map, MP_OBJ_NEW_QSTR(q), MP_MAP_LOOKUP); return e == null ? null : e->value; }
     static byte* dict_lookup(GlobalData* data, mp_obj_dict_t* d, long q) => map_value(data, &d->map, q);
-    static byte* raise_msg(GlobalData* data, _mp_obj_type_t* t, ReadOnlySpan<byte> msg, params object[] args) { mp_raise_msg_varg(data, t, translate(data, cstr(msg)), args); return null; }
+    static byte* raise_msg(GlobalData* data, _mp_obj_type_t* t, ReadOnlySpan<byte> msg, params object[] args) { mp_raise_msg_varg(data, t, MP_ERROR_TEXT(data, msg), args); return null; }
     static byte* type_error(GlobalData* data, ReadOnlySpan<byte> msg, params object[] args) => raise_msg(data, &data->objexcept.mp_type_TypeError, msg, args);
     static byte* value_error(GlobalData* data, ReadOnlySpan<byte> msg, params object[] args) => raise_msg(data, &data->objexcept.mp_type_ValueError, msg, args);
     static IntPtr type_name(GlobalData* data, byte* o) => (IntPtr)mp_obj_get_type_str(data, o);
@@ -40,19 +39,19 @@ public static unsafe partial class Globals
     static byte* not_callable(GlobalData* data, byte* o) => raise_for_type(data, "'%s' object isn't callable"u8, o);
     static byte* not_iterator(GlobalData* data, byte* o) => raise_for_type(data, "'%s' object isn't an iterator"u8, o);
     static bool is_none(GlobalData* data, byte* o) => o == null || o == mp_const_none(data);
-    public static byte* mp_load_name(GlobalData* data, long qst) { var v = dict_lookup(data, data->mp_state_ctx.dict_locals, qst); return v != null ? v : mp_load_global(data, qst); }
+    public static byte* mp_load_name(GlobalData* data, long qst) { var v = dict_lookup(data, mp_locals_get(data), qst); return v != null ? v : mp_load_global(data, qst); }
     public static byte* mp_load_global(GlobalData* data, long qst)
     {
-        var v = dict_lookup(data, data->mp_state_ctx.dict_globals, qst);
+        var v = dict_lookup(data, mp_globals_get(data), qst);
         if (v == null) v = dict_lookup(data, data->modbuiltins.mp_module_builtins.globals, qst);
         return v != null ? v : name_error(data, qst);
     }
     public static byte* mp_load_build_class(GlobalData* data) => (byte*)&data->modbuiltins.mp_builtin___build_class___obj;
-    public static void mp_store_name(GlobalData* data, long qst, byte* obj) => mp_obj_dict_store(data, (byte*)data->mp_state_ctx.dict_locals, MP_OBJ_NEW_QSTR(qst), obj);
-    public static void mp_store_global(GlobalData* data, long qst, byte* obj) => mp_obj_dict_store(data, (byte*)data->mp_state_ctx.dict_globals, MP_OBJ_NEW_QSTR(qst), obj);
+    public static void mp_store_name(GlobalData* data, long qst, byte* obj) => mp_obj_dict_store(data, (byte*)mp_locals_get(data), MP_OBJ_NEW_QSTR(qst), obj);
+    public static void mp_store_global(GlobalData* data, long qst, byte* obj) => mp_obj_dict_store(data, (byte*)mp_globals_get(data), MP_OBJ_NEW_QSTR(qst), obj);
     static void delete_from(GlobalData* data, mp_obj_dict_t* d, long q) { if (mp_map_lookup(data, &d->map, MP_OBJ_NEW_QSTR(q), MP_MAP_LOOKUP_REMOVE_IF_FOUND) == null) name_error(data, q); }
-    public static void mp_delete_name(GlobalData* data, long qst) => delete_from(data, data->mp_state_ctx.dict_locals, qst);
-    public static void mp_delete_global(GlobalData* data, long qst) => delete_from(data, data->mp_state_ctx.dict_globals, qst);
+    public static void mp_delete_name(GlobalData* data, long qst) => delete_from(data, mp_locals_get(data), qst);
+    public static void mp_delete_global(GlobalData* data, long qst) => delete_from(data, mp_globals_get(data), qst);
     public static byte* mp_unary_op(GlobalData* data, int op, byte* arg)
     {
         if (op is MP_UNARY_OP_NOT or MP_UNARY_OP_BOOL) return mp_obj_new_bool(data, (mp_obj_is_true(data, arg) != 0) == (op == MP_UNARY_OP_BOOL));
@@ -126,9 +125,9 @@ public static unsafe partial class Globals
     public static void mp_load_method(GlobalData* data, byte* @base, long attr, byte** d) { mp_load_method_maybe(data, @base, attr, d); if (d[0] == null) attribute_error(data, @base, attr); }
     public static void mp_convert_member_lookup(GlobalData* data, byte* self, _mp_obj_type_t* type, byte* member, byte** d)
     {
-        var t = mp_obj_get_type(data, member);
-        d[0] = t == &data->objtype.mp_type_staticmethod || t == &data->objtype.mp_type_classmethod ? ((mp_obj_static_class_method_t*)member)->fun : member;
-        d[1] = t == &data->objtype.mp_type_classmethod ? (byte*)type : dotnet_obj_is_fun(data, member) != 0 || t == &data->objgenerator.mp_type_gen_wrap ? self : null;
+        var t = mp_obj_get_type(data, member); var o = &data->objtype;
+        d[0] = t == &o->mp_type_staticmethod || t == &o->mp_type_classmethod ? ((mp_obj_static_class_method_t*)member)->fun : member;
+        d[1] = t == &o->mp_type_classmethod ? (byte*)type : dotnet_obj_is_fun(data, member) != 0 || t == &data->objgenerator.mp_type_gen_wrap ? self : null;
     }
     public static void mp_load_method_maybe(GlobalData* data, byte* obj, long attr, byte** d)
     {

@@ -1,7 +1,4 @@
-using System;
-
 namespace CircuitPythonNative;
-
 public static unsafe partial class Globals
 {
     public static long mp_stream_rw(GlobalData* data, byte* stream, byte* buf_, long size, int* errcode, byte flags) => throw new NotImplementedException();

@@ -1,7 +1,4 @@
-using System;
-
 namespace CircuitPythonNative;
-
 public static unsafe partial class Globals
 {
     public static int mp_virtual_pin_read(GlobalData* data, byte* pin) => throw new NotImplementedException();

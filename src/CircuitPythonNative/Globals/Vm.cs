@@ -28,11 +28,11 @@ public static unsafe partial class Globals {
     long np = n_pos_args + n_kwonly_args, n_def = 0, i, q;
     byte* ip = vm_code_info(data, f->bytecode), dict = (scope_flags & MP_SCOPE_FLAG_VARKEYWORDS) != 0 ? fastn[-np - (scope_flags & 1)] : null,
       code = mp_decode_uint(data, &ip) + ip, nm = mp_decode_uint_skip(data, mp_decode_uint_skip(data, ip));
-    for (long k = 0; k < 2 * n_kw; k += 2) {
-      q = mp_obj_str_get_qstr(data, kwargs[k]); ip = nm;
+    for (; n_kw-- > 0; kwargs += 2) {
+      q = mp_obj_str_get_qstr(data, *kwargs); ip = nm;
       for (i = 0; i < np && mp_decode_uint(data, &ip) != q; i++) { }
-      if (i < np && fastn[-i] == null) fastn[-i] = kwargs[k + 1];
-      else if (i == np && dict != null) mp_obj_dict_store(data, dict, MP_OBJ_NEW_QSTR(q), kwargs[k + 1]);
+      if (i < np && fastn[-i] == null) fastn[-i] = kwargs[1];
+      else if (i == np && dict != null) mp_obj_dict_store(data, dict, MP_OBJ_NEW_QSTR(q), kwargs[1]);
       else type_error(data, "unexpected keyword argument '%q'"u8, q);
     }
     byte** def = null;
@@ -128,9 +128,9 @@ public static unsafe partial class Globals {
         *++cs->exc_sp = new mp_exc_stack_t { handler = dest, val_sp = sp, kind = op };
         if (op == MP_BC_SETUP_WITH) { mp_load_method(data, top, MP_QSTR___enter__, t); *++sp = mp_call_method_n_kw(data, 0, 0, t); } break;
       case MP_BC_WITH_CLEANUP:
-        top = *sp; n = top != none && !mp_obj_is_small_int(top) ? 1 : 0;
-        t[0] = sp[-2]; t[1] = sp[-1]; t[2] = t[3] = t[4] = none; if (n != 0) { t[2] = (byte*)mp_obj_get_type(data, top); t[3] = top; }
-        *(sp -= 2) = mp_obj_is_true(data, mp_call_method_n_kw(data, 3, 0, t)) != 0 && n != 0 ? none : top; break;
+        top = *sp; bool x = top != none && !mp_obj_is_small_int(top);
+        t[0] = sp[-2]; t[1] = sp[-1]; t[2] = x ? (byte*)mp_obj_get_type(data, top) : none; t[3] = x ? top : none; t[4] = none;
+        *(sp -= 2) = mp_obj_is_true(data, mp_call_method_n_kw(data, 3, 0, t)) != 0 && x ? none : top; break;
       case MP_BC_POP_BLOCK: case MP_BC_POP_EXCEPT: cs->exc_sp--; break;
       case MP_BC_END_FINALLY:
         if (mp_obj_is_small_int(top = *sp--)) { n = MP_OBJ_SMALL_INT_VALUE(top); ip = vm_unwind(data, cs, &sp, n & 0xff, cs->fun_bc->bytecode + (n >> 8)); }

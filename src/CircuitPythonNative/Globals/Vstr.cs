@@ -1,4 +1,3 @@
-using System;
 namespace CircuitPythonNative;
 public static unsafe partial class Globals
 {

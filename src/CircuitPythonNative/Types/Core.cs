@@ -1,7 +1,3 @@
-using System;
-using System.Runtime.InteropServices;
-using CircuitPythonNative.AnonymousTypes;
-
 namespace CircuitPythonNative;
 public unsafe struct nlr_buf_t { public nlr_buf_t* prev; public byte* ret_val; }
 [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 120)] public unsafe struct _mp_obj_type_t
