@@ -65,7 +65,7 @@ public static unsafe partial class Globals
         }
         long strings()
         {
-            long kind = -1;
+            long kind = -1; byte* u = stackalloc byte[4];
             for (; lexer_string_start(lex); skip_space(lex->nested_bracket_level > 0))
             {
                 bool raw = false, bytes = false;
@@ -86,7 +86,6 @@ public static unsafe partial class Globals
                     if (raw || d == 0) { add('\\'); add(c); continue; }
                     for (; d > 0 && digit_value(lex->chr0) < b; d--, advance()) v = v * b + digit_value(lex->chr0);
                     if (d > 0 && b == 16) return MP_TOKEN_INVALID;
-                    byte* u = stackalloc byte[4];
                     for (int i = 0, m = bytes ? 1 : unichar_to_utf8(data, v, u); i < m; i++) add(bytes ? v : u[i]);
                 }
                 advance(n);
