@@ -16,13 +16,13 @@ public unsafe class CompilerTests
             vm.mp_emit_bc_jump(e, 0); vm.mp_emit_bc_label_assign(e, 0); vm.mp_emit_bc_return_value(e); vm.mp_emit_bc_end_pass(e);
         }
         var rc = scope->raw_code;
-        Assert.Equal(new byte[] { 1, 0, 0, 0, 0, 0, 5, (byte)MP_QSTR__lt_module_gt_, 0x81, 0x34, 0, 1, 0, 4, 5, 34, 0, 0, 68 }, new System.Span<byte>(rc->fun_data, (int)rc->fun_data_len).ToArray());
+        Equal(new byte[] { 1, 0, 0, 0, 0, 0, 5, (byte)MP_QSTR__lt_module_gt_, 0x81, 0x34, 0, 1, 0, 4, 5, 34, 0, 0, 68 }, new System.Span<byte>(rc->fun_data, (int)rc->fun_data_len).ToArray());
     }
     [Fact]
     public void CompilesAll()
     {
         using var vm = Create();
-        Assert.True(Compile(vm, @"import s, a.b as ab
+        True(Compile(vm, @"import s, a.b as ab
 from m import *
 a, *b, c = d; o.a += 1
 def f(a, b=1, *r, c, d=2, **k):
@@ -38,6 +38,6 @@ for i in y:
 with o as h, c(): assert x < 1 < y and not x or z
 y = [i for i in x if i], {k: v for k, v in x}, lambda p, q=2: p, x[::2], f(1, k=2, *a, **k)
 ") != null);
-        Assert.Equal("SyntaxError", Raises(vm, () => Compile(vm, "class C:\n yield 1\n")));
+        Equal("SyntaxError", Raises(vm, () => Compile(vm, "class C:\n yield 1\n")));
     }
 }
