@@ -242,6 +242,7 @@ public static unsafe partial class Globals {
         long n_kw = 0, star = 0, dstar = 0;
         for (int i = 0; i < compile_count(data, args); i++) {
             long a = compile_nodes(data, args)[i]; long* an = compile_nodes(data, a); int r = compile_kind(data, a);
+            if (r == RULE_arg_star ? star != 0 : r == RULE_arg_dstar ? dstar != 0 : star != 0 && r != RULE_arg_keyword) compile_error(data, e, a, "invalid syntax"u8);
             if (r == RULE_arg_star) star = an[0];
             else if (r == RULE_arg_dstar) dstar = an[0];
             else if (r == RULE_arg_keyword) { mp_emit_bc_load_const_str(data, e, compile_name(data, a, 0)); compile_node(data, e, an[1]); n_kw++; }
