@@ -68,7 +68,7 @@ public static unsafe partial class Globals
     static byte* builtin_chr(GlobalData* data, long n, byte** a)
     {
         var c = mp_obj_get_int(data, a[0]); var b = stackalloc byte[4];
-        return (ulong)c < 0x110000 ? mp_obj_new_str_of_type(data, &data->objstr.mp_type_str, b, unichar_to_utf8(data, (int)c, b)) : value_error(data, "chr() arg not in range(0x110000)"u8);
+        return (ulong)c < 0x110000 ? mp_obj_new_str(data, b, unichar_to_utf8(data, (int)c, b)) : value_error(data, "chr() arg not in range(0x110000)"u8);
     }
     static byte* builtin_ord(GlobalData* data, long n, byte** a)
     {

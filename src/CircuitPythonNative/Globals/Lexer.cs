@@ -97,7 +97,7 @@ public static unsafe partial class Globals
         lex->tok_len = 0;
         bool line_start = lex->tok_kind is >= MP_TOKEN_NEWLINE and <= MP_TOKEN_DEDENT, at_indent = line_start && nest == 0;
         skip_space(line_start || nest > 0);
-        lex->tok_line = lex->line;
+        lex->tok_line = lex->line; lex->tok_column = lex->column;
         int c = lex->chr0;
         long indent = c == -1 ? 0 : lex->column - 1, top = lex->indent_level[depth - 1];
         if (at_indent && indent > top)

@@ -10,7 +10,7 @@ public static unsafe partial class Globals
 {
     const byte AT_FREE = 0, AT_HEAD = 1, AT_TAIL = 2, AT_KIND = 3, AT_MARK = 4, AT_FINALISER = 8;
     static mp_state_mem_t* gc_state(GlobalData* data) => &data->mp_state_ctx.mem;
-    static void init_memory(GlobalData* data) => "GC: total: %u, used: %u, free: %u\n\0 No. of 1-blocks: %u, 2-blocks: %u, max blk sz: %u, max free sz: %u\n\0GC memory layout; from %p:\0\n       (%u lines all free)\0\n%05x: \0%c\0\n"u8.CopyTo(new Span<byte>(&data->gc._str, 172));
+    static void init_memory(GlobalData* data) => store_static_str(&data->gc._str, "GC: total: %u, used: %u, free: %u\n\0 No. of 1-blocks: %u, 2-blocks: %u, max blk sz: %u, max free sz: %u\n\0GC memory layout; from %p:\0\n       (%u lines all free)\0\n%05x: \0%c\0\n"u8);
     public static void gc_init(GlobalData* data, byte* start, byte* end)
     {
         var m = gc_state(data); *m = default; m->gc_alloc_table_start = start; var pool = (byte*)((long)(start + (end - start) / 17) + 15 & ~15L);

@@ -13,7 +13,7 @@ public static unsafe partial class Globals
             t->print = &mp_obj_exception_print; t->make_new = &mp_obj_exception_make_new; t->attr = &mp_obj_exception_attr; t->parent = p < 0 ? null : b + p;
         }
     }
-    static mp_obj_exception_t* native_exception(GlobalData* data, byte* o) => (mp_obj_exception_t*)(is_instance(o) ? subobj(o) : o);
+    static mp_obj_exception_t* native_exception(GlobalData* data, byte* o) => (mp_obj_exception_t*)op_native(o);
     public static void mp_obj_print_exception(GlobalData* data, mp_print_t* pr, byte* exc)
     {
         long n = 0; long* v = null;

@@ -72,7 +72,7 @@ public static unsafe partial class Globals
         return r == null ? null : new_int_wide(data, r.Value);
     }
     public static byte* mp_obj_int_binary_op_extra_cases(GlobalData* data, int op, byte* lhs_in, byte* rhs_in) => op == MP_BINARY_OP_MULTIPLY && (mp_obj_is_str_or_bytes(data, rhs_in)
-        || mp_obj_is_type(rhs_in, &data->objtuple.mp_type_tuple) || mp_obj_is_type(rhs_in, &data->objlist.mp_type_list)) ? mp_binary_op(data, op, rhs_in, lhs_in) : null;
+        || is_tuple(data, rhs_in) || is_list(data, rhs_in)) ? mp_binary_op(data, op, rhs_in, lhs_in) : null;
     public static byte* mp_obj_new_int_from_str_len(GlobalData* data, byte** str, long len, byte neg, int @base)
     {
         BigInteger v = 0; byte* p = *str;

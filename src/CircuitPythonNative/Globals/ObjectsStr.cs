@@ -21,7 +21,7 @@ public static unsafe partial class Globals
     }
     /// bytes follows str.
     public static bool mp_obj_is_str_or_bytes(GlobalData* data, byte* o) => (ulong)(mp_obj_get_type(data, o) - &data->objstr.mp_type_str) < 2;
-    static bool is_bytes(GlobalData* data, byte* o) => mp_obj_get_type(data, o) == &data->objstr.mp_type_bytes;
+    static bool is_bytes(GlobalData* data, byte* o) => dotnet_obj_is_bytes(data, o) != 0;
     static byte* str_alloc(GlobalData* data, _mp_obj_type_t* type, long len, byte** buf) { var o = m_new_obj<mp_obj_str_t>(data); *o = new() { type = type, len = len, data = *buf = m_new<byte>(data, len + 1) }; return (byte*)o; }
     static byte* str_arg(GlobalData* data, byte* arg, _mp_obj_type_t* type, long* len)
     {
@@ -147,7 +147,7 @@ public static unsafe partial class Globals
             mp_obj_list_append(data, list, d > 0 ? mp_obj_new_str_of_type(data, type, lo, a - lo) : mp_obj_new_str_of_type(data, type, a + sl, hi - a - sl));
             if (d > 0) lo = a + sl; else hi = a;
         }
-        if (d < 0) new Span<nint>(((mp_obj_list_t*)list)->items, (int)((mp_obj_list_t*)list)->len).Reverse();
+        if (d < 0) list_reverse(data, 1, &list);
         return list;
     }
     public static byte* mp_obj_str_split(GlobalData* data, long n_args, byte** args) => str_split_direction(data, n_args, args, 1);

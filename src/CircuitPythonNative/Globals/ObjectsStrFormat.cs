@@ -29,7 +29,7 @@ public static unsafe partial class Globals
     static byte* str_modulo_format(GlobalData* data, byte* pattern, byte* args)
     {
         long len, n = 1, next = 0; byte* p = mp_obj_str_get_data(data, pattern, &len), top = p + len; byte** items = &args;
-        if (mp_obj_is_type(args, &data->objtuple.mp_type_tuple)) mp_obj_tuple_get(data, args, &n, &items);
+        if (is_tuple(data, args)) mp_obj_tuple_get(data, args, &n, &items);
         vstr_t v; mp_print_t print; vstr_init_print(data, &v, len + 16, &print);
         for (; p < top; p++)
         {
@@ -53,9 +53,8 @@ public static unsafe partial class Globals
             if (q == p || (uint)(*p - '0') < 10) value = args[1 + mp_get_index(data, &data->objtuple.mp_type_tuple, n_args - 1, MP_OBJ_NEW_SMALL_INT(q == p ? auto_index++ : parse_digits(&p, q)), 0)];
             else
             {
-                byte* key = MP_OBJ_NEW_QSTR(qstr_from_strn(data, p, q - p)); mp_map_elem_t* elem = kwargs == null ? null : mp_map_lookup(data, kwargs, key, MP_MAP_LOOKUP);
-                if (elem == null) nlr_jump(data, mp_obj_new_exception_arg1(data, &data->objexcept.mp_type_KeyError, key));
-                value = elem->value;
+                long key = qstr_from_strn(data, p, q - p); value = kwargs == null ? null : map_value(data, kwargs, key);
+                if (value == null) nlr_jump(data, mp_obj_new_exception_arg1(data, &data->objexcept.mp_type_KeyError, MP_OBJ_NEW_QSTR(key)));
             }
             if (q + 1 < end && *q == '!') { value = object_to_str(data, value, q[1] == 'r' ? PRINT_REPR : PRINT_STR); q += 2; }
             if (q < end && *q++ != ':') raise_bad_format(data);

@@ -49,7 +49,7 @@ public static unsafe partial class Globals
         return f;
     }
     static byte* subobj(byte* o) => ((mp_obj_instance_t*)o)->subobj;
-    static byte* self_for(GlobalData* data, byte* o, _mp_obj_type_t* fi) => !is_class(fi) && fi != &data->objtype.mp_type_object && is_instance(o) ? subobj(o) : o;
+    static byte* self_for(GlobalData* data, byte* o, _mp_obj_type_t* fi) => !is_class(fi) && fi != &data->objtype.mp_type_object ? op_native(o) : o;
     static _mp_obj_type_t* make_native(GlobalData* data, byte* o, long n, byte** args, mp_map_t* kw)
     {
         var nb = native_base(data, ((mp_obj_base_t*)o)->type);

@@ -1,4 +1,3 @@
-using System.Numerics;
 namespace CircuitPythonNative;
 public static unsafe partial class Globals
 {
@@ -17,20 +16,15 @@ public static unsafe partial class Globals
         if (@base is < 0 or 1 or > 36) parse_num_error(data, null, &data->parsenum._str);
         byte* s = str_, end = s + len;
         while (s < end && unichar_isspace(data, *s) != 0) s++;
-        bool negative = s < end && *s == '-', digits = false;
+        bool negative = s < end && *s == '-';
         if (negative || s < end && *s == '+') s++;
         long prefix = mp_parse_num_base(data, s, end - s, &@base);
-        BigInteger value = 0;
-        for (s += prefix; s < end; s++)
-        {
-            int d = digit_value(*s);
-            if (*s == '_' && (digits || prefix > 0) && s + 1 < end && digit_value(s[1]) < @base) continue;
-            if (d >= @base) break;
-            digits = true; value = value * @base + d;
-        }
+        byte* digits = s += prefix;
+        while (s < end && (digit_value(*s) < @base || *s == '_' && (s > digits || prefix > 0) && s + 1 < end && digit_value(s[1]) < @base)) s++;
+        long n = s - digits;
         while (s < end && unichar_isspace(data, *s) != 0) s++;
-        if (!digits || s != end) parse_num_error(data, lex, &data->parsenum._str_1);
-        return new_int_wide(data, negative ? -value : value);
+        if (n == 0 || s != end) parse_num_error(data, lex, &data->parsenum._str_1);
+        return mp_obj_new_int_from_str_len(data, &digits, n, (byte)(negative ? 1 : 0), @base);
     }
     public static byte* mp_parse_num_decimal(GlobalData* data, byte* str, long len, byte allow_imag, byte force_complex, mp_lexer_t* lex) { parse_num_error(data, lex, &data->parsenum._str_2); return null; }
 }

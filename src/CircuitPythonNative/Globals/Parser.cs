@@ -33,8 +33,8 @@ public static unsafe partial class Globals
     /// The children of a struct node of kind pn_kind, or pn itself as a list of one (none for null).
     public static int mp_parse_node_extract_list(GlobalData* data, long* pn, long pn_kind, long** nodes)
     {
-        var s = (mp_parse_node_struct_t*)*pn; bool list = MP_PARSE_NODE_IS_STRUCT(*pn) && (s->kind_num_nodes & 0xff) == pn_kind;
-        *nodes = list ? &s->nodes : pn; return list ? s->kind_num_nodes >> 8 : *pn == 0 ? 0 : 1;
+        bool list = compile_kind(data, *pn) == pn_kind; *nodes = list ? compile_nodes(data, *pn) : pn;
+        return list ? compile_count(data, *pn) : *pn == 0 ? 0 : 1;
     }
     static void mp_lexer_raise(GlobalData* data, mp_lexer_t* lex, _mp_obj_type_t* type, compressed_string_t* message)
     { var exc = mp_obj_new_exception_msg(data, type, message); if (lex != null) mp_obj_exception_add_traceback(data, exc, lex->source_name, lex->tok_line, MP_QSTR__lt_module_gt_); nlr_jump(data, exc); }
@@ -42,7 +42,7 @@ public static unsafe partial class Globals
     /// The rule (+ 64) of a statement keyword, or 0.
     static int parse_statement_rule(long t) => t is >= MP_TOKEN_KW_ASSERT and <= MP_TOKEN_KW_WITH ? "PI\\J[K@@@@VSNTQ@@@O@@HMLWUY"u8[(int)(t - MP_TOKEN_KW_ASSERT)] - 64 : 0;
     /// Recursive descent: local functions push finished nodes on p->stack; make() turns the last n into a struct node.
-    public static AnonymousTypes.Struct2_i64__mp_parse_chunk_tp mp_parse(GlobalData* data, mp_lexer_t* lex, int input_kind)
+    public static Struct2_i64__mp_parse_chunk_tp mp_parse(GlobalData* data, mp_lexer_t* lex, int input_kind)
     {
         var p = m_new_obj<parser_t>(data); bool comma = false;
         *p = new() { lex = lex, stack_alloc = 16, stack = (long*)m_malloc(data, 128, 0) }; data->mp_state_ctx.parser_state = p;
@@ -255,7 +255,7 @@ public static unsafe partial class Globals
         if (rule == RULE_eval_input) { accept(MP_TOKEN_INDENT); push(list(expression)); while (accept(MP_TOKEN_NEWLINE) || accept(MP_TOKEN_DEDENT)) { } }
         else while (peek() != MP_TOKEN_END && (rule == RULE_file_input || p->stack_len == 0)) if (!accept(MP_TOKEN_NEWLINE)) statement();
         if (peek() != MP_TOKEN_END) error();
-        var result = new AnonymousTypes.Struct2_i64__mp_parse_chunk_tp { Integer0 = make(rule, p->stack_len, start), StructPointer1 = p->chunk };
+        var result = new Struct2_i64__mp_parse_chunk_tp { Integer0 = make(rule, p->stack_len, start), StructPointer1 = p->chunk };
         data->mp_state_ctx.parser_state = null; m_free(data, (byte*)p->stack); m_free(data, (byte*)p); mp_lexer_free(data, lex);
         return result;
     }

@@ -8,10 +8,7 @@ public static unsafe partial class Globals
         var constants = typeof(Globals).GetFields().Where(f => f.IsLiteral && f.Name.StartsWith("MP_QSTR_")).ToDictionary(f => (long)f.GetValue(null), f => f.Name[8..]);
         var names = new string[count < 0 ? constants.Keys.Max() + 1 - first : count];
         for (var i = 0; i < names.Length; i++)
-        {
-            if (!constants.TryGetValue(first + i, out var n)) continue;
-            names[i] = (n.StartsWith("_lt_") ? "<" + n[4..^4] + ">" : n).Replace("_star_", "*");
-        }
+            if (constants.TryGetValue(first + i, out var n)) names[i] = (n.StartsWith("_lt_") ? "<" + n[4..^4] + ">" : n).Replace("_star_", "*");
         return names;
     }
     public const long MP_QSTRnull = 0, MP_QSTR_ = 1, MP_QSTR___main__ = 3, MP_QSTR___build_class__ = 4,

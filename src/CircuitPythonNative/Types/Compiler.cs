@@ -15,8 +15,7 @@ public unsafe struct emit_t
     public scope_t* scope, scope_head, scope_tail;
     public long stack_size, max_stack_size, exc_depth, max_exc_depth, bytecode_offset, bytecode_size, line_info_offset, line_info_size,
         last_source_line, last_source_line_offset, last_emit_was_return_value, const_table_len, const_table_size, source_file, is_repl,
-        next_label, max_num_labels,
-        finally_depth, line;
+        next_label, max_num_labels, finally_depth, line;
     public emit_loop_t loop;
     public long* const_table, label_offsets;
     public byte* fun_data, code_base, line_info;
