@@ -21,6 +21,7 @@ public class RuntimeTests
             "c = g(); next(c); c.pend_throw(KeyError())\ntry:\n next(c)\nexcept KeyError:\n n.append(5)\n" +
             "r = dir(A)[-2:], hex(255), divmod(-7, 2), pow(3, 4, 5), max([1, -5], key=abs), min([], default=0), issubclass(B, A), callable(1), b.p, x, n\n"));
         Equal(("TypeError", "TypeError"), (Run(rt, "property(1, 2, 3, 4, 5)\n"), Run(rt, "property(fx=1)\n")));
+        Equal("ValueError", Run(rt, "def g(): yield next(a)\na = g()\nnext(a)\n"));
     }
     [Fact]
     public void ImportsAFileOnce()

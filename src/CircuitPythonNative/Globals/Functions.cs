@@ -7,6 +7,7 @@ public static unsafe partial class Globals {
     foreach (var t in new[] { &f->mp_type_fun_bc, mp_init_type(data, &data->objclosure.closure_type, MP_QSTR_closure), mp_init_type(data, &g->mp_type_gen_wrap, MP_QSTR_function) }) { t->call = &fun_bc_call; t->print = &fun_bc_print; }
     store_static_str(&g->_str, "can't send non-None value to a just-started generator"u8);
     store_static_str(&g->_str_5, "<generator object '%q' at %p>"u8); store_static_str(&g->_str_1, "generator ignored GeneratorExit"u8);
+    store_static_str(&g->_str_2, "generator already executing"u8); store_static_str(&g->_str_9, "can't pend throw to just-started generator"u8);
     var c = mp_init_type(data, &g->mp_type_gen_instance, MP_QSTR_generator);
     c->print = &gen_instance_print; c->getiter = &mp_identity_getiter; c->iternext = &gen_instance_iternext;
     c->locals_dict = mp_init_fixed_dict(data, &g->gen_instance_locals_dict, &g->gen_instance_locals_dict_table, 4); var e = &g->gen_instance_locals_dict_table;

@@ -18,7 +18,7 @@ public static unsafe partial class Globals
         "unexpected keyword argument '%q'", "function missing %d required arguments",
         "local variable referenced before assignment",
         "no active exception to reraise", "generator ignored GeneratorExit", "issubclass() arg 1 must be a class", "pow() 3rd argument cannot be 0", "maximum recursion depth exceeded",
-        "can't send non-None value to a just-started generator",
+        "can't send non-None value to a just-started generator", "generator already executing", "can't pend throw to just-started generator",
         "popitem(): dictionary is empty", "object '%s' isn't a tuple or list", "requested length %d but object has length %d",
         "%q indices must be integers, not %s", "object of type '%s' has no len()", "'%s' object isn't subscriptable",
         "'%s' object doesn't support item assignment",

@@ -5,10 +5,11 @@ public static unsafe partial class Globals {
     var g = (mp_obj_gen_instance_t*)self_in; var cs = &g->code_state;
     *ret_val = mp_const_none(data);
     if (cs->ip == null) return MP_VM_RETURN_NORMAL;
-    if (throw_value == null) { throw_value = g->pend_exc; g->pend_exc = null; }
+    if (g->pend_exc == MP_OBJ_SENTINEL) mp_raise_ValueError(data, translate(data, &data->objgenerator._str_2));
+    if (throw_value == null) throw_value = g->pend_exc; g->pend_exc = MP_OBJ_SENTINEL;
     if (cs->sp != &cs->state - 1) *cs->sp = send_value;
     else if (throw_value == null && send_value != *ret_val) mp_raise_TypeError(data, translate(data, &data->objgenerator._str));
-    int kind = mp_execute_bytecode(data, cs, throw_value);
+    int kind = mp_execute_bytecode(data, cs, throw_value); g->pend_exc = null;
     *ret_val = cs->result; if (kind != MP_VM_RETURN_YIELD) cs->ip = null; return kind;
   }
   /// how: 0 next, 1 send or throw, 2 close (a yield is an error; GeneratorExit or a return end it quietly).
@@ -27,6 +28,7 @@ public static unsafe partial class Globals {
   static byte* gen_instance_close(GlobalData* data, byte* self_in) => gen_resume_and_raise(data, self_in, mp_const_none(data), mp_obj_new_exception(data, &data->objexcept.mp_type_GeneratorExit), 2);
   static byte* gen_instance_pend_throw(GlobalData* data, byte* self_in, byte* exc_in) {
     var g = (mp_obj_gen_instance_t*)self_in; byte* prev = g->pend_exc, none = mp_const_none(data);
+    if (g->code_state.sp == &g->code_state.state - 1) mp_raise_TypeError(data, translate(data, &data->objgenerator._str_9));
     g->pend_exc = exc_in == none ? null : exc_in; return prev == null ? none : prev;
   }
   static void gen_instance_print(GlobalData* data, mp_print_t* print, byte* self_in, int kind) =>
