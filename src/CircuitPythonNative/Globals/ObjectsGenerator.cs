@@ -6,10 +6,10 @@ public static unsafe partial class Globals {
     *ret_val = mp_const_none(data);
     if (cs->ip == null) return MP_VM_RETURN_NORMAL;
     if (g->pend_exc == MP_OBJ_SENTINEL) mp_raise_ValueError(data, translate(data, &data->objgenerator._str_2));
-    if (throw_value == null) throw_value = g->pend_exc; g->pend_exc = MP_OBJ_SENTINEL;
+    if (throw_value == null) throw_value = g->pend_exc;
     if (cs->sp != &cs->state - 1) *cs->sp = send_value;
     else if (throw_value == null && send_value != *ret_val) mp_raise_TypeError(data, translate(data, &data->objgenerator._str));
-    int kind = mp_execute_bytecode(data, cs, throw_value); g->pend_exc = null;
+    g->pend_exc = MP_OBJ_SENTINEL; int kind = mp_execute_bytecode(data, cs, throw_value); g->pend_exc = null;
     *ret_val = cs->result; if (kind != MP_VM_RETURN_YIELD) cs->ip = null; return kind;
   }
   /// how: 0 next, 1 send or throw, 2 close (a yield is an error; GeneratorExit or a return end it quietly).
