@@ -1,6 +1,3 @@
-using System;
-using System.Runtime.InteropServices;
-
 namespace CircuitPythonNative
 {
     public static unsafe class Program

@@ -12,15 +12,14 @@ internal static class e
     // NOTE: Does not support Format Specifications like %5d
     public unsafe static int vfprintf(byte* stream, byte* format, params object[] arguments)
     {
-        // The byte after each '%' is skipped without being read, so %d, %s and %x all print the
-        // next argument through its own ToString; a "%%" pair also consumes an argument.
+        // "%%" prints '%'; any other '%' and the byte after it print the next argument through its own ToString.
         var format_ptr = format;
         var arguments_index = 0;
         while (*format_ptr != (byte)0)
         {
-            if (*format_ptr == '%')
+            if (*format_ptr == '%' && format_ptr[1] != 0)
             {
-                Console.Write(arguments[arguments_index++]);
+                Console.Write(format_ptr[1] == '%' ? "%" : arguments[arguments_index++]);
                 format_ptr += 2;
             }
             else
@@ -45,7 +44,7 @@ internal static class e
 
     public static unsafe int puts(byte* s)
     {
-        Console.WriteLine(Marshal.PtrToStringAuto((IntPtr)s));
+        Console.WriteLine(Marshal.PtrToStringUTF8((IntPtr)s));
         return 1;
     }
 
@@ -135,8 +134,8 @@ internal static class e
     {
         return new CircuitPythonNative.AnonymousTypes.Struct2_i64_i1()
         {
-            Integer0 = (long)checked(unchecked((ulong)x) * unchecked((ulong)y)),
-            Integer1 = default
+            Integer0 = (long)unchecked((ulong)x * (ulong)y),
+            Integer1 = (byte)(Math.BigMul((ulong)x, (ulong)y, out _) != 0 ? 1 : 0)
         };
     }
 

@@ -63,7 +63,7 @@ public unsafe struct mp_buffer_info_t { public byte* buf; public long len, typec
 public unsafe struct mp_obj_iter_buf_t { public _mp_obj_type_t* type; public byte* buf0, buf1, buf2; }
 public struct mp_bound_slice_t { public long start, stop, step; }
 [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 16)] public unsafe struct _mp_arg_t { [FieldOffset(0)] public ushort qst; [FieldOffset(2)] public ushort flags; [FieldOffset(8)] public byte* defval; }
-[StructLayout(LayoutKind.Explicit, Pack = 8, Size = 8)] public unsafe struct mp_arg_val_t { [FieldOffset(0)] public byte u_bool; [FieldOffset(0)] public long u_int; [FieldOffset(0)] public byte* u_obj; }
+public unsafe struct mp_arg_val_t { public byte* u_obj; }
 public unsafe struct mp_obj_property_t { public _mp_obj_type_t* type; public byte* getter, setter, deleter; }
 [StructLayout(LayoutKind.Explicit, Pack = 8, Size = 136)] public unsafe struct _mp_obj_namedtuple_type_t
 {
