@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using CircuitPythonNative.AnonymousTypes;
-using static CircuitPythonNative.Modules.abort_;
 
 namespace CircuitPythonNative.Modules
 {

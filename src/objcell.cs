@@ -1,6 +1,5 @@
 using System.Runtime.InteropServices;
 using CircuitPythonNative.AnonymousTypes;
-using static CircuitPythonNative.Modules.abort_;
 
 namespace CircuitPythonNative.Modules
 {
