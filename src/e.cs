@@ -15,7 +15,7 @@ internal static class e
         // "%%" prints '%'; any other '%' and the byte after it print the next argument through its own ToString.
         var format_ptr = format;
         var arguments_index = 0;
-        while (*format_ptr != (byte)0)
+        while (*format_ptr != 0)
         {
             if (*format_ptr == '%' && format_ptr[1] != 0)
             {
