@@ -1,4 +1,4 @@
-public unsafe class ObjectsATests
+public unsafe partial class ObjectsTests
 {
     [Fact]
     public void Dicts()

@@ -1,4 +1,4 @@
-public unsafe class ObjectsBTests
+public unsafe partial class ObjectsTests
 {
     static byte* S(Instance i, string s) => i.mp_obj_new_str(Str(s), System.Text.Encoding.UTF8.GetByteCount(s));
     [Fact]
