@@ -5,8 +5,8 @@ public static unsafe partial class Globals {
         ID_FLAG_IS_PARAM = 1, ID_FLAG_IS_STAR_PARAM = 4, ID_FLAG_VIA_NONLOCAL = 8;
     const int LOAD = 0, STORE = 1, DELETE = 2;
     public static void init_compiler(GlobalData* data) {
-        byte* t = &data->scope.scope_simple_name_table; t[0] = (byte)MP_QSTR__lt_module_gt_; t[2] = (byte)MP_QSTR__lt_lambda_gt_;
-        t[3] = (byte)MP_QSTR__lt_listcomp_gt_; t[4] = (byte)MP_QSTR__lt_dictcomp_gt_; t[6] = (byte)MP_QSTR__lt_genexpr_gt_;
+        byte* t = &data->scope.scope_simple_name_table; t[SCOPE_MODULE] = (byte)MP_QSTR__lt_module_gt_; t[SCOPE_LAMBDA] = (byte)MP_QSTR__lt_lambda_gt_;
+        t[SCOPE_LIST_COMP] = (byte)MP_QSTR__lt_listcomp_gt_; t[SCOPE_DICT_COMP] = (byte)MP_QSTR__lt_dictcomp_gt_; t[SCOPE_GEN_EXPR] = (byte)MP_QSTR__lt_genexpr_gt_;
     }
     public static scope_t* scope_new(GlobalData* data, int kind, long pn, long source_file, long emit_options) => (scope_t*)new_object(data, new scope_t {
         kind = kind, pn = pn, source_file = source_file, emit_options = emit_options, raw_code = mp_emit_glue_new_raw_code(data), id_info = m_new<id_info_t>(data, 8), id_info_alloc = 8,
