@@ -26,7 +26,7 @@ public static unsafe partial class Globals {
     mp_setup_code_state_mid_head(data, cs, n_args, n_kw, args, n_state, n_pos_args, n_kwonly_args, n_def_pos_args, scope_flags, kwargs, fastn);
     var f = cs->fun_bc;
     long np = n_pos_args + n_kwonly_args, n_def = 0, i, q;
-    byte* ip = vm_code_info(data, f->bytecode), dict = (scope_flags & MP_SCOPE_FLAG_VARKEYWORDS) != 0 ? fastn[-np - (scope_flags & 1)] : null,
+    byte* ip = vm_code_info(data, f->bytecode), dict = (scope_flags & MP_SCOPE_FLAG_VARKEYWORDS) != 0 ? fastn[-np - (scope_flags & MP_SCOPE_FLAG_VARARGS)] : null,
       code = mp_decode_uint(data, &ip) + ip, nm = mp_decode_uint_skip(data, mp_decode_uint_skip(data, ip));
     for (; n_kw-- > 0; kwargs += 2) {
       q = mp_obj_str_get_qstr(data, *kwargs); ip = nm;
@@ -89,7 +89,7 @@ public static unsafe partial class Globals {
       if ((((op = *(cs->ip = ip++)) < 64 ? 0xff7e00800c7fff60UL : 0x32fUL) >> op & 1) != 0) arg = mp_decode_uint(data, &ip);
       if ((0x107fc00000000UL >> op & 1) != 0) { dest = ip + 2 + *(short*)ip; ip += 2; }
       switch (op) {
-      case <= MP_BC_LOAD_CONST_ELLIPSIS: *++sp = op == 1 ? none : op == 3 ? (byte*)&data->objsingleton.mp_const_ellipsis_obj : mp_obj_new_bool(data, op == 2); break;
+      case <= MP_BC_LOAD_CONST_ELLIPSIS: *++sp = op == MP_BC_LOAD_CONST_NONE ? none : op == MP_BC_LOAD_CONST_ELLIPSIS ? (byte*)&data->objsingleton.mp_const_ellipsis_obj : mp_obj_new_bool(data, op == MP_BC_LOAD_CONST_TRUE); break;
       case MP_BC_LOAD_CONST_SMALL_INT: *++sp = MP_OBJ_NEW_SMALL_INT(exec_small_int(data, &ip)); break;
       case MP_BC_LOAD_CONST_STRING: *++sp = MP_OBJ_NEW_QSTR(arg); break;
       case MP_BC_LOAD_CONST_OBJ: *++sp = (byte*)cs->fun_bc->const_table[arg]; break;
