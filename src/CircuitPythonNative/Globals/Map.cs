@@ -155,7 +155,7 @@ public static unsafe partial class Globals
         init_locals(data, t, &d->dict_locals_dict, d->dict_locals_table, d->dict_methods, "clear copy get items keys values pop popitem setdefault update fromkeys",
             [0x11, 0x11, 0x32, 0x11, 0x11, 0x11, 0x32, 0x11, 0x32, 0x121, 0x32], [&dict_clear, &dict_copy, &dict_get, &dict_items, &dict_keys, &dict_values, &dict_pop, &dict_popitem,
             &dict_setdefault, (delegate*<GlobalData*, long, byte**, byte*>)(delegate*<GlobalData*, long, byte**, mp_map_t*, byte*>)&dict_update, &dict_fromkeys]);
-        d->dict_fromkeys_obj = new _mp_obj_fun_builtin_fixed_t { type = &data->objtype.mp_type_classmethod, fun = (byte*)(d->dict_methods + 30) };
+        d->dict_fromkeys_obj = new _mp_obj_fun_builtin_fixed_t { type = &data->objtype.mp_type_classmethod, fun = d->dict_methods + 30 };
         d->dict_locals_table[21] = (long)&d->dict_fromkeys_obj; var op = &data->opmethods; var e = (_mp_rom_map_elem_t*)d->dict_locals_table + 11;
         e[0] = entry(MP_QSTR___getitem__, fun2(data, &op->mp_op_getitem_obj, &op_getitem)); e[2] = entry(MP_QSTR___delitem__, fun2(data, &op->mp_op_delitem_obj, &op_delitem));
         e[1] = entry(MP_QSTR___setitem__, fun_fixed(data, &op->mp_op_setitem_obj, 3, (delegate*<GlobalData*, byte*, byte*, byte*, byte*>)&op_setitem));

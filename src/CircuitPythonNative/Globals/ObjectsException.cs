@@ -52,7 +52,7 @@ public static unsafe partial class Globals
     public static byte* mp_obj_new_exception_msg_vlist(GlobalData* data, _mp_obj_type_t* t, compressed_string_t* fmt, __va_list_tag* ap)
     {
         var o = mp_obj_new_exception(data, t);
-        if (fmt == null || o == (byte*)&data->mp_state_ctx.mp_emergency_exception) return o;
+        if (fmt == null || o == &data->mp_state_ctx.mp_emergency_exception) return o;
         var text = stackalloc byte[256]; vstr_t v; vstr_init(data, &v, 32); vstr_vprintf(data, &v, decompress(data, fmt, text), ap);
         var arg = mp_obj_new_str_from_vstr(data, &data->objstr.mp_type_str, &v);
         ((mp_obj_exception_t*)o)->args = (mp_obj_tuple_t*)mp_obj_new_tuple(data, 1, &arg); return o;

@@ -62,7 +62,7 @@ public static unsafe partial class Globals
         o->type = self; mp_map_init(data, &o->members, 0);
         var nb = make_native(data, (byte*)o, n, args, kw);
         var init = instance_lookup(data, (byte*)o, MP_QSTR___init__);
-        if (init != null && init != (byte*)&data->objtype.object___init___obj) mp_call_method_self_n_kw(data, init, (byte*)o, n, kw == null ? 0 : kw->used, args);
+        if (init != null && init != &data->objtype.object___init___obj) mp_call_method_self_n_kw(data, init, (byte*)o, n, kw == null ? 0 : kw->used, args);
         else if (nb == null) mp_arg_check_num(data, n, kw, 0, 0, 0);
         return (byte*)o;
     }
@@ -183,14 +183,14 @@ public static unsafe partial class Globals
     public static byte mp_obj_is_subclass_fast(GlobalData* data, byte* @object, byte* classinfo)
     {
         var t = (_mp_obj_type_t*)@object;
-        if (@object == classinfo || classinfo == (byte*)&data->objtype.mp_type_object) return 1;
+        if (@object == classinfo || classinfo == &data->objtype.mp_type_object) return 1;
         for (long i = 0; i < n_bases(data, t); i++) if (mp_obj_is_subclass_fast(data, (byte*)base_at(data, t, i), classinfo) != 0) return 1;
         return 0;
     }
     public static byte* mp_instance_cast_to_native_base(GlobalData* data, byte* self_in, byte* native_type)
     {
         var t = mp_obj_get_type(data, self_in);
-        return (byte*)t == native_type ? self_in : is_class(t) && mp_obj_is_subclass_fast(data, (byte*)t, native_type) != 0 ? subobj(self_in) : null;
+        return t == native_type ? self_in : is_class(t) && mp_obj_is_subclass_fast(data, (byte*)t, native_type) != 0 ? subobj(self_in) : null;
     }
     public static void mp_obj_assert_native_inited(GlobalData* data, byte* native_object) { if (native_object == null) mp_raise_AttributeError(data, MP_ERROR_TEXT(data, "call super().__init__() first"u8)); }
     static byte* property_make_new(GlobalData* data, _mp_obj_type_t* t, long n, byte** args, mp_map_t* kw)
