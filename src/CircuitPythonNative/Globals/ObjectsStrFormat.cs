@@ -15,7 +15,7 @@ public static unsafe partial class Globals
         if (p < end) type = *p++ == 'i' ? 'd' : p[-1];
         if (type == 0 && align == 1) raise_bad_format(data);
         bool num = "dnxXob"u8.IndexOf((byte)type) >= 0 || type == 0 && mp_obj_is_small_int(value);
-        if (num && (flags & 65) == 64) { fill = (byte)'0'; align = '='; }
+        if (num && (flags & (PF_FLAG_LEFT_ADJUST | PF_FLAG_PAD_AFTER_SIGN)) == PF_FLAG_PAD_AFTER_SIGN) { fill = (byte)'0'; align = '='; }
         flags |= align == '<' || align == 0 && !num ? PF_FLAG_LEFT_ADJUST : align == '^' ? PF_FLAG_CENTER_ADJUST : align == '=' ? PF_FLAG_PAD_AFTER_SIGN : 0; *q = p;
         if (num) { mp_print_mp_int(data, print, value, type switch { 'x' or 'X' => 16, 'o' => 8, 'b' => 2, _ => 10 }, type == 'X' ? 'A' : 'a', flags, fill, (int)width, 0); return; }
         if (type == 'c' && !mp_obj_is_str_or_bytes(data, value)) len = unichar_to_utf8(data, (int)mp_obj_get_int(data, value), s);
