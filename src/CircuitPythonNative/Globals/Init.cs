@@ -10,8 +10,8 @@ public static unsafe partial class Globals
         init_text(data);
         init_memory(data);
         init_front(data);
-        init_objects_a(data);
-        init_objects_b(data);
+        init_objects(data);
+        init_objects_int(data);
         init_compiler(data);
         init_vm(data);
         init_runtime(data);

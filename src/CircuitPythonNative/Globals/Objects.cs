@@ -2,7 +2,7 @@ namespace CircuitPythonNative;
 public unsafe struct mp_obj_getitem_iter_t { public _mp_obj_type_t* type; public byte* fun, self; public long index; }
 public static unsafe partial class Globals
 {
-    public static void init_objects_a(GlobalData* data)
+    public static void init_objects(GlobalData* data)
     {
         init_dict(data); init_exceptions(data); init_sequences(data);
         var t = mp_init_type(data, &data->objpolyiter.mp_type_polymorph_iter, MP_QSTR_iterator); t->getiter = &mp_identity_getiter; t->iternext = &polymorph_iternext;

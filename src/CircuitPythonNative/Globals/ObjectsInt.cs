@@ -5,7 +5,7 @@ public unsafe struct mp_obj_slice_t { public _mp_obj_type_t* type; public byte* 
 public unsafe struct mp_obj_range_t { public _mp_obj_type_t* type; public long start, stop, step; }
 public static unsafe partial class Globals
 {
-    public static void init_objects_b(GlobalData* data)
+    public static void init_objects_int(GlobalData* data)
     {
         var i = &data->objint; var t = mp_init_type(data, &i->mp_type_int, MP_QSTR_int);
         t->print = &mp_obj_int_print; t->make_new = &int_make_new; t->unary_op = &mp_obj_int_unary_op; t->binary_op = &mp_obj_int_binary_op;
