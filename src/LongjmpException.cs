@@ -1,5 +1,3 @@
-using System;
-
 public class LongjmpException : Exception
 {
     public int Value;

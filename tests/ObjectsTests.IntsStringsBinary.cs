@@ -5,7 +5,7 @@ public unsafe partial class ObjectsTests
     public void Ints()
     {
         using var i = Create(false); byte* buf = stackalloc byte[8]; long size = 8, len; var s = Str("7fz");
-        True(i.mp_obj_int_binary_op(MP_BINARY_OP_POWER, Int(2), Int(10)) == Int(1024) && i.mp_obj_new_int_from_str_len(&s, 3, 1, 16) == Int(-127) && e.llvm_umul_with_overflow_i64(-1, 2) is { Integer0: -2, Integer1: 1 });
+        True(i.mp_obj_int_binary_op(MP_BINARY_OP_POWER, Int(2), Int(10)) == Int(1024) && i.mp_obj_new_int_from_str_len(&s, 3, 1, 16) == Int(-127) && libc.llvm_umul_with_overflow_i64(-1, 2) is { Integer0: -2, Integer1: 1 });
         Equal("-1,234,567", Text(i.mp_obj_int_formatted(&buf, &size, &len, Int(-1234567), 10, null, (byte)'a', (byte)','), len));
         Equal("OverflowError", Raises(i, () => i.mp_obj_int_binary_op(MP_BINARY_OP_MULTIPLY, Int(1L << 40), Int(1L << 40))));
     }

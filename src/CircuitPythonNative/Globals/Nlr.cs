@@ -6,7 +6,7 @@ public static unsafe partial class Globals
     public static void nlr_jump(GlobalData* data, byte* val)
     {
         if (data->mp_state_ctx.nlr_top == null) nlr_jump_fail(data, val);
-        data->mp_state_ctx.nlr_top->ret_val = val; nlr_pop(data); e.longjmp(null, 1);
+        data->mp_state_ctx.nlr_top->ret_val = val; nlr_pop(data); libc.longjmp(null, 1);
     }
-    public static void nlr_jump_fail(GlobalData* data, byte* val) { mp_hal_stdout_tx_str(data, cstr("FATAL: uncaught exception\n"u8)); e.abort(); }
+    public static void nlr_jump_fail(GlobalData* data, byte* val) { mp_hal_stdout_tx_str(data, cstr("FATAL: uncaught exception\n"u8)); libc.abort(); }
 }

@@ -26,7 +26,7 @@ public static unsafe partial class Globals
     public static void mp_obj_int_print(GlobalData* data, mp_print_t* print, byte* self_in, int kind) => mp_print_mp_int(data, print, self_in, 10, 'a', 0, (byte)' ', 0, 0);
     public static byte* mp_obj_int_formatted(GlobalData* data, byte** buf, long* buf_size, long* fmt_size, byte* self_in, int @base, byte* prefix, byte base_char, byte comma)
     {
-        long n = mp_int_format_size(data, 64, @base, prefix, comma), v = int_value(self_in), k = prefix == null ? 0 : e.strlen(prefix); var u = (ulong)Math.Abs(v);
+        long n = mp_int_format_size(data, 64, @base, prefix, comma), v = int_value(self_in), k = prefix == null ? 0 : libc.strlen(prefix); var u = (ulong)Math.Abs(v);
         if (*buf_size < n) *buf = m_new<byte>(data, *buf_size = n);
         byte* b = *buf + *buf_size - 1, end = b; *b = 0;
         for (int i = 0, d; i == 0 || u != 0; i++, u /= (ulong)@base)
@@ -41,7 +41,7 @@ public static unsafe partial class Globals
     public static long mp_int_format_size(GlobalData* data, long num_bits, int @base, byte* prefix, byte comma)
     {
         long digits = num_bits / BitOperations.Log2((uint)@base) + 1;
-        return digits + (comma != 0 ? digits / 3 : 0) + (prefix == null ? 0 : e.strlen(prefix)) + 2;
+        return digits + (comma != 0 ? digits / 3 : 0) + (prefix == null ? 0 : libc.strlen(prefix)) + 2;
     }
     public static void mp_small_int_buffer_overflow_check(GlobalData* data, long val, long nbytes, byte is_signed)
     {

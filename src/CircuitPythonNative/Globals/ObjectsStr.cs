@@ -163,7 +163,7 @@ public static unsafe partial class Globals
     {
         var type = mp_obj_get_type(data, args[0]); long len, nl, n = 0; byte* s = mp_obj_str_get_data(data, args[0], &len), needle = str_arg(data, args[1], type, &nl), p;
         byte* lo = n_args > 2 && !is_none(data, args[2]) ? str_index_to_ptr(data, type, s, len, args[2], 1) : s, hi = n_args > 3 && !is_none(data, args[3]) ? str_index_to_ptr(data, type, s, len, args[3], 1) : s + len;
-        if (kind > 4) return mp_obj_new_bool(data, hi - lo >= nl && e.memcmp(kind == 6 ? hi - nl : lo, needle, nl) == 0);
+        if (kind > 4) return mp_obj_new_bool(data, hi - lo >= nl && libc.memcmp(kind == 6 ? hi - nl : lo, needle, nl) == 0);
         if (kind == 4)
         {
             for (; nl > 0 && (p = find_subbytes(data, lo, hi - lo, needle, nl, 1)) != null; lo = p + nl) n++;

@@ -12,7 +12,7 @@ public static unsafe partial class Globals
     public static long va_arg(GlobalData* data, __va_list_tag* ap) => ((object[])GCHandle.FromIntPtr(ap->handle).Target)[ap->index++] switch { nint p => p, ulong u => (long)u, var a => Convert.ToInt64(a) };
     public static void vstr_printf(GlobalData* data, vstr_t* vstr, byte* fmt, params object[] arguments) { var p = vstr_printer(vstr); mp_printf(data, &p, fmt, arguments); }
     public static void vstr_vprintf(GlobalData* data, vstr_t* vstr, byte* fmt, __va_list_tag* ap) { var p = vstr_printer(vstr); mp_vprintf(data, &p, fmt, ap); }
-    public static int mp_print_str(GlobalData* data, mp_print_t* print, byte* str) => mp_print_strn(data, print, str, e.strlen(str), 0, 0, 0);
+    public static int mp_print_str(GlobalData* data, mp_print_t* print, byte* str) => mp_print_strn(data, print, str, libc.strlen(str), 0, 0, 0);
     public static int mp_print_strn(GlobalData* data, mp_print_t* print, byte* str, long len, int flags, byte fill, int width)
     {
         long pad = Math.Max(width - str_offset_to_index(data, &data->objstr.mp_type_str, str, len, len), 0), at = (flags & PF_FLAG_LEFT_ADJUST) != 0 ? 0 : (flags & PF_FLAG_CENTER_ADJUST) != 0 ? pad / 2 : pad;
@@ -71,11 +71,11 @@ public static unsafe partial class Globals
         if (size > 0) str[v.len] = 0; return n;
     }
     public static int snprintf(GlobalData* data, byte* str, long size, byte* fmt, params object[] arguments) => va_call(data, arguments, ap => vsnprintf(data, str, size, fmt, ap));
-    public static int mp_hal_stdin_rx_chr(GlobalData* data) { byte b; return e.read(0, &b, 1) == 0 ? 4 : b; }
-    public static void mp_hal_stdout_tx_strn(GlobalData* data, byte* str, long len) => e.write(1, str, len);
+    public static int mp_hal_stdin_rx_chr(GlobalData* data) { byte b; return libc.read(0, &b, 1) == 0 ? 4 : b; }
+    public static void mp_hal_stdout_tx_strn(GlobalData* data, byte* str, long len) => libc.write(1, str, len);
     public static void mp_hal_stdout_tx_strn_cooked(GlobalData* data, byte* str, long len)
     {
         for (long i = 0; i < len; i++) { if (str[i] == '\n') mp_hal_stdout_tx_strn(data, &data->stdout_helpers._str, 1); mp_hal_stdout_tx_strn(data, str + i, 1); }
     }
-    public static void mp_hal_stdout_tx_str(GlobalData* data, byte* str) => mp_hal_stdout_tx_strn(data, str, e.strlen(str));
+    public static void mp_hal_stdout_tx_str(GlobalData* data, byte* str) => mp_hal_stdout_tx_strn(data, str, libc.strlen(str));
 }

@@ -25,10 +25,10 @@ public static unsafe partial class Globals
     public static long qstr_find_strn(GlobalData* data, byte* str, long str_len)
     {
         long h = qstr_compute_hash(data, str, str_len); for (var p = data->mp_state_ctx.qstr_last_pool; p != null; p = p->prev)
-            for (long i = 0; i < p->len; i++) { var q = (&p->qstrs)[i]; if (q[0] == h && q[1] == str_len && e.memcmp(q + 2, str, str_len) == 0) return p->total_prev_len + i; }
+            for (long i = 0; i < p->len; i++) { var q = (&p->qstrs)[i]; if (q[0] == h && q[1] == str_len && libc.memcmp(q + 2, str, str_len) == 0) return p->total_prev_len + i; }
         return 0;
     }
-    public static long qstr_from_str(GlobalData* data, byte* str) => qstr_from_strn(data, str, e.strlen(str));
+    public static long qstr_from_str(GlobalData* data, byte* str) => qstr_from_strn(data, str, libc.strlen(str));
     public static long qstr_from_strn(GlobalData* data, byte* str, long len)
     {
         long q = qstr_find_strn(data, str, len); var p = data->mp_state_ctx.qstr_last_pool; if (q != 0) return q;

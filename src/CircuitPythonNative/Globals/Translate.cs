@@ -31,7 +31,7 @@ public static unsafe partial class Globals
     public static compressed_string_t* translate(GlobalData* data, byte* original)
     {
         byte* f = (byte*)&data->translate; var o = translate_field_offsets;
-        for (int k = 0; k < 376; k += 2) if (f[o[k]] != 0 && e.strcmp(f + o[k], original) == 0) return (compressed_string_t*)(f + o[k + 1]);
+        for (int k = 0; k < 376; k += 2) if (f[o[k]] != 0 && libc.strcmp(f + o[k], original) == 0) return (compressed_string_t*)(f + o[k + 1]);
         return null;
     }
 }

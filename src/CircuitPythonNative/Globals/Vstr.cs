@@ -23,7 +23,7 @@ public static unsafe partial class Globals
     public static void vstr_add_byte(GlobalData* data, vstr_t* vstr, byte b) => vstr_ins_byte(data, vstr, vstr->len, b);
     public static void vstr_add_char(GlobalData* data, vstr_t* vstr, int c) => vstr_ins_utf8(data, vstr, vstr->len, c);
     static void vstr_ins_utf8(GlobalData* data, vstr_t* vstr, long at, int c) { byte* b = stackalloc byte[4]; vstr_ins_bytes(data, vstr, at, b, unichar_to_utf8(data, c, b)); }
-    public static void vstr_add_str(GlobalData* data, vstr_t* vstr, byte* str) => vstr_add_strn(data, vstr, str, e.strlen(str));
+    public static void vstr_add_str(GlobalData* data, vstr_t* vstr, byte* str) => vstr_add_strn(data, vstr, str, libc.strlen(str));
     public static void vstr_add_strn(GlobalData* data, vstr_t* vstr, byte* str, long len) => vstr_ins_bytes(data, vstr, vstr->len, str, len);
     static void vstr_ins_bytes(GlobalData* data, vstr_t* vstr, long at, byte* str, long len)
     {

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 
 using size_t = System.Int64;
 
-internal static class e
+internal static class libc
 {
     internal static Stream stdin = Console.OpenStandardInput(1);
     internal static Stream stdout = Console.OpenStandardOutput(1);
