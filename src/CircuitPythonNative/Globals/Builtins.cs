@@ -128,7 +128,7 @@ public static unsafe partial class Globals
     static byte* builtin_next(GlobalData* data, long n, byte** a)
     {
         var x = mp_iternext(data, a[0]);
-        return x != MP_OBJ_STOP_ITERATION ? x : n == 2 ? a[1] : nlr_reraise(data, mp_obj_new_exception(data, &data->objexcept.mp_type_StopIteration));
+        return x != MP_OBJ_STOP_ITERATION ? x : n == 2 ? a[1] : nlr_raise(data, mp_obj_new_exception(data, &data->objexcept.mp_type_StopIteration));
     }
     static byte* builtin_pow(GlobalData* data, long n, byte** a)
     {

@@ -20,7 +20,7 @@ public static unsafe partial class Globals
         var s = (mp_obj_getitem_iter_t*)self; var i = MP_OBJ_NEW_SMALL_INT(s->index++); nlr_buf_t nlr = default;
         if (s->fun == null) return s->index > MP_OBJ_SMALL_INT_VALUE(mp_obj_len(data, s->self)) ? MP_OBJ_STOP_ITERATION : mp_obj_subscr(data, s->self, i, MP_OBJ_SENTINEL);
         try { nlr_push_tail(data, &nlr); var v = mp_call_function_2(data, s->fun, s->self, i); nlr_pop(data); return v; }
-        catch (LongjmpException) { var e = nlr.ret_val; return is_exc(data, e, &data->objexcept.mp_type_IndexError) || is_exc(data, e, &data->objexcept.mp_type_StopIteration) ? MP_OBJ_STOP_ITERATION : nlr_reraise(data, e); }
+        catch (LongjmpException) { var e = nlr.ret_val; return is_exc(data, e, &data->objexcept.mp_type_IndexError) || is_exc(data, e, &data->objexcept.mp_type_StopIteration) ? MP_OBJ_STOP_ITERATION : nlr_raise(data, e); }
     }
     public static byte* mp_obj_new_getitem_iter(GlobalData* data, byte** args, mp_obj_iter_buf_t* ib)
     {

@@ -19,7 +19,7 @@ public static unsafe partial class Globals {
     if (how == 2 && (kind == MP_VM_RETURN_NORMAL || is_exc(data, ret, &data->objexcept.mp_type_GeneratorExit))) return mp_const_none(data);
     if (kind == MP_VM_RETURN_YIELD) return ret;
     if (kind == MP_VM_RETURN_NORMAL && how == 0) return MP_OBJ_STOP_ITERATION;
-    return nlr_reraise(data, kind != MP_VM_RETURN_NORMAL ? ret : mp_obj_new_exception_args(data, &data->objexcept.mp_type_StopIteration, ret == mp_const_none(data) ? 0 : 1, &ret));
+    return nlr_raise(data, kind != MP_VM_RETURN_NORMAL ? ret : mp_obj_new_exception_args(data, &data->objexcept.mp_type_StopIteration, ret == mp_const_none(data) ? 0 : 1, &ret));
   }
   static byte* gen_instance_iternext(GlobalData* data, byte* self_in) => gen_resume_and_raise(data, self_in, mp_const_none(data), null, 0);
   static byte* gen_instance_send(GlobalData* data, byte* self_in, byte* send_value) => gen_resume_and_raise(data, self_in, send_value, null, 1);

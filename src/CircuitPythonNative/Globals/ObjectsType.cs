@@ -127,7 +127,7 @@ public static unsafe partial class Globals
         if (m == null) return subobj(o) != null ? mp_iternext(data, subobj(o)) : not_iterator(data, o);
         nlr_buf_t nlr = default;
         try { nlr_push_tail(data, &nlr); var r = mp_call_function_1(data, m, o); nlr_pop(data); return r; }
-        catch (LongjmpException) { return is_exc(data, nlr.ret_val, &data->objexcept.mp_type_StopIteration) ? MP_OBJ_STOP_ITERATION : nlr_reraise(data, nlr.ret_val); }
+        catch (LongjmpException) { return is_exc(data, nlr.ret_val, &data->objexcept.mp_type_StopIteration) ? MP_OBJ_STOP_ITERATION : nlr_raise(data, nlr.ret_val); }
     }
     public static byte mp_obj_instance_is_callable(GlobalData* data, byte* self_in) => (byte)(instance_lookup(data, self_in, MP_QSTR___call__) != null ? 1 : 0);
     public static byte* mp_obj_instance_call(GlobalData* data, byte* self_in, long n_args, long n_kw, byte** args)

@@ -142,10 +142,10 @@ public static unsafe partial class Globals
     {
         nlr_buf_t nlr = default;
         try { nlr_push_tail(data, &nlr); mp_load_method(data, obj, attr, d); nlr_pop(data); }
-        catch (LongjmpException) { d[0] = catch_all_exc != 0 || is_exc(data, nlr.ret_val, &data->objexcept.mp_type_AttributeError) ? null : nlr_reraise(data, nlr.ret_val); }
+        catch (LongjmpException) { d[0] = catch_all_exc != 0 || is_exc(data, nlr.ret_val, &data->objexcept.mp_type_AttributeError) ? null : nlr_raise(data, nlr.ret_val); }
     }
     static bool is_exc(GlobalData* data, byte* e, _mp_obj_type_t* t) => mp_obj_exception_match(data, e, (byte*)t) != 0;
-    static byte* nlr_reraise(GlobalData* data, byte* e) { nlr_jump(data, e); return null; }
+    static byte* nlr_raise(GlobalData* data, byte* e) { nlr_jump(data, e); return null; }
     public static void mp_store_attr(GlobalData* data, byte* @base, long attr, byte* value)
     {
         var t = mp_obj_get_type(data, @base); var d = stackalloc byte*[] { MP_OBJ_SENTINEL, value };
