@@ -182,7 +182,7 @@ public static unsafe partial class Globals
     public static void mp_stack_set_top(GlobalData* data, byte* top) => data->mp_state_ctx.stack_top = top;
     public static long mp_stack_usage(GlobalData* data) { byte here; return data->mp_state_ctx.stack_top - &here; }
     public static void mp_stack_check(GlobalData* data) { if (mp_stack_usage(data) >= 1 << 20) mp_raise_RuntimeError(data, MP_ERROR_TEXT(data, "maximum recursion depth exceeded"u8)); }
-    public static byte mp_small_int_mul_overflow(GlobalData* data, long x, long y) { return (byte)(Math.BigMul(x, y, out long l) != l >> 63 || !MP_SMALL_INT_FITS(l) ? 1 : 0); }
+    public static byte mp_small_int_mul_overflow(GlobalData* data, long x, long y) => (byte)(Math.BigMul(x, y, out long l) != l >> 63 || !MP_SMALL_INT_FITS(l) ? 1 : 0);
     public static long mp_small_int_modulo(GlobalData* data, long dividend, long divisor) => (dividend % divisor + divisor) % divisor;
     public static long mp_small_int_floor_divide(GlobalData* data, long num, long denom) => num / denom - (num % denom != 0 && (num < 0) != (denom < 0) ? 1 : 0);
 }
